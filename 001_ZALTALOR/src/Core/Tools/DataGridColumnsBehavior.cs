@@ -1,0 +1,57 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ZALTALOR.Core.Tools
+{
+    /// <summary>
+    /// Attached property that lets a bound ObservableCollection&lt;DataGridColumn&gt; supply a
+    /// DataGrid's columns.
+    /// </summary>
+    public static class DataGridColumnsBehavior
+    {
+        public static readonly DependencyProperty BindableColumnsProperty =
+            DependencyProperty.RegisterAttached("BindableColumns", typeof(ObservableCollection<DataGridColumn>), typeof(DataGridColumnsBehavior), new PropertyMetadata(new ObservableCollection<DataGridColumn>(), OnBindableColumnsChanged));
+
+        public static ObservableCollection<DataGridColumn> GetBindableColumns(DependencyObject obj)
+        {
+            return (ObservableCollection<DataGridColumn>)obj.GetValue(BindableColumnsProperty);
+        }
+
+        public static void SetBindableColumns(DependencyObject obj, ObservableCollection<DataGridColumn> value)
+        {
+            obj.SetValue(BindableColumnsProperty, value);
+        }
+
+        private static void OnBindableColumnsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            // On anything other than a DataGrid the value is stored but has no effect.
+            if (d is DataGrid dataGrid)
+            {
+                if (e.OldValue is ObservableCollection<DataGridColumn> oldColumns)
+                {
+                    oldColumns.CollectionChanged -= (s, args) => UpdateColumns(dataGrid, oldColumns);
+                }
+
+                if (e.NewValue is ObservableCollection<DataGridColumn> newColumns)
+                {
+                    newColumns.CollectionChanged += (s, args) => UpdateColumns(dataGrid, newColumns);
+                    // Fill the grid at once, because CollectionChanged only reports changes made
+                    // after this point.
+                    UpdateColumns(dataGrid, newColumns);
+                }
+            }
+        }
+
+        private static void UpdateColumns(DataGrid dataGrid, ObservableCollection<DataGridColumn> columns)
+        {
+            // The whole column list is rebuilt on every change, so the grid's column order always
+            // follows the collection's order.
+            dataGrid.Columns.Clear();
+            foreach (var column in columns)
+            {
+                dataGrid.Columns.Add(column);
+            }
+        }
+    }
+}

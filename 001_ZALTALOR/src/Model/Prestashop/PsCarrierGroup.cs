@@ -1,0 +1,95 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using LinqToDB.Common;
+using LinqToDB.Mapping;
+
+#nullable disable
+
+namespace ZALTALOR.Model.Prestashop
+{
+    /// <summary>
+    /// A row links one carrier to one customer group. Both columns form the key, so each pair is
+    /// stored once.
+    /// </summary>
+    [global::LinqToDB.Mapping.TableAttribute]
+    public class PsCarrierGroup : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+        
+        public PsCarrierGroup()
+        {
+        }
+
+        private uint _idcArrier;
+        
+        /// <summary>
+        /// Storage makes linq2db fill the field directly, so loading rows raises no change events.
+        /// </summary>
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        public uint IDCarrier
+        {
+            get
+            {
+                return _idcArrier;
+            }
+            set
+            {
+                // Setting the value already held raises no events.
+                if ((_idcArrier != value))
+                {
+                    // Changing fires before the write so listeners still see the old value.
+                    this.SendPropertyChanging();
+                    this._idcArrier = value;
+                    this.SendPropertyChanged("IDCarrier");
+                }
+            }
+        }
+
+        private uint _idgRoup;
+        
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idgRoup", Name="id_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        public uint IDGroup
+        {
+            get
+            {
+                return _idgRoup;
+            }
+            set
+            {
+                if ((_idgRoup != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idgRoup = value;
+                    this.SendPropertyChanged("IDGroup");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+        
+        public event PropertyChangedEventHandler PropertyChanged;
+        
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+        
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        /// <summary>
+        /// This instance is shared by every Changing event and names no property.
+        /// </summary>
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+    }
+}

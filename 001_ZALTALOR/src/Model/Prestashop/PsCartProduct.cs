@@ -1,0 +1,238 @@
+using System;
+using System.ComponentModel;
+using LinqToDB;
+using LinqToDB.Mapping;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// Database table: <c>ps_cart_product</c>
+	/// </summary>
+	[Table("ps_cart_product")]
+	public class PsCartProduct : INotifyPropertyChanged, INotifyPropertyChanging
+	{
+		/// <summary>
+		/// Database column: <c>date_add</c>, Type: <c>datetime</c>
+		/// </summary>
+		[Column("date_add", Storage="_dateAdd", DbType="datetime", CanBeNull=false)]
+		public DateTime DateAdd
+		{
+			get
+			{
+				return _dateAdd;
+			}
+			set 
+			{
+				// DateTime equality compares ticks only, so a change in Kind alone raises no
+				// events and is not stored.
+				if (_dateAdd != value)
+				{
+					SendPropertyChanging();
+					_dateAdd = value;
+					SendPropertyChanged("DateAdd");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_address_delivery</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[PrimaryKey, NotNull]
+		[Column("id_address_delivery", Storage="_idaDdressDelivery", DbType="int unsigned", CanBeNull=false)]
+		public uint IDAddressDelivery
+		{
+			get
+			{
+				return _idaDdressDelivery;
+			}
+			set 
+			{
+				// This is one of five key columns. The same product can have several rows in one
+				// cart when its attribute, customization or delivery address differs.
+				if (_idaDdressDelivery != value)
+				{
+					SendPropertyChanging();
+					_idaDdressDelivery = value;
+					SendPropertyChanged("IDAddressDelivery");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_cart</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[PrimaryKey, NotNull]
+		[Column("id_cart", Storage="_idcArt", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCart
+		{
+			get
+			{
+				return _idcArt;
+			}
+			set 
+			{
+				// Updates and deletes locate the row by all five key values. Changing any of them
+				// on a loaded object makes them target another row.
+				if (_idcArt != value)
+				{
+					SendPropertyChanging();
+					_idcArt = value;
+					SendPropertyChanged("IDCart");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_customization</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[PrimaryKey, NotNull]
+		[Column("id_customization", Storage="_idcUstomization", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCustomization
+		{
+			get
+			{
+				return _idcUstomization;
+			}
+			set 
+			{
+				if (_idcUstomization != value)
+				{
+					SendPropertyChanging();
+					_idcUstomization = value;
+					SendPropertyChanged("IDCustomization");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_product</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[PrimaryKey, NotNull]
+		[Column("id_product", Storage="_idpRoduct", DbType="int unsigned", CanBeNull=false)]
+		public uint IDProduct
+		{
+			get
+			{
+				return _idpRoduct;
+			}
+			set 
+			{
+				if (_idpRoduct != value)
+				{
+					SendPropertyChanging();
+					_idpRoduct = value;
+					SendPropertyChanged("IDProduct");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_product_attribute</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[PrimaryKey, NotNull]
+		[Column("id_product_attribute", Storage="_idpRoductAttribute", DbType="int unsigned", CanBeNull=false)]
+		public uint IDProductAttribute
+		{
+			get
+			{
+				return _idpRoductAttribute;
+			}
+			set 
+			{
+				if (_idpRoductAttribute != value)
+				{
+					SendPropertyChanging();
+					_idpRoductAttribute = value;
+					SendPropertyChanged("IDProductAttribute");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>id_shop</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[Column("id_shop", Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		public uint IDShop
+		{
+			get
+			{
+				return _idsHop;
+			}
+			set 
+			{
+				// Not part of the key, so changing it is an ordinary update of the row.
+				if (_idsHop != value)
+				{
+					SendPropertyChanging();
+					_idsHop = value;
+					SendPropertyChanged("IDShop");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Database column: <c>quantity</c>, Type: <c>int unsigned</c>
+		/// </summary>
+		[Column("quantity", Storage="_quantity", DbType="int unsigned", CanBeNull=false)]
+		public uint Quantity
+		{
+			get
+			{
+				return _quantity;
+			}
+			set 
+			{
+				// Unsigned, so a quantity can never be negative here. The setter accepts zero like
+				// any other value.
+				if (_quantity != value)
+				{
+					SendPropertyChanging();
+					_quantity = value;
+					SendPropertyChanged("Quantity");
+				}
+			}
+		}
+
+		#region Associations
+
+		#endregion
+
+		#region Events
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected virtual void SendPropertyChanging()
+		{
+			PropertyChangingEventHandler handler = PropertyChanging;
+			if (handler != null)
+				handler(this, emptyChangingEventArgs);
+		}
+
+		protected virtual void SendPropertyChanged(string propertyName)
+		{
+			// Raised after the field is written, so listeners see the new value. The Changing
+			// event before it carries no property name.
+			PropertyChangedEventHandler handler = PropertyChanged;
+			if (handler != null)
+				handler(this, new PropertyChangedEventArgs(propertyName));
+		}
+		#endregion
+
+		#region Privates
+		private static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
+
+		/// <summary>
+		/// Fields start at their defaults: every key 0, quantity 0 and DateAdd at
+		/// DateTime.MinValue.
+		/// </summary>
+		private DateTime _dateAdd;
+		private uint _idaDdressDelivery;
+		private uint _idcArt;
+		private uint _idcUstomization;
+		private uint _idpRoduct;
+		private uint _idpRoductAttribute;
+		private uint _idsHop;
+		private uint _quantity;
+		#endregion
+	}
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.ComponentModel;
+using LinqToDB;
+using LinqToDB.Mapping;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// Places a product in a category, keyed on the pair. Position is not part of the key, so
+	/// changing it updates the existing row.
+	/// </summary>
+	[Table]
+	public class PsCategoryProduct : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		[DebuggerNonUserCode]
+		[Column("id_category", IsPrimaryKey=true, Storage="_idcAtegory", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCategory
+		{
+			get { return this._idcAtegory; }
+			set 
+			{ 
+				if (this._idcAtegory != value)
+				{
+					this.SendPropertyChanging();
+					this._idcAtegory = value;
+					this.SendPropertyChanged("IDCategory");
+				}
+			}
+		}
+		private uint _idcAtegory;
+		
+		[DebuggerNonUserCode]
+		[Column("id_product", IsPrimaryKey=true, Storage="_idpRoduct", DbType="int unsigned", CanBeNull=false)]
+		public uint IDProduct
+		{
+			get { return this._idpRoduct; }
+			set 
+			{ 
+				if (this._idpRoduct != value)
+				{
+					this.SendPropertyChanging();
+					this._idpRoduct = value;
+					this.SendPropertyChanged("IDProduct");
+				}
+			}
+		}
+		private uint _idpRoduct;
+		
+		/// <summary>
+		/// Setting one Position leaves the other products in the category unchanged; nothing here
+		/// renumbers them.
+		/// </summary>
+		[DebuggerNonUserCode]
+		[Column("position", Storage="_position", DbType="int unsigned", CanBeNull=false)]
+		public uint Position
+		{
+			get { return this._position; }
+			set 
+			{ 
+				if (this._position != value)
+				{
+					this.SendPropertyChanging();
+					this._position = value;
+					this.SendPropertyChanged("Position");
+				}
+			}
+		}
+		private uint _position;
+		
+		public PsCategoryProduct()
+		{
+		}
+
+#pragma warning disable 0067
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
+#pragma warning restore 0067
+		
+		protected virtual void SendPropertyChanging() 
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		#region Private Members
+
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
+		#endregion
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+		
+	}
+}

@@ -1,0 +1,227 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using LinqToDB;
+using LinqToDB.Mapping;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// One visitor connection to the shop, with its guest, page, shop and referrer.
+	/// </summary>
+	[Table]
+	public class PsConnections: INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private System.DateTime _dateAdd;
+
+		private string _httprEferEr;
+
+		private uint _idcOnnections;
+
+		private uint _idgUest;
+
+		private uint _idpAge;
+
+		private uint _idsHop;
+
+		private uint _idsHopGroup;
+
+		private System.Nullable<long> _ipaDdress;
+
+		public PsConnections()
+		{
+		}
+
+		[Column(Storage="_dateAdd", Name="date_add", DbType="datetime", CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public System.DateTime DateAdd
+		{
+			get
+			{
+				return this._dateAdd;
+			}
+			set
+			{
+				if ((this._dateAdd != value))
+				{
+					this.SendPropertyChanging();
+					this._dateAdd = value;
+					this.SendPropertyChanged("DateAdd");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Nullable and capped at 255 characters by the column. Longer referrers are not cut here.
+		/// </summary>
+		[Column(Storage="_httprEferEr", Name="http_referer", DbType="varchar(255)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public string HTTPReferER
+		{
+			get
+			{
+				return this._httprEferEr;
+			}
+			set
+			{
+				if ((this._httprEferEr != value))
+				{
+					this.SendPropertyChanging();
+					this._httprEferEr = value;
+					this.SendPropertyChanged("HTTPReferER");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The database generates this on insert. It stays 0 on a new object until it is read back.
+		/// </summary>
+		[Column(Storage="_idcOnnections", Name="id_connections", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDConnections
+		{
+			get
+			{
+				return this._idcOnnections;
+			}
+			set
+			{
+				if ((this._idcOnnections != value))
+				{
+					this.SendPropertyChanging();
+					this._idcOnnections = value;
+					this.SendPropertyChanged("IDConnections");
+				}
+			}
+		}
+
+		[Column(Storage="_idgUest", Name="id_guest", DbType="int unsigned", CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDGuest
+		{
+			get
+			{
+				return this._idgUest;
+			}
+			set
+			{
+				if ((this._idgUest != value))
+				{
+					this.SendPropertyChanging();
+					this._idgUest = value;
+					this.SendPropertyChanged("IDGuest");
+				}
+			}
+		}
+
+		[Column(Storage="_idpAge", Name="id_page", DbType="int unsigned", CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDPage
+		{
+			get
+			{
+				return this._idpAge;
+			}
+			set
+			{
+				if ((this._idpAge != value))
+				{
+					this.SendPropertyChanging();
+					this._idpAge = value;
+					this.SendPropertyChanged("IDPage");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Unlike PsConfiguration, shop and shop group are required here. An unset value is written
+		/// as 0.
+		/// </summary>
+		[Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDShop
+		{
+			get
+			{
+				return this._idsHop;
+			}
+			set
+			{
+				if ((this._idsHop != value))
+				{
+					this.SendPropertyChanging();
+					this._idsHop = value;
+					this.SendPropertyChanged("IDShop");
+				}
+			}
+		}
+
+		[Column(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDShopGroup
+		{
+			get
+			{
+				return this._idsHopGroup;
+			}
+			set
+			{
+				if ((this._idsHopGroup != value))
+				{
+					this.SendPropertyChanging();
+					this._idsHopGroup = value;
+					this.SendPropertyChanged("IDShopGroup");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The address is kept as a nullable 64-bit number, not as text.
+		/// </summary>
+		[Column(Storage="_ipaDdress", Name="ip_address", DbType="bigint(20)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public System.Nullable<long> IPAddress
+		{
+			get
+			{
+				return this._ipaDdress;
+			}
+			set
+			{
+				// Null and 0 are different values, so moving between them raises both events.
+				if ((this._ipaDdress != value))
+				{
+					this.SendPropertyChanging();
+					this._ipaDdress = value;
+					this.SendPropertyChanged("IPAddress");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected virtual void SendPropertyChanging()
+		{
+			// Copied to a local so the last subscriber leaving between the check and the call
+			// cannot cause a null invocation.
+			PropertyChangingEventHandler handler = this.PropertyChanging;
+			if ((handler != null))
+			{
+				handler(this, emptyChangingEventArgs);
+			}
+		}
+
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			PropertyChangedEventHandler handler = this.PropertyChanged;
+			if ((handler != null))
+			{
+				handler(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}

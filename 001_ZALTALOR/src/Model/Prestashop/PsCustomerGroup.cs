@@ -1,0 +1,96 @@
+using System;
+using System.Data;
+using System.ComponentModel;
+using LinqToDB.Mapping;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using ZALTALOR.Utility;
+
+
+namespace ZALTALOR.Model.Prestashop
+{
+    /// <summary>
+    /// Membership row linking a customer to a group. The pair is the key, so a customer can be in
+    /// many groups but only once in each.
+    /// </summary>
+    [Table]
+    public class PsCustomerGroup : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+
+        private uint _idcUstomer;
+
+        private uint _idgRoup;
+
+        public PsCustomerGroup()
+        {
+        }
+
+        /// <summary>
+        /// Part of the key. An update sent after changing it targets the row matching the new pair,
+        /// not the one loaded.
+        /// </summary>
+        [Column(Storage = "_idcUstomer", Name = "id_customer", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public uint IDCustomer
+        {
+            get
+            {
+                return this._idcUstomer;
+            }
+            set
+            {
+                if ((this._idcUstomer != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idcUstomer = value;
+                    this.SendPropertyChanged("IDCustomer");
+                }
+            }
+        }
+
+        [Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public uint IDGroup
+        {
+            get
+            {
+                return this._idgRoup;
+            }
+            set
+            {
+                // Reassigning the same group id raises no events.
+                if ((this._idgRoup != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idgRoup = value;
+                    this.SendPropertyChanged("IDGroup");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            // A local copy means a handler removed on another thread cannot cause a null
+            // invocation.
+            PropertyChangedEventHandler handler = this.PropertyChanged;
+            if ((handler != null))
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
+    }
+}

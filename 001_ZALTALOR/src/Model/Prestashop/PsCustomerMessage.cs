@@ -1,0 +1,320 @@
+using System;
+using System.Data;
+using System.ComponentModel;
+using LinqToDB.Mapping;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using ZALTALOR.Utility;
+
+
+namespace ZALTALOR.Model.Prestashop
+{
+    /// <summary>
+    /// One message row. File name, thread, employee, IP address and user agent may be null. All
+    /// other columns are NOT NULL.
+    /// </summary>
+    [Table]
+    public class PsCustomerMessage : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+
+        /// <summary>
+        /// An unset DateTime is DateTime.MinValue (year 1). Nothing in this class fills in the date
+        /// before saving.
+        /// </summary>
+        private System.DateTime _dateAdd;
+
+        private System.DateTime _dateUpd;
+
+        private string _fileName;
+
+        private uint _idcUstomerMessage;
+
+        private System.Nullable<int> _idcUstomerThread;
+
+        private System.Nullable<uint> _ideMployee;
+
+        private string _ipaDdress;
+
+        private string _message;
+
+        private sbyte _private;
+
+        private sbyte _read;
+
+        private string _userAgent;
+
+        public PsCustomerMessage()
+        {
+        }
+
+        [Column(Storage = "_dateAdd", Name = "date_add", DbType = "datetime", CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public System.DateTime DateAdd
+        {
+            get
+            {
+                return this._dateAdd;
+            }
+            set
+            {
+                // DateTime equality compares ticks only and ignores Kind, so replacing a Local
+                // value with a Utc one of the same ticks raises no events.
+                if ((this._dateAdd != value))
+                {
+                    this.SendPropertyChanging();
+                    this._dateAdd = value;
+                    this.SendPropertyChanged("DateAdd");
+                }
+            }
+        }
+
+        [Column(Storage = "_dateUpd", Name = "date_upd", DbType = "datetime", CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public System.DateTime DateUpd
+        {
+            get
+            {
+                return this._dateUpd;
+            }
+            set
+            {
+                if ((this._dateUpd != value))
+                {
+                    this.SendPropertyChanging();
+                    this._dateUpd = value;
+                    this.SendPropertyChanged("DateUpd");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Nullable and capped at 18 characters.
+        /// </summary>
+        [Column(Storage = "_fileName", Name = "file_name", DbType = "varchar(18)")]
+        [DebuggerNonUserCode()]
+        public string FileName
+        {
+            get
+            {
+                return this._fileName;
+            }
+            set
+            {
+                if ((this._fileName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._fileName = value;
+                    this.SendPropertyChanged("FileName");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Identity column: the database generates it on insert.
+        /// </summary>
+        [Column(Storage = "_idcUstomerMessage", Name = "id_customer_message", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public uint IDCustomerMessage
+        {
+            get
+            {
+                return this._idcUstomerMessage;
+            }
+            set
+            {
+                if ((this._idcUstomerMessage != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idcUstomerMessage = value;
+                    this.SendPropertyChanged("IDCustomerMessage");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Signed and nullable, unlike the unsigned ids elsewhere. The range is -2,147,483,648 to
+        /// 2,147,483,647.
+        /// </summary>
+        [Column(Storage = "_idcUstomerThread", Name = "id_customer_thread", DbType = "int")]
+        [DebuggerNonUserCode()]
+        public System.Nullable<int> IDCustomerThread
+        {
+            get
+            {
+                return this._idcUstomerThread;
+            }
+            set
+            {
+                // Lifted comparison: null to null is no change, while null to 5 or 5 to null
+                // raises both events.
+                if ((this._idcUstomerThread != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idcUstomerThread = value;
+                    this.SendPropertyChanged("IDCustomerThread");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Nullable unsigned. Null is written as a database NULL.
+        /// </summary>
+        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int unsigned")]
+        [DebuggerNonUserCode()]
+        public System.Nullable<uint> IDEmployee
+        {
+            get
+            {
+                return this._ideMployee;
+            }
+            set
+            {
+                if ((this._ideMployee != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ideMployee = value;
+                    this.SendPropertyChanged("IDEmployee");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Capped at 16 characters and nullable.
+        /// </summary>
+        [Column(Storage = "_ipaDdress", Name = "ip_address", DbType = "varchar(16)")]
+        [DebuggerNonUserCode()]
+        public string IPAddress
+        {
+            get
+            {
+                return this._ipaDdress;
+            }
+            set
+            {
+                if ((this._ipaDdress != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ipaDdress = value;
+                    this.SendPropertyChanged("IPAddress");
+                }
+            }
+        }
+
+        /// <summary>
+        /// mediumtext holds up to 16,777,215 bytes. The column is NOT NULL.
+        /// </summary>
+        [Column(Storage = "_message", Name = "message", DbType = "mediumtext", CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public string Message
+        {
+            get
+            {
+                return this._message;
+            }
+            set
+            {
+                if ((this._message != value))
+                {
+                    this.SendPropertyChanging();
+                    this._message = value;
+                    this.SendPropertyChanged("Message");
+                }
+            }
+        }
+
+        /// <summary>
+        /// tinyint(4) maps to sbyte, -128 to 127. The (4) is display width only.
+        /// </summary>
+        [Column(Storage = "_private", Name = "private", DbType = "tinyint(4)", CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public sbyte Private
+        {
+            get
+            {
+                return this._private;
+            }
+            set
+            {
+                if ((this._private != value))
+                {
+                    this.SendPropertyChanging();
+                    this._private = value;
+                    this.SendPropertyChanged("Private");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stored as a numeric sbyte flag, not a bool.
+        /// </summary>
+        [Column(Storage = "_read", Name = "read", DbType = "tinyint(1)", CanBeNull = false)]
+        [DebuggerNonUserCode()]
+        public sbyte Read
+        {
+            get
+            {
+                return this._read;
+            }
+            set
+            {
+                if ((this._read != value))
+                {
+                    this.SendPropertyChanging();
+                    this._read = value;
+                    this.SendPropertyChanged("Read");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Capped at 128 characters. Depending on SQL mode, a longer value is rejected or
+        /// truncated.
+        /// </summary>
+        [Column(Storage = "_userAgent", Name = "user_agent", DbType = "varchar(128)")]
+        [DebuggerNonUserCode()]
+        public string UserAgent
+        {
+            get
+            {
+                return this._userAgent;
+            }
+            set
+            {
+                if ((this._userAgent != value))
+                {
+                    this.SendPropertyChanging();
+                    this._userAgent = value;
+                    this.SendPropertyChanged("UserAgent");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                // Always sends the shared empty-name args, so listeners cannot tell which property
+                // is changing.
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            PropertyChangedEventHandler handler = this.PropertyChanged;
+            if ((handler != null))
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        /// <summary>
+        /// One static instance shared by all PsCustomerMessage objects.
+        /// </summary>
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
+    }
+}

@@ -1,0 +1,202 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using LinqToDB;
+using LinqToDB.Mapping;
+using LinqToDB.Data;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// Table          : 'ps_layered_price_index'
+	/// Primary Key    : 'id_currency, id_product, id_shop'
+	/// Column count   : 5
+	/// Foreign keys   : 0
+	/// Simple props   : 5 
+	/// Compose props  : 0 
+	/// Enums          : 0 
+	/// De.view comuns : 0 
+	/// Views          : 0 
+	/// </summary>
+	[Table]
+	public class PsLayeredPriceIndex : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		/// <summary>
+		/// One shared instance, so PropertyChanging reports an empty property name for every
+		/// property.
+		/// </summary>
+		private static PropertyChangingEventArgs		emptyChangingEventArgs	= new PropertyChangingEventArgs(String.Empty);
+
+		/// <summary>
+		/// Row of ps_layered_price_index, keyed by currency, product and shop together. The same
+		/// product can therefore hold separate price bounds for each currency and each shop.
+		/// </summary>
+		private Int32	_idcUrrency;		// int(10) unsigned, not null, PK
+		private Int32	_idpRoduct;			// int(10) unsigned, not null, PK
+		private Int32	_idsHop;			// int(10) unsigned, not null, PK
+		/// <summary>
+		/// Prices are held as whole numbers; this type keeps no fractional part.
+		/// </summary>
+		private Int32	_priceMaX;			// int(10) unsigned, not null
+		/// <summary>
+		/// No code here checks that PriceMIn stays at or below PriceMaX; each setter works on its
+		/// own value.
+		/// </summary>
+		private Int32	_priceMiN;			// int(10) unsigned, not null
+
+		#region Properties
+		/// <summary>
+		/// Getter Type: int(10) unsigned<br />
+		/// DB Type: int (None, 10) unsigned, not null, PK
+		/// </summary>	
+		[Column(Storage = "_idcUrrency", Name = @"id_currency", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[DebuggerNonUserCode]
+		public Int32 IDCurrency
+		{
+			get { return _idcUrrency; }
+			set
+			{
+				if (_idcUrrency != value)
+				{
+					SendPropertyChanging();
+					_idcUrrency = value;
+					SendPropertyChanged("IDCurrency");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Getter Type: int(10) unsigned<br />
+		/// DB Type: int (None, 10) unsigned, not null, PK
+		/// </summary>	
+		[Column(Storage = "_idpRoduct", Name = @"id_product", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[DebuggerNonUserCode]
+		public Int32 IDProduct
+		{
+			get { return _idpRoduct; }
+			set
+			{
+				if (_idpRoduct != value)
+				{
+					SendPropertyChanging();
+					_idpRoduct = value;
+					SendPropertyChanged("IDProduct");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Getter Type: int(10) unsigned<br />
+		/// DB Type: int (None, 10) unsigned, not null, PK
+		/// </summary>	
+		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[DebuggerNonUserCode]
+		public Int32 IDShop
+		{
+			get { return _idsHop; }
+			set
+			{
+				if (_idsHop != value)
+				{
+					SendPropertyChanging();
+					_idsHop = value;
+					SendPropertyChanged("IDShop");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Getter Type: int(10) unsigned<br />
+		/// DB Type: int (None, 10) unsigned, not null
+		/// </summary>	
+		[Column(Storage = "_priceMaX", Name = @"price_max", DbType = @"int", CanBeNull = false, IsIdentity = false)]
+		[DebuggerNonUserCode]
+		public Int32 PriceMaX
+		{
+			get { return _priceMaX; }
+			set
+			{
+				// Equal values raise no events.
+				if (_priceMaX != value)
+				{
+					// Raised before the write, so handlers see the old value.
+					SendPropertyChanging();
+					_priceMaX = value;
+					// The notified names "PriceMaX" and "PriceMIn" match the property names letter
+					// for letter, including case. Bindings depend on that match.
+					SendPropertyChanged("PriceMaX");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Getter Type: int(10) unsigned<br />
+		/// DB Type: int (None, 10) unsigned, not null
+		/// </summary>	
+		[Column(Storage = "_priceMiN", Name = @"price_min", DbType = @"int", CanBeNull = false, IsIdentity = false)]
+		[DebuggerNonUserCode]
+		public Int32 PriceMIn
+		{
+			get { return _priceMiN; }
+			set
+			{
+				if (_priceMiN != value)
+				{
+					SendPropertyChanging();
+					_priceMiN = value;
+					SendPropertyChanged("PriceMIn");
+				}
+			}
+		}
+		#endregion
+
+		#region Associations
+
+		#endregion
+
+		#region INotifyPropertyChanging Members
+
+		/// <summary>
+		/// Occurs when a value is changing.
+		/// </summary>
+		public event PropertyChangingEventHandler PropertyChanging;
+
+		/// <summary>
+		/// Used to notify that a property value is changing.
+		/// </summary>
+		/// <remarks>
+		/// This member is not intended to be used directly;
+		/// it is called by property setters before
+		/// making a change in a property value.
+		/// </remarks>
+		protected virtual void SendPropertyChanging()
+		{
+			// No subscribers, no call.
+			if (PropertyChanging != null)
+				PropertyChanging(this, emptyChangingEventArgs);
+		}
+
+		#endregion // INotifyPropertyChanging Members
+
+		#region INotifyPropertyChanged Members
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>
+		/// Used to notify that a property value has already changed.
+		/// 
+		/// This member is not intended to be used directly;
+		/// it is called by property setters after
+		/// a change has been made to a property value.
+		/// </summary>
+		/// <param name="propertyName"></param>
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			// A new event argument is created for each change, carrying the property name.
+			if (PropertyChanged != null)
+				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		#endregion // INotifyPropertyChanged Members
+	}
+}

@@ -1,0 +1,222 @@
+using LinqToDB.Mapping;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+
+#pragma warning disable CS1591
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// One carrier line of an order. Only IDOrderCarrier is the key, so nothing in this mapping
+	/// stops several rows from sharing an IDOrder.
+	/// </summary>
+	[global::LinqToDB.Mapping.TableAttribute()]
+	public class PsOrderCarrier : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
+	{
+		private System.DateTime _dateAdd;
+		private uint _idcArrier;
+		private uint _idoRder;
+		private int _idoRderCarrier;
+		private uint? _idoRderInvoice;
+		private decimal? _shippingCostTaxExCl;
+		private decimal? _shippingCostTaxInCl;
+		private string _trackingNumber;
+		private decimal? _weight;
+
+		public PsOrderCarrier()
+		{
+		}
+
+		/// <summary>
+		/// Left unset, this holds DateTime.MinValue rather than an empty value, because the
+		/// property cannot be null.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_dateAdd", Name = "date_add", DbType = "datetime", CanBeNull = false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public System.DateTime DateAdd
+		{
+			get { return _dateAdd; }
+			set
+			{
+				if (_dateAdd != value)
+				{
+					this.SendPropertyChanging();
+					_dateAdd = value;
+					this.SendPropertyChanged("DateAdd");
+				}
+			}
+		}
+
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", CanBeNull = false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDCarrier
+		{
+			get { return _idcArrier; }
+			set
+			{
+				if (_idcArrier != value)
+				{
+					this.SendPropertyChanging();
+					_idcArrier = value;
+					this.SendPropertyChanged("IDCarrier");
+				}
+			}
+		}
+
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint IDOrder
+		{
+			get { return _idoRder; }
+			set
+			{
+				if (_idoRder != value)
+				{
+					this.SendPropertyChanging();
+					_idoRder = value;
+					this.SendPropertyChanged("IDOrder");
+				}
+			}
+		}
+
+		/// <summary>
+		/// This key is a signed int, unlike the unsigned ids beside it. The database generates it
+		/// as an identity, and it is left out of inserts.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderCarrier", Name = "id_order_carrier", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public int IDOrderCarrier
+		{
+			get { return _idoRderCarrier; }
+			set
+			{
+				if (_idoRderCarrier != value)
+				{
+					this.SendPropertyChanging();
+					_idoRderCarrier = value;
+					this.SendPropertyChanged("IDOrderCarrier");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The comparison is lifted, so null and 0 differ. Setting 0 over null raises both events.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public uint? IDOrderInvoice
+		{
+			get { return _idoRderInvoice; }
+			set
+			{
+				if (_idoRderInvoice != value)
+				{
+					this.SendPropertyChanging();
+					_idoRderInvoice = value;
+					this.SendPropertyChanged("IDOrderInvoice");
+				}
+			}
+		}
+
+		/// <summary>
+		/// decimal(20,6) holds up to 14 integer digits and 6 decimals. Decimal equality ignores
+		/// scale, so setting 5.00 over 5.0 raises nothing and keeps 5.0.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxExCl", Name = "shipping_cost_tax_excl", DbType = "decimal(20,6)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public decimal? ShippingCostTaxExCl
+		{
+			get { return _shippingCostTaxExCl; }
+			set
+			{
+				if (_shippingCostTaxExCl != value)
+				{
+					this.SendPropertyChanging();
+					_shippingCostTaxExCl = value;
+					this.SendPropertyChanged("ShippingCostTaxExCl");
+				}
+			}
+		}
+
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxInCl", Name = "shipping_cost_tax_incl", DbType = "decimal(20,6)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public decimal? ShippingCostTaxInCl
+		{
+			get { return _shippingCostTaxInCl; }
+			set
+			{
+				if (_shippingCostTaxInCl != value)
+				{
+					this.SendPropertyChanging();
+					_shippingCostTaxInCl = value;
+					this.SendPropertyChanged("ShippingCostTaxInCl");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The column holds at most 64 characters. The setter does not check the length.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_trackingNumber", Name = "tracking_number", DbType = "varchar(64)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public string TrackingNumber
+		{
+			get { return _trackingNumber; }
+			set
+			{
+				if ((_trackingNumber != value))
+				{
+					this.SendPropertyChanging();
+					_trackingNumber = value;
+					this.SendPropertyChanged("TrackingNumber");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The same rules apply as for the shipping costs: null differs from 0, and 2.50 equals
+		/// 2.5.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_weight", Name = "weight", DbType = "decimal(20,6)")]
+		[global::System.Diagnostics.DebuggerNonUserCode()]
+		public decimal? Weight
+		{
+			get { return _weight; }
+			set
+			{
+				if (_weight != value)
+				{
+					this.SendPropertyChanging();
+					_weight = value;
+					this.SendPropertyChanged("Weight");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected virtual void SendPropertyChanging()
+		{
+			PropertyChangingEventHandler handler = this.PropertyChanging;
+			if ((handler != null))
+			{
+				handler(this, emptyChangingEventArgs);
+			}
+		}
+
+		protected virtual void SendPropertyChanged(string propertyName)
+		{
+			PropertyChangedEventHandler handler = this.PropertyChanged;
+			if ((handler != null))
+			{
+				handler(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
+	}
+}
+
+#pragma warning restore 1591

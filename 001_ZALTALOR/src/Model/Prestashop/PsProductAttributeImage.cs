@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Linq.Expressions;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	[global::LinqToDB.Mapping.TableAttribute]
+	public partial class PsProductAttributeImage : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		/// <summary>
+		/// One instance is shared by every change notice this class raises. Its property name is
+		/// empty, so PropertyChanging listeners learn only that some field of this row is about to
+		/// change, never which one.
+		/// </summary>
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private uint _idiMage;
+		
+		private uint _idpRoductAttribute;
+		public PsProductAttributeImage()
+		{
+			OnCreated();
+		}
+		
+		/// <summary>
+		/// Together with IDProductAttribute this forms the key, so each row links one image to one
+		/// product variant. Changing either value makes the object refer to a different row.
+		/// </summary>
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[DebuggerNonUserCode()]
+		public uint IDImage
+		{
+			get
+			{
+				return this._idiMage;
+			}
+			set
+			{
+				// Assigning the value already held raises no events and calls no hooks.
+				if ((this._idiMage != value))
+				{
+					this.OnIDImageChanging(value);
+                    this.SendPropertyChanging();
+					this._idiMage = value;
+                    this.SendPropertyChanged("IDImage");
+					this.OnIDImageChanged();
+				}
+			}
+		}
+		
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[DebuggerNonUserCode()]
+		public uint IDProductAttribute
+		{
+			get
+			{
+				return this._idpRoductAttribute;
+			}
+			set
+			{
+				if ((this._idpRoductAttribute != value))
+				{
+					this.OnIDProductAttributeChanging(value);
+                    this.SendPropertyChanging();
+					this._idpRoductAttribute = value;
+                    this.SendPropertyChanged("IDProductAttribute");
+					this.OnIDProductAttributeChanged();
+				}
+			}
+		}
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
+		partial void OnCreated();
+		partial void OnIDImageChanging(uint value);
+		partial void OnIDImageChanged();
+		partial void OnIDProductAttributeChanging(uint value);
+		partial void OnIDProductAttributeChanged();
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using System.ComponentModel;
+using System.Diagnostics;
+using ZALTALOR.Classes;
+using LinqToDB;
+using LinqToDB.Mapping;
+using System.Linq.Expressions;
+
+namespace ZALTALOR.Model.Prestashop
+{
+	/// <summary>
+	/// Links a supplier to a shop. Both columns form the key, so a row is the link itself, with no
+	/// other fields to update.
+	/// </summary>
+	[Table]
+	public class PsSupplierShop: INotifyPropertyChanging, INotifyPropertyChanged
+	{
+        /// <summary>
+        /// Shared args with an empty name; listeners to PropertyChanging cannot tell which key is
+        /// about to change.
+        /// </summary>
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs (String.Empty);
+				
+        private uint _idsHop;
+        private uint _idsUpplier;
+
+        #region Colonnes de la table
+
+        /// <summary>
+        /// Not an identity column, so the value must be set before inserting.
+        /// </summary>
+        [Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [DebuggerNonUserCode()]
+        public uint IDShop
+        {
+            get
+            {
+                return this._idsHop;
+            }
+            set
+            {
+                // An equal value raises nothing; otherwise PropertyChanging comes before the write
+                // and PropertyChanged after.
+                if ((this._idsHop != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idsHop = value;
+                    this.SendPropertyChanged ("IDShop");
+                }
+            }
+        }
+
+        [Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [DebuggerNonUserCode()]
+        public uint IDSupplier
+        {
+            get
+            {
+                return this._idsUpplier;
+            }
+            set
+            {
+                if ((this._idsUpplier != value))
+                {
+                    this.SendPropertyChanging();
+                    this._idsUpplier = value;
+                    this.SendPropertyChanged ("IDSupplier");
+                }
+            }
+        }
+		
+		#endregion Colonnes de la table
+      public event PropertyChangingEventHandler PropertyChanging;
+      public event PropertyChangedEventHandler PropertyChanged;
+
+      protected virtual void SendPropertyChanging()
+      {
+         if ((PropertyChanging != null))
+         {
+            PropertyChanging(this, emptyChangingEventArgs);
+         }
+      }
+
+      protected virtual void SendPropertyChanged(String propertyName)
+      {
+         if ((PropertyChanged != null))
+         {
+            PropertyChanged(this, new PropertyChangedEventArgs (propertyName));
+         }
+      }
+	}
+}

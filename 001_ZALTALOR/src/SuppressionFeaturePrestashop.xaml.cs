@@ -1,0 +1,76 @@
+using ZALTALOR.Core;
+using ZALTALOR.Model.Prestashop;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+
+namespace ZALTALOR
+{
+    public partial class SuppressionFeaturePrestashop : Window
+    {
+        private BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
+
+        public int CurrentCount = 0;
+
+        /// <summary>
+        /// For each shop feature, deletes the values that no product uses, together with their
+        /// language row.
+        /// </summary>
+        public SuppressionFeaturePrestashop()
+        {
+            this.InitializeComponent();
+            this.worker.WorkerReportsProgress = true;
+            this.LabelInformation.Content = (object)"Initialisation...";
+            Log.WriteLog("Suppression des valeurs des caractéristiques superflus dans Prestashop...", false);
+            this.worker.DoWork += (DoWorkEventHandler)((s, args) =>
+            {
+                PsFeatureRepository psFeatureRepository = new PsFeatureRepository();
+                PsFeatureValueRepository featureValueRepository = new PsFeatureValueRepository();
+                PsFeatureValueLangRepository featureValueLangRepo = new PsFeatureValueLangRepository();
+                PsFeatureProductRepository featureProductRepository = new PsFeatureProductRepository();
+                // allFeatures sets the progress scale: one step per feature.
+                var allFeatures = psFeatureRepository.List();
+                foreach (var psFeature in allFeatures)
+                {
+                    // ToList takes a snapshot, so the deletions inside the loop do not change the
+                    // sequence being iterated.
+                    foreach (var value in featureValueRepository.ListFeature(psFeature.IDFeature).ToList())
+                    {
+                        if (!featureProductRepository.ExistFeatureValueAnyProduct(value.IDFeatureValue, psFeature.IDFeature))
+                        {
+                            Log.WriteLog("valeur non utilisée " + value.IDFeatureValue.ToString() + " - " + value.Value + " pour la caractéristique " + value.IDFeature.ToString() + " détectée dans Prestashop, suppression...", false);
+                            // The language row is removed before the value it belongs to.
+                            if (featureValueLangRepo.ExistFeatureValue(value.IDFeatureValue))
+                            {
+                                var featureValueLang = featureValueLangRepo.ReadFeatureValue(value.IDFeatureValue);
+                                featureValueLangRepo.Delete(featureValueLang);
+                            }
+                            featureValueRepository.Delete(value);
+                        }
+                    }
+                    ++CurrentCount;
+                    // Integer percentage after each feature. Example: 3 of 8 features done gives
+                    // 300 / 8 = 37.
+                    this.worker.ReportProgress(allFeatures.Count > 0 ? CurrentCount * 100 / allFeatures.Count : 100);
+                }
+            });
+            this.worker.ProgressChanged += (ProgressChangedEventHandler)((s, args) =>
+            {
+                if (args.ProgressPercentage >= 0)
+                {
+                    this.ProgressBarClient.Value = (double)args.ProgressPercentage;
+                    this.LabelInformation.Content = (object)("Informations : " + args.ProgressPercentage.ToString() + " %");
+                }
+                else if (args.ProgressPercentage == -42)
+                    this.LabelInformation.Content = (object)"Ouverture connexion ODBC Sage...";
+            });
+            this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
+            {
+                Log.WriteLog("Fin du nettoyage des valeurs des caractéristiques Prestashop.", false);
+                this.Close();
+            });
+            this.worker.RunWorkerAsync();
+        }
+    }
+
+}
