@@ -1,5 +1,5 @@
 using Microsoft.Win32;
-using ZALTALOR_CONFIG.Utils;
+using ZALTALOR.Core.Tools;
 using Renci.SshNet;
 using System;
 using System.Collections.Generic;
