@@ -8,7 +8,7 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using ZALTALOR.Core;
 using ZALTALOR.Model.Local;
-using ZALTALOR.Core.Temp;
+using static ZALTALOR.Core.Temp;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
 

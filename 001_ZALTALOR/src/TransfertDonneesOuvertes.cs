@@ -1,6 +1,6 @@
 using ZALTALOR.Model.Local;
 using ZALTALOR.Core;
-using ZALTALOR.Core.Temp;
+using static ZALTALOR.Core.Temp;
 using ZALTALOR.Core.Transfert;
 using ZALTALOR.Model.Prestashop;
 using System;

@@ -146,13 +146,13 @@ namespace ZALTALOR.Core.Sync {
             // ------------------------
             // 1) On "effondre" les prix de groupes
             // ------------------------
-            var effondrement = new PrixArticlePhysique {
+            var effondrement = new VariantCollapse {
                 declinaisonsProduit = declinaisonsProduit,
                 jokersNesDeCollapse = new HashSet<PsSpecificPrice>()
             };
             // Groups are collapsed first because the combinations they cover steer how customer
             // prices are collapsed below.
-            var groupesCollapses = effondrement.EffondrerPrix(groupes, null);
+            var groupesCollapses = effondrement.CollapseVariantPrices(groupes, null);
 
             // ------------------------
             // 2) On identifie les déclinaisons déjà couvertes par un
@@ -168,7 +168,7 @@ namespace ZALTALOR.Core.Sync {
             // 3) On "effondre" les prix clients en tenant compte
             //    des déclinaisons couvertes par les groupes.
             // ------------------------
-            var prioClients = effondrement.EffondrerPrix(clients, declinaisonsCouvertesParGroupe);
+            var prioClients = effondrement.CollapseVariantPrices(clients, declinaisonsCouvertesParGroupe);
 
             // Si aucun groupe ne porte de prix par déclinaison,
             // on peut sauter l'étape d'éclatement.
@@ -194,7 +194,7 @@ namespace ZALTALOR.Core.Sync {
             // Lignes clients génériques, par client, triées par palier
             var generauxParClient =
                 prioClients
-                    .Where(effondrement.EstPrixGenerique)
+                    .Where(effondrement.IsOptimizable)
                     .GroupBy(p => p.IDCustomer)
                     .ToDictionary(
                         g => g.Key,

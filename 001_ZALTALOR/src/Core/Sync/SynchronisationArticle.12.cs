@@ -72,6 +72,7 @@ namespace ZALTALOR.Core.Sync
                     {
                         impactParDeclinaison[tmp2.IDProductAttribute] = tmp2.Price;
                     }
+                    specificPriceContext = new SpecificPriceContext { Owner = this, F_ARTICLE = F_ARTICLE, Article = Article, CompositionArticle = CompositionArticle, Product = Product, inter = inter, PsSpecificPriceRepository = PsSpecificPriceRepository, impactParDeclinaison = impactParDeclinaison };
 
                     SpecificPriceList refP = new SpecificPriceList();
                     // Each step takes the previous result and returns a new list, so the order
@@ -112,8 +113,8 @@ namespace ZALTALOR.Core.Sync
 
                     if (new PsShopGroupRepository().Count() > 1 || PsShop.Count() > 1)
                     {
-                        int tmpIdShop = Global.CurrentShop.IdShop;
-                        int tmpIdShopGroup = Global.CurrentShop.IdShopGroup;
+                        int tmpIdShop = (int)Global.CurrentShop.IdShop;
+                        int tmpIdShopGroup = (int)Global.CurrentShop.IdShopGroup;
                     }
 
                     log_chrono.Add(DateTime.Now + " - 220-ControleDonnees");
@@ -160,7 +161,7 @@ namespace ZALTALOR.Core.Sync
             {
                 // Errors are mailed and not rethrown; prices deleted or sent before the failure
                 // stay as they are.
-                ZALTALOR.Model.Local.Error.SendMailError(ex.ToString());
+                ZALTALOR.Core.Error.SendMailError(ex.ToString());
             }
 
             // One line per price with 13 quoted, semicolon-separated fields. Numbers use the

@@ -371,7 +371,7 @@ namespace ZALTALOR.Core.Sync
                         var productAttributeLangRepository = new PsProductAttributeLangRepository();
                         // Adds a row for each active language that lacks one. Existing rows are
                         // left untouched.
-                        foreach (PsLang Lang in new PsLangRepository().ListActive(ctx: 1, idShop: Global.CurrentShop.IdShop))
+                        foreach (PsLang Lang in new PsLangRepository().ListActive(active: 1, idShop: Global.CurrentShop.IdShop))
                         {
                             if (!productAttributeLangRepository.Exist(PsProductAttribute.IDProductAttribute, Lang.IDLang))
                             {

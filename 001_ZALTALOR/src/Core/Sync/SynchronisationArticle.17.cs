@@ -1,9 +1,7 @@
 using Renci.SshNet;
-using ZALTALOR.Core.Sync.SynchronisationArticleWorkflowSteps;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Utility.Crypting;
 using System;
 using System.Runtime.CompilerServices;
 

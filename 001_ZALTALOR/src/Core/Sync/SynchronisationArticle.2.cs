@@ -5,7 +5,6 @@ using System.Windows;
 using ZALTALOR.Core;
 using ZALTALOR.Core.ImportPrestashop;
 using ZALTALOR.Model.Local;
-using ZALTALOR.Model.LocalMySQL;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
 using ZALTALOR.Properties;
@@ -207,7 +206,7 @@ namespace ZALTALOR.Core.Sync
         {
             PsProductRepository prestashopProductRepository = new PsProductRepository();
 
-            this.EnsureEmptyIdentifiers(Product);
+            EnsureEmptyIdentifiers(Product);
 
             if (!isProduct)
             {

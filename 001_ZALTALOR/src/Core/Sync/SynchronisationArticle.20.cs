@@ -1,14 +1,7 @@
-using ZALTALOR.Business;
-using ZALTALOR.Core.Composite;
-using ZALTALOR.Core.Errors;
-using ZALTALOR.Core.Services.API;
-using ZALTALOR.Images.Flags;
-using ZALTALOR.Log;
-using ZALTALOR.Model.Enumerations;
+using static ZALTALOR.Core.Log;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Utility;
 using RestSharp;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZALTALOR.Model;
-using ZALTALOR.Utility;
 using ZALTALOR.Properties;
 using ZALTALOR.Model.Prestashop;
 
@@ -12,6 +11,10 @@ namespace ZALTALOR.Core.Sync
     {
         private sealed partial class VariantCollapse
         {
+            // Déclinaisons du produit, et règles réaffectées au produit par le collapse
+            internal HashSet<uint> declinaisonsProduit;
+            internal HashSet<ZALTALOR.Model.Prestashop.PsSpecificPrice> jokersNesDeCollapse;
+
             /// <summary>
             /// Collapse les prix spécifiques de déclinaison en prix de base
             /// quand ils sont identiques (→ price=-1).
@@ -102,7 +105,7 @@ namespace ZALTALOR.Core.Sync
                     foreach (var p in rulesHC[i])
                     {
                         if (p.IDProductAttribute == 0 || declinaisonsExclues.Contains(p.IDProductAttribute)) continue;
-                        var clef = SynchronisationArticle.ani(p);
+                        var clef = SynchronisationArticle.SpecificPriceKey(p);
                         if (!minQteNonJoker.TryGetValue(clef, out uint existant) || p.FromQuantity < existant)
                             minQteNonJoker[clef] = p.FromQuantity;
                     }
@@ -116,7 +119,7 @@ namespace ZALTALOR.Core.Sync
                 {
                     if (!groupesProduits[i]) continue;
                     var first = rulesHC[i].First();
-                    if (minQteNonJoker.TryGetValue(SynchronisationArticle.ani(first), out uint qteMin) && first.FromQuantity > qteMin)
+                    if (minQteNonJoker.TryGetValue(SynchronisationArticle.SpecificPriceKey(first), out uint qteMin) && first.FromQuantity > qteMin)
                         jokersEnCollapse.Add(i);
                 }
 
@@ -176,6 +179,14 @@ namespace ZALTALOR.Core.Sync
                 && !jokersNesDeCollapse.Contains(p);
         }
 
+        // Contexte du prix spécifique en cours, préparé par ExecSpecificPrice
+        private SpecificPriceContext specificPriceContext;
+
+        private void EnvoiSpecificPrice(PsSpecificPrice psPrice)
+        {
+            specificPriceContext.PrepareSpecificPrice(psPrice);
+        }
+
         private sealed class SpecificPriceContext
         {
             public SynchronisationArticle Owner;
@@ -228,12 +239,12 @@ namespace ZALTALOR.Core.Sync
             {
                 // A client rule counts as the base price only when anj holds for its price against
                 // its variant's base price and it has no positive reduction.
-                return SynchronisationArticle.anj(ck.PsSpecificPrice.Price, this.BasePrice(ck.PsSpecificPrice.IDProductAttribute)) && ck.PsSpecificPrice.Reduction <= decimal.Zero;
+                return SynchronisationArticle.PricesEqual(ck.PsSpecificPrice.Price, this.BasePrice(ck.PsSpecificPrice.IDProductAttribute)) && ck.PsSpecificPrice.Reduction <= decimal.Zero;
             }
 
             internal bool IsGroupBasePrice(group_key gk)
             {
-                return SynchronisationArticle.anj(gk.PsSpecificPrice.Price, this.BasePrice(gk.PsSpecificPrice.IDProductAttribute)) && gk.PsSpecificPrice.Reduction <= decimal.Zero;
+                return SynchronisationArticle.PricesEqual(gk.PsSpecificPrice.Price, this.BasePrice(gk.PsSpecificPrice.IDProductAttribute)) && gk.PsSpecificPrice.Reduction <= decimal.Zero;
             }
 
             internal void PrepareSpecificPrice(PsSpecificPrice psPrice)
@@ -253,7 +264,7 @@ namespace ZALTALOR.Core.Sync
                 if (psPrice.Reduction > decimal.Zero && psPrice.ReductionType != "percentage")
                     psPrice.ReductionType = "percentage";
                 decimal num = BasePrice(psPrice.IDProductAttribute);
-                bool flag = SynchronisationArticle.anj(psPrice.Price, num);
+                bool flag = SynchronisationArticle.PricesEqual(psPrice.Price, num);
                 // With this setting on, a rule at the base price with a non-negative percentage
                 // reduction gets price -1 and ReductionTax 1.
                 if (SynchronisationArticle.ArticleSpecificPriceLetBasePriceRule && flag && psPrice.Reduction >= decimal.Zero && psPrice.ReductionType == "percentage")
@@ -280,6 +291,11 @@ namespace ZALTALOR.Core.Sync
             public int Pre_id;
             public decimal Price;
             public decimal? Qte;
+
+            public SpecificUnitPrices(int pre_id, decimal price, decimal? qte)
+            {
+                Pre_id = pre_id; Price = price; Qte = qte;
+            }
         }
     }
 }

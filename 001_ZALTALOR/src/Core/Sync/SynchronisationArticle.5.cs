@@ -1,8 +1,6 @@
-using ZALTALOR.Core.Enumerable;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Model.SuiviWMS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,19 +4,12 @@ using System.Linq;
 using ZALTALOR.Model.Sage;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
-using ZALTALOR.Data;
 using Renci.SshNet;
 using ZALTALOR.Core.Parametres;
 using ZALTALOR.Model;
-using ZALTALOR.Core.Exchange.FTP;
-using ZALTALOR.Core.Exchange.WebService;
-using ZALTALOR.Core.Exchange.Sql;
-using ZALTALOR.Core.Exchange.File;
 using ZALTALOR.Core.Sync;
-using ZALTALOR.Core.Exchange.Mail;
 using TVA = ZALTALOR.Model.Sage.F_TAXE;
 using TAXES = ZALTALOR.Model.Prestashop.PsTax;
-using ZALTALOR.Core.Exchange.Telegram;
 
 namespace ZALTALOR.Core.Sync
 {

@@ -267,7 +267,7 @@ namespace ZALTALOR.Core.Sync
                                 // Add returns the stored attribute, and its IDProductAttribute
                                 // replaces the one held so far.
                                 if (!ProductAttributeRepository.ExistProductAttribute(ProductAttribute.IDProductAttribute))
-                                    ProductAttribute = ProductAttributeRepository.Add(ProductAttribute, (uint?)Global.CurrentShop.IdShop);
+                                    ProductAttribute = ProductAttributeRepository.Add(ProductAttribute, Global.CurrentShop.IdShop);
 
                                 // On ajoute une ligne vide dans product_attribut_lang vu que tous les shops n'ont pas forcément la même langue
                                 foreach (ZALTALOR.Model.Prestashop.PsLang lang in new ZALTALOR.Model.Prestashop.PsLangRepository().ListActive(1, Global.CurrentShop.IdShop))

@@ -5,15 +5,9 @@ using System.Linq;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using ZALTALOR.Core.Parametres;
-using ZALTALOR.Core.Service;
-using ZALTALOR.Interface.Component;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Model.Sage.Import;
-using ZALTALOR.Presenter.Presenter.Managment.Config.ConfigCatalog;
-using static ZALTALOR.Model.Local.CategoryWithPositions;
-using static ZALTALOR.Model.Local.Import_File;
 using static ZALTALOR.Model.Prestashop.PsAttribute;
 using static ZALTALOR.Model.Prestashop.PsAttributeLangRepository;
 using static ZALTALOR.Model.Prestashop.PsAttributeRepository;
@@ -21,9 +15,6 @@ using static ZALTALOR.Model.Prestashop.PsProductAttributeRepository;
 using static ZALTALOR.Model.Prestashop.PsProductLang;
 using static ZALTALOR.Model.Sage.F_ARTICLE;
 using static ZALTALOR.Model.Sage.F_DEPOT;
-using static ZALTALOR.Model.Sage.F_SOUFAMILLE;
-using static ZALTALOR.Model.Sage.F_ZONEPRIX;
-using static ZALTALOR.Model.Prestashop.PsLinkRewriteLang;
 
 namespace ZALTALOR.Core.Sync
 {

@@ -77,7 +77,7 @@ namespace ZALTALOR.Core.Sync
             {
                 // Any failure in reading or comparing is mailed, and the run for this supplier
                 // ends without retry.
-                ZALTALOR.Core.Sync.Error.SendMailError(ex.ToString());
+                ZALTALOR.Core.Error.SendMailError(ex.ToString());
             }
         }
 
@@ -148,7 +148,7 @@ namespace ZALTALOR.Core.Sync
                 MainWindow.logInformations.Add(2, DateTime.Now.ToString(), "EF001-2", "Fournisseur : " + LocalSupplier.Sup_Name + ", création liaison PS échoué", "");
                 // The shop supplier and its link may already be saved when this fails, so a later
                 // run takes the linked path.
-                ZALTALOR.Core.Sync.Error.SendMailError(ex.ToString());
+                ZALTALOR.Core.Error.SendMailError(ex.ToString());
             }
 
         }
@@ -464,7 +464,7 @@ namespace ZALTALOR.Core.Sync
             catch (Exception ex)
             {
                 MainWindow.logInformations.Add(1, DateTime.Now.ToString(), "EF001-3", "Fournisseur : " + LocalSupplier.Sup_Name + ", Information local modification échoué", "");
-                ZALTALOR.Core.Sync.Error.SendMailError(ex.ToString());
+                ZALTALOR.Core.Error.SendMailError(ex.ToString());
             }
         }
 

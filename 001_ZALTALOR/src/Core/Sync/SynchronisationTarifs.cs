@@ -40,6 +40,16 @@ namespace ZALTALOR.Core.Sync
         /// </summary>
         public string remise_articleclient_type = "percentage";
 
+        // Prix fixé directement pour le client (null quand le prix vient d'une remise)
+        public decimal? prixFixationDirecteClient;
+
+        // Identifiant du tiers de la clé
+        public int id { get { return tiers_cbMarq; } set { tiers_cbMarq = value; } }
+
+        public client_key(int productattribute, int tiers_cbmarq, int? tiers_cattarif) : this(productattribute, tiers_cbmarq, tiers_cattarif, 0)
+        {
+        }
+
         public client_key(int productattribute, int tiers_cbmarq, int? tiers_cattarif, long pallier)
         {
             product_attribute = productattribute; tiers_cbMarq = tiers_cbmarq; cattarif_cbMarq = tiers_cattarif; pallierqte = pallier;
@@ -415,6 +425,12 @@ namespace ZALTALOR.Core.Sync
 
         public bool horsremise_article;
         public bool horsremise_famille;
+
+        public decimal? prixFixationDirecteClient;
+
+        public group_key(int productattribute, int group_pre_id) : this(productattribute, group_pre_id, 0, 0, 0)
+        {
+        }
 
         /// <summary>
         /// A group only has category-level discounts. Both start at zero and are set by the caller.

@@ -67,6 +67,7 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         public ITable<PsAccess> PsAccess => TableName(GetTable<PsAccess>(), prefix + "access");
         public ITable<PsAccessory> PsAccessory => TableName(GetTable<PsAccessory>(), prefix + "accessory");
+        public ITable<PsAddress> PsAddress => TableName(GetTable<PsAddress>(), prefix + "address");
         public ITable<PsAdminFilter> PsAdMInFilter => TableName(GetTable<PsAdminFilter>(), prefix + "admin_filter");
         public ITable<PsAdvice> PsAdvice => TableName(GetTable<PsAdvice>(), prefix + "advice");
         public ITable<PsAdviceLang> PsAdviceLang => TableName(GetTable<PsAdviceLang>(), prefix + "advice_lang");
@@ -393,6 +394,10 @@ namespace ZALTALOR.Model.Prestashop
         public ITable<PsConfiguratorCartDetail> PsConfiguratorCartDetail => TableName(GetTable<PsConfiguratorCartDetail>(), prefix + "configurator_cart_detail");
         public ITable<PsWkSampleProduct> PsWkSampleProduct => TableName(GetTable<PsWkSampleProduct>(), prefix + "wk_sample_product");
         public ITable<PsWkSampleCartShop> PsWkSampleCartShop => TableName(GetTable<PsWkSampleCartShop>(), prefix + "wk_sample_cart_shop");
+
+        // GetTable et TableName sont des extensions linq2db : ces deux relais permettent l'appel sans receveur des accesseurs
+        private ITable<T> GetTable<T>() where T : class => DataExtensions.GetTable<T>(this);
+        private static ITable<T> TableName<T>(ITable<T> table, string name) where T : class => LinqExtensions.TableName(table, name);
 
         /// <summary>
         /// Derives a prefixed snake_case table name from the entity type name. For example,

@@ -5,7 +5,6 @@ using LinqToDB.Mapping;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using ZALTALOR.Utility;
 
 
 namespace ZALTALOR.Model.Prestashop

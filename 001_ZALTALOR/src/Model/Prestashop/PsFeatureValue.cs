@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using LinqToDB.Mapping;
 using ZALTALOR.Core;
-using ZALTALOR.Data;
 
 namespace ZALTALOR.Model.Prestashop
 {

@@ -1,5 +1,4 @@
 using ZALTALOR.Core;
-using ZALTALOR.Helpers;
 using ZALTALOR.Properties;
 using System.Collections.Generic;
 using System.Linq;

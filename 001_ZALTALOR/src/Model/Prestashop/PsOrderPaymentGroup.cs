@@ -1,6 +1,5 @@
 using ZALTALOR.Core;
 using ZALTALOR.Properties;
-using ZALTALOR.Helpers;
 
 namespace ZALTALOR.Model.Prestashop
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.ComponentModel;
 using System.Diagnostics;
-using ZALTALOR.Classes;
 using LinqToDB;
 using LinqToDB.Mapping;
 using System.Linq.Expressions;

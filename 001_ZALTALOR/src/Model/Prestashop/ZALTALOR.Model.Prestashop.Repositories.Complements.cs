@@ -348,6 +348,70 @@ namespace ZALTALOR.Model.Prestashop
         }
 
         /// <summary>
+        /// Supprime les prix spécifiques du produit. Each non-empty array limits the delete to rows
+        /// whose price, variant, group, customer or country is in it; empty arrays limit nothing.
+        /// Unless AllShops is set, the configured shop and date filter apply as in DeleteFromProduct.
+        /// Errors are logged and not rethrown.
+        /// </summary>
+        public void DeleteSpecificPrice(PsProduct Product, ZALTALOR.Model.Sage.F_ARTICLE F_ARTICLE, decimal[] Prices, uint[] ProductAttributes, uint[] Groups, uint[] Customers, uint[] Countries, bool AllShops)
+        {
+            List<MySqlParameter> Parameters = new List<MySqlParameter>();
+            string Query = "delete from " + ZALTALOR.Core.Global.PsPrefix + "specific_price where id_product = @id_product";
+            Parameters.Add(new MySqlParameter("@id_product", Product.IdProduct));
+            Query += InList("price", Prices, Parameters);
+            Query += InList("id_product_attribute", ProductAttributes, Parameters);
+            Query += InList("id_group", Groups, Parameters);
+            Query += InList("id_customer", Customers, Parameters);
+            Query += InList("id_country", Countries, Parameters);
+            if (!AllShops)
+            {
+                if (Settings.Default.PRESTASHOPIdShop > 0)
+                {
+                    Query += " and id_shop = @id_shop";
+                    Parameters.Add(new MySqlParameter("@id_shop", Settings.Default.PRESTASHOPIdShop));
+                }
+                if (ZALTALOR.Core.Global.GetConfig().ArticleFiltreDatePrixPrestashop == true)
+                {
+                    Query += " and " + ZALTALOR.Core.Global.PsPrefix + "specific_price.`from` <= '0001-01-01 00:00:00'  and " + ZALTALOR.Core.Global.PsPrefix + "specific_price.`to` <= '0001-01-01 00:00:00' ";
+                }
+            }
+            try
+            {
+                using (MySqlConnection conn = new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString))
+                {
+                    conn.Open();
+                    using (MySqlCommand cmd = new MySqlCommand(Query, conn))
+                    {
+                        cmd.Parameters.AddRange(Parameters.ToArray());
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                ZALTALOR.Core.Log.WriteLog("PsSpecificPrice.DeleteSpecificPrice(Product = " + Product.IdProduct.ToString() + ", AR_Ref = " + (F_ARTICLE != null ? F_ARTICLE.AR_Ref : string.Empty) + ") " + e.ToString(), false);
+            }
+        }
+
+        /// <summary>
+        /// " and column in (@column0, @column1, ...)" with one parameter per value, or an empty
+        /// string for an empty or null array.
+        /// </summary>
+        private static string InList<T>(string Column, T[] Values, List<MySqlParameter> Parameters)
+        {
+            if (Values == null || Values.Length == 0)
+                return string.Empty;
+            List<string> Names = new List<string>();
+            for (int i = 0; i < Values.Length; i++)
+            {
+                string Name = "@" + Column + i.ToString();
+                Names.Add(Name);
+                Parameters.Add(new MySqlParameter(Name, Values[i]));
+            }
+            return " and " + Column + " in (" + string.Join(", ", Names) + ")";
+        }
+
+        /// <summary>
         /// True if any row matches all the listed identity columns. Currency, dates and price
         /// values are not compared.
         /// </summary>

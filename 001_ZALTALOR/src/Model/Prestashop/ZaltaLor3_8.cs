@@ -13,20 +13,16 @@ using System.Linq.Expressions;
 using System.Net.NetworkInformation;
 using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
-using Communications;
 using LinqToDB;
 using LinqToDB.Mapping;
 using System.Data.Common;
 using System.Security.Cryptography;
 using MySqlConnector;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using System.ServiceModel;
 using RestSharp;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using Microsoft.Xaml.Behaviors;
 
 namespace ZALTALOR.Model.Prestashop
 {

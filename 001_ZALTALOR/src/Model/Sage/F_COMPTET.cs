@@ -1,6 +1,5 @@
 using Objets100cLib;
 using ZALTALOR.Core;
-using ZALTALOR.Model.Enum;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using System;
@@ -855,11 +854,11 @@ namespace ZALTALOR.Model.Sage
                         if ( DateTime.TryParse ( value , out DateTime ValueAsDate ) && CbSysLibre != null)
                         {
                             //is smalldatetime or is datetime
-                            bool isSmallDateTime = CbSysLibre.CB_Type == cbSysLibre.TypeEnum.cbTypeDateC &&  IsValidSqlSmallDateTime ( ValueAsDate ) ;
+                            bool isSmallDateTime = CbSysLibre.CB_Type == (short)cbSysLibre.CB_TypeEnum.SageSmallDate &&  IsValidSqlSmallDateTime ( ValueAsDate ) ;
                             // A typed date write happens only when the declared free-field type
-                            // matches the SQL range it fits: smalldatetime for cbTypeDateC and
-                            // datetime for cbTypeDateT.
-                            bool isDatetime = CbSysLibre.CB_Type == cbSysLibre.TypeEnum.cbTypeDateT &&  IsValidSqlDateTime ( ValueAsDate ) ;
+                            // matches the SQL range it fits: smalldatetime for SageSmallDate and
+                            // datetime for SageDate.
+                            bool isDatetime = CbSysLibre.CB_Type == (short)cbSysLibre.CB_TypeEnum.SageDate &&  IsValidSqlDateTime ( ValueAsDate ) ;
 
                             // Dates outside the matching range, or values that parse as dates for
                             // a non-date field, skip this block and are written below as an

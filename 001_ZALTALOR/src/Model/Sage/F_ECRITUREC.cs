@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALTALOR.Core.Conversion;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -9,7 +8,6 @@ using System.Data.Linq.Provider;
 using System.Data.SqlClient;
 using ZALTALOR.Core;
 using System.Windows.Controls;
-using ZALTALOR.Core.ViewModel;
 using System.Windows;
 
 namespace ZALTALOR.Model.Sage

@@ -1,5 +1,4 @@
 using System;
-using ZALTALOR.Core.Conversion;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data;
@@ -7,7 +6,6 @@ using System.Data.Linq.Provider;
 using System.Data.SqlClient;
 using ZALTALOR.Core;
 using System.Windows.Controls;
-using ZALTALOR.Core.ViewModel;
 using System.Windows;
 
 namespace ZALTALOR.Model.Sage

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALTALOR.Core.Conversion;
 using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -9,7 +8,6 @@ using System.Data.Linq.Provider;
 using System.Data.SqlClient;
 using ZALTALOR.Core;
 using System.Windows.Controls;
-using ZALTALOR.Core.ViewModel;
 using System.Windows;
 
 namespace ZALTALOR.Model.Sage
@@ -19,6 +17,12 @@ namespace ZALTALOR.Model.Sage
     /// </summary>
     public class F_FAMILLE
     {
+        // FA_Type: 0 for a family of articles (detail family)
+        public enum enumFA_Type : short
+        {
+            PRO_FAMARTICLE = 0
+        }
+
         public static string FIELDS = "FA_CodeFamille, FA_Publie, FA_Type, FA_Intitule, FA_Delai";
         public string FA_CodeFamille { get; set; }
         public Int16? FA_Publie { get; set; }

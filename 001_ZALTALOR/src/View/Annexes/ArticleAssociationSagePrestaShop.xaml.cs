@@ -241,7 +241,7 @@ namespace ZALTALOR.View.Annexes
         {
             if (this.cbComposition.SelectedItem != null)
             {
-                CompositionArticle rech = ((CompositionArticle)this.cbComposition.SelectedItem);
+                Model.Local.CompositionArticle rech = ((Model.Local.CompositionArticle)this.cbComposition.SelectedItem);
                 if (rech != null)
                 {
                     // A zero article id leaves the Sage grid and search fields as they were. The

@@ -1,6 +1,5 @@
 using ZALTALOR.Core;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Resources.Style;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

@@ -2,8 +2,6 @@ using ZALTALOR.Contexts;
 using ZALTALOR.Core;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Sage;
-using ZALTALOR.Resources.Style;
-using ZALTALOR.View.Home;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

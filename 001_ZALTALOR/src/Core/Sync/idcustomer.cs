@@ -1,0 +1,10 @@
+namespace ZALTALOR.Core.Sync
+{
+    /// <summary>
+    /// Client PrestaShop actif
+    /// </summary>
+    public class idcustomer
+    {
+        public uint id_customer { get; set; }
+    }
+}

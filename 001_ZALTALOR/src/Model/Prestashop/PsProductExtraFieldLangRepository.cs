@@ -1,0 +1,47 @@
+using MySqlConnector;
+using ZALTALOR.Core;
+
+namespace ZALTALOR.Model.Prestashop
+{
+    /// <summary>
+    /// Per-shop and per-language extra field values of a product.
+    /// </summary>
+    public class PsProductExtraFieldLangRepository
+    {
+        private string TableName = Global.PsPrefix + "product_extra_field_lang";
+
+        /// <summary>
+        /// Returns the row, or null if the insert failed.
+        /// </summary>
+        public PsProductExtraFieldLang Add(PsProductExtraFieldLang Obj)
+        {
+            using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
+            {
+                return datacontext.AddAndReturn(Obj, TableName);
+            }
+        }
+
+        /// <summary>
+        /// Écrit la valeur dans la colonne du champ de la ligne. Each extra field is a column of
+        /// its own, in one of the three extra-field tables: when this table has no such column,
+        /// nothing is written.
+        /// </summary>
+        public void UpdateExtraField(PsProductExtraFieldLang Obj, string FieldName, string FieldValue)
+        {
+            using (MySqlConnection conn = new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString))
+            {
+                if (!DataClassesPrestashop.ColumnExists(conn, TableName, FieldName))
+                    return;
+                // The column name comes from the module's field list; the value and keys are parameters.
+                using (MySqlCommand cmd = new MySqlCommand("UPDATE " + TableName + " SET `" + FieldName + "` = @value WHERE id_product_extra_field = @id_product_extra_field AND id_shop = @id_shop AND id_lang = @id_lang", conn))
+                {
+                    cmd.Parameters.AddWithValue("@value", FieldValue);
+                    cmd.Parameters.AddWithValue("@id_product_extra_field", Obj.IdProductExtraField);
+                    cmd.Parameters.AddWithValue("@id_shop", Obj.IdShop);
+                    cmd.Parameters.AddWithValue("@id_lang", Obj.IdLang);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using LinqToDB.Mapping;
+
+namespace ZALTALOR.Model.Prestashop
+{
+    /// <summary>
+    /// Extra field values of a product per shop.
+    /// </summary>
+    [Table]
+    public class PsProductExtraFieldShop : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+        public PsProductExtraFieldShop() { }
+
+        private uint _id_product_extra_field;
+        [Column(Name = @"id_product_extra_field", Storage = "_id_product_extra_field", DbType = @"int(10) unsigned", CanBeNull = false, IsPrimaryKey = true)]
+        [DebuggerNonUserCode]
+        public uint IdProductExtraField { get { return _id_product_extra_field; } set { if (_id_product_extra_field != value) { SendPropertyChanging(); _id_product_extra_field = value; SendPropertyChanged(@"IdProductExtraField"); } } }
+
+        private uint _id_shop;
+        [Column(Name = @"id_shop", Storage = "_id_shop", DbType = @"int(10) unsigned", CanBeNull = false, IsPrimaryKey = true)]
+        [DebuggerNonUserCode]
+        public uint IdShop { get { return _id_shop; } set { if (_id_shop != value) { SendPropertyChanging(); _id_shop = value; SendPropertyChanged(@"IdShop"); } } }
+
+        #region INotifyPropertyChanged and INotifyPropertyChanging Members
+
+        public event PropertyChangingEventHandler PropertyChanging;
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            var handler = PropertyChanging;
+            if (handler != null)
+            {
+                handler(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
+
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for BSCIALApplication100c, the commercial application of Sage 100 Objets Métier (Objets100cLib)
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace Objets100cLib
+{
+    /// <summary>
+    /// A commercial file (.gcm) opened through Objets Métier, with the accounting application it
+    /// works with. The stand-in keeps its objects in memory: nothing is read from or written to the
+    /// Sage database.
+    /// </summary>
+    public class BSCIALApplication100c
+    {
+        private readonly BPIntituleFactory factoryExpedition = new BPIntituleFactory();
+        private readonly BPIntituleFactory factoryConditionLivraison = new BPIntituleFactory();
+
+        public BSCIALApplication100c()
+        {
+            Loggable = new Loggable();
+            CptaApplication = new BSCPTAApplication100c();
+        }
+
+        // Path of the file to open
+        public string Name { get; set; }
+        public Loggable Loggable { get; private set; }
+        public bool IsOpen { get; private set; }
+        public BSCPTAApplication100c CptaApplication { get; private set; }
+
+        // Modes d'expédition (P_EXPEDITION)
+        public BPIntituleFactory FactoryExpedition
+        {
+            get { CheckOpen(); return factoryExpedition; }
+        }
+
+        // Conditions de livraison (P_CONDLIVR)
+        public BPIntituleFactory FactoryConditionLivraison
+        {
+            get { CheckOpen(); return factoryConditionLivraison; }
+        }
+
+        /// <summary>
+        /// Opens the file given by Name, and with it the accounting application, unless that one
+        /// was opened already.
+        /// </summary>
+        public void Open()
+        {
+            if (IsOpen)
+                throw new COMException("La base " + Name + " est déjà ouverte.");
+            if (string.IsNullOrEmpty(Name) || !File.Exists(Name))
+                throw new COMException("Le fichier " + Name + " est introuvable.");
+            IsOpen = true;
+            if (!CptaApplication.IsOpen)
+                CptaApplication.OpenFrom(this);
+        }
+
+        public void Close()
+        {
+            if (!IsOpen)
+                throw new COMException("La base " + Name + " n'est pas ouverte.");
+            if (CptaApplication.IsOpen)
+                CptaApplication.Close();
+            IsOpen = false;
+        }
+
+        private void CheckOpen()
+        {
+            if (!IsOpen)
+                throw new COMException("La base commerciale n'est pas ouverte.");
+        }
+    }
+}
