@@ -382,12 +382,12 @@ namespace ZALTALOR.Model.Prestashop
         public ITable<PsMondialrelaySelectedRelay> PsMondialrelaySelectedRelay => TableName(GetTable<PsMondialrelaySelectedRelay>(), prefix + "mondialrelay_selected_relay");
         public ITable<PsDpdfranceShipping> PsDpdfranceShipping => TableName(GetTable<PsDpdfranceShipping>(), prefix + "dpdfrance_shipping");
         public ITable<PsGlsCartCarrier> PsGlsCartCarrier => TableName(GetTable<PsGlsCartCarrier>(), prefix + "gls_cart_carrier");
-        public ITable<PsDwfProductGuiderates> PsDwfProductGuiderates => TableName(GetTable<PsDwfProductGuiderates>(), prefix + "dwf_product_guiderates");
+        public ITable<PsDwfProductGuiderates> PsDwfProductGuiderates => TableName(GetTable<PsDwfProductGuiderates>(), prefix + "dwfproductguiderates");
         public ITable<PsProductGuideRate> PSProductGuideRate => TableName(GetTable<PsProductGuideRate>(), prefix + "product_guide_rate");
         public ITable<PsProductGuideRateLang> PsProductGuideRateLang => TableName(GetTable<PsProductGuideRateLang>(), prefix + "product_guide_rate_lang");
         public ITable<PsProductGuideRateShop> PsProductGuideRateShop => TableName(GetTable<PsProductGuideRateShop>(), prefix + "product_guide_rate_shop");
-        public ITable<PsDwfProductExtraField> PsDwfProductExtraField => TableName(GetTable<PsDwfProductExtraField>(), prefix + "dwf_product_extra_field");
-        public ITable<PsDwfProductExtraFieldsLang> PsDwfProductExtraFieldsLang => TableName(GetTable<PsDwfProductExtraFieldsLang>(), prefix + "dwf_product_extra_fields_lang");
+        public ITable<PsDwfProductExtraField> PsDwfProductExtraField => TableName(GetTable<PsDwfProductExtraField>(), prefix + "dwfproductextra_field");
+        public ITable<PsDwfProductExtraFieldsLang> PsDwfProductExtraFieldsLang => TableName(GetTable<PsDwfProductExtraFieldsLang>(), prefix + "dwfproductextrafields_lang");
         public ITable<PsProductExtraField> PsProductExtraField => TableName(GetTable<PsProductExtraField>(), prefix + "product_extra_field");
         public ITable<PsProductExtraFieldLang> PsProductExtraFieldLang => TableName(GetTable<PsProductExtraFieldLang>(), prefix + "product_extra_field_lang");
         public ITable<PsProductExtraFieldShop> PsProductExtraFieldShop => TableName(GetTable<PsProductExtraFieldShop>(), prefix + "product_extra_field_shop");
