@@ -136,7 +136,7 @@ namespace ZALTALOR
             }
         }
         /// <summary>
-        /// Lire la table al_gardenia_invoice_history
+        /// Lire la table gardenia_invoice_history (préfixe Prestashop)
         /// </summary>
         public static HashSet<string> GetValidFilesFromDB(string connectionString)
         {
@@ -147,7 +147,7 @@ namespace ZALTALOR
             using (var conn = new MySqlConnection(connectionString))
             {
                 conn.Open();
-                string query = "SELECT `file` FROM `al_gardenia_invoice_history` WHERE `file` IS NOT NULL AND `file` <> ''";
+                string query = "SELECT `file` FROM `" + Core.Global.PsPrefix + "gardenia_invoice_history` WHERE `file` IS NOT NULL AND `file` <> ''";
 
                 using (var cmd = new MySqlCommand(query, conn))
                 using (var reader = cmd.ExecuteReader())

@@ -57,7 +57,7 @@ namespace ZALTALOR
                     MessageBoxButton.OK,
                     MessageBoxImage.Hand,
                     false
-                    );
+                    ).ShowDialog();
             }
         }
 
@@ -126,15 +126,15 @@ namespace ZALTALOR
                               Description = F_ECRITUREC.EC_Intitule,
                               InvoiceNumber = F_ECRITUREC.EC_RefPiece,
                               Lettering = (F_ECRITUREC.EC_Lettre == 1 ? F_ECRITUREC.EC_Lettrage : string.Empty)
-                          });
+                          }).ToList();
 
                     //Informations - 26%
                     ReportProgress(26);
 
                     // Inner join on Sage account id, so entries with no matching customer are
                     // dropped. EC_Sens 1 gives a credit, 0 a debit, and a null amount gives 0.
-                    // Lettering is kept only when EC_Lettre is 1. ListRecord is a deferred query,
-                    // so every Count() runs the join again.
+                    // Lettering is kept only when EC_Lettre is 1. ListRecord is filled once by ToList,
+                    // so Count() does not run the join again.
                     logs.Add("Count Accounting = " + ListRecord.Count());
 
                     int i = 0;

@@ -126,7 +126,7 @@ namespace ZALTALOR
             debutexo = new DateTime(1900, 1, 1);
             finexo = new DateTime(1900, 1, 1);
             DateTime now = DateTime.Now.Date;
-            DateTime minimum = new DateTime(1753, 1, 1);
+            DateTime minimum = new DateTime(1900, 1, 1);
             Objets100cLib.BSCPTAApplication100c fac = Global.SageApplication.CptaApplication;
             Objets100cLib.IBPDossier2 fc = (Objets100cLib.IBPDossier2)fac.FactoryDossier.List[1];
 

@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Controls;
+using MySqlConnector;
 using ZALTALOR.Contexts;
 using ZALTALOR.Core;
 using ZALTALOR.Core.Tools;
 using ZALTALOR.Model.Local;
+using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
 
 namespace ZALTALOR
@@ -34,7 +38,17 @@ namespace ZALTALOR
                 string reference = args.Where(a => a.StartsWith("-Ref=", StringComparison.OrdinalIgnoreCase))
                     .Select(a => a.Substring(5)).FirstOrDefault();
                 if (UpdateVersion.LicenseIsActive == UpdateVersion.LicenceActivation.enabled)
-                    ExecuteTask(args[0], reference);
+                {
+                    // Une tâche planifiée encore en cours n'est pas relancée (verrou sp_getapplock de la base ZaltaLor)
+                    try
+                    {
+                        SqlLockExecutor.ExecuteWithAppLock("ZALTALOR " + string.Join(" ", args), (connection, transaction) => { ExecuteTask(args[0], reference); return true; });
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("Tâche " + args[0] + " non exécutée : " + ex.Message, false);
+                    }
+                }
                 else
                     Log.WriteLog("Licence non active : la tâche " + args[0] + " n'est pas exécutée.", false);
             }
@@ -52,8 +66,15 @@ namespace ZALTALOR
                 switch (task)
                 {
                     case "SynchroArticle":
+                        Temp.LoadListCustomer();
                         foreach (int article in ArticlesSynchronises(reference))
-                            new Core.Sync.SynchronisationArticle().Exec(article, out uint pre_id);
+                        {
+                            Core.Sync.SynchronisationArticle synchronisation = new Core.Sync.SynchronisationArticle();
+                            synchronisation.Exec(article, out uint pre_id);
+                            // Conditionnements vers les caractéristiques, après celles de l'article envoyé
+                            if (pre_id != 0)
+                                synchronisation.SendConditioningToFeature(Article.ReadArticle(article));
+                        }
                         break;
                     case "SynchroStock":
                         Core.Sync.SynchronisationArticle.Supplies = Supply.ListActive(true);
@@ -61,6 +82,7 @@ namespace ZALTALOR
                             new Core.Transfert.TransfertStock().Exec(article);
                         break;
                     case "SynchroStockPrice":
+                        Temp.LoadListCustomer();
                         foreach (int article in ArticlesSynchronises(reference))
                         {
                             new Core.Transfert.TransfertStockPrice().Exec(article, out List<string> log_chrono, out uint pre_id);
@@ -95,6 +117,8 @@ namespace ZALTALOR
                         logInformations.Add(1, DateTime.Now.ToString(), task, "Tâche " + task + " non disponible dans cette version", "");
                         return;
                 }
+                // Laisse passer les journaux que les fenêtres ont postés avant l'arrêt de l'application
+                System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke(() => { }, System.Windows.Threading.DispatcherPriority.Background);
                 logInformations.Add(0, DateTime.Now.ToString(), task, "Fin de la tâche " + task, "");
             }
             catch (Exception ex)
@@ -123,6 +147,10 @@ namespace ZALTALOR
             {
                 ComboBoxCustomer.ItemsSource = Customer.List();
                 ComboBoxCatalog.ItemsSource = Catalog.ListParent();
+                // Un bouton par fichier Commentaires\<clef>.txt
+                string commentaires = AppDomain.CurrentDomain.BaseDirectory + "\\Commentaires";
+                if (Directory.Exists(commentaires))
+                    ItemsControlAvertissements.ItemsSource = Directory.GetFiles(commentaires, "*.txt").Select(Path.GetFileNameWithoutExtension).ToList();
             }
             catch (Exception ex)
             {
@@ -273,6 +301,21 @@ namespace ZALTALOR
             RunInBackground("SynchroFournisseur");
         }
 
+        private void ButtonSynchroLivraison_Click(object sender, RoutedEventArgs e)
+        {
+            Customer customer = SelectedCustomer();
+            if (customer != null)
+                Task.Run(() =>
+                {
+                    uint id_customer = (uint)customer.Pre_Id;
+                    List<uint> addresses;
+                    using (DataClassesPrestashop db = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
+                        addresses = db.PsAddress.Where(a => a.IDCustomer == id_customer && a.Deleted == 0).Select(a => a.IDAddress).ToList();
+                    foreach (uint address in addresses)
+                        Core.Sync.SynchronisationLivraison.Exec(address, id_customer);
+                });
+        }
+
         #endregion
 
         #region GARDENIA
@@ -295,6 +338,38 @@ namespace ZALTALOR
         private void ButtonTransfertDonneesOuvertes_Click(object sender, RoutedEventArgs e)
         {
             new TransfertDonneesOuvertes(DatePickerDebut.SelectedDate, DatePickerFin.SelectedDate, SelectedCustomers()).Show();
+        }
+
+        private void ButtonPrintSage_Click(object sender, RoutedEventArgs e)
+        {
+            F_DOCENTETE document = string.IsNullOrWhiteSpace(TextBoxPiece.Text) ? null : F_DOCENTETE.ReadPiece(TextBoxPiece.Text.Trim());
+            if (document == null)
+            {
+                MessageBox.Show("Aucune pièce Sage pour ce numéro.", "ZaltaLor", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+            string file = PrintSage.PrintSage_Extract(new Piece { DO_Piece = document.DO_Piece, DO_Date = document.DO_Date, cbMarq = document.cbMarq }, (uint)(document.DO_Type ?? 0), document.DO_Tiers);
+            MessageBox.Show(file ?? "Aucun PDF pour la pièce " + document.DO_Piece + ".", "Pièce Sage", MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+
+        private void ButtonFtpCleaner_Click(object sender, RoutedEventArgs e)
+        {
+            string url = TextBoxFtp.Text.Trim(), user = TextBoxFtpUser.Text, password = PasswordBoxFtp.Password;
+            // Sans la case cochée, les fichiers orphelins sont seulement listés
+            bool testMode = CheckBoxFtpSupprimer.IsChecked != true;
+            Task.Run(() =>
+            {
+                try
+                {
+                    new FtpCleaner(user, password, testMode).CleanOrphanFilesFTP(url, FtpCleaner.GetValidFilesFromDB(Properties.Settings.Default.PRESTASHOPConnectionString));
+                    logInformations.Add(0, DateTime.Now.ToString(), "FtpCleaner", "Fin du nettoyage FTP " + url, "");
+                }
+                catch (Exception ex)
+                {
+                    Error.SendMailError(ex.ToString());
+                    logInformations.Add(2, DateTime.Now.ToString(), "FtpCleaner", "Erreur du nettoyage FTP : " + ex.Message, "");
+                }
+            });
         }
 
         #endregion
@@ -351,6 +426,11 @@ namespace ZALTALOR
         private void ButtonFicheTaches_Click(object sender, RoutedEventArgs e)
         {
             new View.Annexes.FicheTaches().Show();
+        }
+
+        private void ButtonAvertissement_Click(object sender, RoutedEventArgs e)
+        {
+            Avertissement.GetAvertissement((string)((Button)sender).Content);
         }
 
         #endregion

@@ -76,16 +76,13 @@ namespace ZALTALOR
                 ListArticle = Model.Local.Article.ListIdSync(true).Where(obj => obj == Article.Art_Id).ToList();
             }
 
-            // Context and Loaded are set only when the reference matched a synchronised article.
-            if (ListArticle.Count > 0)
-            {
-                ListCount = ListArticle.Count();
-                _ListArticle = ListArticle;
-                Context = SynchronizationContext.Current;
-                ParallelOptions.MaxDegreeOfParallelism = TransfertStock.MaximumThreadCount;
-                ReportProgress(0);
-                Loaded += Window_Loaded;
-            }
+            // With no matching synchronised article the first report closes the window (0 == 0).
+            ListCount = ListArticle.Count();
+            _ListArticle = ListArticle;
+            Context = SynchronizationContext.Current;
+            ParallelOptions.MaxDegreeOfParallelism = TransfertStock.MaximumThreadCount;
+            ReportProgress(0);
+            Loaded += Window_Loaded;
         }
 
         public void Sync(int Article)

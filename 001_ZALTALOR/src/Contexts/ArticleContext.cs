@@ -45,6 +45,11 @@ namespace ZALTALOR.Contexts
             set { _Item = value; OnPropertyChanged(nameof(Item)); }
         }
 
+        // Déclinaisons locales de l'article, proposées dans les listes de la fenêtre de liaison
+        public List<AttributeArticle> ListAttributeArticle { get { return AttributeArticle.ListArticle(Item.Local.Art_Id); } }
+        public List<ConditioningArticle> ListConditioningArticle { get { return ConditioningArticle.ListArticle(Item.Local.Art_Id); } }
+        public List<ZALTALOR.Model.Local.CompositionArticle> ListCompositionArticle { get { return ZALTALOR.Model.Local.CompositionArticle.ListArticle(Item.Local.Art_Id); } }
+
         #region Sage
 
         public List<F_ARTICLE_Composition> ArticleLienSageSeachList

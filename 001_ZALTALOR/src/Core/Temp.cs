@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using MySqlConnector;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Prestashop;
 using ZALTALOR.Model.Sage;
@@ -58,6 +60,26 @@ namespace ZALTALOR.Core
         public static Dictionary<string, F_COMPTET> ListF_COMPTET { get; set; } = new Dictionary<string, F_COMPTET>();
         public static List<F_COMPTET> ListF_COMPTET_Centrales { get; set; } = new List<F_COMPTET>();
         public static Dictionary<uint, Sync.idcustomer> ListPrestashopCustomer { get; set; } = new Dictionary<uint, Sync.idcustomer>();
+
+        // Chargés avant la synchronisation des prix : tiers Sage de type client rattachés (table Customer)
+        // à un compte PrestaShop actif de la boutique courante, leurs centrales d'achat, et les remises familles
+        public static void LoadListCustomer()
+        {
+            uint id_shop = Global.CurrentShop.IdShop;
+            using (DataClassesPrestashop db = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
+                ListPrestashopCustomer = db.PsCustomer.Where(c => c.Active == 1 && c.Deleted == 0 && c.IDShop == id_shop)
+                    .Select(c => c.IDCustomer).ToList().ToDictionary(id => id, id => new Sync.idcustomer { id_customer = id });
+            ListLocalCustomer = Customer.List().Where(c => ListPrestashopCustomer.ContainsKey((uint)c.Pre_Id)).ToList();
+            HashSet<int> sag_ids = new HashSet<int>(ListLocalCustomer.Select(c => c.Sag_Id));
+            List<F_COMPTET> clients = F_COMPTET.ListLight(0);
+            ListF_COMPTET = clients.Where(c => sag_ids.Contains(c.cbMarq)).ToDictionary(c => c.CT_Num);
+            HashSet<string> centrales = new HashSet<string>(ListF_COMPTET.Values.Select(c => c.CT_NumCentrale).Where(n => !string.IsNullOrEmpty(n)));
+            ListF_COMPTET_Centrales = clients.Where(c => centrales.Contains(c.CT_Num)).ToList();
+            // Clients remisés : taux de remise (CT_Taux01) positif
+            HashSet<int> remises = new HashSet<int>(ListF_COMPTET.Values.Where(c => c.CT_Taux01 > 0).Select(c => c.cbMarq));
+            ListLocalCustomer_Remise = ListLocalCustomer.Where(c => remises.Contains(c.Sag_Id)).ToList();
+            Sync.TarifsFamilleCache.Init();
+        }
 
         #endregion
 

@@ -4,6 +4,7 @@ using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Sage;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
@@ -43,7 +44,7 @@ namespace ZALTALOR.View
         {
             // Looks up back-office articles whose reference resembles the typed text. An empty
             // result leaves nothing to pick, so both the list and the import button are disabled.
-            List<F_ARTICLE> Articles = F_ARTICLE.ReadReferenceLike(SearchArticle.Text);
+            List<F_ARTICLE> Articles = Core.Tools.FiltreImportSage.ImportSageFilter(F_ARTICLE.ReadReferenceLike(SearchArticle.Text)).ToList();
             if (Articles.Count > 0)
             {
                 ArticleSelected.ItemsSource = Articles;

@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Data;
 using ZALTALOR.Core;
 
 namespace ZALTALOR.View
@@ -16,6 +17,10 @@ namespace ZALTALOR.View
         {
             InitializeComponent();
             DataContext = new Contexts.CompositionAutoContext();
+            // Le catalogue choisi dans l'arbre du popup devient le catalogue de la composition
+            var catalogueBehavior = new Core.Tools.TreeViewSelectedItemBehavior();
+            BindingOperations.SetBinding(catalogueBehavior, Core.Tools.TreeViewSelectedItemBehavior.SelectedItemProperty, new Binding(nameof(DataContext.SelectedLocalCatalog)) { Source = DataContext, Mode = BindingMode.TwoWay });
+            catalogueBehavior.Attach(TreeViewComboBox);
             // The shared window state is reused, but the window never opens minimized.
             if (Temp.Current != WindowState.Minimized)
             {

@@ -1,5 +1,6 @@
 #region using
 
+using ZALTALOR.Core.Tools;
 using ZALTALOR.Model.Local;
 using ZALTALOR.Model.Sage;
 using System;
@@ -27,6 +28,12 @@ namespace ZALTALOR.Core.ImportSage
             if (SageArticle == null)
             {
                 Logs.Add("Import Sage : article Sage " + ArticleSend.ToString() + " introuvable");
+                return;
+            }
+            // Un article exclu par les filtres d'import n'est pas importé
+            if (FiltreImportSage.ImportSageFilterExclude(SageArticle))
+            {
+                Logs.Add("Import Sage : l'article " + SageArticle.AR_Ref + " est exclu par les filtres d'import");
                 return;
             }
             // Un article déjà importé n'est pas importé une seconde fois
@@ -110,12 +117,17 @@ namespace ZALTALOR.Core.ImportSage
         /// </summary>
         private void ImportGamme(Article Article, F_ARTICLE SageArticle, List<string> Logs)
         {
-            List<F_ARTGAMME> Gammes = F_ARTGAMME.ListArticle(SageArticle.AR_Ref);
+            List<F_ARTGAMME> Gammes = FiltreImportSage.ImportSageFilter(F_ARTGAMME.ListArticle(SageArticle.AR_Ref)).ToList();
             bool Default = true;
-            foreach (F_ARTENUMREF EnumRef in F_ARTENUMREF.ListReference(SageArticle.AR_Ref))
+            foreach (F_ARTENUMREF EnumRef in FiltreImportSage.ImportSageFilter(F_ARTENUMREF.ListReference(SageArticle.AR_Ref)))
             {
                 F_ARTGAMME Gamme1 = Gammes.FirstOrDefault(g => g.AG_No == EnumRef.AG_No1);
                 F_ARTGAMME Gamme2 = (EnumRef.AG_No2.HasValue && EnumRef.AG_No2.Value != 0) ? Gammes.FirstOrDefault(g => g.AG_No == EnumRef.AG_No2) : null;
+                // Un énuméré dont une gamme est exclue par les filtres d'import n'est pas importé
+                if (Gamme1 == null || (EnumRef.AG_No2.HasValue && EnumRef.AG_No2.Value != 0 && Gamme2 == null))
+                {
+                    continue;
+                }
                 Model.Local.Attribute Attribute1 = (Gamme1 != null) ? Model.Local.Attribute.ReadSag_Id(Gamme1.cbMarq) : null;
                 Model.Local.Attribute Attribute2 = (Gamme2 != null) ? Model.Local.Attribute.ReadSag_Id(Gamme2.cbMarq) : null;
                 if (Attribute1 == null || (Gamme2 != null && Attribute2 == null))
@@ -147,7 +159,7 @@ namespace ZALTALOR.Core.ImportSage
         /// </summary>
         private void ImportConditionnement(Article Article, F_ARTICLE SageArticle, List<string> Logs)
         {
-            List<F_CONDITION> Conditions = F_CONDITION.ListArticle(SageArticle.AR_Ref);
+            List<F_CONDITION> Conditions = FiltreImportSage.ImportSageFilter(F_CONDITION.ListArticle(SageArticle.AR_Ref)).ToList();
             // Sans conditionnement principal, le premier devient celui par défaut
             bool HasPrincipal = Conditions.Any(c => c.CO_Principal == 1);
             bool First = true;

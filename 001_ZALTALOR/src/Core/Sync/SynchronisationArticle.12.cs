@@ -176,8 +176,8 @@ namespace ZALTALOR.Core.Sync
                 foreach (var x in prices.Distinct(new PsSpecificPriceComparer()))
                 {
                     csvInter.AppendLine($"\"{x.IdProduct}\";\"{x.IDProductAttribute}\";\"{x.IDShop}\";\"{devise.Con_Value}\";\"{x.IDCountry}\";\"{x.IDGroup}\";\"{x.IDCustomer}\";\"{Math.Round(x.Price, 2)}\";\"{x.FromQuantity}\";"
-                    + $"\"{(x.ReductionType == "percentage" ? x.Reduction * 100 : x.Reduction)}\";\"{x.ReductionType}\";\"{(x.From != DateTime.MinValue ? x.From.ToString("dd/MM/yyyy hh:mm") : "")}\";"
-                    + $"\"{(x.To != DateTime.MinValue ? x.To.ToString("dd/MM/yyyy hh:mm") : "")}\"");
+                    + $"\"{(x.ReductionType == "percentage" ? x.Reduction * 100 : x.Reduction)}\";\"{x.ReductionType}\";\"{(x.From != DateTime.MinValue ? x.From.ToString("dd/MM/yyyy HH:mm") : "")}\";"
+                    + $"\"{(x.To != DateTime.MinValue ? x.To.ToString("dd/MM/yyyy HH:mm") : "")}\"");
                 }
                 return csvInter.ToString();
             }

@@ -62,7 +62,7 @@ namespace ZALTALOR.Core.Sync
                         PsFeatureProduct PsFeatureProduct = new PsFeatureProduct();
 
                         // The flags belong to the whole method and are reset for each mapped
-                        // field.
+                        // field and for each piece of its value.
                         featureValueExist = false;
                         featureValueLangExist = false;
                         string value = String.Empty;
@@ -141,6 +141,7 @@ namespace ZALTALOR.Core.Sync
 
                                     foreach (string sT in listValueSplitConverted)
                                     {
+                                        featureValueExist = featureValueLangExist = false; PsFeatureValue = new PsFeatureValue(); PsFeatureValueLang = new PsFeatureValueLang(); PsFeatureProduct = new PsFeatureProduct();
                                         // A value with the same text, language, feature and mode
                                         // is reused instead of created, so articles sharing a text
                                         // share one feature value.
@@ -299,6 +300,7 @@ namespace ZALTALOR.Core.Sync
 
                                     foreach (string sTStat in listValueSplitStat)
                                     {
+                                        featureValueExist = featureValueLangExist = false; PsFeatureValue = new PsFeatureValue(); PsFeatureValueLang = new PsFeatureValueLang(); PsFeatureProduct = new PsFeatureProduct();
                                         if (PsFeatureValueLangRepository.ExistFeatureValueLang(sTStat, Global.Lang, psFeature.IDFeature, intStat.Inf_Mode))
                                         {
                                             PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(sTStat, Global.Lang, psFeature.IDFeature, intStat.Inf_Mode);
@@ -460,6 +462,7 @@ namespace ZALTALOR.Core.Sync
 
                                     foreach(string sSplit in listValueSplit)
                                     {
+                                        featureValueExist = featureValueLangExist = false; PsFeatureValue = new PsFeatureValue(); PsFeatureValueLang = new PsFeatureValueLang(); PsFeatureProduct = new PsFeatureProduct();
                                         if (PsFeatureValueLangRepository.ExistFeatureValueLang(sSplit, Global.Lang, psFeature.IDFeature, infoArt.Inf_Mode))
                                         {
                                             PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(sSplit, Global.Lang, psFeature.IDFeature, infoArt.Inf_Mode);

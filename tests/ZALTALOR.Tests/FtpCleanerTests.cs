@@ -1,0 +1,45 @@
+using System;
+using System.Reflection;
+using MySqlConnector;
+using Xunit;
+using ZALTALOR.Core;
+
+namespace ZALTALOR.Tests
+{
+    // Nettoyage FTP des factures (FtpCleaner.cs) : noms des fichiers valides lus dans la base
+    // PrestaShop, nom d'une entrée tiré d'une ligne LIST (format Unix ou IIS/DOS).
+    // Global.PsPrefix est statique : même collection que les tests PrestaShop.
+    [Collection("Prestashop")]
+    public class FtpCleanerTests
+    {
+        [Theory]
+        [InlineData("-rw-r--r--   1 ftp  ftp      1024 Jan  1 12:00 F000123.pdf", "F000123.pdf")]
+        [InlineData("drwxr-xr-x   2 ftp  ftp      4096 Mar 12  2024 2024", "2024")]
+        [InlineData("01-15-24  10:30AM       <DIR>          factures", "factures")]
+        [InlineData("01-15-24  10:30AM                 2048 F000124.pdf", "F000124.pdf")]
+        public void LigneListe_NomDeLEntree(string ligne, string nom)
+        {
+            // Pas de chemin sans serveur FTP : la lecture de ligne est privée
+            MethodInfo parse = typeof(FtpCleaner).GetMethod("ParseNameFromFtpLine", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(nom, parse.Invoke(new FtpCleaner("u", "p"), new object[] { ligne }));
+        }
+
+        [Fact]
+        public void FichiersValides_NomsNettoyesSansVidesNiDoublons()
+        {
+            string cs = Environment.GetEnvironmentVariable("ZALTALOR_TEST_MYSQL") ?? "server=127.0.0.1;port=3307;user=root;password=;database=zaltalor_test";
+            Global.PsPrefix = "ftp_";
+            using (var cn = new MySqlConnection(cs))
+            {
+                cn.Open();
+                new MySqlCommand("DROP TABLE IF EXISTS ftp_gardenia_invoice_history; CREATE TABLE ftp_gardenia_invoice_history (id int auto_increment primary key, file varchar(255) NULL); " +
+                    "INSERT INTO ftp_gardenia_invoice_history (file) VALUES (' F1.pdf '), ('F1.pdf'), ('f1.pdf'), (''), ('   '), (NULL), ('F2.pdf')", cn).ExecuteNonQuery();
+            }
+
+            var valides = FtpCleaner.GetValidFilesFromDB(cs);
+
+            Assert.Equal(3, valides.Count);
+            Assert.True(valides.SetEquals(new[] { "F1.pdf", "f1.pdf", "F2.pdf" }));
+        }
+    }
+}
