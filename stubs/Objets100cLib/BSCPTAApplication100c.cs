@@ -1,5 +1,4 @@
 // Stand-in for BSCPTAApplication100c, the accounting application of Sage 100 Objets Métier (Objets100cLib)
-using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Objets100cLib
@@ -37,15 +36,6 @@ namespace Objets100cLib
         public BPDossierFactory FactoryDossier
         {
             get { CheckOpen(); return factoryDossier; }
-        }
-
-        public void Open()
-        {
-            if (IsOpen)
-                throw new COMException("La base " + Name + " est déjà ouverte.");
-            if (string.IsNullOrEmpty(Name) || !File.Exists(Name))
-                throw new COMException("Le fichier " + Name + " est introuvable.");
-            IsOpen = true;
         }
 
         // Opened by the commercial application that holds it, on the same file

@@ -17,11 +17,6 @@ namespace Objets100cLib
             this.items = new List<object>(items);
         }
 
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
         public object this[int index]
         {
             get { return items[index - 1]; }

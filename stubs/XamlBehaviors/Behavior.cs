@@ -22,11 +22,6 @@ namespace Microsoft.Xaml.Behaviors
             get { return associatedObject; }
         }
 
-        protected Type AssociatedType
-        {
-            get { return associatedType; }
-        }
-
         /// <summary>
         /// Attaches the behaviour to the object; attaching again to the same object does nothing.
         /// </summary>
@@ -42,13 +37,6 @@ namespace Microsoft.Xaml.Behaviors
             associatedObject = dependencyObject;
             if (associatedObject != null)
                 OnAttached();
-        }
-
-        public void Detach()
-        {
-            if (associatedObject != null)
-                OnDetaching();
-            associatedObject = null;
         }
 
         protected virtual void OnAttached()

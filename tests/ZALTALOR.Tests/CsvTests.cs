@@ -73,20 +73,25 @@ namespace ZALTALOR.Tests
         [Fact]
         public void CreateCsv_PlusDe14Fichiers_ArchivesDuJour_PlusVieuxDossierSupprime()
         {
-            for (int i = 0; i < 15; i++)
+            string archive = Path.Combine(dossier, "Archive");
+            for (int i = 0; i < 14; i++)
                 File.WriteAllText(Path.Combine(dossier, "ancien" + i + ".csv"), "x");
             File.WriteAllText(Path.Combine(dossier, "notes.txt"), "x");
-            for (int i = 1; i <= 16; i++)
-                Directory.CreateDirectory(Path.Combine(dossier, "Archive", "2000-01-" + i.ToString("00")));
+            for (int i = 1; i <= 15; i++)
+                Directory.CreateDirectory(Path.Combine(archive, "2000-01-" + i.ToString("00")));
 
+            // 14 fichiers, 15 dossiers d'archive : rien ne bouge
+            Creer(Log.LogIdentifier.SynchroSuiviComptable);
+            Assert.Equal(15, Directory.GetFiles(dossier, "*.csv").Length);
+            Assert.Equal(15, Directory.GetDirectories(archive).Length);
+
+            // 15 fichiers : tous archivés dans le dossier du jour ; 16 dossiers : le plus ancien est supprimé
             string chemin = Creer(Log.LogIdentifier.SynchroSuiviComptable).Replace('\\', '/');
 
-            string jour = Path.Combine(dossier, "Archive", DateTime.Now.ToString("yyyy-MM-dd"));
-            Assert.Equal(15, Directory.GetFiles(jour, "ancien*.csv").Length);
+            Assert.Equal(15, Directory.GetFiles(Path.Combine(archive, DateTime.Now.ToString("yyyy-MM-dd")), "*.csv").Length);
             Assert.Equal(new[] { chemin, Path.Combine(dossier, "notes.txt") }.OrderBy(f => f), Directory.GetFiles(dossier).OrderBy(f => f));
-            // 17 dossiers d'archive : le plus ancien seul est supprimé
-            Assert.False(Directory.Exists(Path.Combine(dossier, "Archive", "2000-01-01")));
-            Assert.Equal(16, Directory.GetDirectories(Path.Combine(dossier, "Archive")).Length);
+            Assert.False(Directory.Exists(Path.Combine(archive, "2000-01-01")));
+            Assert.Equal(15, Directory.GetDirectories(archive).Length);
         }
     }
 }

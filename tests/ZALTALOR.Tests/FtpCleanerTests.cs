@@ -29,10 +29,11 @@ namespace ZALTALOR.Tests
         {
             string cs = Environment.GetEnvironmentVariable("ZALTALOR_TEST_MYSQL") ?? "server=127.0.0.1;port=3307;user=root;password=;database=zaltalor_test";
             Global.PsPrefix = "ftp_";
+            // Colonne NO PAD (comme MySQL 8) : les noms faits d'espaces passent le filtre SQL
             using (var cn = new MySqlConnection(cs))
             {
                 cn.Open();
-                new MySqlCommand("DROP TABLE IF EXISTS ftp_gardenia_invoice_history; CREATE TABLE ftp_gardenia_invoice_history (id int auto_increment primary key, file varchar(255) NULL); " +
+                new MySqlCommand("DROP TABLE IF EXISTS ftp_gardenia_invoice_history; CREATE TABLE ftp_gardenia_invoice_history (id int auto_increment primary key, file varchar(255) CHARACTER SET utf8mb4 COLLATE utf8mb4_general_nopad_ci NULL); " +
                     "INSERT INTO ftp_gardenia_invoice_history (file) VALUES (' F1.pdf '), ('F1.pdf'), ('f1.pdf'), (''), ('   '), (NULL), ('F2.pdf')", cn).ExecuteNonQuery();
             }
 

@@ -12,8 +12,19 @@ namespace ZALTALOR.Tests
 {
     // Licence (Core/UpdateVersion.cs) : aucune tâche ne démarre sans licence active (App, MainWindow).
     // Le serveur de licence de remplacement (stubs/LicenceServer) refuse toujours.
-    public class LicenceTests
+    public class LicenceTests : IDisposable
     {
+        private static readonly FieldInfo cache = typeof(UpdateVersion).GetField("licenseIsActive", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object[] avant = { Settings.Default["URLPre"], Settings.Default["CLIENT"], Settings.Default["LICENCEKEY"] };
+
+        public void Dispose()
+        {
+            Settings.Default["URLPre"] = avant[0];
+            Settings.Default["CLIENT"] = avant[1];
+            Settings.Default["LICENCEKEY"] = avant[2];
+            cache.SetValue(null, null);
+        }
+
         private static int PortLibre()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
@@ -29,7 +40,7 @@ namespace ZALTALOR.Tests
             Settings.Default["CLIENT"] = "CLIENT01";
             Settings.Default["LICENCEKEY"] = "CLEF-0001";
             // La réponse est gardée pour tout le processus : on oublie la précédente
-            typeof(UpdateVersion).GetField("licenseIsActive", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            cache.SetValue(null, null);
             return UpdateVersion.LicenseIsActive;
         }
 

@@ -131,18 +131,6 @@ namespace ZALTALOR.Properties
             }
         }
 
-        // SAGE100C ou SAGESPC
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("SAGE100C")]
-        public string SAGETYPE
-        {
-            get
-            {
-                return ((string)(this["SAGETYPE"]));
-            }
-        }
-
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
@@ -151,17 +139,6 @@ namespace ZALTALOR.Properties
             get
             {
                 return ((string)(this["GCMFILE"]));
-            }
-        }
-
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string NomSocieteSage
-        {
-            get
-            {
-                return ((string)(this["NomSocieteSage"]));
             }
         }
 

@@ -64,11 +64,6 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        public override string ToString()
-        {
-            return Name;
-        }
-
         #region INotifyPropertyChanged and INotifyPropertyChanging Members
 
         public event PropertyChangingEventHandler PropertyChanging;

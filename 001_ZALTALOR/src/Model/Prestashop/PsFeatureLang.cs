@@ -28,11 +28,6 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string Name { get { return _name; } set { if (_name != value) { SendPropertyChanging(); _name = value; SendPropertyChanged(@"Name"); } } }
 
-        public override string ToString()
-        {
-            return Name;
-        }
-
         #region INotifyPropertyChanged and INotifyPropertyChanging Members
 
         public event PropertyChangingEventHandler PropertyChanging;
