@@ -1,6 +1,6 @@
 // Stand-in for the factories of Sage 100 Objets Métier (Objets100cLib) read by intitulé: FactoryExpedition, FactoryConditionLivraison
-using System;
-using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
 
 namespace Objets100cLib
 {
@@ -19,22 +19,34 @@ namespace Objets100cLib
     }
 
     /// <summary>
-    /// The items of one parameter list. The stand-in holds them in memory.
+    /// The items of one parameter list, read from its Sage table (P_EXPEDITION, P_CONDLIVR).
     /// </summary>
     public class BPIntituleFactory
     {
-        private readonly List<BPIntitule> items = new List<BPIntitule>();
+        private readonly SageBase sageBase;
+        private readonly string table;
+        private readonly string colonneIntitule;
+
+        internal BPIntituleFactory(SageBase sageBase, string table, string colonneIntitule)
+        {
+            this.sageBase = sageBase;
+            this.table = table;
+            this.colonneIntitule = colonneIntitule;
+        }
 
         /// <summary>
-        /// The item with this intitulé (case ignored, as in Sage), or null when the list holds
-        /// none.
+        /// The item with this intitulé (case ignored by the collation of the Sage database), or
+        /// null when the list holds none. Unused slots of the list have an empty intitulé and are
+        /// no items.
         /// </summary>
         public object ReadIntitule(string intitule)
         {
-            lock (items)
-            {
-                return items.Find(i => string.Equals(i.Intitule, intitule, StringComparison.OrdinalIgnoreCase));
-            }
+            if (string.IsNullOrEmpty(intitule))
+                return null;
+            return sageBase.Select("SELECT TOP 1 " + colonneIntitule + " FROM dbo." + table + " WHERE " + colonneIntitule + " = @Intitule",
+                                   r => new BPIntitule(SageBase.Text(r, colonneIntitule)),
+                                   new SqlParameter("@Intitule", intitule))
+                           .FirstOrDefault();
         }
     }
 }

@@ -6,13 +6,13 @@ namespace Objets100cLib
 {
     /// <summary>
     /// A commercial file (.gcm) opened through Objets Métier, with the accounting application it
-    /// works with. The stand-in keeps its objects in memory: nothing is read from or written to the
-    /// Sage database.
+    /// works with. The stand-in reads the Sage database behind the file (see SageBase) but never
+    /// writes into it: what is written through its objects stays in its memory until Close.
     /// </summary>
     public class BSCIALApplication100c
     {
-        private readonly BPIntituleFactory factoryExpedition = new BPIntituleFactory();
-        private readonly BPIntituleFactory factoryConditionLivraison = new BPIntituleFactory();
+        private BPIntituleFactory factoryExpedition;
+        private BPIntituleFactory factoryConditionLivraison;
 
         public BSCIALApplication100c()
         {
@@ -48,9 +48,12 @@ namespace Objets100cLib
                 throw new COMException("La base " + Name + " est déjà ouverte.");
             if (string.IsNullOrEmpty(Name) || !File.Exists(Name))
                 throw new COMException("Le fichier " + Name + " est introuvable.");
+            SageBase sageBase = new SageBase(Name);
+            factoryExpedition = new BPIntituleFactory(sageBase, "P_EXPEDITION", "E_Intitule");
+            factoryConditionLivraison = new BPIntituleFactory(sageBase, "P_CONDLIVR", "C_Intitule");
             IsOpen = true;
             if (!CptaApplication.IsOpen)
-                CptaApplication.OpenFrom(this);
+                CptaApplication.OpenFrom(this, sageBase);
         }
 
         public void Close()

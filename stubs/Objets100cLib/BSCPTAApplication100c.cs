@@ -4,14 +4,15 @@ using System.Runtime.InteropServices;
 namespace Objets100cLib
 {
     /// <summary>
-    /// An accounting file (.mae) opened through Objets Métier. The stand-in keeps its objects in
-    /// memory: nothing is read from or written to the Sage database.
+    /// An accounting file (.mae) opened through Objets Métier. The stand-in reads the Sage
+    /// database of the commercial file that opens it but never writes into it: what is written
+    /// through its objects stays in its memory until Close.
     /// </summary>
     public class BSCPTAApplication100c
     {
-        private readonly BOClientFactory factoryClient = new BOClientFactory();
-        private readonly BOClientFactory factoryProspect = new BOClientFactory();
-        private readonly BPDossierFactory factoryDossier = new BPDossierFactory();
+        private BOClientFactory factoryClient;
+        private BOClientFactory factoryProspect;
+        private BPDossierFactory factoryDossier;
 
         public BSCPTAApplication100c()
         {
@@ -38,12 +39,15 @@ namespace Objets100cLib
             get { CheckOpen(); return factoryDossier; }
         }
 
-        // Opened by the commercial application that holds it, on the same file
-        internal void OpenFrom(BSCIALApplication100c application)
+        // Opened by the commercial application that holds it, on the same file and database
+        internal void OpenFrom(BSCIALApplication100c application, SageBase sageBase)
         {
             Name = application.Name;
             Loggable.UserName = application.Loggable.UserName;
             Loggable.UserPwd = application.Loggable.UserPwd;
+            factoryClient = new BOClientFactory(sageBase, false);
+            factoryProspect = new BOClientFactory(sageBase, true);
+            factoryDossier = new BPDossierFactory(sageBase);
             IsOpen = true;
         }
 

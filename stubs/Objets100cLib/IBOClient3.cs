@@ -1,5 +1,7 @@
-// Stand-in for IBOClient3 and the client factory (FactoryClient / FactoryProspect) of Sage 100 Objets Métier (Objets100cLib)
+// Stand-in for IBOClient3 and the client factory (FactoryClient / FactoryProspect) of Sage 100 Objets Métier (Objets100cLib); read from the Sage database, written only to the stand-in's memory (never to Sage)
 using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Objets100cLib
@@ -19,12 +21,12 @@ namespace Objets100cLib
     {
         private readonly BOClientFactory factory;
 
-        internal BOClient3(BOClientFactory factory)
+        internal BOClient3(BOClientFactory factory, SageBase sageBase)
         {
             this.factory = factory;
             CT_Num = "";
             CT_Siret = "";
-            FactoryClientLivraison = new BOClientLivraisonFactory(this);
+            FactoryClientLivraison = new BOClientLivraisonFactory(this, sageBase);
         }
 
         public string CT_Num { get; set; }
@@ -38,14 +40,25 @@ namespace Objets100cLib
     }
 
     /// <summary>
-    /// The accounts of one kind (clients or prospects), kept in memory by the stand-in.
+    /// The accounts of one kind: customer accounts of F_COMPTET (CT_Type 0) that are clients
+    /// (CT_Prospect 0) or prospects (CT_Prospect 1). An account read from Sage is kept in memory,
+    /// with what is written to it, until the application is closed.
     /// </summary>
     public class BOClientFactory
     {
         private readonly List<BOClient3> clients = new List<BOClient3>();
+        private readonly SageBase sageBase;
+        private readonly bool prospect;
+
+        internal BOClientFactory(SageBase sageBase, bool prospect)
+        {
+            this.sageBase = sageBase;
+            this.prospect = prospect;
+        }
 
         /// <summary>
-        /// The account with this number. Like Sage, an unknown number is an error.
+        /// The account with this number. Like Sage, an unknown number, or the number of an account
+        /// of the other kind, is an error.
         /// </summary>
         public IBOClient3 ReadNumero(string ctNum)
         {
@@ -53,7 +66,16 @@ namespace Objets100cLib
             {
                 BOClient3 client = clients.Find(c => c.CT_Num == ctNum);
                 if (client == null)
-                    throw new COMException("Le compte " + ctNum + " n'existe pas.");
+                {
+                    client = sageBase.Select("SELECT CT_Num, CT_Siret FROM dbo.F_COMPTET WHERE CT_Num = @CT_Num AND CT_Type = 0 AND CT_Prospect = @CT_Prospect",
+                                             r => new BOClient3(this, sageBase) { CT_Num = SageBase.Text(r, "CT_Num"), CT_Siret = SageBase.Text(r, "CT_Siret") },
+                                             new SqlParameter("@CT_Num", (object)ctNum ?? ""),
+                                             new SqlParameter("@CT_Prospect", (object)(prospect ? 1 : 0)))
+                                     .FirstOrDefault();
+                    if (client == null)
+                        throw new COMException("Le compte " + ctNum + " n'existe pas.");
+                    clients.Add(client);
+                }
                 return client;
             }
         }

@@ -1,6 +1,8 @@
-// Stand-in for IBOClientLivraison3 and its factory (IBOClient3.FactoryClientLivraison) of Sage 100 Objets Métier (Objets100cLib)
+// Stand-in for IBOClientLivraison3 and its factory (IBOClient3.FactoryClientLivraison) of Sage 100 Objets Métier (Objets100cLib); read from the Sage database, written only to the stand-in's memory (never to Sage)
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Runtime.InteropServices;
 
@@ -64,26 +66,30 @@ namespace Objets100cLib
     }
 
     /// <summary>
-    /// The delivery addresses of one account, kept in memory by the stand-in.
+    /// The delivery addresses of one account: those of F_LIVRAISON, read on first use, and those
+    /// written since, kept in memory by the stand-in.
     /// </summary>
     public class BOClientLivraisonFactory
     {
         private readonly IBOClient3 client;
-        private readonly List<BOClientLivraison3> livraisons = new List<BOClientLivraison3>();
+        private readonly SageBase sageBase;
+        private readonly object verrou = new object();
+        private List<BOClientLivraison3> livraisons;
 
-        internal BOClientLivraisonFactory(IBOClient3 client)
+        internal BOClientLivraisonFactory(IBOClient3 client, SageBase sageBase)
         {
             this.client = client;
+            this.sageBase = sageBase;
         }
 
-        // The addresses written so far
+        // The addresses of the account in Sage and those written so far
         public IBICollection List
         {
             get
             {
-                lock (livraisons)
+                lock (verrou)
                 {
-                    return new IBICollection(livraisons.Cast<object>());
+                    return new IBICollection(Livraisons().Cast<object>());
                 }
             }
         }
@@ -100,13 +106,44 @@ namespace Objets100cLib
         {
             if (string.IsNullOrEmpty(livraison.LI_Intitule))
                 throw new COMException("L'intitulé de l'adresse de livraison doit être renseigné.");
-            lock (livraisons)
+            lock (verrou)
             {
+                List<BOClientLivraison3> livraisons = Livraisons();
                 if (livraisons.Exists(l => l != livraison && string.Equals(l.LI_Intitule, livraison.LI_Intitule, StringComparison.OrdinalIgnoreCase)))
                     throw new COMException("L'adresse de livraison " + livraison.LI_Intitule + " existe déjà pour le compte " + client.CT_Num + ".");
                 if (!livraisons.Contains(livraison))
                     livraisons.Add(livraison);
             }
+        }
+
+        // Reads the account's addresses from Sage the first time
+        private List<BOClientLivraison3> Livraisons()
+        {
+            if (livraisons == null)
+            {
+                livraisons = sageBase.Select("SELECT L.LI_Intitule, L.LI_Contact, L.LI_Adresse, L.LI_Complement, L.LI_CodePostal, L.LI_Ville, L.LI_Pays, " +
+                                             "L.LI_Telephone, L.LI_Telecopie, L.LI_EMail FROM dbo.F_LIVRAISON L " +
+                                             "WHERE L.CT_Num = @CT_Num ORDER BY L.LI_No",
+                                             Construct,
+                                             new SqlParameter("@CT_Num", client.CT_Num));
+            }
+            return livraisons;
+        }
+
+        private BOClientLivraison3 Construct(IDataRecord record)
+        {
+            BOClientLivraison3 livraison = new BOClientLivraison3(this, client);
+            livraison.LI_Intitule = SageBase.Text(record, "LI_Intitule");
+            livraison.LI_Contact = SageBase.Text(record, "LI_Contact");
+            livraison.Adresse.Adresse = SageBase.Text(record, "LI_Adresse");
+            livraison.Adresse.Complement = SageBase.Text(record, "LI_Complement");
+            livraison.Adresse.CodePostal = SageBase.Text(record, "LI_CodePostal");
+            livraison.Adresse.Ville = SageBase.Text(record, "LI_Ville");
+            livraison.Adresse.Pays = SageBase.Text(record, "LI_Pays");
+            livraison.Telecom.Telephone = SageBase.Text(record, "LI_Telephone");
+            livraison.Telecom.Telecopie = SageBase.Text(record, "LI_Telecopie");
+            livraison.Telecom.EMail = SageBase.Text(record, "LI_EMail");
+            return livraison;
         }
     }
 }

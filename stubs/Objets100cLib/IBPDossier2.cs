@@ -1,5 +1,6 @@
 // Stand-in for IBPDossier2 and the dossier factory (FactoryDossier) of Sage 100 Objets Métier (Objets100cLib)
 using System;
+using System.Data;
 
 namespace Objets100cLib
 {
@@ -21,6 +22,16 @@ namespace Objets100cLib
         private readonly DateTime[] debutExo = new DateTime[6];
         private readonly DateTime[] finExo = new DateTime[6];
 
+        // From the row of P_DOSSIER; an exercise left empty keeps DateTime.MinValue
+        internal BPDossier(IDataRecord record)
+        {
+            for (int exercice = 1; exercice <= 5; exercice++)
+            {
+                debutExo[exercice] = SageBase.Date(record, "D_DebutExo0" + exercice);
+                finExo[exercice] = SageBase.Date(record, "D_FinExo0" + exercice);
+            }
+        }
+
         public DateTime this[int exercice]
         {
             get { return debutExo[exercice]; }
@@ -38,15 +49,26 @@ namespace Objets100cLib
     }
 
     /// <summary>
-    /// Dossier parameters of the file: List holds the one dossier, at index 1.
+    /// Dossier parameters of the file: List holds the one dossier, at index 1, read from P_DOSSIER
+    /// each time.
     /// </summary>
     public class BPDossierFactory
     {
-        private readonly BPDossier dossier = new BPDossier();
+        private readonly SageBase sageBase;
+
+        internal BPDossierFactory(SageBase sageBase)
+        {
+            this.sageBase = sageBase;
+        }
 
         public IBICollection List
         {
-            get { return new IBICollection(new object[] { dossier }); }
+            get
+            {
+                return new IBICollection(sageBase.Select("SELECT TOP 1 D_DebutExo01, D_DebutExo02, D_DebutExo03, D_DebutExo04, D_DebutExo05, " +
+                                                         "D_FinExo01, D_FinExo02, D_FinExo03, D_FinExo04, D_FinExo05 FROM dbo.P_DOSSIER",
+                                                         r => (object)new BPDossier(r)));
+            }
         }
     }
 }

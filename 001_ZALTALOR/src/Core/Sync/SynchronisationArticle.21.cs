@@ -112,7 +112,7 @@ namespace ZALTALOR.Core.Sync
                 }
 
                 // A tagged group stays per variant when its FromQuantity is above the smallest
-                // FromQuantity of untagged variant rules with the same ani key. For example,
+                // FromQuantity of untagged variant rules with the same SpecificPriceKey. For example,
                 // untagged rules from 1 and a tagged group from 5 leave that group uncollapsed.
                 var jokersEnCollapse = new HashSet<int>();
                 for (int i = 0; i < rulesHC.Count; i++)
@@ -237,7 +237,7 @@ namespace ZALTALOR.Core.Sync
 
             internal bool IsClientBasePrice(client_key ck)
             {
-                // A client rule counts as the base price only when anj holds for its price against
+                // A client rule counts as the base price only when PricesEqual holds for its price against
                 // its variant's base price and it has no positive reduction.
                 return SynchronisationArticle.PricesEqual(ck.PsSpecificPrice.Price, this.BasePrice(ck.PsSpecificPrice.IDProductAttribute)) && ck.PsSpecificPrice.Reduction <= decimal.Zero;
             }
