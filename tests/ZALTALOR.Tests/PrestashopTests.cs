@@ -186,5 +186,16 @@ namespace ZALTALOR.Tests
             // Date de disponibilité 0001-01-01 réécrite en date nulle de Prestashop
             Assert.Equal("100:1:5:3:2:1:0000-00-00", Scalar("SELECT CONCAT(id_product, ':', id_shop, ':', ROUND(price), ':', ROUND(wholesale_price), ':', ROUND(weight), ':', default_on, ':', CAST(available_date AS CHAR)) FROM {p}product_attribute_shop WHERE id_product_attribute = " + id));
         }
+
+        // Sondage du schéma (J5) : seule une colonne obligatoire d'une table mappée, absente du mapping, est signalée
+        [Fact]
+        public void SondageSchema_ColonneObligatoireNonMappee_Signalee()
+        {
+            Table<PsFeature>("feature");
+            Exec("ALTER TABLE {p}feature ADD extra_obligatoire int NOT NULL, ADD extra_defaut int NOT NULL DEFAULT 0, ADD extra_null int NULL");
+            Exec("DROP TABLE IF EXISTS {p}inconnue; CREATE TABLE {p}inconnue (a int NOT NULL)");
+
+            Assert.Equal(new[] { Prefix + "feature.extra_obligatoire" }, PrestashopSchemaCheck.FindUnmappedRequiredColumns().Where(c => c.StartsWith(Prefix)).ToArray());
+        }
     }
 }
