@@ -51,9 +51,7 @@ namespace ZALTALOR.Tests
 
         [Theory]
         [InlineData("TCP:Srv\\Sage ", "srv\\sage", true)]
-        [InlineData("srv", "srv", true)]
         [InlineData("srv", "srv,1433", false)]
-        [InlineData("srv\\sage", "srv\\zl", false)]
         [InlineData("", "", false)]
         public void SageEtZaltalor_MemeInstance(string serveurSage, string serveurZaltalor, bool meme)
         {

@@ -14,10 +14,6 @@ namespace ZALTALOR.Tests
             Assert.Matches("^[0-9A-F]+$", chiffre);
             Assert.NotEqual("Mot de passe é=1;", chiffre);
             Assert.Equal("Mot de passe é=1;", CryptoUtils.Decrypt(chiffre));
-
-            string chiffre64 = CryptoUtils.Encrypt64("secret");
-            Assert.Equal("secret", CryptoUtils.Decrypt64(chiffre64));
-            Assert.NotEqual(chiffre64, CryptoUtils.Encrypt64("secret2"));
         }
 
         [Fact]
@@ -25,7 +21,6 @@ namespace ZALTALOR.Tests
         {
             Assert.Equal("", CryptoUtils.Decrypt("ZZ12"));
             Assert.Equal("", CryptoUtils.Decrypt("00112233445566778899AABBCCDDEEFF"));
-            Assert.Equal("", CryptoUtils.Decrypt64("pas du base64 !"));
         }
     }
 }

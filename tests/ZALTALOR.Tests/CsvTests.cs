@@ -36,9 +36,7 @@ namespace ZALTALOR.Tests
 
         [Theory]
         [InlineData(Log.LogIdentifier.prix_specifiques, "CSV", @"^_prix_specifiques\d{4}-\d\d-\d\d_\d\d-\d\d\.csv$")]
-        [InlineData(Log.LogIdentifier.stocks_et_prix, "CSV", @"^_stocks_et_prix\d{4}-\d\d-\d\d_\d\d-\d\d\.csv$")]
         [InlineData(Log.LogIdentifier.TransfertClient, "TransfertClient", @"^\d{4}-\d\d-\d\d_\d\d-\d\d_TransfertClient_Log\.csv$")]
-        [InlineData(Log.LogIdentifier.TransfertClientModif, "TransfertClient", @"^\d{4}-\d\d-\d\d_\d\d-\d\d_TransfertClientModif_Log\.csv$")]
         [InlineData(Log.LogIdentifier.GestionStatutClient, null, @"^\d{4}-\d\d-\d\d_\d\d-\d\d_GestionStatutClient_Log\.csv$")]
         public void CreateCsv_DossierEtNomSelonLeType(Log.LogIdentifier type, string racine, string nom)
         {

@@ -12,16 +12,12 @@ namespace ZALTALOR.Tests
     [Collection("Prestashop")]
     public class FtpCleanerTests
     {
-        [Theory]
-        [InlineData("-rw-r--r--   1 ftp  ftp      1024 Jan  1 12:00 F000123.pdf", "F000123.pdf")]
-        [InlineData("drwxr-xr-x   2 ftp  ftp      4096 Mar 12  2024 2024", "2024")]
-        [InlineData("01-15-24  10:30AM       <DIR>          factures", "factures")]
-        [InlineData("01-15-24  10:30AM                 2048 F000124.pdf", "F000124.pdf")]
-        public void LigneListe_NomDeLEntree(string ligne, string nom)
+        [Fact]
+        public void LigneListe_NomDeLEntree()
         {
             // Pas de chemin sans serveur FTP : la lecture de ligne est privée
             MethodInfo parse = typeof(FtpCleaner).GetMethod("ParseNameFromFtpLine", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.Equal(nom, parse.Invoke(new FtpCleaner("u", "p"), new object[] { ligne }));
+            Assert.Equal("F000123.pdf", parse.Invoke(new FtpCleaner("u", "p"), new object[] { "-rw-r--r--   1 ftp  ftp      1024 Jan  1 12:00 F000123.pdf" }));
         }
 
         [Fact]

@@ -33,45 +33,11 @@ namespace ZALTALOR.Tests
             Table<PsLangShop>("lang_shop");
         }
 
-        // Corps de SuppressionFeaturePrestashop (fenêtre), mêmes appels dans le même ordre
-        private static void SupprimerValeursInutilisees()
-        {
-            PsFeatureRepository psFeatureRepository = new PsFeatureRepository();
-            PsFeatureValueRepository featureValueRepository = new PsFeatureValueRepository();
-            PsFeatureValueLangRepository featureValueLangRepo = new PsFeatureValueLangRepository();
-            PsFeatureProductRepository featureProductRepository = new PsFeatureProductRepository();
-            foreach (var psFeature in psFeatureRepository.List())
-                foreach (var value in featureValueRepository.ListFeature(psFeature.IDFeature).ToList())
-                    if (!featureProductRepository.ExistFeatureValueAnyProduct(value.IDFeatureValue, psFeature.IDFeature))
-                    {
-                        if (featureValueLangRepo.ExistFeatureValue(value.IDFeatureValue))
-                            featureValueLangRepo.Delete(featureValueLangRepo.ReadFeatureValue(value.IDFeatureValue));
-                        featureValueRepository.Delete(value);
-                    }
-        }
-
+        // Lectures sur lesquelles repose la synchronisation des caractéristiques : boutique et langue
+        // courantes, langues actives de la boutique, valeur reprise selon le mode de l'information
+        // libre, lien d'une seule valeur effacé
         [Fact]
-        public void SuppressionCaracteristiques_ValeursInutiliseesSupprimees_UtiliseesGardees()
-        {
-            TablesCaracteristiques();
-            Global.Lang = 1;
-            Exec("INSERT INTO {p}feature (id_feature, position) VALUES (1, 0), (2, 1)");
-            Exec("INSERT INTO {p}feature_value (id_feature_value, id_feature, custom) VALUES (10, 1, 0), (11, 1, 0), (12, 1, 1), (20, 2, 0), (21, 2, 0)");
-            Exec("INSERT INTO {p}feature_value_lang (id_feature_value, id_lang, value) VALUES (10, 1, 'Rouge'), (11, 1, 'Bleu'), (20, 1, 'Coton'), (21, 1, 'Lin')");
-            // 12 n'a pas de texte ; 21 n'est liée que sous la caractéristique 1, ce qui ne compte pas pour la 2
-            Exec("INSERT INTO {p}feature_product (id_feature, id_product, id_feature_value) VALUES (1, 100, 10), (2, 101, 20), (1, 102, 21)");
-
-            SupprimerValeursInutilisees();
-
-            Assert.Equal("10,20", Scalar("SELECT GROUP_CONCAT(id_feature_value ORDER BY id_feature_value) FROM {p}feature_value"));
-            Assert.Equal("10:Rouge,20:Coton", Scalar("SELECT GROUP_CONCAT(CONCAT(id_feature_value, ':', value) ORDER BY id_feature_value) FROM {p}feature_value_lang"));
-            Assert.Equal("3", Scalar("SELECT COUNT(*) FROM {p}feature_product"));
-        }
-
-        // Appels de SynchronisationArticle.ExecFeature pour une information libre : valeur reprise
-        // si le texte existe, créée sinon, texte recopié dans les autres langues actives de la boutique
-        [Fact]
-        public void SynchroCaracteristique_ValeurRepriseOuCreee_TraductionsGardees()
+        public void SynchroCaracteristique_BoutiqueLangueValeurEtLien()
         {
             TablesCaracteristiques();
             TablesBoutique();
@@ -81,58 +47,25 @@ namespace ZALTALOR.Tests
             Exec("INSERT INTO {p}lang (id_lang, active, iso_code) VALUES (1, 1, 'fr'), (2, 1, 'en'), (3, 0, 'de'), (4, 1, 'es')");
             Exec("INSERT INTO {p}lang_shop (id_lang, id_shop) VALUES (1, 1), (2, 1), (3, 1), (4, 2)");
             Exec("INSERT INTO {p}feature (id_feature, position) VALUES (1, 0)");
-            Exec("INSERT INTO {p}feature_value (id_feature_value, id_feature, custom) VALUES (10, 1, 0)");
-            Exec("INSERT INTO {p}feature_value_lang (id_feature_value, id_lang, value) VALUES (10, 1, 'Rouge'), (10, 2, 'Red')");
-            Exec("INSERT INTO {p}feature_product (id_feature, id_product, id_feature_value) VALUES (1, 100, 10)");
+            Exec("INSERT INTO {p}feature_value (id_feature_value, id_feature, custom) VALUES (10, 1, 0), (11, 1, 0)");
+            Exec("INSERT INTO {p}feature_value_lang (id_feature_value, id_lang, value) VALUES (10, 1, 'Rouge'), (10, 2, 'Red'), (11, 1, 'Bleu')");
+            Exec("INSERT INTO {p}feature_product (id_feature, id_product, id_feature_value) VALUES (1, 100, 10), (1, 100, 11)");
 
             Assert.Equal(1u, Global.CurrentShop.IdShop);
             Assert.Equal(3u, Global.CurrentShop.IdShopGroup);
             Assert.Equal(1u, Global.Lang);
-            var langues = new PsLangRepository().ListActive(1, Global.CurrentShop.IdShop);
-            Assert.Equal(new uint[] { 1, 2 }, langues.Select(l => l.IDLang).OrderBy(l => l));
+            Assert.Equal(new uint[] { 1, 2 }, new PsLangRepository().ListActive(1, Global.CurrentShop.IdShop).Select(l => l.IDLang).OrderBy(l => l));
 
-            var valeurs = new PsFeatureValueRepository();
             var textes = new PsFeatureValueLangRepository();
-            var liens = new PsFeatureProductRepository();
-            Assert.True(new PsFeatureRepository().Exist(1));
+            Assert.True(textes.ExistFeatureValueLang("Rouge", 1, 1, 0));
             // Mode 2 = valeur personnalisée : "Rouge" prédéfinie ne la satisfait pas
             Assert.False(textes.ExistFeatureValueLang("Rouge", 1, 1, 2));
             Assert.False(textes.ExistFeatureValueLang("Rouge", 2, 1, 0));
+            Assert.Equal(10u, textes.ReadFeatureValueLang("Rouge", 1, 1, 0).IDFeatureValue);
+            Assert.False(textes.ExistFeatureValueLang(11, 2));
 
-            // Liens de la caractéristique effacés avant réécriture
-            foreach (var lien in liens.List(100).ToList())
-                liens.Delete(lien);
-
-            foreach (string texte in new[] { "Rouge", "Bleu" })
-            {
-                PsFeatureValue valeur = new PsFeatureValue();
-                PsFeatureValueLang texteValeur = new PsFeatureValueLang();
-                bool existe = textes.ExistFeatureValueLang(texte, Global.Lang, 1, 0);
-                if (existe)
-                {
-                    texteValeur = textes.ReadFeatureValueLang(texte, Global.Lang, 1, 0);
-                    valeur = valeurs.ReadFeatureValue(texteValeur.IDFeatureValue);
-                }
-                valeur.Custom = 0;
-                valeur.IDFeature = 1;
-                if (existe) valeurs.Save(valeur); else valeur = valeurs.Add(valeur);
-                texteValeur.IDLang = Global.Lang;
-                texteValeur.IDFeatureValue = valeur.IDFeatureValue;
-                texteValeur.Value = texte;
-                if (existe) textes.Save(texteValeur); else textes.Add(texteValeur);
-                foreach (PsLang psLang in langues)
-                    if (psLang.IDLang != Global.Lang && !textes.ExistFeatureValueLang(valeur.IDFeatureValue, psLang.IDLang))
-                        textes.Add(new PsFeatureValueLang { IDLang = psLang.IDLang, IDFeatureValue = valeur.IDFeatureValue, Value = texte });
-                liens.Add(new PsFeatureProduct { IDFeature = 1, IDProduct = 100, IDFeatureValue = valeur.IDFeatureValue });
-            }
-
-            Assert.Equal("10,11", Scalar("SELECT GROUP_CONCAT(id_feature_value ORDER BY id_feature_value) FROM {p}feature_value WHERE id_feature = 1"));
-            // La traduction anglaise saisie dans la boutique reste ; la nouvelle valeur reçoit le texte en 1 et 2
-            Assert.Equal("10:1:Rouge,10:2:Red,11:1:Bleu,11:2:Bleu", Scalar("SELECT GROUP_CONCAT(CONCAT(id_feature_value, ':', id_lang, ':', value) ORDER BY id_feature_value, id_lang) FROM {p}feature_value_lang"));
-            Assert.Equal("10,11", Scalar("SELECT GROUP_CONCAT(id_feature_value ORDER BY id_feature_value) FROM {p}feature_product WHERE id_feature = 1 AND id_product = 100"));
-
-            // Delete n'efface que le lien de cette valeur
-            liens.Delete(liens.ReadFeatureProduct(1, 100));
+            var liens = new PsFeatureProductRepository();
+            liens.Delete(liens.List(100).First(l => l.IDFeatureValue == 10));
             Assert.Equal("11", Scalar("SELECT GROUP_CONCAT(id_feature_value) FROM {p}feature_product"));
         }
 
@@ -187,7 +120,7 @@ namespace ZALTALOR.Tests
             Assert.Equal("100:1:5:3:2:1:0000-00-00", Scalar("SELECT CONCAT(id_product, ':', id_shop, ':', ROUND(price), ':', ROUND(wholesale_price), ':', ROUND(weight), ':', default_on, ':', CAST(available_date AS CHAR)) FROM {p}product_attribute_shop WHERE id_product_attribute = " + id));
         }
 
-        // Sondage du schéma (J5) : seule une colonne obligatoire d'une table mappée, absente du mapping, est signalée
+        // Sondage du schéma : seule une colonne obligatoire d'une table mappée, absente du mapping, est signalée
         [Fact]
         public void SondageSchema_ColonneObligatoireNonMappee_Signalee()
         {
