@@ -611,6 +611,7 @@ namespace ZALTALOR_CONFIG
                     Connexion.SelectedBaseDeDonnee = Bdd;
 
                     this.SageConnexion = Connexion.ChaineConnexionResult;
+                    Connexion.Close();
                 }
 
 

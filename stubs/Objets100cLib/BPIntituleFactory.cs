@@ -10,12 +10,15 @@ namespace Objets100cLib
     /// </summary>
     public class BPIntitule
     {
-        internal BPIntitule(string intitule)
+        internal BPIntitule(string intitule, object indice)
         {
             Intitule = intitule;
+            Indice = indice;
         }
 
         public string Intitule { get; private set; }
+        // cbIndice of the item, the number an address stores (N_Expedition, N_Condition)
+        internal object Indice { get; private set; }
     }
 
     /// <summary>
@@ -43,8 +46,8 @@ namespace Objets100cLib
         {
             if (string.IsNullOrEmpty(intitule))
                 return null;
-            return sageBase.Select("SELECT TOP 1 " + colonneIntitule + " FROM dbo." + table + " WHERE " + colonneIntitule + " = @Intitule",
-                                   r => new BPIntitule(SageBase.Text(r, colonneIntitule)),
+            return sageBase.Select("SELECT TOP 1 " + colonneIntitule + ", cbIndice FROM dbo." + table + " WHERE " + colonneIntitule + " = @Intitule",
+                                   r => new BPIntitule(SageBase.Text(r, colonneIntitule), r["cbIndice"]),
                                    new SqlParameter("@Intitule", intitule))
                            .FirstOrDefault();
         }

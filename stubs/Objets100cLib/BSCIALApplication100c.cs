@@ -5,9 +5,9 @@ using System.Runtime.InteropServices;
 namespace Objets100cLib
 {
     /// <summary>
-    /// A commercial file (.gcm) opened through Objets Métier, with the accounting application it
-    /// works with. The stand-in reads the Sage database behind the file (see SageBase) but never
-    /// writes into it: what is written through its objects stays in its memory until Close.
+    /// A commercial file (.gcm), or a company database named by CompanyServer and
+    /// CompanyDatabaseName, opened through Objets Métier, with the accounting application it works
+    /// with. The stand-in reads and writes the Sage database behind it (see SageBase).
     /// </summary>
     public class BSCIALApplication100c
     {
@@ -22,6 +22,9 @@ namespace Objets100cLib
 
         // Path of the file to open
         public string Name { get; set; }
+        // SQL Server and database of a company opened without a .gcm file (Sage SPC)
+        public string CompanyServer { get; set; }
+        public string CompanyDatabaseName { get; set; }
         public Loggable Loggable { get; private set; }
         public bool IsOpen { get; private set; }
         public BSCPTAApplication100c CptaApplication { get; private set; }
@@ -39,16 +42,16 @@ namespace Objets100cLib
         }
 
         /// <summary>
-        /// Opens the file given by Name, and with it the accounting application, unless that one
-        /// was opened already.
+        /// Opens the file given by Name, or the company database when CompanyDatabaseName is set,
+        /// and with it the accounting application, unless that one was opened already.
         /// </summary>
         public void Open()
         {
             if (IsOpen)
                 throw new COMException("La base " + Name + " est déjà ouverte.");
-            if (string.IsNullOrEmpty(Name) || !File.Exists(Name))
+            if (string.IsNullOrEmpty(CompanyDatabaseName) && (string.IsNullOrEmpty(Name) || !File.Exists(Name)))
                 throw new COMException("Le fichier " + Name + " est introuvable.");
-            SageBase sageBase = new SageBase(Name);
+            SageBase sageBase = string.IsNullOrEmpty(CompanyDatabaseName) ? new SageBase(Name) : new SageBase(CompanyServer, CompanyDatabaseName);
             factoryExpedition = new BPIntituleFactory(sageBase, "P_EXPEDITION", "E_Intitule");
             factoryConditionLivraison = new BPIntituleFactory(sageBase, "P_CONDLIVR", "C_Intitule");
             IsOpen = true;

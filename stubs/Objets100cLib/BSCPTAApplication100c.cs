@@ -4,9 +4,8 @@ using System.Runtime.InteropServices;
 namespace Objets100cLib
 {
     /// <summary>
-    /// An accounting file (.mae) opened through Objets Métier. The stand-in reads the Sage
-    /// database of the commercial file that opens it but never writes into it: what is written
-    /// through its objects stays in its memory until Close.
+    /// An accounting file (.mae) opened through Objets Métier. The stand-in reads and writes the
+    /// Sage database of the commercial file that opens it.
     /// </summary>
     public class BSCPTAApplication100c
     {

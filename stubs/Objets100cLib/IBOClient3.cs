@@ -1,4 +1,4 @@
-// Stand-in for IBOClient3 and the client factory (FactoryClient / FactoryProspect) of Sage 100 Objets Métier (Objets100cLib); read from the Sage database, written only to the stand-in's memory (never to Sage)
+// Stand-in for IBOClient3 and the client factory (FactoryClient / FactoryProspect) of Sage 100 Objets Métier (Objets100cLib); read from and written to the Sage database
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
@@ -41,8 +41,8 @@ namespace Objets100cLib
 
     /// <summary>
     /// The accounts of one kind: customer accounts of F_COMPTET (CT_Type 0) that are clients
-    /// (CT_Prospect 0) or prospects (CT_Prospect 1). An account read from Sage is kept in memory,
-    /// with what is written to it, until the application is closed.
+    /// (CT_Prospect 0) or prospects (CT_Prospect 1). An account read from Sage is kept in memory
+    /// until the application is closed; Write stores its CT_Siret in F_COMPTET.
     /// </summary>
     public class BOClientFactory
     {
@@ -88,6 +88,9 @@ namespace Objets100cLib
             {
                 if (clients.Exists(c => c != client && c.CT_Num == client.CT_Num))
                     throw new COMException("Le compte " + client.CT_Num + " existe déjà.");
+                sageBase.Execute("UPDATE dbo.F_COMPTET SET CT_Siret = @CT_Siret WHERE CT_Num = @CT_Num",
+                                 new SqlParameter("@CT_Siret", client.CT_Siret),
+                                 new SqlParameter("@CT_Num", client.CT_Num));
                 if (!clients.Contains(client))
                     clients.Add(client);
             }

@@ -1,4 +1,4 @@
-// Stand-in for IBOClientLivraison3 and its factory (IBOClient3.FactoryClientLivraison) of Sage 100 Objets Métier (Objets100cLib); read from the Sage database, written only to the stand-in's memory (never to Sage)
+// Stand-in for IBOClientLivraison3 and its factory (IBOClient3.FactoryClientLivraison) of Sage 100 Objets Métier (Objets100cLib); read from and written to the Sage database
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,6 +46,8 @@ namespace Objets100cLib
         public IBOClient3 Client { get; private set; }
         public object Expedition { get; set; }
         public object ConditionLivraison { get; set; }
+        // Row of F_LIVRAISON, 0 until the address is first written
+        internal int cbMarq;
 
         public void Write()
         {
@@ -67,7 +69,7 @@ namespace Objets100cLib
 
     /// <summary>
     /// The delivery addresses of one account: those of F_LIVRAISON, read on first use, and those
-    /// written since, kept in memory by the stand-in.
+    /// written since. Write inserts a new address into F_LIVRAISON and updates one already there.
     /// </summary>
     public class BOClientLivraisonFactory
     {
@@ -111,6 +113,40 @@ namespace Objets100cLib
                 List<BOClientLivraison3> livraisons = Livraisons();
                 if (livraisons.Exists(l => l != livraison && string.Equals(l.LI_Intitule, livraison.LI_Intitule, StringComparison.OrdinalIgnoreCase)))
                     throw new COMException("L'adresse de livraison " + livraison.LI_Intitule + " existe déjà pour le compte " + client.CT_Num + ".");
+                List<SqlParameter> parametres = new List<SqlParameter>
+                {
+                    new SqlParameter("@LI_Intitule", livraison.LI_Intitule),
+                    new SqlParameter("@LI_Contact", livraison.LI_Contact),
+                    new SqlParameter("@LI_Adresse", livraison.Adresse.Adresse),
+                    new SqlParameter("@LI_Complement", livraison.Adresse.Complement),
+                    new SqlParameter("@LI_CodePostal", livraison.Adresse.CodePostal),
+                    new SqlParameter("@LI_Ville", livraison.Adresse.Ville),
+                    new SqlParameter("@LI_Pays", livraison.Adresse.Pays),
+                    new SqlParameter("@LI_Telephone", livraison.Telecom.Telephone),
+                    new SqlParameter("@LI_Telecopie", livraison.Telecom.Telecopie),
+                    new SqlParameter("@LI_EMail", livraison.Telecom.EMail)
+                };
+                if (livraison.cbMarq == 0)
+                {
+                    // LI_No follows the highest of the table; Sage numbers cbMarq
+                    parametres.Add(new SqlParameter("@CT_Num", client.CT_Num));
+                    parametres.Add(new SqlParameter("@N_Expedition", (livraison.Expedition as BPIntitule)?.Indice ?? DBNull.Value));
+                    parametres.Add(new SqlParameter("@N_Condition", (livraison.ConditionLivraison as BPIntitule)?.Indice ?? DBNull.Value));
+                    livraison.cbMarq = (int)sageBase.Execute("INSERT INTO dbo.F_LIVRAISON (CT_Num, LI_No, LI_Intitule, LI_Contact, LI_Adresse, LI_Complement, LI_CodePostal, LI_Ville, LI_Pays, " +
+                                                             "LI_Telephone, LI_Telecopie, LI_EMail, N_Expedition, N_Condition) " +
+                                                             "SELECT @CT_Num, ISNULL(MAX(LI_No), 0) + 1, @LI_Intitule, @LI_Contact, @LI_Adresse, @LI_Complement, @LI_CodePostal, @LI_Ville, @LI_Pays, " +
+                                                             "@LI_Telephone, @LI_Telecopie, @LI_EMail, @N_Expedition, @N_Condition FROM dbo.F_LIVRAISON; " +
+                                                             "SELECT CAST(SCOPE_IDENTITY() AS int)",
+                                                             parametres.ToArray());
+                }
+                else
+                {
+                    parametres.Add(new SqlParameter("@cbMarq", livraison.cbMarq));
+                    sageBase.Execute("UPDATE dbo.F_LIVRAISON SET LI_Intitule = @LI_Intitule, LI_Contact = @LI_Contact, LI_Adresse = @LI_Adresse, LI_Complement = @LI_Complement, " +
+                                     "LI_CodePostal = @LI_CodePostal, LI_Ville = @LI_Ville, LI_Pays = @LI_Pays, LI_Telephone = @LI_Telephone, " +
+                                     "LI_Telecopie = @LI_Telecopie, LI_EMail = @LI_EMail WHERE cbMarq = @cbMarq",
+                                     parametres.ToArray());
+                }
                 if (!livraisons.Contains(livraison))
                     livraisons.Add(livraison);
             }
@@ -121,7 +157,7 @@ namespace Objets100cLib
         {
             if (livraisons == null)
             {
-                livraisons = sageBase.Select("SELECT L.LI_Intitule, L.LI_Contact, L.LI_Adresse, L.LI_Complement, L.LI_CodePostal, L.LI_Ville, L.LI_Pays, " +
+                livraisons = sageBase.Select("SELECT L.cbMarq, L.LI_Intitule, L.LI_Contact, L.LI_Adresse, L.LI_Complement, L.LI_CodePostal, L.LI_Ville, L.LI_Pays, " +
                                              "L.LI_Telephone, L.LI_Telecopie, L.LI_EMail FROM dbo.F_LIVRAISON L " +
                                              "WHERE L.CT_Num = @CT_Num ORDER BY L.LI_No",
                                              Construct,
@@ -133,6 +169,7 @@ namespace Objets100cLib
         private BOClientLivraison3 Construct(IDataRecord record)
         {
             BOClientLivraison3 livraison = new BOClientLivraison3(this, client);
+            livraison.cbMarq = record.GetInt32(record.GetOrdinal("cbMarq"));
             livraison.LI_Intitule = SageBase.Text(record, "LI_Intitule");
             livraison.LI_Contact = SageBase.Text(record, "LI_Contact");
             livraison.Adresse.Adresse = SageBase.Text(record, "LI_Adresse");

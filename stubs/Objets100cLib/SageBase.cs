@@ -1,4 +1,4 @@
-// Stand-in for the SQL Server database that Sage 100 Objets Métier (Objets100cLib) works on behind a commercial file (.gcm)
+// Stand-in for the SQL Server database that Sage 100 Objets Métier (Objets100cLib) works on behind a commercial file (.gcm) or company
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +12,8 @@ namespace Objets100cLib
     /// <summary>
     /// The Sage database of an opened file, found as the config tool finds it: the first line of
     /// the .gcm containing "ServeurSQL" gives the server, the file name without its extension the
-    /// database, with Windows authentication. The stand-in only reads it.
+    /// database, with Windows authentication; a company opened without a file gives both. The
+    /// stand-in reads it and writes what is written through its objects.
     /// </summary>
     internal class SageBase
     {
@@ -26,6 +27,11 @@ namespace Objets100cLib
             string serveur = txt.Replace("ServeurSQL=", "");
             FileInfo fileInfo = new FileInfo(fichier);
             string bdd = fileInfo.Name.Replace(fileInfo.Extension, "");
+            ConnectionString = $"Data Source={serveur};Initial Catalog={bdd};Integrated Security=True";
+        }
+
+        internal SageBase(string serveur, string bdd)
+        {
             ConnectionString = $"Data Source={serveur};Initial Catalog={bdd};Integrated Security=True";
         }
 
@@ -51,6 +57,22 @@ namespace Objets100cLib
                 }
             }
             return results;
+        }
+
+        /// <summary>
+        /// Runs an INSERT or UPDATE; returns the first column of the first row it selects, if any.
+        /// </summary>
+        internal object Execute(string sql, params SqlParameter[] parameters)
+        {
+            using (SqlConnection connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                using (SqlCommand command = new SqlCommand(sql, connection))
+                {
+                    command.Parameters.AddRange(parameters);
+                    return command.ExecuteScalar();
+                }
+            }
         }
 
         // Text column, empty when NULL

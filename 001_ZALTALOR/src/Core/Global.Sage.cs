@@ -1,10 +1,12 @@
 using Objets100cLib;
+using System.Data.SqlClient;
 using ZALTALOR.Core.Tools;
 
 namespace ZALTALOR.Core
 {
     /// <summary>
     /// Sage files opened through Objets Métier. The commercial file named by the GCMFILE setting
+    /// (in SAGESPC mode, the company NomSocieteSage on the server of the Sage connection string)
     /// is opened on first use, with the accounting file it works with, and stays open until
     /// CloseSageApplication; a later use opens it again.
     /// </summary>
@@ -22,7 +24,13 @@ namespace ZALTALOR.Core
                     if (_SageApplication == null || !_SageApplication.IsOpen)
                     {
                         BSCIALApplication100c application = new BSCIALApplication100c();
-                        application.Name = Properties.Settings.Default.GCMFILE;
+                        if (Properties.Settings.Default.SAGETYPE == "SAGESPC")
+                        {
+                            application.CompanyServer = new SqlConnectionStringBuilder(Properties.Settings.Default.SAGEConnectionString).DataSource;
+                            application.CompanyDatabaseName = Properties.Settings.Default.NomSocieteSage;
+                        }
+                        else
+                            application.Name = Properties.Settings.Default.GCMFILE;
                         application.Loggable.UserName = Properties.Settings.Default.SAGEUSER;
                         // The config tool saves the password encrypted
                         application.Loggable.UserPwd = CryptoUtils.Decrypt(Properties.Settings.Default.SAGEPASSWORD);

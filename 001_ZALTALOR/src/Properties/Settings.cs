@@ -131,6 +131,18 @@ namespace ZALTALOR.Properties
             }
         }
 
+        // SAGE100C (fichier GCMFILE) ou SAGESPC (société NomSocieteSage), choisi dans ZALTALOR_CONFIG
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("SAGE100C")]
+        public string SAGETYPE
+        {
+            get
+            {
+                return ((string)(this["SAGETYPE"]));
+            }
+        }
+
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
@@ -139,6 +151,17 @@ namespace ZALTALOR.Properties
             get
             {
                 return ((string)(this["GCMFILE"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string NomSocieteSage
+        {
+            get
+            {
+                return ((string)(this["NomSocieteSage"]));
             }
         }
 
