@@ -9,7 +9,7 @@ namespace ZALTALOR
 
     /// <summary>
     /// Walks an FTP folder tree and deletes every file whose bare name is not in a given set. In
-    /// test mode it only prints the orphan paths.
+    /// test mode it only logs the orphan paths.
     /// </summary>
     public class FtpCleaner
     {
@@ -51,7 +51,7 @@ namespace ZALTALOR
                     // case-sensitive. An empty set marks every file as an orphan.
                     if (!validFiles.Contains(fileName))
                     {
-                        Console.WriteLine($"[ORPHELIN] {path}");
+                        MainWindow.logInformations.Add(0, DateTime.Now.ToString(), "FtpCleaner", $"[ORPHELIN] {path}", "");
                         if (!testMode)
                             DeleteFileFTP(path);
                     }
@@ -132,7 +132,7 @@ namespace ZALTALOR
             // A refused delete throws out of GetResponse uncaught, which ends the whole walk.
             using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
             {
-                Console.WriteLine($"[SUPPRIMÉ] {ftpFilePath}, Status : {response.StatusDescription}");
+                MainWindow.logInformations.Add(0, DateTime.Now.ToString(), "FtpCleaner", $"[SUPPRIMÉ] {ftpFilePath}, Status : {response.StatusDescription}", "");
             }
         }
         /// <summary>

@@ -28,9 +28,9 @@ namespace ZALTALOR
         {
             InitializeComponent();
 
-            // App laisse passer l'erreur SQL 4060 (base absente) : la base est créée ici.
+            // App laisse passer l'erreur SQL 4060 (base absente) : la base est créée ici ; refusée, ZaltaLor se ferme.
             if (!creerBDZaltaLor.checkBD())
-                throw new InvalidOperationException("La base de données ZaltaLor n'est pas disponible.");
+                Environment.Exit(0);
 
             string[] args = Environment.GetCommandLineArgs().Skip(1).ToArray();
             if (args.Length > 0)
@@ -146,7 +146,7 @@ namespace ZALTALOR
             try
             {
                 ComboBoxCustomer.ItemsSource = Customer.List();
-                ComboBoxCatalog.ItemsSource = Catalog.ListParent();
+                ComboBoxCatalog.ItemsSource = Catalog.List();
                 // Un bouton par fichier Commentaires\<clef>.txt
                 string commentaires = AppDomain.CurrentDomain.BaseDirectory + "\\Commentaires";
                 if (Directory.Exists(commentaires))
@@ -174,6 +174,11 @@ namespace ZALTALOR
         private List<Customer> SelectedCustomers()
         {
             return ComboBoxCustomer.SelectedItem is Customer customer ? new List<Customer> { customer } : null;
+        }
+
+        private void ButtonTousClients_Click(object sender, RoutedEventArgs e)
+        {
+            ComboBoxCustomer.SelectedItem = null;
         }
 
         private Article SelectedArticle()
@@ -293,7 +298,7 @@ namespace ZALTALOR
         {
             Customer customer = SelectedCustomer();
             if (customer != null)
-                new View.ModifierClientVisualiser(customer).ShowDialog();
+                new View.ModifierClientVisualiser(Customer.ReadPrestashopSage(customer.Pre_Id, customer.Sag_Id)).ShowDialog();
         }
 
         private void ButtonSynchroFournisseur_Click(object sender, RoutedEventArgs e)

@@ -14,7 +14,7 @@ namespace ZALTALOR
 
         /// <summary>
         /// For each shop feature, deletes the values that no product uses, together with their
-        /// language row.
+        /// language rows.
         /// </summary>
         public SuppressionFeaturePrestashop()
         {
@@ -39,12 +39,8 @@ namespace ZALTALOR
                         if (!featureProductRepository.ExistFeatureValueAnyProduct(value.IDFeatureValue, psFeature.IDFeature))
                         {
                             Log.WriteLog("valeur non utilisée " + value.IDFeatureValue.ToString() + " - " + value.Value + " pour la caractéristique " + value.IDFeature.ToString() + " détectée dans Prestashop, suppression...", false);
-                            // The language row is removed before the value it belongs to.
-                            if (featureValueLangRepo.ExistFeatureValue(value.IDFeatureValue))
-                            {
-                                var featureValueLang = featureValueLangRepo.ReadFeatureValue(value.IDFeatureValue);
-                                featureValueLangRepo.Delete(featureValueLang);
-                            }
+                            // The language rows are removed before the value they belong to.
+                            featureValueLangRepo.DeleteFeatureValue(value.IDFeatureValue);
                             featureValueRepository.Delete(value);
                         }
                     }

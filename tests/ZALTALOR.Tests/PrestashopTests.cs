@@ -197,5 +197,17 @@ namespace ZALTALOR.Tests
 
             Assert.Equal(new[] { Prefix + "feature.extra_obligatoire" }, PrestashopSchemaCheck.FindUnmappedRequiredColumns().Where(c => c.StartsWith(Prefix)).ToArray());
         }
+
+        // Suppression d'une valeur inutilisée : ses textes partent dans toutes les langues, ceux des autres valeurs restent
+        [Fact]
+        public void TextesValeur_SupprimesDansToutesLesLangues()
+        {
+            Table<PsFeatureValueLang>("feature_value_lang");
+            Exec("INSERT INTO {p}feature_value_lang (id_feature_value, id_lang, value) VALUES (10, 1, 'Rouge'), (10, 2, 'Red'), (11, 1, 'Bleu'), (11, 2, 'Blue')");
+
+            new PsFeatureValueLangRepository().DeleteFeatureValue(10);
+
+            Assert.Equal("11:1,11:2", Scalar("SELECT GROUP_CONCAT(CONCAT(id_feature_value, ':', id_lang) ORDER BY id_feature_value, id_lang) FROM {p}feature_value_lang"));
+        }
     }
 }

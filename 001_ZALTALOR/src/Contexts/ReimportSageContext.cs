@@ -28,7 +28,8 @@ namespace ZALTALOR.Contexts
             ImportStatInfoLibreArticle import = new ImportStatInfoLibreArticle();
             foreach (int Art_Id in Articles)
             {
-                if (import.Exec(Art_Id, true) != null)
+                import.Exec(Art_Id, out bool hasChanged, true);
+                if (hasChanged)
                     count++;
             }
             Log.WriteLog(DateTime.Now.ToString() + " - Réimport Sage : " + count + " article(s) sur " + Articles.Count);

@@ -84,7 +84,7 @@ namespace ZALTALOR.Core.ImportSage
                 Art_RedirectProduct = Global.GetConfig().ArticleRedirectionDefautArticle,
                 Art_Pack = false,
                 Art_Ref = SageArticle.AR_Ref,
-                Art_Ean13 = SageArticle.AR_CodeBarre ?? string.Empty
+                Art_Ean13 = Global.RemovePurgeEAN(SageArticle.AR_CodeBarre) ?? string.Empty
             };
             // Add renseigne Art_Id, utilisé par le catalogue et les déclinaisons
             Article.Add();

@@ -26,16 +26,23 @@ namespace ZALTALOR.Core.Transfert
                 return;
             }
 
-            // Bons de commande du tiers, bornés par les dates données
-            List<F_DOCENTETE> ListCommande = F_DOCENTETE.ListLight(DomaineVente, 0, true, F_COMPTET.CT_Num)
-                .Where(d => d.DO_Type == TypeBonCommande
-                    && (Debut == null || d.DO_Date >= Debut)
+            // Bons de commande du tiers ; ceux transférés sont bornés par les dates données
+            List<F_DOCENTETE> ListOuverte = F_DOCENTETE.ListLight(DomaineVente, 0, true, F_COMPTET.CT_Num).Where(d => d.DO_Type == TypeBonCommande).ToList();
+            List<F_DOCENTETE> ListCommande = ListOuverte
+                .Where(d => (Debut == null || d.DO_Date >= Debut)
                     && (Fin == null || d.DO_Date <= Fin))
                 .ToList();
 
             PsGardeniaCommandeOuverteEnteteRepository EnteteRepository = new PsGardeniaCommandeOuverteEnteteRepository();
             PsGardeniaCommandeOuverteLigneRepository LigneRepository = new PsGardeniaCommandeOuverteLigneRepository();
             string Adresse = string.Join(" ", new[] { F_COMPTET.CT_Adresse, F_COMPTET.CT_CodePostal, F_COMPTET.CT_Ville }.Where(s => !string.IsNullOrEmpty(s)));
+
+            // Les pièces du client qui ne sont plus des bons de commande dans Sage quittent la boutique
+            foreach (PsGardeniaCommandeOuverteEntete Entete in EnteteRepository.List().Where(e => e.IdClient == Customer.Pre_Id && !ListOuverte.Any(d => d.DO_Piece == e.Numero)))
+            {
+                LigneRepository.DeleteEntete(Entete.IdEntete);
+                EnteteRepository.Delete(Entete);
+            }
 
             foreach (F_DOCENTETE Commande in ListCommande)
             {

@@ -130,7 +130,7 @@ namespace ZALTALOR.Model.Local
             return tabReturn;
         }
 
-        private static List<Catalog> List()
+        public static List<Catalog> List()
         {
             List<Catalog> tabReturn = new List<Catalog>();
             using (SqlConnection conn = new SqlConnection(Settings.Default.ZALTALORConnectionString))

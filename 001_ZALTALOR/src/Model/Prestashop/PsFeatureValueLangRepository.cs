@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using LinqToDB;
 using MySqlConnector;
 using ZALTALOR.Core;
 
@@ -118,6 +119,17 @@ namespace ZALTALOR.Model.Prestashop
             using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
                 datacontext.Remove(Obj, TableName);
+            }
+        }
+
+        /// <summary>
+        /// Supprime les textes de la valeur dans toutes les langues.
+        /// </summary>
+        public void DeleteFeatureValue(uint FeatureValue)
+        {
+            using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
+            {
+                datacontext.PsFeatureValueLang.Where(Obj => Obj.IDFeatureValue == FeatureValue).Delete();
             }
         }
     }
