@@ -14,14 +14,6 @@ namespace ZALTALOR.Model.Prestashop
         private string TableName = Global.PsPrefix + "feature_value_lang";
 
         /// <summary>
-        /// La valeur a-t-elle un texte dans la langue principale (Global.Lang)
-        /// </summary>
-        public bool ExistFeatureValue(uint FeatureValue)
-        {
-            return ExistFeatureValueLang(FeatureValue, Global.Lang);
-        }
-
-        /// <summary>
         /// Texte de la valeur dans la langue principale (Global.Lang) ; null s'il n'y en a pas.
         /// </summary>
         public PsFeatureValueLang ReadFeatureValue(uint FeatureValue)
@@ -111,14 +103,6 @@ namespace ZALTALOR.Model.Prestashop
             using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
                 datacontext.Save(Obj, TableName);
-            }
-        }
-
-        public void Delete(PsFeatureValueLang Obj)
-        {
-            using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
-            {
-                datacontext.Remove(Obj, TableName);
             }
         }
 
