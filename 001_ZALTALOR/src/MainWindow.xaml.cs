@@ -63,6 +63,9 @@ namespace ZALTALOR
             logInformations.Add(0, DateTime.Now.ToString(), task, "Début de la tâche " + task + (string.IsNullOrEmpty(reference) ? "" : " -Ref=" + reference), "");
             try
             {
+                // Dépôts lus par les tâches qui synchronisent les articles (stock, prix)
+                if (task == "SynchroArticle" || task == "SynchroStock" || task == "SynchroStockPrice")
+                    Core.Sync.SynchronisationArticle.Supplies = Supply.ListActive(true);
                 switch (task)
                 {
                     case "SynchroArticle":
@@ -77,7 +80,6 @@ namespace ZALTALOR
                         }
                         break;
                     case "SynchroStock":
-                        Core.Sync.SynchronisationArticle.Supplies = Supply.ListActive(true);
                         foreach (int article in ArticlesSynchronises(reference))
                             new Core.Transfert.TransfertStock().Exec(article);
                         break;

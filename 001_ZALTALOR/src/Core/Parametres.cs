@@ -9,8 +9,8 @@ namespace ZALTALOR.Core.Parametres
     {
         PasDeRemise = 0,
         RemiseDefault,
+        RemiseClient = RemiseDefault,
         RemiseArticle,
-        RemiseClient,
         RemiseFamille,
         RemiseCumulee,
         RemiseEnCascade,

@@ -52,7 +52,7 @@ namespace ZALTALOR.Core.Sync
                     RemiseMode ModeRemise = SynchronisationArticle.ModeRemise;
                     // Delete des remises
                     int avantCountSP = new PsSpecificPriceRepository().CountDatedSpecificPrice(Product.IdProduct);
-                    new PsSpecificPriceRepository().DeleteSpecificPrice(Product, F_ARTICLE, new decimal[] { }, new uint[] { }, new uint[] { }, new uint[] { }, new uint[] { }, false);
+                    new PsSpecificPriceRepository().DeleteSpecificPrice(Product, F_ARTICLE, new decimal[] { }, CompositionArticle?.Pre_Id != null ? new uint[] { (uint)CompositionArticle.Pre_Id } : new uint[] { }, new uint[] { }, new uint[] { }, new uint[] { }, false);
                     int apresCountSP = new PsSpecificPriceRepository().CountDatedSpecificPrice(Product.IdProduct);
                     if (apresCountSP < avantCountSP)
                     {

@@ -599,7 +599,7 @@ namespace ZALTALOR.Core.Sync
                         }
                         if (PsFeatureValueLangRepository.ExistFeatureValueLang(PsFeatureValue.IDFeatureValue, Global.Lang))
                         {
-                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(PsFeature.IDFeature, Global.Lang);
+                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(PsFeatureValue.IDFeatureValue, Global.Lang);
                             featureValueLangExist = true;
                         }
 
@@ -686,7 +686,7 @@ namespace ZALTALOR.Core.Sync
                         }
                         if (PsFeatureValueLangRepository.ExistFeatureValueLang(PsFeatureValue.IDFeatureValue, Global.Lang))
                         {
-                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(PsFeature.IDFeature, Global.Lang);
+                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(PsFeatureValue.IDFeatureValue, Global.Lang);
                             featureValueLangExist = true;
                         }
 

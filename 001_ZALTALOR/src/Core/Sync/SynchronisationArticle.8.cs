@@ -229,6 +229,7 @@ namespace ZALTALOR.Core.Sync
                         // then the tiers. It is a percentage, e.g. 5 means 5 %.
                         decimal rate = Centrale.CentraleAchat == null ? (decimal)Centrale.Tiers.CT_Taux01 : (decimal)Centrale.CentraleAchat.CT_Taux01;
                         ck = new client_key(0, Centrale.Tiers.cbMarq, Centrale.cat_tarif, prestashop_id_customer);
+                        ck.prixFixationDirecteClient = ArtTaritClient?.AC_PrixVen > 0 ? price : (decimal?)null;
                         // Net-price clients and net-price categories get no client entry, and
                         // therefore no client discount below.
                         if (!netPriceDiscountClients.Contains(Centrale.Tiers.cbMarq))
@@ -276,7 +277,7 @@ namespace ZALTALOR.Core.Sync
                                             // Turns the percentage into a fraction and floors it
                                             // at 0. For example, 10 becomes 0.1, and -3 becomes 0.
                                             ck2.PsSpecificPrice.Reduction = rate / 100 > 0 ? rate / 100 : 0;
-                                            ck2.remise_client = ck.PsSpecificPrice.Reduction;
+                                            ck2.remise_client = ck2.PsSpecificPrice.Reduction;
                                         }
                                     }
                                 }

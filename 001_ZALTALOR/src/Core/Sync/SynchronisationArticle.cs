@@ -160,6 +160,7 @@ namespace ZALTALOR.Core.Sync
         {
             PsProductRepository prestaProductRepos = new PsProductRepository();
             pre_id = 0;
+            Temp.Article = ArticleSend;
 
             try
             {

@@ -67,11 +67,11 @@ namespace ZALTALOR.Model.Prestashop
             // variant keeps its own flag.
             string requete = "update " + Global.PsPrefix + "product_attribute_shop " +
                              " set " + Global.PsPrefix + "product_attribute_shop.default_on = NULL " +
-                             " where " + Global.PsPrefix + "product_attribute_shop.id_product = " + Product +
-                             " and " + Global.PsPrefix + "product_attribute_shop.id_product_attribute != " + ProductAttribute;
+                             " where " + Global.PsPrefix + "product_attribute_shop.id_product = @Product" +
+                             " and " + Global.PsPrefix + "product_attribute_shop.id_product_attribute != @ProductAttribute";
             using (DataClassesPrestashop datacontext = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
-                datacontext.ExecuteCommand(requete);
+                datacontext.ExecuteCommand(requete, new[] { new LinqToDB.Data.DataParameter("Product", Product), new LinqToDB.Data.DataParameter("ProductAttribute", ProductAttribute) });
             }
         }
 
@@ -85,9 +85,9 @@ namespace ZALTALOR.Model.Prestashop
             {
                 string requete = "update ignore " + Global.PsPrefix + "product_attribute_shop " +
                                  " set " + Global.PsPrefix + "product_attribute_shop.available_date = '0000-00-00 00:00:00' " +
-                                 " where " + Global.PsPrefix + "product_attribute_shop.id_product_attribute = " + ProductAttribute +
+                                 " where " + Global.PsPrefix + "product_attribute_shop.id_product_attribute = @ProductAttribute" +
                                  " and " + Global.PsPrefix + "product_attribute_shop.available_date = '0001-01-01 00:00:00' ";
-                datacontext.ExecuteCommand(requete);
+                datacontext.ExecuteCommand(requete, new[] { new LinqToDB.Data.DataParameter("ProductAttribute", ProductAttribute) });
             }
         }
 

@@ -107,9 +107,9 @@ namespace ZALTALOR.Model.Prestashop
                 // Same rule as PsProductAttributeRepository.WriteDate: 0001-01-01 becomes the MySQL zero date.
                 string requete = "update ignore " + Global.PsPrefix + "product " +
                                  " set " + Global.PsPrefix + "product.available_date = '0000-00-00 00:00:00' " +
-                                 " where " + Global.PsPrefix + "product.id_product = " + Product +
+                                 " where " + Global.PsPrefix + "product.id_product = @Product" +
                                  " and " + Global.PsPrefix + "product.available_date = '0001-01-01 00:00:00' ";
-                datacontext.ExecuteCommand(requete);
+                datacontext.ExecuteCommand(requete, new[] { new LinqToDB.Data.DataParameter("Product", Product) });
             }
         }
 

@@ -57,9 +57,9 @@ namespace ZALTALOR.Model.Prestashop
             {
                 string requete = "update ignore " + Global.PsPrefix + "product_shop " +
                                  " set " + Global.PsPrefix + "product_shop.available_date = '0000-00-00 00:00:00' " +
-                                 " where " + Global.PsPrefix + "product_shop.id_product = " + Product +
+                                 " where " + Global.PsPrefix + "product_shop.id_product = @Product" +
                                  " and " + Global.PsPrefix + "product_shop.available_date = '0001-01-01 00:00:00' ";
-                datacontext.ExecuteCommand(requete);
+                datacontext.ExecuteCommand(requete, new[] { new LinqToDB.Data.DataParameter("Product", Product) });
             }
         }
 
