@@ -341,7 +341,7 @@ namespace ZALTALOR.Contexts
         /// </summary>
         public void CreateComposition()
         {
-            if (articleCompositions.Count <= 0)
+            if (articleCompositions == null || articleCompositions.Count <= 0)
             {
                 LoadComposition();
             }
@@ -375,10 +375,8 @@ namespace ZALTALOR.Contexts
                     List<TableauDescriptionSage> colonnes = TableauDescriptionsUsedList.Where(p => !p.ColumnName.Equals("Ordre de priorité")).OrderBy(p => p.Position).ThenBy(p => p.Priority).ToList();
                     // Rows are sorted by one key per description column, in column order: a value
                     // that parses as an int becomes an int, anything else stays text and null
-                    // becomes "". For example, "2" and "10" sort as 2 then 10, not as text. Within
-                    // one column, either every row's value must parse as an int or none may.
-                    // Comparer<object>.Default compares an int with a string through
-                    // int.CompareTo, which throws ArgumentException.
+                    // becomes "". For example, "2" and "10" sort as 2 then 10, not as text. When
+                    // one column mixes both, SequenceComparer puts int values before text.
                     List<ArticleComposition> articlesTriees = articleCompositionsToAdd.OrderBy(a => colonnes.Select(c =>
                     {
                         var valeur = a.TableauDescriptionV.FirstOrDefault(v => v.ColumnName == c.ColumnName)?.Value;
@@ -658,7 +656,7 @@ namespace ZALTALOR.Contexts
             {
                 for (int i = 0; i < x.Length; i++)
                 {
-                    int comparison = Comparer<object>.Default.Compare(x[i], y[i]);
+                    int comparison = (x[i] is int) != (y[i] is int) ? (x[i] is int ? -1 : 1) : Comparer<object>.Default.Compare(x[i], y[i]);
                     if (comparison != 0)
                     {
                         return comparison; // Retourne le résultat de la première colonne différente
@@ -821,10 +819,6 @@ namespace ZALTALOR.Contexts
                 newModele.ModeleName = choixmodelename.ModeleName;
 
                 var modActuel = ModelesList.FirstOrDefault(m => m.ModeleName == newModele.ModeleName);
-                if (modActuel != null)
-                {
-                    ModelesList.Remove(modActuel);
-                }
 
                 // Ajouter les données actuelles dans le modèle
                 newModele.LiaisonPrestashopSages = new ObservableCollection<LiaisonPrestashopSage>(LiaisonPrestashopSages.Where(l => l.IsUsed).ToList());
@@ -843,6 +837,10 @@ namespace ZALTALOR.Contexts
                     newModele.SelectedInfoLibreLiaison = SelectedInfoLibreLiaison;
                 }
                
+                if (modActuel != null)
+                {
+                    ModelesList.Remove(modActuel);
+                }
                 ModelesList.Add(newModele);
 
                 // Sérialiser en JSON
@@ -869,7 +867,7 @@ namespace ZALTALOR.Contexts
         {
             if (selectedModele != null)
             {
-                liaisonPrestashopSages = LiaisonPrestashopSage.GetAllLiaison();
+                LiaisonPrestashopSages = LiaisonPrestashopSage.GetAllLiaison();
                 // Assigning through the property hooks and sorts the new items. Each Position or
                 // Priority set below triggers a re-sort.
                 TableauDescriptionSages = TableauDescriptionSage.GetTableauDescriptions();
