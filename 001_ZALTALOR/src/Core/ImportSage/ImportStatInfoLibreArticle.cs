@@ -320,6 +320,8 @@ namespace ZALTALOR.Core.ImportSage
                     while (Temp.ListManufacturerLocked.Contains(SageValue))
                         Thread.Sleep(20);
                     Temp.ListManufacturerLocked.Add(SageValue);
+                    try
+                    {
                     PsManufacturerRepository psManufacturerRepository = new PsManufacturerRepository();
                     if (psManufacturerRepository.Exist(SageValue))
                     {
@@ -408,7 +410,11 @@ namespace ZALTALOR.Core.ImportSage
                             }
                         }
                     }
-                    Temp.ListManufacturerLocked.Remove(SageValue);
+                    }
+                    finally
+                    {
+                        Temp.ListManufacturerLocked.Remove(SageValue);
+                    }
                 }
             }
             catch (Exception ex)
@@ -436,6 +442,8 @@ namespace ZALTALOR.Core.ImportSage
                     while (Temp.ListSupplierLocked.Contains(SageValue))
                         Thread.Sleep(20);
                     Temp.ListSupplierLocked.Add(SageValue);
+                    try
+                    {
                     PsSupplierRepository psSupplierRepository = new PsSupplierRepository();
                     if (psSupplierRepository.Exist(SageValue))
                     {
@@ -467,7 +475,11 @@ namespace ZALTALOR.Core.ImportSage
                             });
                         }
                     }
-                    Temp.ListSupplierLocked.Remove(SageValue);
+                    }
+                    finally
+                    {
+                        Temp.ListSupplierLocked.Remove(SageValue);
+                    }
                 }
             }
             catch (Exception ex)
