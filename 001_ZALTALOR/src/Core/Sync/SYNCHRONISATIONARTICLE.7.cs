@@ -258,9 +258,8 @@ namespace ZALTALOR.Core.Sync
 											{
 												// Type 2 is a fixed amount taken off the unit price.
 												decimal pourcentconversion =
-													(specificUnitPricesItem.Price
-													- F_TARIFQTE.TQ_Remise01REM_Valeur.Value)
-													/ specificUnitPricesItem.Price;
+													F_TARIFQTE.TQ_Remise01REM_Valeur.Value
+													/ specificUnitPricesItem.Price * 100;
 												reduction += pourcentconversion;
 
 												finalpriceq1 = specificUnitPricesItem.Price
