@@ -187,7 +187,7 @@ namespace ZALTALOR.Core.Sync
 
                                     // A tier without discount still gets an entry when the tier
                                     // before it had one.
-                                    if (remise > 0 || (remise == 0 && dernier_indice > 0 && bornqteprix[indice - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                    if (remise > 0 || (remise == 0 && indice > 0 && bornqteprix[indice - 1].FQ_Remise01REM_Valeur.Value > 0))
                                     {
                                         keyGroup = new group_key(0, group.Grp_Pre_Id, group.Grp_CatTarifId, precedent, Product.Price); //base (10, 10, 3, 1, 26.76)
 
@@ -278,7 +278,7 @@ namespace ZALTALOR.Core.Sync
 
                                     // Same entry rule as in the first pass: a tier without
                                     // discount still counts when the tier before it had one.
-                                    if (avecRemise || (dernier_indice > 0 && bornqteprix[indice - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                    if (avecRemise || (indice > 0 && bornqteprix[indice - 1].FQ_Remise01REM_Valeur.Value > 0))
                                     {
                                         keyGroup = new group_key(0, group.Grp_Pre_Id, group.Grp_CatTarifId, precedent, Product.Price); //base (10, 10, 3, 1, 26.76)
 
@@ -291,7 +291,7 @@ namespace ZALTALOR.Core.Sync
                                         }
                                         else if (borneqteprix.FQ_Remise01REM_Type == 2)
                                         {
-                                            decimal remiseMontant = (PrixBase - borneqteprix.FQ_Remise01REM_Valeur.Value) / PrixBase;
+                                            decimal remiseMontant = PrixBase != 0 ? borneqteprix.FQ_Remise01REM_Valeur.Value / PrixBase * 100 : 0;
                                             remise += remiseMontant;
                                             prixRemise1 = PrixBase - borneqteprix.FQ_Remise01REM_Valeur.Value;
                                         }
