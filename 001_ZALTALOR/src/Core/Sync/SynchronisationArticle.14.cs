@@ -431,7 +431,7 @@ namespace ZALTALOR.Core.Sync
                     // run count as present. Otherwise variants created just now would be deleted
                     // here.
                     Dictionary<int, AttributeArticle> attArtByPreId = AttributeArticle.ListArticleSync(Article.Art_Id, true)
-                        .ToDictionary(a => a.Pre_Id ?? 0, a => a);
+                        .GroupBy(a => a.Pre_Id ?? 0).ToDictionary(g => g.Key, g => g.First());
 
                     foreach (PsProductAttribute psPAttribute in psPAttributes)
                     {
