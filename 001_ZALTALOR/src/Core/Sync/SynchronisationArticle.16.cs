@@ -424,9 +424,9 @@ namespace ZALTALOR.Core.Sync
                 {
                     // Re-read after the loop so combinations created above are included.
                     List<PsProductAttribute> listProductAttribute = productAttributeRepository.List(PsProduct.IdProduct);
-                    // Packs sharing a key, such as two still without a shop id (both 0), make
-                    // ToDictionary throw. The catch below then skips cleanup and the date write.
-                    Dictionary<int, ConditioningArticle> listConArtIdIndexed = listConditioningArticle.ToDictionary(a => a.Pre_Id ?? 0, a => a);
+                    // Packs sharing a key, such as two still without a shop id (both 0), are
+                    // indexed once under that key.
+                    Dictionary<int, ConditioningArticle> listConArtIdIndexed = listConditioningArticle.GroupBy(a => a.Pre_Id ?? 0).ToDictionary(g => g.Key, g => g.First());
                     foreach (PsProductAttribute ProductAttribute in listProductAttribute)
                     {
                         // Any combination of the product not linked to a listed pack is deleted,
