@@ -462,7 +462,7 @@ namespace ZALTALOR.Core.Sync
             }
             catch (Exception ex)
             {
-                Error.SendMailError(ex.ToString() + "/nProduct = " + Product.IdProduct + ", PsProductAttribute = " + PsProductAttribute.IDProductAttribute + ", F_ARTICLE = " + F_ARTICLE.AR_Ref + ", EnumereF_CONDITION.CO_No = " + EnumereF_CONDITION.CO_No + ", TaxeTVA.cbMarq = " + TaxeTVA.cbMarq + ".");
+                Error.SendMailError(ex.ToString() + "/nProduct = " + Product.IdProduct + ", PsProductAttribute = " + PsProductAttribute.IDProductAttribute + ", F_ARTICLE = " + F_ARTICLE.AR_Ref + ", EnumereF_CONDITION.CO_No = " + EnumereF_CONDITION?.CO_No + ", TaxeTVA.cbMarq = " + TaxeTVA?.cbMarq + ".");
             }
         }
 
