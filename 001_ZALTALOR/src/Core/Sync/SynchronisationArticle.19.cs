@@ -158,10 +158,11 @@ namespace ZALTALOR.Core.Sync
 
                     PsProductSupplierRepository PsProductSupplier = new PsProductSupplierRepository();
                     //Le produit peut avoir plusieurs fournisseurs
-                    if (!PsProductSupplier.ExistProductSupplier(Product.IdProduct, (uint)Supplier.Pre_Id))
+                    if (!PsProductSupplier.ExistProductAttributeSupplier(Product.IdProduct, (uint)Supplier.Pre_Id,
+                        (uint)PsProductAttributeComposition.IDProductAttribute))
                     {
                         // A new link is tied to the composition's combination. An existing
-                        // product-supplier link only gets its reference refreshed.
+                        // link for that combination only gets its reference refreshed.
                         PsProductSupplier.Add(new ZALTALOR.Model.Prestashop.PsProductSupplier()
                         {
                             IDCurrency = 0,
@@ -174,7 +175,8 @@ namespace ZALTALOR.Core.Sync
                     }
                     else
                     {
-                        var PsProductSuppliertemp = PsProductSupplier.ReadProductSupplier(Product.IdProduct, (uint)Supplier.Pre_Id);
+                        var PsProductSuppliertemp = PsProductSupplier.ReadProductAttributeSupplier(
+                            Product.IdProduct, (uint)Supplier.Pre_Id, (uint)PsProductAttributeComposition.IDProductAttribute);
                         PsProductSuppliertemp.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
                         PsProductSupplier.Save(PsProductSuppliertemp);
                     }
