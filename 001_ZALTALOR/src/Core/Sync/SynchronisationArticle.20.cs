@@ -87,6 +87,7 @@ namespace ZALTALOR.Core.Sync
                 PsProductExtraFieldShop shop = new PsProductExtraFieldShop();
                 PsProductExtraFieldLangRepository lang_repo = new PsProductExtraFieldLangRepository();
                 PsProductExtraFieldLang lang = new PsProductExtraFieldLang();
+                List<PsProductExtraFieldLang> langs = new List<PsProductExtraFieldLang>();
 
 
                 // The extra-field row and its shop and language rows are created only when at
@@ -106,14 +107,16 @@ namespace ZALTALOR.Core.Sync
                     shop = shop_repo.Add(shop);
 
 
-                    // lang is reassigned on every pass, so after the loop it holds the row
-                    // returned for the last active language.
+                    // A new lang row is built on every pass, and each returned row is kept in
+                    // langs so that every active language receives the field values.
                     foreach (PsLang language in new PsLangRepository().ListActive(1, Global.CurrentShop.IdShop))
                     {
+                        lang = new PsProductExtraFieldLang();
                         lang.IdProductExtraField = extra_field.IdProductExtraField;
                         lang.IdShop = Global.CurrentShop.IdShop;
                         lang.IdLang = language.IDLang;
                         lang = lang_repo.Add(lang);
+                        langs.Add(lang);
                     }
                 }
 
@@ -154,7 +157,8 @@ namespace ZALTALOR.Core.Sync
                     }
                     else
                     {
-                        lang_repo.UpdateExtraField(lang, field.FieldName, field.FieldValue);
+                        foreach (PsProductExtraFieldLang lang_row in langs)
+                            lang_repo.UpdateExtraField(lang_row, field.FieldName, field.FieldValue);
                         repository.UpdateExtraField(extra_field, field.FieldName, field.FieldValue);
                         shop_repo.UpdateExtraField(shop, field.FieldName, field.FieldValue);
                     }
