@@ -644,7 +644,8 @@ namespace ZALTALOR.Core.Sync
             }
             else
             {
-                if (!PsStockAvailableRepository.ExistProductAttributeShop(PsProductAttribute.IDProduct, PsProductAttribute.IDProductAttribute, Global.CurrentShop.IdShop))
+                if (!(IsShareStock() && PsStockAvailableRepository.ExistProductAttributeShopGroup(PsProductAttribute.IDProduct, PsProductAttribute.IDProductAttribute, Global.CurrentShop.IdShopGroup))
+                    && !PsStockAvailableRepository.ExistProductAttributeShop(PsProductAttribute.IDProduct, PsProductAttribute.IDProductAttribute, Global.CurrentShop.IdShop))
                 {
                     PsStockAvailable.IDProduct = PsProductAttribute.IDProduct;
                     PsStockAvailable = WriteStockAvailableProductShop(PsStockAvailable);
