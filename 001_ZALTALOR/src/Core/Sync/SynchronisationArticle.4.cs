@@ -215,7 +215,7 @@ namespace ZALTALOR.Core.Sync
                             else if (list[1].TA_Type == (short)TaxeType.Poids && F_ARTICLE.AR_PoidsNet != null)
                             {
                                 Product.EcOtAx += list[1].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value;
-                                Product.ecotaxe_htsage += Product.EcOtAx / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.ecotaxe_htsage += list[1].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                         }
                         PsProductRepository.Update(Product);
@@ -302,7 +302,8 @@ namespace ZALTALOR.Core.Sync
 
                 var PsProductRepository = new PsProductRepository();
 
-                PsProductRepository.Update(product);
+                if (!priceOnlyForVariant)
+                    PsProductRepository.Update(product);
             }
             catch (Exception ex)
             {
@@ -312,6 +313,8 @@ namespace ZALTALOR.Core.Sync
         }
 
         //Déclinaisons
+        private bool priceOnlyForVariant;
+
         /// <summary>
         /// Calculer le prix pour les déclinaisons
         /// </summary>
@@ -325,7 +328,9 @@ namespace ZALTALOR.Core.Sync
             // variant's amount instead of the parent's.
             Product.ecotaxe_htsage = ProductAttribute.EcOtAx;
 
+            priceOnlyForVariant = true;
             ReadPrice(F_ARTICLE, Product, TaxeTva);
+            priceOnlyForVariant = false;
 
             ProductAttribute.Price = Product.Price;
             if (SendWholesalePrice && SendWholesalePriceType != 0)
