@@ -71,6 +71,7 @@ namespace ZALTALOR.Core.Sync
                     else if (CompositionArticle.EnumereF_CONDITION.cbMarq != 0)
                     {
                         decimal colis_prix = 0;
+                        bool colisTTC = isTTC;
                         F_TARIFCOND F_TARIFCOND = F_TARIFCOND.ReadReferenceCategorieConditionnement(F_ARTICLE.AR_Ref, categorie, (int)CompositionArticle.EnumereF_CONDITION.CO_No);
                         if (F_TARIFCOND != null)
                         {
@@ -82,13 +83,11 @@ namespace ZALTALOR.Core.Sync
                             // quantity, e.g. 6 × 2.50 = 15.00.
                             colis_prix = (decimal)CompositionArticle.EnumereF_CONDITION.EC_Quantite * defaultPrice;
                             // defaultPrice is already net, so a package price built from it must
-                            // not be divided by the tax rate. Because this is the parameter, the
-                            // change holds for the rest of the call, including the later package
-                            // loop and the error e-mail.
-                            isTTC = false;
+                            // not be divided by the tax rate. Only this package price is affected.
+                            colisTTC = false;
                         }
 
-                        if (colis_prix > 0 && isTTC && PsTax != null) // on est sur des prix de type TTC => on doit diviser par le taux de TVA pour obtenir le prix HT
+                        if (colis_prix > 0 && colisTTC && PsTax != null) // on est sur des prix de type TTC => on doit diviser par le taux de TVA pour obtenir le prix HT
                         {
                             colis_prix = (colis_prix / (1 + PsTax.Rate / 100m)) - ecotaxe_HT;
                         }
@@ -197,6 +196,7 @@ namespace ZALTALOR.Core.Sync
                     foreach (ConditioningArticle condArt in ConditioningArticle.ListArticle(Article.Art_Id))
                     {
                         decimal colis_prix = 0;
+                        bool colisTTC = isTTC;
                         if (condArt.Sag_Id != 0)
                         {
                             if (condArt.EnumereF_CONDITION != null && condArt.EnumereF_CONDITION.CO_No.HasValue)
@@ -212,12 +212,11 @@ namespace ZALTALOR.Core.Sync
                                     // package quantity, e.g. 6 × 2.50 = 15.00.
                                     colis_prix = (decimal)condArt.EnumereF_CONDITION.EC_Quantite * defaultPrice;
                                     // defaultPrice is already net, so this package price skips the
-                                    // tax division. The parameter stays false for the following
-                                    // packages and for the error e-mail.
-                                    isTTC = false;
+                                    // tax division. The following packages are not affected.
+                                    colisTTC = false;
                                 }
 
-                                if (colis_prix > 0 && isTTC && PsTax != null) // on est sur des prix de type TTC => on doit diviser par le taux de TVA pour obtenir le prix HT
+                                if (colis_prix > 0 && colisTTC && PsTax != null) // on est sur des prix de type TTC => on doit diviser par le taux de TVA pour obtenir le prix HT
                                 {
                                     colis_prix = (colis_prix / (1 + PsTax.Rate / 100m)) - ecotaxe_HT;
                                 }
