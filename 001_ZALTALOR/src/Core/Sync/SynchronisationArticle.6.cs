@@ -268,8 +268,8 @@ namespace ZALTALOR.Core.Sync
                                 if (unitPricesClient.Any(x => x.TQ_PrixNet > 0))
                                 {
                                     // idx holds the index of the last tier written, used by the
-                                    // trigger below.
-                                    idx = 0;
+                                    // trigger below, or -1 while none has been written.
+                                    idx = -1;
 
                                     for (int i = 0; i < unitPricesClient.Count; i++)
                                     {
@@ -301,7 +301,7 @@ namespace ZALTALOR.Core.Sync
                                         // higher quantities. A tier is also written when this
                                         // customer's price differs from the product price. &&
                                         // binds tighter than || here.
-                                        if (horsremiseclient || idx > 0 && unitPricesClient[i - 1].TQ_Remise01REM_Valeur > 0 || (!horsremiseclient && enumere.Price != Product.Price))
+                                        if (horsremiseclient || idx >= 0 && unitPricesClient[idx].TQ_Remise01REM_Valeur > 0 || (!horsremiseclient && enumere.Price != Product.Price))
                                         {
                                             PriceException = enumere.Price;
 
@@ -314,7 +314,7 @@ namespace ZALTALOR.Core.Sync
                                             }
                                             else if (TarifQte.TQ_Remise01REM_Type == 2)
                                             {
-                                                decimal Reduction = (enumere.Price - TarifQte.TQ_Remise01REM_Valeur.Value) / enumere.Price;
+                                                decimal Reduction = enumere.Price != 0 ? TarifQte.TQ_Remise01REM_Valeur.Value / enumere.Price * 100 : 0;
                                                 ReductionPercentage += Reduction;
                                                 // Amount discount, applied directly to the price.
                                                 PriceException = enumere.Price - TarifQte.TQ_Remise01REM_Valeur.Value;
@@ -592,12 +592,12 @@ namespace ZALTALOR.Core.Sync
 
                                         // A category tier is written only when the customer
                                         // already has an earlier entry. It copies that entry's
-                                        // price and reduction.
+                                        // price and applies the category reduction.
                                         if (prod != null && !Contains(prixSpecifique, client_Key))
                                         {
                                             if (TarifQte.TQ_Remise01REM_Type == 2)
                                             {
-                                                ReductionPercentage = (prod.Price - TarifQte.TQ_Remise01REM_Valeur.Value) / prod.Price;
+                                                ReductionPercentage = prod.Price != 0 ? TarifQte.TQ_Remise01REM_Valeur.Value / prod.Price * 100 : 0;
                                             }
 
                                             client_Key.PsSpecificPrice = new PsSpecificPrice
@@ -607,8 +607,8 @@ namespace ZALTALOR.Core.Sync
                                                 IDCountry = 0,
                                                 IDGroup = 0,
                                                 Price = prod.Price,
-                                                ReductionType = prod.Reduction > 0 ? "percentage" : "amount",
-                                                Reduction = prod.Reduction > 0 ? prod.Reduction : 0,
+                                                ReductionType = ReductionPercentage > 0 ? "percentage" : "amount",
+                                                Reduction = ReductionPercentage > 0 ? ReductionPercentage / 100 : 0,
                                                 FromQuantity = (uint)FromQuantity,
                                                 IDShop = Global.CurrentShop.IdShop,
                                                 IDShopGroup = Global.CurrentShop.IdShopGroup,
