@@ -294,7 +294,7 @@ namespace ZALTALOR.Core.Sync
                                 centrale.Tiers.cbMarq,
                                 centrale.cat_tarif,
                                 precedent);
-                            var clientSpecificPriceKey2 = (client.tiers_cbMarq, client.PsSpecificPrice.IDCustomer);
+                            var clientSpecificPriceKey2 = (client.tiers_cbMarq, centrale.PsCustomer.id_customer);
 
                             // The customer line is only created once per equal key for this
                             // customer and account.
@@ -341,7 +341,7 @@ namespace ZALTALOR.Core.Sync
                                             if (artClient.AC_PrixTTC != null && artClient.AC_PrixTTC == 1 && PsTax != null)
                                             {
                                                 //les prix indiqués dans sage sont TTC alors que prestashop attend du HT
-                                                price = (artClient.AC_PrixVen.Value /
+                                                price = (price /
                                                          (1 + PsTax.Rate / 100)) -
                                                         Product.ecotaxe_htsage;
                                             }
@@ -451,6 +451,7 @@ namespace ZALTALOR.Core.Sync
                                 {
                                     // Each centrale starts its tier walk from quantity 1.
                                     precedent = 1;
+                                    price = 0;
                                     remise = 0;
 
                                     var key = (Fam.FA_CodeFamille, centrale.cat_tarif);
@@ -590,8 +591,10 @@ namespace ZALTALOR.Core.Sync
                                         // Without a customer price, the category's article row is
                                         // used.
                                         if (price == 0 && c != null)
+                                        {
                                             articleClient = F_ARTCLIENT.ReadReferenceCategorie(F_ARTICLE.AR_Ref, c.N_CatTarif.Value);
-                                        price = GetHTPrice(F_ARTICLE, articleClient, PsTax, Product);
+                                            price = GetHTPrice(F_ARTICLE, articleClient, PsTax, Product);
+                                        }
 
                                         // Vérifier si des paliers sont définis dans F_FAMTARIFQTE
                                         short cpt = c.N_CatTarif.Value;
@@ -786,7 +789,7 @@ namespace ZALTALOR.Core.Sync
                                                     }
                                                     else if (r.FQ_Remise01REM_Type == 2)
                                                     {
-                                                        remise += (price - (decimal)r.FQ_Remise01REM_Valeur.Value) / price;
+                                                        remise += price != 0 ? (decimal)r.FQ_Remise01REM_Valeur.Value / price * 100 : 0;
                                                         price_ = price - (decimal)r.FQ_Remise01REM_Valeur.Value;
                                                     }
 
