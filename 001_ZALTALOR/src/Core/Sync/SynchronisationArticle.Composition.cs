@@ -210,6 +210,8 @@ namespace ZALTALOR.Core.Sync
                                     ProductFamilleSage.WholesalePrice = ProductAttribute.WholesalePrice;
                                     ProductFamilleSage.IdProduct = Product.IdProduct;
                                     SpecificPriceRepository.DeleteFromProductAttribute(Product.IdProduct, 0);
+                                    string sError = null;
+                                    ExecSpecificPrice(SageArticle, ProductFamilleSage, Article, item, Taxe, false, out sError);
                                 }
 
                                 ProductAttributeRepository.Save(ProductAttribute);
