@@ -236,7 +236,7 @@ namespace ZALTALOR.Core.Sync
                                             }
                                             currentArticle.Save();
                                         }
-                                        else
+                                        else if (li_compo.Any(ca => ca.IsSageActive))
                                         {
                                             // At least one component is active here, so each
                                             // component is checked one by one. Sleeping ones lose
