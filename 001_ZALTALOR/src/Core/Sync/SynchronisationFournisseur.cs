@@ -228,8 +228,9 @@ namespace ZALTALOR.Core.Sync
 
                             if (Adr != null)
                             {
-                                // Every field is rewritten from Sage, so changes made in the shop
-                                // to this address do not survive the next sync.
+                                // Every field is rewritten from Sage, except the country when it
+                                // cannot be resolved, so changes made in the shop to this address
+                                // do not survive the next sync.
                                 Adr.Active = 1;
                                 Adr.Address1 = Global.CleanAddress(SageSupplier.CT_Adresse);
                                 Adr.Address2 = Global.CleanAddress(SageSupplier.CT_Complement);
@@ -246,7 +247,8 @@ namespace ZALTALOR.Core.Sync
                                 Adr.PostCode = Global.CleanPostCode(SageSupplier.CT_CodePostal);
                                 Adr.Phone = Global.CleanPhoneNumber(SageSupplier.CT_Telephone);
                                 Adr.PhoneMobile = Global.CleanPhoneNumber(SageSupplier.CT_Telecopie);
-                                Adr.IDCountry = CustomerCountryId;
+                                if (CustomerCountryId != 0)
+                                    Adr.IDCountry = CustomerCountryId;
                                 Adr.IDState = 0;
                                 Adr.IDManufacturer = 0;
                                 Adr.IDSupplier = PsSupplier.IDSupplier;
@@ -272,10 +274,13 @@ namespace ZALTALOR.Core.Sync
                     if (Adresse == null)
                     {
                         Log.WriteLog("Envoi adresse fournisseur livraison Prestashop");
-                        // The country id sent here is the one resolved from the supplier account,
-                        // not from this delivery's own LI_Pays. A delivery address is only sent
-                        // when that account country was found.
-                        if (!string.IsNullOrEmpty(AdresseLivraison.LI_Ville) && !string.IsNullOrEmpty(AdresseLivraison.LI_Adresse) && CustomerCountryId != 0)
+                        // The country id sent here is resolved from this delivery's own LI_Pays,
+                        // or from the supplier account when LI_Pays is empty. A delivery address
+                        // is only sent when a country was found.
+                        uint DeliveryCountryId = SearchIdCountry(AdresseLivraison);
+                        if (DeliveryCountryId == 0 && string.IsNullOrEmpty(AdresseLivraison.LI_Pays))
+                            DeliveryCountryId = CustomerCountryId;
+                        if (!string.IsNullOrEmpty(AdresseLivraison.LI_Ville) && !string.IsNullOrEmpty(AdresseLivraison.LI_Adresse) && DeliveryCountryId != 0)
                         {
                             int idAdress = PsAddress.Add(new PsAddress()
                             {
@@ -295,7 +300,7 @@ namespace ZALTALOR.Core.Sync
                                 PostCode = Global.CleanPostCode(AdresseLivraison.LI_CodePostal),
                                 Phone = Global.CleanPhoneNumber(AdresseLivraison.LI_Telephone),
                                 PhoneMobile = Global.CleanPhoneNumber(AdresseLivraison.LI_Telecopie),
-                                IDCountry = CustomerCountryId,
+                                IDCountry = DeliveryCountryId,
                                 IDState = 0,
                                 IDManufacturer = 0,
                                 IDSupplier = PsSupplier.IDSupplier,
