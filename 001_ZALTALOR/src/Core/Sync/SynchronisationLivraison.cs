@@ -783,6 +783,10 @@ namespace ZALTALOR.Core.Sync
                         {
                             if (ClientLivraison.Adresse.Adresse != PsAddress.Address1.Substring(0, 35) || ClientLivraison.Adresse.Adresse != PsAddress.Address1 + PsAddress.Address2)
                             {
+                                if (ClientLivraison.Adresse.Adresse != PsAddress.Address1.Substring(0, 35))
+                                {
+                                    isModif = true;
+                                }
                                 ClientLivraison.Adresse.Adresse = PsAddress.Address1.Substring(0, 35);
                                 DeliveryAddress = PsAddress.Address1.Substring(35);
                             }
@@ -876,10 +880,13 @@ namespace ZALTALOR.Core.Sync
                         }
                         else if (!string.IsNullOrWhiteSpace(PsAddress.PhoneMobile))
                         {
-                            if (Global.GetConfig().ConfigClientAdresseTelephonePositionFixe == true && ClientLivraison.Telecom.Telecopie != PsAddress.PhoneMobile)
+                            if (Global.GetConfig().ConfigClientAdresseTelephonePositionFixe == true)
                             {
-                                ClientLivraison.Telecom.Telecopie = PsAddress.PhoneMobile.Length > 21 ? PsAddress.PhoneMobile.Substring(0, 21) : PsAddress.PhoneMobile;
-                                isModif = true;
+                                if (ClientLivraison.Telecom.Telecopie != PsAddress.PhoneMobile)
+                                {
+                                    ClientLivraison.Telecom.Telecopie = PsAddress.PhoneMobile.Length > 21 ? PsAddress.PhoneMobile.Substring(0, 21) : PsAddress.PhoneMobile;
+                                    isModif = true;
+                                }
                             }
                             else if (ClientLivraison.Telecom.Telephone != PsAddress.PhoneMobile)
                             {
