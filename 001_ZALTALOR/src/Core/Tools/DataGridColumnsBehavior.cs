@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -12,6 +13,9 @@ namespace ZALTALOR.Core.Tools
     {
         public static readonly DependencyProperty BindableColumnsProperty =
             DependencyProperty.RegisterAttached("BindableColumns", typeof(ObservableCollection<DataGridColumn>), typeof(DataGridColumnsBehavior), new PropertyMetadata(new ObservableCollection<DataGridColumn>(), OnBindableColumnsChanged));
+
+        private static readonly DependencyProperty ColumnsHandlerProperty =
+            DependencyProperty.RegisterAttached("ColumnsHandler", typeof(NotifyCollectionChangedEventHandler), typeof(DataGridColumnsBehavior));
 
         public static ObservableCollection<DataGridColumn> GetBindableColumns(DependencyObject obj)
         {
@@ -28,14 +32,17 @@ namespace ZALTALOR.Core.Tools
             // On anything other than a DataGrid the value is stored but has no effect.
             if (d is DataGrid dataGrid)
             {
-                if (e.OldValue is ObservableCollection<DataGridColumn> oldColumns)
+                if (e.OldValue is ObservableCollection<DataGridColumn> oldColumns && dataGrid.GetValue(ColumnsHandlerProperty) is NotifyCollectionChangedEventHandler oldHandler)
                 {
-                    oldColumns.CollectionChanged -= (s, args) => UpdateColumns(dataGrid, oldColumns);
+                    oldColumns.CollectionChanged -= oldHandler;
+                    dataGrid.ClearValue(ColumnsHandlerProperty);
                 }
 
                 if (e.NewValue is ObservableCollection<DataGridColumn> newColumns)
                 {
-                    newColumns.CollectionChanged += (s, args) => UpdateColumns(dataGrid, newColumns);
+                    NotifyCollectionChangedEventHandler handler = (s, args) => UpdateColumns(dataGrid, newColumns);
+                    dataGrid.SetValue(ColumnsHandlerProperty, handler);
+                    newColumns.CollectionChanged += handler;
                     // Fill the grid at once, because CollectionChanged only reports changes made
                     // after this point.
                     UpdateColumns(dataGrid, newColumns);
