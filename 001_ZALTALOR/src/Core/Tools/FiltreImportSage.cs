@@ -447,19 +447,18 @@ namespace ZALTALOR.Core.Tools
                             switch (ImportSageFilter.Imp_TypeSearchValue)
                             {
                                 case 0:
-                                    // This condition fails when EG_Enumere is null, so such an
-                                    // item is removed whenever a label rule with code 0 to 3 is
-                                    // active.
-                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere != null && !g.EG_Enumere.ToLower().Contains(ImportSageFilter.Imp_Value.ToLower())));
+                                    // An item whose EG_Enumere is null always passes, as in the
+                                    // single-item check.
+                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere == null || !g.EG_Enumere.ToLower().Contains(ImportSageFilter.Imp_Value.ToLower())));
                                     break;
                                 case 1:
-                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere != null && !g.EG_Enumere.ToLower().StartsWith(ImportSageFilter.Imp_Value.ToLower()) && !g.EG_Enumere.ToLower().EndsWith(ImportSageFilter.Imp_Value.ToLower())));
+                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere == null || (!g.EG_Enumere.ToLower().StartsWith(ImportSageFilter.Imp_Value.ToLower()) && !g.EG_Enumere.ToLower().EndsWith(ImportSageFilter.Imp_Value.ToLower()))));
                                     break;
                                 case 2:
-                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere != null && !g.EG_Enumere.ToLower().StartsWith(ImportSageFilter.Imp_Value.ToLower())));
+                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere == null || !g.EG_Enumere.ToLower().StartsWith(ImportSageFilter.Imp_Value.ToLower())));
                                     break;
                                 case 3:
-                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere != null && !g.EG_Enumere.ToLower().EndsWith(ImportSageFilter.Imp_Value.ToLower())));
+                                    enumeres_gammes = enumeres_gammes.Where(g => (g.EG_Enumere == null || !g.EG_Enumere.ToLower().EndsWith(ImportSageFilter.Imp_Value.ToLower())));
                                     break;
                                     // For enum_gamme, no filter exist for ref
                             }
