@@ -26,8 +26,8 @@ namespace ZALTALOR.Core.Tools
 
             // Opened read-only, because only the version subkey names are needed here.
             RegistryKey clesSage = Registry.CurrentUser.OpenSubKey(lienSage, false);
-            var sageVersions = clesSage.GetSubKeyNames();
-            clesSage.Close();
+            var sageVersions = clesSage != null ? clesSage.GetSubKeyNames() : new string[0];
+            if (clesSage != null) clesSage.Close();
 
             foreach (var sageVersion in sageVersions)
             {
@@ -36,8 +36,8 @@ namespace ZALTALOR.Core.Tools
                 if (sageVersion.StartsWith("12."))
                 {
                     RegistryKey clesExterne = Registry.CurrentUser.OpenSubKey(lienSage + @"\" + sageVersion + lienProgrammesExterne, false);
-                    string[] subKeyNames = clesExterne.GetSubKeyNames();
-                    clesExterne.Close();
+                    string[] subKeyNames = clesExterne != null ? clesExterne.GetSubKeyNames() : new string[0];
+                    if (clesExterne != null) clesExterne.Close();
 
                     // Finds the lowest free slot from 1 to 50. With subkeys "1", "2" and "4"
                     // present, the new entry goes in "3".
