@@ -197,6 +197,7 @@ namespace ZALTALOR.Core.Tools
             catch (Exception e)
             {
                 Error.SendMailError(e.ToString());
+                throw;
             }
         }
 
@@ -272,6 +273,7 @@ namespace ZALTALOR.Core.Tools
             catch (Exception e)
             {
                 Error.SendMailError(e.ToString());
+                throw;
             }
         }
 
