@@ -409,6 +409,7 @@ namespace ZALTALOR.Core.Transfert
                     Log.WriteLog($"TransfertStockPrice.ExecAttribute : début traitement de {totalDeclinaisons} déclinaison(s) pour Art_Id={Article.Art_Id} (Sag_Id={Article.Sag_Id}, AR_Ref={F_ARTICLE.AR_Ref}).", false);
 
                     int stockGamme = 0;
+                    bool stockGammeLu = false;
                     foreach (AttributeArticle attributeArticle in ListDeclinaison)
                     {
                         // Incremented before the read, so the index is 1-based and lines up with
@@ -437,6 +438,7 @@ namespace ZALTALOR.Core.Transfert
                                 DiagStep(102, "après ReadQuantityAttribute");
                                 // Cumul stock gammes pour le stock du produit parent
                                 stockGamme += quantite;
+                                stockGammeLu = true;
 
                             }
 
@@ -506,7 +508,7 @@ namespace ZALTALOR.Core.Transfert
                     DiagStep(171, "fin boucle déclinaisons");
 
                     // Met à jour le stock du produit parent si différent
-                    if (PsProduct.Quantity != stockGamme)
+                    if (stockGammeLu && PsProduct.Quantity != stockGamme)
                     {
                         PsProduct.Quantity = stockGamme;
                         DiagStep(181, "avant PsProductRepository.Update (MySQL, cumul stock gammes)");
@@ -768,11 +770,9 @@ namespace ZALTALOR.Core.Transfert
                                     var price = this.SynchronisationArticle.ReadPriceAttribute(artP2, PsProductAttribute, F_ARTICLE, CompositionArticle.EnumereGamme1, CompositionArticle.EnumereGamme2, TaxeTVA, null, null, null, null);
                                     if (price != null)
                                     {
-                                        PsProductAttribute.Price = (decimal)price;
+                                        PsProductAttribute.Price = (decimal)price + artP2.Price;
                                     }
                                 }
-
-                                PsProductAttribute.Price += artP2.Price;
 
                                 Log.WriteLog(DateTime.Now.ToString() + "Final(Gamme) PsProductAttributeComposition.Price = " + PsProductAttribute.Price.ToString(), false);
                             }
@@ -805,10 +805,9 @@ namespace ZALTALOR.Core.Transfert
                                     if (CompositionArticle.EnumereF_CONDITION.CO_No != null && CompositionArticle.EnumereF_CONDITION.CO_No != 0)
                                     {
                                         this.SynchronisationArticle.ReadPriceConditioning(artP2, PsProductAttribute, F_ARTICLE, CompositionArticle.EnumereF_CONDITION, TaxeTVA);
+                                        PsProductAttribute.Price += artP2.Price;
                                     }
                                 }
-
-                                PsProductAttribute.Price += artP2.Price;
 
                                 Log.WriteLog(DateTime.Now.ToString() + "Final(conditionning) PsProductAttributeComposition.Price = " + PsProductAttribute.Price.ToString(), false);
                             }
