@@ -84,7 +84,7 @@ namespace ZALTALOR
                     string name = ParseNameFromFtpLine(line);
                     // Skipping these keeps the recursion from listing the same folder or its
                     // parent again.
-                    if (name == "." || name == "..")
+                    if (name == null || name == "." || name == "..")
                         continue;
                     // Trimming avoids a double slash when the folder URL already ends with '/'.
                     string fullPath = ftpFolder.TrimEnd('/') + "/" + name;
@@ -97,10 +97,19 @@ namespace ZALTALOR
 
         private string ParseNameFromFtpLine(string line)
         {
-            // Le nom est en général le dernier champ séparé par espaces
             var parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            // The name is taken as the last space-separated field of a server-formatted line.
-            return parts[parts.Length - 1];
+            // Lines too short to hold an entry, such as "total 12", yield no name.
+            if (parts.Length < 4)
+                return null;
+            // The name is everything after the date, time and size of an IIS/DOS line, or after
+            // the eighth field of a Unix line, spaces included.
+            int champs = char.IsDigit(parts[0][0]) ? 3 : 8;
+            if (parts.Length <= champs)
+                return parts[parts.Length - 1];
+            int pos = 0;
+            for (int i = 0; i < champs; i++)
+                pos = line.IndexOf(parts[i], pos, StringComparison.Ordinal) + parts[i].Length;
+            return line.Substring(pos).TrimStart(' ');
         }
 
         private bool IsDirectory(string ftpPath)
