@@ -19,6 +19,7 @@ namespace ZALTALOR
     {
         public int CurrentCount;
         public int ListCount;
+        private bool _finished;
         public SynchronizationContext Context;
         /// <summary>
         /// Static, so it is read once per process and not for each window.
@@ -137,8 +138,9 @@ namespace ZALTALOR
                 LabelInformation.Content = "Informations : " + Percentage.ToString() + " %"; //Using closure to read progress
 
                 // Tested against the counter when the post runs, not against Percentage.
-                if (CurrentCount == ListCount)
+                if (CurrentCount == ListCount && !_finished)
                 {
+                    _finished = true;
                     //Ecriture des logs
                     if (logs != null && logs.Count > 0)
                         Log.WriteSpecificLog(logs, Log.LogIdentifier.SynchroSuiviComptable);
