@@ -432,7 +432,7 @@ namespace ZALTALOR.Model.Local
 		}
 
 		/// <summary>
-		/// COUNT(CT_NUM) counts non-NULL values, so empty customer numbers count too. A failure
+		/// Only non-NULL, non-empty customer numbers are counted. A failure
 		/// while reading returns false, but a failure opening the connection or running the query
 		/// propagates, since both sit outside the try.
 		/// </summary>
@@ -444,7 +444,7 @@ namespace ZALTALOR.Model.Local
 			using (SqlConnection cnn = new SqlConnection(global::ZALTALOR.Properties.Settings.Default.ZALTALORConnectionString))
 			{
 				cnn.Open();
-				using (SqlCommand cmd = Global.CreateCommandWithTimeout("SELECT Count(CT_NUM) as 'count' FROM ArticleModifSpSage", cnn))
+				using (SqlCommand cmd = Global.CreateCommandWithTimeout("SELECT Count(CT_NUM) as 'count' FROM ArticleModifSpSage WHERE CT_NUM != ''", cnn))
 				{
 					using (SqlDataReader Reader = cmd.ExecuteReader())
 					{
@@ -474,8 +474,8 @@ namespace ZALTALOR.Model.Local
 		{
 			return new ArticleModifSpSage
 			{
-				AR_REF = (string)reader["AR_REF"],
-				FA_CODEFAMILLE = (string)reader["FA_CODEFAMILLE"],
+				AR_REF = reader["AR_REF"] as string,
+				FA_CODEFAMILLE = reader["FA_CODEFAMILLE"] as string,
 				CT_NUM = (string)reader["CT_NUM"]
 			};
 		}
