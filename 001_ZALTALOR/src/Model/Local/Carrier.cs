@@ -14,7 +14,7 @@ namespace ZALTALOR.Model.Local
     /// notifications so the object can be bound to a UI.
     /// </summary>
     [Table(Name = "Carrier")]
-    public class Carrier
+    public class Carrier : INotifyPropertyChanged
     {
         /// <summary>
         /// Backing fields are marked NotColumn so the mapping goes through the properties.
