@@ -82,7 +82,7 @@ namespace ZALTALOR.Model.Local
                 // while a failure of the statement is only logged.
                 try
                 {
-                    using (SqlCommand myCommand = Global.CreateCommandWithTimeout("UPDATE CustomerCustomField SET Cuc_ColonnePrestashop = '" + Global.EscapeSqlString(Cuc_ColonnePrestashop) + "', Cuc_ColonneSage = '" + Global.EscapeSqlString(Cuc_ColonneSage) + "', " + string.Format(" Cuc_Direction = {0} WHERE Cuc_Id = {1}", Cuc_Direction, Cuc_Id), cnx, 60))
+                    using (SqlCommand myCommand = Global.CreateCommandWithTimeout("UPDATE CustomerCustomField SET Cuc_ColonnePrestashop = '" + Global.EscapeSqlString(Cuc_ColonnePrestashop) + "', Cuc_ColonneSage = '" + Global.EscapeSqlString(Cuc_ColonneSage) + "', Cuc_ValeurSi = '" + Global.EscapeSqlString(Cuc_ValeurSi) + "', " + string.Format(" Cuc_Direction = {0} WHERE Cuc_Id = {1}", Cuc_Direction, Cuc_Id), cnx, 60))
                     {
                         myCommand.ExecuteNonQuery();
                     }
