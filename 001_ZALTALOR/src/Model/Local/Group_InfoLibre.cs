@@ -35,7 +35,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery();   //On execute
                 }
@@ -57,7 +57,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery(); // On execute
                 }
@@ -140,7 +140,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery();   //On execute
                 }
@@ -201,7 +201,7 @@ namespace ZALTALOR.Model.Local
         {
             return new Group_InfoLibre()
             {
-                Valeur_InfoLibre = (string)reader["Valeur_InfoLibre"],
+                Valeur_InfoLibre = reader["Valeur_InfoLibre"] as string,
                 Nom_GroupeClient = (string)reader["Nom_GroupeClient"]
             };
 
