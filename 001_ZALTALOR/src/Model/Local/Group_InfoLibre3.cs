@@ -36,7 +36,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery();   //On execute
                 }
@@ -58,7 +58,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery(); // On execute
                 }
@@ -141,7 +141,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur_InfoLibre);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur_InfoLibre ?? DBNull.Value);
                     SqlCommand.Parameters.AddWithValue("@Groupe", Nom_GroupeClient);
                     SqlCommand.ExecuteNonQuery();   //On execute
                 }
@@ -202,7 +202,7 @@ namespace ZALTALOR.Model.Local
         {
             return new Group_InfoLibre3()
             {
-                Valeur_InfoLibre = (string)reader["Valeur_InfoLibre"],
+                Valeur_InfoLibre = reader["Valeur_InfoLibre"] as string,
                 Nom_GroupeClient = (string)reader["Nom_GroupeClient"]
             };
 
