@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using ZALTALOR.Properties;
 using System.Data.SqlClient;
 using ZALTALOR.Core;
@@ -36,10 +37,9 @@ namespace ZALTALOR.Model.Local
             using (SqlConnection connection = new SqlConnection(Settings.Default.ZALTALORConnectionString))
             {
                 connection.Open();
-                // Inv_Date is put into the SQL text using the current culture's default DateTime
-                // format. The server must parse that text in the same day/month order, or the
-                // INSERT stores the wrong date or fails.
-                using (SqlCommand command = Global.CreateCommandWithTimeout(String.Format("INSERT INTO Invoice (Pre_Id, Sag_Id, Inv_Date, Inv_SentMail) VALUES({0}, {1}, '{2}', {3})", Pre_Id ,Sag_Id, Inv_Date, Inv_SentMail), connection, 60))
+                // Inv_Date is put into the SQL text in the invariant ISO 8601 form, which the
+                // server reads the same way whatever its date order setting.
+                using (SqlCommand command = Global.CreateCommandWithTimeout(String.Format(CultureInfo.InvariantCulture, "INSERT INTO Invoice (Pre_Id, Sag_Id, Inv_Date, Inv_SentMail) VALUES({0}, {1}, '{2:yyyy-MM-ddTHH:mm:ss.fff}', {3})", Pre_Id ,Sag_Id, Inv_Date, Inv_SentMail), connection, 60))
                 {
                     command.ExecuteNonQuery();
                 }
@@ -72,7 +72,7 @@ namespace ZALTALOR.Model.Local
             {
                 connection.Open();
                 // Every column of the row is overwritten, so pass a fully loaded Invoice. Inv_Id
-                // only selects the row and is never changed. The date is formatted as in Add.
+                // only selects the row and is never changed. The date uses the current culture's format.
                 using (SqlCommand command = Global.CreateCommandWithTimeout(String.Format("UPDATE Invoice SET Sag_Id = {0}, Inv_Date = '{1}', Inv_SentMail = {2}, Pre_Id = {3} WHERE Inv_Id = {4}", Invoice.Sag_Id, Invoice.Inv_Date, Invoice.Inv_SentMail, Invoice.Pre_Id, Invoice.Inv_Id), connection, 60))
                 {
                     command.ExecuteNonQuery();
