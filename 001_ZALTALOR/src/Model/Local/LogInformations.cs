@@ -102,7 +102,7 @@ namespace ZALTALOR.Model.Local
 
 
         /// <summary>
-        /// typeLog is placed inside IN ('...') as given. For several types, join them with "','",
+        /// Each type of typeLog is escaped inside IN ('...'). For several types, join them with "','",
         /// e.g. "0','2" gives IN ('0','2'). Both date bounds are inclusive, and an empty bound is
         /// skipped. Nom matches anywhere in NameLog. Results are ordered oldest first.
         /// </summary>
@@ -112,7 +112,7 @@ namespace ZALTALOR.Model.Local
             using (SqlConnection connection = new SqlConnection(Settings.Default.ZALTALORConnectionString))
             {
                 connection.Open();
-                string query = "SELECT * FROM LogInformations WHERE TypeLog IN ('" + (typeLog) + "')";
+                string query = "SELECT * FROM LogInformations WHERE TypeLog IN ('" + String.Join("','", Array.ConvertAll((typeLog ?? "").Split(new[] { "','" }, StringSplitOptions.None), s => Global.EscapeSqlString(s))) + "')";
                 if (!String.IsNullOrEmpty(dateDebut))
                 {
                     query += " AND DateLog >= '" + Global.EscapeSqlString(dateDebut) + "' ";
