@@ -56,7 +56,7 @@ namespace ZALTALOR.Model.Local
                 // because "= NULL" never matches in SQL. Among identical rows, the highest Id is
                 // the one just inserted.
                 using (var cmd = Global.CreateCommandWithTimeout("SELECT TOP 1 Ord_MacketplaceId FROM OrderMacketplace WHERE Ord_ColoumName = @ColoumName" +
-                    "  AND Ord_MySQLRequest = @MySQLRequest AND Ord_TransfertLigne " + (this.Ord_TransfertLigne.HasValue ? $@"= { this.Ord_TransfertLigne }" : "IS NULL") + " ORDER BY Ord_MacketplaceId Desc", conn))
+                    "  AND CAST(Ord_MySQLRequest AS varchar(max)) = @MySQLRequest AND Ord_TransfertLigne " + (this.Ord_TransfertLigne.HasValue ? $@"= { this.Ord_TransfertLigne }" : "IS NULL") + " ORDER BY Ord_MacketplaceId Desc", conn))
                 {
                     cmd.Parameters.AddWithValue("@ColoumName", this.Ord_ColoumName ?? "");
                     cmd.Parameters.AddWithValue("@MySQLRequest", this.Ord_MySQLRequest ?? "");
