@@ -52,7 +52,7 @@ namespace ZALTALOR.Model.Local
                 // Get the Code
                 using (var sqlCommand = Global.CreateCommandWithTimeout($"SELECT TOP 1 OrdMai_Id FROM OrderMail WHERE OrdMai_Type = {OrdMai_Type}"
                                                                     + $" AND OrdMai_Header = '{Global.EscapeSqlString(OrdMai_Header)}'"
-                                                                    + $" AND OrdMai_Content = '{Global.EscapeSqlString(OrdMai_Content)}'"
+                                                                    + $" AND CAST(OrdMai_Content AS varchar(max)) = '{Global.EscapeSqlString(OrdMai_Content)}'"
                                                                     + $" AND OrdMai_Active = {(OrdMai_Active ? 1 : 0)} AND OrdMai_Expediteur = '{Global.EscapeSqlString(OrdMai_Expediteur)}' AND OrdMai_ExpPwd = '{Global.EscapeSqlString(OrdMai_ExpPwd)}' AND OrdMai_CC = '{Global.EscapeSqlString(OrdMai_CC)}'"
                                                                     + $" ORDER BY OrdMai_Id Desc", sqlConnection))
                 {
