@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using LinqToDB.Mapping;
 using ZALTALOR.Core;
 using ZALTALOR.Properties;
@@ -113,7 +114,7 @@ namespace ZALTALOR.Model.Local
                 using (SqlCommand command = Global.CreateCommandWithTimeout("INSERT INTO ArticleArchive(Art_Id, Art_Name, Art_Description, Art_Description_Short, Art_LinkRewrite, Art_MetaTitle, Art_MetaKeyword, Art_MetaDescription," +
                 " Art_Ref, Art_Pack, Art_Ean13, Art_Solde, Art_Active, Art_Sync, Art_Date, Art_RedirectType, Art_RedirectProduct, Art_Manufacturer, Art_Supplier, Sag_Id, Pre_Id, Cat_Id, Art_Type, Art_SyncPrice)" +
                                     $" VALUES({Art_Id}, '{Global.EscapeSqlString(Art_Name)}', '{Global.EscapeSqlString(Art_Description)}', '{Global.EscapeSqlString(Art_Description_Short)}', '{Global.EscapeSqlString(Art_LinkRewrite)}', '{Global.EscapeSqlString(Art_MetaTitle)}', '{Global.EscapeSqlString(Art_MetaKeyword)}', '{Global.EscapeSqlString(Art_MetaDescription)}',"+
-                                    $" '{Global.EscapeSqlString(Art_Ref)}', {(Art_Pack ? 1 : 0)}, '{Global.EscapeSqlString(Art_Ean13)}', {(Art_Solde != null ? $"{(((bool)Art_Solde) ? 1 : 0)}" : "NULL")}, {(Art_Active ? 1 : 0)}, {(Art_Sync ? 1 : 0)}, '{Art_Date}', '{Global.EscapeSqlString(Art_RedirectType)}',"+
+                                    $" '{Global.EscapeSqlString(Art_Ref)}', {(Art_Pack ? 1 : 0)}, '{Global.EscapeSqlString(Art_Ean13)}', {(Art_Solde != null ? $"{(((bool)Art_Solde) ? 1 : 0)}" : "NULL")}, {(Art_Active ? 1 : 0)}, {(Art_Sync ? 1 : 0)}, '{Art_Date.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)}', '{Global.EscapeSqlString(Art_RedirectType)}',"+
                                     $" {Art_RedirectProduct}, {Art_Manufacturer}, {Art_Supplier}, {Sag_Id}, {(Pre_Id != null ? $"{(int)Pre_Id}" : "NULL")}, {Cat_Id}, {Art_Type}, {(Art_SyncPrice ? 1 : 0)})", conn))
                 {
                     command.ExecuteNonQuery();
@@ -132,7 +133,7 @@ namespace ZALTALOR.Model.Local
                 conn.Open();
                 using (var command = Global.CreateCommandWithTimeout($@"UPDATE ArticleArchive SET Art_Name = '{Global.EscapeSqlString(Art_Name)}', Art_Description = '{Global.EscapeSqlString(Art_Description)}', Art_Description_Short = '{Global.EscapeSqlString(Art_Description_Short)}', Art_LinkRewrite = '{Global.EscapeSqlString(Art_LinkRewrite)}', Art_MetaTitle = '{Global.EscapeSqlString(Art_MetaTitle)}', Art_MetaKeyword = '{Global.EscapeSqlString(Art_MetaKeyword)}', Art_MetaDescription = '{Global.EscapeSqlString(Art_MetaDescription)}',"+
                                                              $" Art_Ref = '{Global.EscapeSqlString(Art_Ref)}', Art_Pack = {(Art_Pack ? 1 : 0)}, Art_Ean13 = '{Global.EscapeSqlString(Art_Ean13)}', Art_Solde = {(Art_Solde != null ? $"{(((bool)Art_Solde) ? 1 : 0)}" : "NULL")}, Art_Active = {(Art_Active ? 1 : 0)},"+
-                                                             $" Art_Sync = {(Art_Sync ? 1 : 0)}, Art_Date = '{Art_Date}', Art_RedirectType = '{Global.EscapeSqlString(Art_RedirectType)}', Art_RedirectProduct = {Art_RedirectProduct},"+
+                                                             $" Art_Sync = {(Art_Sync ? 1 : 0)}, Art_Date = '{Art_Date.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)}', Art_RedirectType = '{Global.EscapeSqlString(Art_RedirectType)}', Art_RedirectProduct = {Art_RedirectProduct},"+
                                                              $" Art_Manufacturer = {Art_Manufacturer}, Art_Supplier = {Art_Supplier}, Sag_Id = {Sag_Id}, Pre_Id = {(Pre_Id != null ? $"{(int)Pre_Id}" : "NULL")}, Cat_Id = {Cat_Id},"+
                                                              $" Art_Type = {Art_Type}, Art_SyncPrice = {(Art_SyncPrice ? 1 : 0)} WHERE Arch_Id = {Arch_Id} AND Art_Id = {Art_Id}", conn))
                 {
