@@ -74,7 +74,7 @@ namespace ZALTALOR.Model.Local
             using (SqlConnection conn = new SqlConnection(Properties.Settings.Default.ZALTALORConnectionString))
             {
                 conn.Open();
-                SqlCommand cmd = Global.CreateCommandWithTimeout($"UPDATE Settlement SET Set_Id = {this.Set_Id}, Set_PaymentMethod = @PaymentMethod, Set_Journal = @Journal, Set_Intitule = @Intitule," +
+                SqlCommand cmd = Global.CreateCommandWithTimeout($"UPDATE Settlement SET Set_PaymentMethod = @PaymentMethod, Set_Journal = @Journal, Set_Intitule = @Intitule," +
                                                                  $" Sag_Id = {this.Sag_Id}, Com_SageRefArticle = @SageRefArticle, Com_PourcentTTC = {(Com_PourcentTTC == null ? "NULL" : this.Com_PourcentTTC.ToString().Replace(",", "."))}," +
                                                                  $" Com_MontantFixe = {(Com_MontantFixe == null ? "NULL" : this.Com_MontantFixe.ToString().Replace(",", "."))} WHERE Set_Id = {this.Set_Id}", conn);
                 AddTextParameters(cmd);
