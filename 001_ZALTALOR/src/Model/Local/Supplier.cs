@@ -5,6 +5,7 @@ using ZALTALOR.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace ZALTALOR.Model.Local
 {
@@ -64,14 +65,14 @@ namespace ZALTALOR.Model.Local
                 // bare NULL literal, not quoted.
                 string sqlCmd = "INSERT INTO Supplier(Sup_Name, Sup_Description, Sup_MetaTitle, Sup_MetaKeyword, Sup_MetaDescription, Sup_Active, Sup_Sync, Sup_Date, Sag_Id, Pre_Id, Address_Pre_Id)" +
                                 $" VALUES('{Global.EscapeSqlString(Sup_Name)}', '{Global.EscapeSqlString(Sup_Description)}', '{Global.EscapeSqlString(Sup_MetaTitle)}', '{Global.EscapeSqlString(Sup_MetaKeyword)}', '{Global.EscapeSqlString(Sup_MetaDescription)}',"+
-                                $" {(Sup_Active ? 1 : 0)}, {(Sup_Sync ? 1 : 0)}, '{Sup_Date}', {Sag_Id}, {(Pre_Id != null ? $"{Pre_Id}" : "NULL")}, {(Address_Pre_Id != null ? $"{Address_Pre_Id}" : "NULL")})";
+                                $" {(Sup_Active ? 1 : 0)}, {(Sup_Sync ? 1 : 0)}, '{Sup_Date.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)}', {Sag_Id}, {(Pre_Id != null ? $"{Pre_Id}" : "NULL")}, {(Address_Pre_Id != null ? $"{Address_Pre_Id}" : "NULL")})";
                 using (SqlCommand command = Global.CreateCommandWithTimeout(sqlCmd, conn))
                     command.ExecuteNonQuery();
                 // Ajout de l'identité
                 sqlCmd = "SELECT TOP 1 Sup_Id FROM Supplier"
                         + " WHERE Sup_Name = '" + Global.EscapeSqlString(Sup_Name) + "' AND Sup_MetaTitle = '" + Global.EscapeSqlString(Sup_MetaTitle) + "'" 
                         + $" AND Sup_MetaKeyword = '{Global.EscapeSqlString(Sup_MetaKeyword)}' AND Sup_MetaDescription = '{Global.EscapeSqlString(Sup_MetaDescription)}' AND Sup_Active = {(Sup_Active ? 1 : 0)} AND Sup_Sync = {(Sup_Sync ? 1 : 0)}"
-                        + $" AND Sup_Date = '{Sup_Date}' AND Sag_Id = {Sag_Id} AND Pre_Id {(Pre_Id != null ? $"= {Pre_Id}" : "IS NULL")} AND Address_Pre_Id {(Address_Pre_Id != null ? $"= {Address_Pre_Id}" : "IS NULL")} ORDER BY Sup_Id Desc";
+                        + $" AND Sup_Date = '{Sup_Date.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)}' AND Sag_Id = {Sag_Id} AND Pre_Id {(Pre_Id != null ? $"= {Pre_Id}" : "IS NULL")} AND Address_Pre_Id {(Address_Pre_Id != null ? $"= {Address_Pre_Id}" : "IS NULL")} ORDER BY Sup_Id Desc";
                 // Null shop ids are matched with IS NULL, because = NULL never matches.
                 // Sup_Description is left out since a text column cannot be compared with =. ORDER
                 // BY Sup_Id Desc makes the newest matching row win when identical suppliers exist.
@@ -93,7 +94,7 @@ namespace ZALTALOR.Model.Local
                 conn.Open();
                 string sqlCmd = "UPDATE Supplier SET Sup_Name = '" + Global.EscapeSqlString(Sup_Name) + "',"
                     + " Sup_MetaTitle = '" + Global.EscapeSqlString(Sup_MetaTitle) + "', Sup_MetaKeyword = '" + Global.EscapeSqlString(Sup_MetaKeyword) + "',"
-                    + $" Sup_MetaDescription = '{Global.EscapeSqlString(Sup_MetaDescription)}', Sup_Active = {(Sup_Active ? 1 : 0)}, Sup_Sync = {(Sup_Sync ? 1 : 0)}, Sup_Date = '{Sup_Date}', Sag_Id = {Sag_Id}, "
+                    + $" Sup_MetaDescription = '{Global.EscapeSqlString(Sup_MetaDescription)}', Sup_Active = {(Sup_Active ? 1 : 0)}, Sup_Sync = {(Sup_Sync ? 1 : 0)}, Sup_Date = '{Sup_Date.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)}', Sag_Id = {Sag_Id}, "
                     + $" Pre_Id = {(Pre_Id != null ? $"{Pre_Id}" : "NULL")}, Address_Pre_Id = {(Address_Pre_Id != null ? $"{Address_Pre_Id}" : "NULL")} WHERE Sup_Id = {Sup_Id}";
                 using (SqlCommand command = Global.CreateCommandWithTimeout(sqlCmd, conn))
                     command.ExecuteNonQuery();
