@@ -278,7 +278,7 @@ namespace ZALTALOR.Model.Prestashop
         /// "ps_psreassurance".
         /// </summary>
         public ITable<PsReassurance> PsReassurance => TableName(GetTable<PsReassurance>(), prefix + "psreassurance");
-        public ITable<PsReassuranceLang> PsReassuranceLang => TableName(GetTable<PsReassuranceLang>(), prefix + "reassurance_lang");
+        public ITable<PsReassuranceLang> PsReassuranceLang => TableName(GetTable<PsReassuranceLang>(), prefix + "psreassurance_lang");
         public ITable<PsRequestSQL> PsRequestSQL => TableName(GetTable<PsRequestSQL>(), prefix + "request_sql");
         public ITable<PsRequiredField> PsRequiredField => TableName(GetTable<PsRequiredField>(), prefix + "required_field");
         public ITable<PsRisk> PsRisk => TableName(GetTable<PsRisk>(), prefix + "risk");
