@@ -45,7 +45,7 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttachment
         {
