@@ -55,7 +55,7 @@ namespace ZALTALOR.Model.Prestashop
         {
             using (DataClassesPrestashop DC = new DataClassesPrestashop(new MySqlConnector.MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
-                return DC.PsCartRuleLang.Any(Table => Table.IDLang == CartRuleLang);
+                return DC.PsCartRuleLang.Any(Table => Table.IDCartRule == CartRuleLang);
             }
         }
     }
