@@ -24,7 +24,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// A category that appears in several shops has one row per shop, and all of those rows
 		/// share this id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSCategory
 		{
