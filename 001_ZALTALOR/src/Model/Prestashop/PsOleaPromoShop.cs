@@ -25,7 +25,7 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        [Column(Storage = "_idoLeApRomo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idoLeApRomo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDOleAPromo
         {
