@@ -58,7 +58,7 @@ namespace ZALTALOR.Model.Prestashop
         public PsOrderCarrier ReadMostRecentOrder(uint Order)
         {
             using (var db = new DataClassesPrestashop(new MySqlConnection(Settings.Default.PRESTASHOPConnectionString)))
-                return (db.PsOrderCarrier.OrderByDescending(p => p.IDOrder).FirstOrDefault());
+                return (db.PsOrderCarrier.Where(Table => Table.IDOrder == Order).OrderByDescending(p => p.IDOrderCarrier).FirstOrDefault());
         }
     }
 }
