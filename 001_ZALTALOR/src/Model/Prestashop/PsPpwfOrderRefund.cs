@@ -56,7 +56,7 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idPpwf", Name = "_id_ppwf", DbType = "int(9)")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idPpwf", Name = "id_ppwf", DbType = "int(9)")]
         [DebuggerNonUserCode()]
         public int IdPpwf
         {
