@@ -213,7 +213,7 @@ namespace ZALTALOR.Model.Prestashop
         /// The column is declared non-null, but a C# string defaults to null. Assign a value, even
         /// an empty one, before saving.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_sampleFile", Name = "added_in_cart", DbType = "varchar(512)", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_sampleFile", Name = "sample_file", DbType = "varchar(512)", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public string SampleFile
         {
