@@ -675,7 +675,7 @@ namespace ZALTALOR.Model.Prestashop
             {
                 return (from ba in dataClasses1.PsGardeniaBalanceAccounting
                         where ba.IDCustomer == Customer
-                        select ba);
+                        select ba).ToList();
             }
         }
 
