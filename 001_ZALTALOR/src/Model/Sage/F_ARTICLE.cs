@@ -288,7 +288,7 @@ namespace ZALTALOR.Model.Sage
                     // comes back as chair.jpg. The inner join keeps only articles that have at
                     // least one F_ARTCLIENT row, and GROUP BY removes rows the joins duplicate.
                     // This branch does not filter on AR_Sommeil.
-                    commandSage = Global.CreateCommandWithTimeout("SELECT FA.cbMarq, FA.AR_Ref, REPLACE(FA.AR_Photo, '.\\Multimedia\\','') AS AR_Photo,\r\n                             FAT.AC_RefClient, REPLACE(FA2.AR_Photo, '.\\Multimedia\\','') AS AC_Photo\r\n                             FROM " + Global.prefixtableSage + "F_ARTICLE FA INNER JOIN " + Global.prefixtableSage + "F_ARTCLIENT FAT ON FA.AR_Ref = FAT.AR_Ref\r\n                             LEFT JOIN " + Global.prefixtableSage + "F_ARTICLE FA2 ON FAT.AC_RefClient = FA2.AR_Ref WHERE ((FA.AR_Photo IS NOT NULL AND FA.AR_Photo <> '') OR (FA2.AR_Photo IS NOT NULL AND FA2.AR_Photo <> ''))\r\n                             AND (FAT.AC_RefClient = '' OR AC_RefClient IN (SELECT AR_Ref FROM FA)) GROUP BY FA.cbMarq, FA.AR_Ref, FA.AR_Photo, AC_RefClient, FA2.AR_Photo\r\n                             ORDER BY AR_Ref, AC_Photo DESC", sqlConnSage);
+                    commandSage = Global.CreateCommandWithTimeout("SELECT FA.cbMarq, FA.AR_Ref, REPLACE(FA.AR_Photo, '.\\Multimedia\\','') AS AR_Photo,\r\n                             FAT.AC_RefClient, REPLACE(FA2.AR_Photo, '.\\Multimedia\\','') AS AC_Photo\r\n                             FROM " + Global.prefixtableSage + "F_ARTICLE FA INNER JOIN " + Global.prefixtableSage + "F_ARTCLIENT FAT ON FA.AR_Ref = FAT.AR_Ref\r\n                             LEFT JOIN " + Global.prefixtableSage + "F_ARTICLE FA2 ON FAT.AC_RefClient = FA2.AR_Ref WHERE ((FA.AR_Photo IS NOT NULL AND FA.AR_Photo <> '') OR (FA2.AR_Photo IS NOT NULL AND FA2.AR_Photo <> ''))\r\n                             AND (FAT.AC_RefClient = '' OR AC_RefClient IN (SELECT AR_Ref FROM " + Global.prefixtableSage + "F_ARTICLE)) GROUP BY FA.cbMarq, FA.AR_Ref, FA.AR_Photo, AC_RefClient, FA2.AR_Photo\r\n                             ORDER BY AR_Ref, AC_Photo DESC", sqlConnSage);
                 }
                 else
                 {
@@ -1633,7 +1633,7 @@ namespace ZALTALOR.Model.Sage
                     {
                         if (reader.Read())
                         {
-                            test = (string)reader[InformationLibre];
+                            test = reader[InformationLibre] as string;
                         }
                     }
                 }
@@ -1725,10 +1725,10 @@ namespace ZALTALOR.Model.Sage
                 query += " LEFT JOIN " + Global.prefixtableSage + "F_ARTGAMME AG1 ON AG1.AG_No = AE.AG_No1\r\n" +
                 "                LEFT JOIN " + Global.prefixtableSage + "F_ARTGAMME AG2 ON AG2.AG_No = AE.AG_No2\r\n" +
                 "\t\t\t\tLEFT JOIN (SELECT AR_Ref, MIN(ACP_ComptaCPT_Taxe1) As TA_Code1, MIN(ACP_ComptaCPT_Taxe2) As TA_Code2, MIN(ACP_ComptaCPT_Taxe3) As TA_Code3 FROM " + Global.prefixtableSage + "F_ARTCOMPTA\r\n" +
-                "\t\t\t\t\t\tWHERE ACP_Champ = 1 AND ACP_Type = 0 \r\n" +
+                "\t\t\t\t\t\tWHERE ACP_Champ = " + ConfigArticleCatComptable + " AND ACP_Type = 0 \r\n" +
                 "\t\t\t\t\t\tGROUP BY AR_Ref) FAC ON FAC.AR_Ref = AR.AR_Ref\r\n" +
                 "\t\t\t\tLEFT JOIN (SELECT FA_CodeFamille, MIN(FCP_ComptaCPT_Taxe1) As TA_CodeFamille1, MIN(FCP_ComptaCPT_Taxe2) As TA_CodeFamille2, MIN(FCP_ComptaCPT_Taxe3) As TA_CodeFamille3 FROM " + Global.prefixtableSage + "F_FAMCOMPTA\r\n" +
-                "\t\t\t\t\t\tWHERE FCP_Champ = 1 AND FCP_Type = 0 \r\n" +
+                "\t\t\t\t\t\tWHERE FCP_Champ = " + ConfigArticleCatComptable + " AND FCP_Type = 0 \r\n" +
                 "\t\t\t\t\t\tGROUP BY FA_CodeFamille) FAMC ON FAMC.FA_CodeFamille = AR.FA_CodeFamille\r\n" +
                 "                WHERE FA.FA_Type = 0 ";
 
