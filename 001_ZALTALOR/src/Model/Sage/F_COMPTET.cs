@@ -769,8 +769,8 @@ namespace ZALTALOR.Model.Sage
         }
 
         /// <summary>
-        /// Returns null only when no account matches; otherwise the value is cast straight to
-        /// decimal.
+        /// Returns null when no account matches or the field is NULL; otherwise the value is cast
+        /// straight to decimal.
         /// </summary>
         public static decimal? ReadArticleInformationLibreNumerique(string InformationLibre, string CT_Num)
         {
@@ -784,7 +784,7 @@ namespace ZALTALOR.Model.Sage
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.Read())
-                            return (decimal)reader[InformationLibre];
+                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? (decimal?)null : (decimal)reader[InformationLibre];
                     }
                 }
                 return null;
@@ -811,8 +811,8 @@ namespace ZALTALOR.Model.Sage
         }
 
         /// <summary>
-        /// Returns null only when no account matches; otherwise the value is cast straight to
-        /// DateTime.
+        /// Returns null when no account matches or the field is NULL; otherwise the value is cast
+        /// straight to DateTime.
         /// </summary>
         public static DateTime? ReadArticleInformationLibreDate(string InformationLibre, string CT_Num)
         {
@@ -826,7 +826,7 @@ namespace ZALTALOR.Model.Sage
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.Read())
-                            return (DateTime)reader[InformationLibre];
+                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? (DateTime?)null : (DateTime)reader[InformationLibre];
                     }
                 }
                 return null;
@@ -908,7 +908,7 @@ namespace ZALTALOR.Model.Sage
                     }
 
                     //else
-                    if ( cbSysLibre.ExistTableField ( field , "F_DOCENTETE" ) )
+                    if ( cbSysLibre.ExistTableField ( field , "F_COMPTET" ) )
                     {
                         using ( SqlConnection connection = new SqlConnection ( Properties.Settings.Default.SAGEConnectionString ) )
                         {
