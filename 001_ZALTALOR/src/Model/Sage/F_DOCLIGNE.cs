@@ -414,7 +414,7 @@ namespace ZALTALOR.Model.Sage
                             using (SqlCommand cmd = Global.CreateCommandWithTimeout("UPDATE " + Global.prefixtableSage +
                                 $"F_DOCLIGNE SET {field} = @value WHERE DO_Piece = @piece AND DO_Type = {DO_Type}", cn, 60))
                             {
-                                cmd.Parameters.AddWithValue("@value", tempDate.ToString());
+                                cmd.Parameters.Add("@value", SqlDbType.DateTime).Value = tempDate;
                                 cmd.Parameters.Add("@piece", SqlDbType.VarChar, 13).Value = DO_Piece ?? string.Empty;
                                 cmd.ExecuteNonQuery();
                             }
