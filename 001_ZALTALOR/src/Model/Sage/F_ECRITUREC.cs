@@ -153,7 +153,7 @@ namespace ZALTALOR.Model.Sage
         }
 
         /// <summary>
-        /// Suggests a piece number from the entry with the lowest cbMarq in the range. Returns null
+        /// Suggests a piece number from the entry with the highest cbMarq in the range. Returns null
         /// when the range holds no entry, and an empty string when that entry has no piece.
         /// </summary>
         public static String GetNextPiece(DateTime debutexo, DateTime finexo)
@@ -162,7 +162,7 @@ namespace ZALTALOR.Model.Sage
             using (SqlConnection cn = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
             {
                 cn.Open();
-                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 * FROM " + Core.Global.prefixtableSage + string.Format("F_ECRITUREC as e WHERE JM_Date >= '{0}' AND JM_Date <= '{1}' ORDER BY cbMarq", debutexo, finexo), cn, 60))
+                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 * FROM " + Core.Global.prefixtableSage + string.Format("F_ECRITUREC as e WHERE JM_Date >= '{0:yyyyMMdd}' AND JM_Date <= '{1:yyyyMMdd}' ORDER BY cbMarq DESC", debutexo, finexo), cn, 60))
                 {
                     // The query text is logged before it runs.
                     Log.WriteLog(cm.CommandText.ToString(), false);
@@ -185,10 +185,13 @@ namespace ZALTALOR.Model.Sage
                     if (Int32.TryParse(backup.EC_Piece, out Int32 xxx))
                         return (xxx + 1).ToString();
 
-                    // Otherwise only a trailing digit is bumped, e.g. "FA0127" gives "FA0128". For
-                    // a one-character piece the substring starts at 0.
-                    if (Int32.TryParse(backup.EC_Piece.Substring(backup.EC_Piece.Length > 1 ? backup.EC_Piece.Length - 1 : 0, 1), out Int32 yyy))
-                        return backup.EC_Piece.Substring(0, backup.EC_Piece.Length - 1) + (yyy + 1).ToString();
+                    // Otherwise the trailing digits are bumped with carry, e.g. "FA0127" gives "FA0128"
+                    // and "FA0129" gives "FA0130".
+                    int start = backup.EC_Piece.Length;
+                    while (start > 0 && backup.EC_Piece[start - 1] >= '0' && backup.EC_Piece[start - 1] <= '9')
+                        start--;
+                    if (start < backup.EC_Piece.Length && Int64.TryParse(backup.EC_Piece.Substring(start), out Int64 yyy))
+                        return backup.EC_Piece.Substring(0, start) + (yyy + 1).ToString().PadLeft(backup.EC_Piece.Length - start, '0');
 
                     // A piece ending in a non-digit is returned unchanged.
                     return backup.EC_Piece;
