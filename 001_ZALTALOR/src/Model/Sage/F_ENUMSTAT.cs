@@ -21,17 +21,17 @@ namespace ZALTALOR.Model.Sage
 
 
         /// <summary>
-        /// The string argument is sent as a parameter for N_Statistique, and the short is written
-        /// into the SQL for ES_Intitule. Returns the first matching row, or null.
+        /// The string argument is sent as a parameter for ES_Intitule, and the short is written
+        /// into the SQL for N_Statistique. Returns the first matching row, or null.
         /// </summary>
         public static F_ENUMSTAT ReadEnumere(string N_Statistique, short ES_Intitule)
         {
             using (SqlConnection cn = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
             {
                 cn.Open();
-                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Core.Global.prefixtableSage + string.Format("F_ENUMSTAT WHERE N_Statistique = @N_Statistique AND ES_Intitule = {0}", ES_Intitule), cn, 60))
+                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Core.Global.prefixtableSage + string.Format("F_ENUMSTAT WHERE N_Statistique = {0} AND ES_Intitule = @ES_Intitule", ES_Intitule), cn, 60))
                 {
-                    cm.Parameters.AddWithValue("@N_Statistique", (object)N_Statistique ?? string.Empty);
+                    cm.Parameters.AddWithValue("@ES_Intitule", (object)N_Statistique ?? string.Empty);
                     using (SqlDataReader dr = cm.ExecuteReader())
                     {
                         if (dr.Read())
