@@ -48,7 +48,7 @@ namespace ZALTALOR.Model.Sage
         }
 
         /// <summary>
-        /// Because of TOP 1 and the single Read, the list holds at most one element. It is empty
+        /// The list holds every row of the family, one per category. It is empty
         /// when the family has no row.
         /// </summary>
         public static List<F_FAMTARIF> List(string FA_CodeFamille)
@@ -57,12 +57,12 @@ namespace ZALTALOR.Model.Sage
             using (SqlConnection cn = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
             {
                 cn.Open();
-                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Core.Global.prefixtableSage + "F_FAMTARIF WHERE FA_CodeFamille = @FA_CodeFamille", cn, 60))
+                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Core.Global.prefixtableSage + "F_FAMTARIF WHERE FA_CodeFamille = @FA_CodeFamille", cn, 60))
                 {
                     cm.Parameters.AddWithValue("@FA_CodeFamille", (object)FA_CodeFamille ?? string.Empty);
                     using (SqlDataReader dr = cm.ExecuteReader())
                     {
-                        if (dr.Read())
+                        while (dr.Read())
                         {
                             list.Add(Construct(dr));
                         }
