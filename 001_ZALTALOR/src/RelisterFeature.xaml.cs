@@ -98,9 +98,15 @@ namespace ZALTALOR
             });
             this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
             {
-                Log.WriteLog("Fin du relistage des articles dans la base Zaltalor.", false);
-                // This runs however DoWork ended. args.Error is not read, so the end message is
-                // logged even after an exception.
+                // This runs however DoWork ended. args.Error is read, so an exception is logged
+                // and shown instead of the end message.
+                if (args.Error != null)
+                {
+                    Log.WriteLog(DateTime.Now.ToString() + " - Erreur lors du relistage des articles dans la base Zaltalor : " + args.Error.ToString(), false);
+                    MessageBox.Show("Erreur lors du relistage des articles dans la base Zaltalor : " + args.Error.Message);
+                }
+                else
+                    Log.WriteLog("Fin du relistage des articles dans la base Zaltalor.", false);
                 this.Close();
             });
             this.worker.RunWorkerAsync();
