@@ -128,7 +128,14 @@ namespace ZALTALOR
             });
             this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
             {
-                Log.WriteLog("Fin de la suppression des articles non liées dans la base Zaltalor.", false);
+                if (args.Error != null)
+                {
+                    Error.SendMailError(args.Error.ToString());
+                    Log.WriteLog("Suppression des articles non liées dans la base Zaltalor interrompue : " + args.Error.Message, false);
+                    MessageBox.Show(args.Error.Message, "Erreur", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                else
+                    Log.WriteLog("Fin de la suppression des articles non liées dans la base Zaltalor.", false);
                 this.Close();
             });
             this.worker.RunWorkerAsync();
