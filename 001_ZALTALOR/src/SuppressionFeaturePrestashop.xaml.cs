@@ -62,7 +62,10 @@ namespace ZALTALOR
             });
             this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
             {
-                Log.WriteLog("Fin du nettoyage des valeurs des caractéristiques Prestashop.", false);
+                if (args.Error != null)
+                    Log.WriteLog("Erreur lors du nettoyage des valeurs des caractéristiques Prestashop : " + args.Error.ToString(), false);
+                else
+                    Log.WriteLog("Fin du nettoyage des valeurs des caractéristiques Prestashop.", false);
                 this.Close();
             });
             this.worker.RunWorkerAsync();
