@@ -215,10 +215,10 @@ namespace ZALTALOR
 
                 // Counting happens in finally, so skipped and failed customers also advance the
                 // bar. The window closes only once the count reaches ListCount.
-                Interlocked.Increment(ref CurrentCount);
+                int count = Interlocked.Increment(ref CurrentCount);
 
                 // met à jour la barre de progression
-                ReportProgress((CurrentCount * 100) / ListCount);
+                ReportProgress((count * 100) / ListCount);
             }
         }
 
@@ -227,15 +227,15 @@ namespace ZALTALOR
 
         public void ReportProgress(int Percentage)
         {
-            // The callback reads CurrentCount when it runs, not when it was posted.
+            // The callback decides completion from the percentage passed when it was posted.
             Context.Post(state =>
             {
                 ProgressBar.Value = Percentage;
                 LabelInformation.Content = "Informations : " + Percentage.ToString() + " %";
 
-                // With an empty customer list, both values are 0, so the initial ReportProgress(0)
+                // With an empty customer list, ListCount is 0, so the initial ReportProgress(0)
                 // sends the logs and closes the window. The division in Sync is never reached.
-                if (CurrentCount == ListCount)
+                if (ListCount == 0 || Percentage == 100)
                 {
                     if (logs != null && logs.Count > 0)
                     {
