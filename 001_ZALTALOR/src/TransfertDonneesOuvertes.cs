@@ -45,9 +45,9 @@ namespace ZALTALOR
             Context = SynchronizationContext.Current;
             ParallelOptions.MaxDegreeOfParallelism = MaximumThreadCount;
             ReportProgress(0);
-            // This loop runs on the calling thread, so the constructor returns only after every
-            // customer has been handled.
-            Parallel.ForEach(ListCustomer, ParallelOptions, Transfert);
+            // This loop runs on a worker thread, so the constructor returns at once and the
+            // window shows progress while customers are handled.
+            Task.Run(() => Parallel.ForEach(ListCustomer, ParallelOptions, Transfert));
         }
 
         private static ConcurrentDictionary<int, object> elementLocks = new ConcurrentDictionary<int, object>();
@@ -63,9 +63,24 @@ namespace ZALTALOR
             {
                 TransfertCommandeOuverte transfert = new TransfertCommandeOuverte();
 
-                lock (padlock)
+                while (true)
                 {
-                    transfert.Exec(Customer, Debut, End, out logs);
+                    lock (padlock)
+                    {
+                        if (elementLocks.TryGetValue(Customer.Pre_Id, out object current) && current == padlock)
+                        {
+                            try
+                            {
+                                transfert.Exec(Customer, Debut, End, out logs);
+                            }
+                            finally
+                            {
+                                elementLocks.TryRemove(Customer.Pre_Id, out _);
+                            }
+                            break;
+                        }
+                    }
+                    padlock = elementLocks.GetOrAdd(Customer.Pre_Id, _ => new object());
                 }
             }
             catch (Exception ex)
@@ -77,7 +92,6 @@ namespace ZALTALOR
             }
             finally
             {
-                elementLocks.TryRemove(Customer.Pre_Id, out _);
                 Interlocked.Increment(ref CurrentCount);
                 // Integer percent, e.g. 1 of 3 done gives 33.
                 ReportProgress(CurrentCount * 100 / ListCount);
