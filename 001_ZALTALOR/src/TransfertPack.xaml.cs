@@ -37,7 +37,7 @@ namespace ZALTALOR
 
             ReportProgress(0);
 
-            Parallel.ForEach(ListArticlesPacks, ParallelOptions, Transfert);
+            Task.Run(() => Parallel.ForEach(ListArticlesPacks, ParallelOptions, Transfert));
         }
 
         public TransfertPack(List<int> ArticlesSend)
@@ -57,7 +57,7 @@ namespace ZALTALOR
 
             ReportProgress(0);
 
-            Parallel.ForEach(ListArticlesSend, ParallelOptions, Transfert);
+            Task.Run(() => Parallel.ForEach(ListArticlesSend, ParallelOptions, Transfert));
         }
 
         public void Transfert(int Article)
@@ -72,9 +72,25 @@ namespace ZALTALOR
                 var transfertPack = new ZALTALOR.Core.Transfert.TransfertPack();
 
                 // On utilise lock pour obtenir un verrou exclusif sur l'objet elementLock.
-                lock (elementLock)
+                while (true)
                 {
-                    transfertPack.Exec(Article);
+                    lock (elementLock)
+                    {
+                        object current;
+                        if (elementLocks.TryGetValue(Article, out current) && current == elementLock)
+                        {
+                            try
+                            {
+                                transfertPack.Exec(Article);
+                            }
+                            finally
+                            {
+                                elementLocks.TryRemove(Article, out elementLock);
+                            }
+                            break;
+                        }
+                    }
+                    elementLock = elementLocks.GetOrAdd(Article, _ => new object());
                 }
             }
             catch (Exception ex)
@@ -85,8 +101,6 @@ namespace ZALTALOR
             }
             finally
             {
-                elementLocks.TryRemove(Article, out elementLock);
-
                 // on incrémente le compteur d'article
                 Interlocked.Increment(ref CurrentCount);
 
