@@ -40,6 +40,8 @@ namespace ZALTALOR_CONFIG
         {
             ChaineConnexion chaineConnexion = (ChaineConnexion)d;
 
+            ChaineConnexionChanged(d, e);
+
             try
             {
                 // Cleared before connecting, so a failed connection leaves the list empty.
@@ -112,7 +114,7 @@ namespace ZALTALOR_CONFIG
 
             // Example: server "SRV\INST", database "Base", Windows sign-in gives "Data
             // Source=SRV\INST;Initial Catalog=Base;Integrated Security=True". Only the properties
-            // registered with this callback rebuild it; a server change alone does not.
+            // registered with this callback, and a server change, rebuild it.
             chaineConnexion.ChaineConnexionResult = $"Data Source={chaineConnexion.SelectedServeur};Initial Catalog={chaineConnexion.SelectedBaseDeDonnee};";
             if (chaineConnexion.AuthentificationWindows)
             {
