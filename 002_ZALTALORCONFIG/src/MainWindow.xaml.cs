@@ -1143,6 +1143,16 @@ namespace ZALTALOR_CONFIG
 
                 using (var client = new SshClient(connInfo))
                 {
+                    // The host key fingerprint is shown to the user, who decides whether the
+                    // server is trusted before any credentials are sent.
+                    client.HostKeyReceived += (s, args) =>
+                    {
+                        string empreinte = BitConverter.ToString(args.FingerPrint).Replace("-", ":").ToLowerInvariant();
+                        args.CanTrust = MessageBox.Show("Empreinte de la clé d'hôte SSH :\n" + empreinte + "\n\nFaire confiance à cet hôte ?",
+                            "Vérification de l'hôte SSH",
+                            MessageBoxButton.YesNo,
+                            MessageBoxImage.Question) == MessageBoxResult.Yes;
+                    };
                     // Connecting and disconnecting only proves that the host is reachable and the
                     // credentials are accepted. No port is forwarded, so the local and remote
                     // MySQL settings are not exercised. The values typed in the window are tested,
