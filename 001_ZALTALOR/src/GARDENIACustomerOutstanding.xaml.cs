@@ -20,6 +20,7 @@ namespace ZALTALOR
         public static int MaximumThreadCount = Global.GetMaximumThreadCount();
         public int CurrentCount = 0;
         public int ListCount = 0;
+        private bool _finished;
 
         public SynchronizationContext Context = null;
         public List<string> logs = new List<string>();
@@ -109,8 +110,9 @@ namespace ZALTALOR
                 LabelInformation.Content = "Informations : " + Percentage.ToString() + " %";
                 // Tests the shared counter when the posted callback runs, not the Percentage it
                 // was posted with.
-                if (CurrentCount == ListCount) // <= Fin de l'envoi
+                if (CurrentCount == ListCount && !_finished) // <= Fin de l'envoi
                 {
+                    _finished = true;
                     if (logs != null && logs.Count > 0) Log.WriteSpecificLog(logs, Log.LogIdentifier.SynchroEncoursClient);
 
                     // résumé regroupé (si erreurs)
