@@ -21,6 +21,16 @@ namespace ZALTALOR.Tests
         }
 
         [Fact]
+        public void LigneListe_NomAvecEspacesEtLigneTotal()
+        {
+            MethodInfo parse = typeof(FtpCleaner).GetMethod("ParseNameFromFtpLine", BindingFlags.NonPublic | BindingFlags.Instance);
+            var cleaner = new FtpCleaner("u", "p");
+            Assert.Equal("F 000123.pdf", parse.Invoke(cleaner, new object[] { "-rw-r--r--   1 ftp  ftp      1024 Jan  1 12:00 F 000123.pdf" }));
+            Assert.Equal("F 000123.pdf", parse.Invoke(cleaner, new object[] { "01-01-24  12:00PM                 1024 F 000123.pdf" }));
+            Assert.Null(parse.Invoke(cleaner, new object[] { "total 12" }));
+        }
+
+        [Fact]
         public void FichiersValides_NomsNettoyesSansVidesNiDoublons()
         {
             string cs = Environment.GetEnvironmentVariable("ZALTALOR_TEST_MYSQL") ?? "server=127.0.0.1;port=3307;user=root;password=;database=zaltalor_test";
