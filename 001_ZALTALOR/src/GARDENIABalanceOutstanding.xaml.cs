@@ -118,8 +118,6 @@ namespace ZALTALOR
             }
             finally
             {
-                // libération du verrou même en cas d'exception
-                elementLocks.TryRemove(Customer.Pre_Id, out _);
                 Interlocked.Increment(ref CurrentCount);
                 // Integer percentage, e.g. 3 of 7 customers gives 300 / 7 = 42.
                 ReportProgress((CurrentCount * 100) / ListCount);
