@@ -52,8 +52,7 @@ namespace ZALTALOR
 
         public void Sync(Customer Customer)
         {
-            // The entry is removed in the finally block once this customer is done, so the
-            // dictionary only holds ids currently in progress.
+            // The entry is kept, so every later call for this id waits on the same lock.
             object elementLock = elementLocks.GetOrAdd(Customer.Pre_Id, _ => new object());
             try
             {
@@ -210,9 +209,6 @@ namespace ZALTALOR
             }
             finally
             {
-                // libère le lock
-                elementLocks.TryRemove(Customer.Pre_Id, out _);
-
                 // Counting happens in finally, so skipped and failed customers also advance the
                 // bar. The window closes only once the count reaches ListCount.
                 int count = Interlocked.Increment(ref CurrentCount);
