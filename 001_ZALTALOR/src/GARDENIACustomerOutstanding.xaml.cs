@@ -63,7 +63,7 @@ namespace ZALTALOR
         public void Sync(Customer Customer)
         {
             // One lock object per shop customer id, so two entries with the same id never run Exec
-            // at the same time; the entry is removed in finally.
+            // at the same time.
             object customerLock = elementLocks.GetOrAdd(Customer.Pre_Id, _ => new object());
             try
             {
@@ -95,7 +95,6 @@ namespace ZALTALOR
             }
             finally
             {
-                elementLocks.TryRemove(Customer.Pre_Id, out _);
                 Interlocked.Increment(ref CurrentCount);
                 // Integer division, e.g. 3 of 8 done gives 37 %.
                 ReportProgress((CurrentCount * 100) / ListCount);
