@@ -51,8 +51,7 @@ namespace ZALTALOR
         private static ConcurrentDictionary<int, object> elementLocks = new ConcurrentDictionary<int, object>();
         public void Sync(Customer Customer)
         {
-            // Work for the same shop id is serialised across threads; the entry is removed again
-            // in the finally block.
+            // Work for the same shop id is serialised across threads.
             var padlock = elementLocks.GetOrAdd(Customer.Pre_Id, _ => new object());
 
             var currentLog = new List<string>();
@@ -101,7 +100,6 @@ namespace ZALTALOR
             }
             finally
             {
-                elementLocks.TryRemove(Customer.Pre_Id, out _);
                 // Workers finish concurrently, so the counter is incremented atomically; integer
                 // percent, e.g. 3 of 8 done gives 37.
                 Interlocked.Increment(ref CurrentCount);
