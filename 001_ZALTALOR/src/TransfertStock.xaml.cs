@@ -107,9 +107,6 @@ namespace ZALTALOR
             }
             finally
             {
-                // Runs even after a failure, so the dictionary holds only articles currently being
-                // processed.
-                TransfertStock.elementLocks.TryRemove(Article, out thisLock);
                 // Several threads finish at once, so the counter is incremented atomically.
                 System.Threading.Interlocked.Increment(ref CurrentCount);
                 // Failed items still count, so the bar reaches 100 %. Example: 3 of 8 done gives
