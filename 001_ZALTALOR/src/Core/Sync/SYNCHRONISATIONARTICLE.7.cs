@@ -233,7 +233,7 @@ namespace ZALTALOR.Core.Sync
 											// reduction, so the discount stops at this quantity. A
 											// row is also written when the variant's unit price
 											// differs from the catalog price.
-											if (counter > 0 && conditionquantitatives[i - 1].TQ_Remise01REM_Valeur.Value > 0)
+											if (i > 0 && conditionquantitatives[i - 1].TQ_Remise01REM_Valeur.Value > 0)
 											{
 												inside = true;
 											}
