@@ -551,7 +551,7 @@ namespace ZALTALOR.Core.Sync
 
                             if (unitPricesCategorie.Any(x => x.TQ_Remise01REM_Valeur > 0))
                             {
-                                idx = 0;
+                                idx = -1;
 
                                 for (int i = 0; i < unitPricesCategorie.Count; i++)
                                 {
@@ -568,7 +568,7 @@ namespace ZALTALOR.Core.Sync
                                     // Same trigger as the customer tiers: a discount on this tier,
                                     // a discount on the last written tier, or a customer price
                                     // different from the product price.
-                                    if (ReductionPercentage > 0 || (ReductionPercentage == 0 && idx > 0 && unitPricesCategorie[i - 1].TQ_Remise01REM_Valeur > 0)
+                                    if (ReductionPercentage > 0 || (ReductionPercentage == 0 && idx >= 0 && unitPricesCategorie[idx].TQ_Remise01REM_Valeur > 0)
                                     || (ReductionPercentage == 0 && enumere.Price != Product.Price))
                                     {
                                         client_Key = new client_key(enumere.Pre_id, centrale.Tiers.cbMarq, centrale.cat_tarif, FromQuantity);
