@@ -643,10 +643,8 @@ namespace ZALTALOR.Core.Sync
 
                                                 // A zero tier right after a discounted one still
                                                 // produces a line, so the discount stops at that
-                                                // quantity instead of carrying on upward. k holds
-                                                // the index of the last tier that produced a line
-                                                // and stays 0 until one does.
-                                                if (remise > 0 || (remise == 0 && k > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                                // quantity instead of carrying on upward.
+                                                if (remise > 0 || (remise == 0 && index > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
                                                 {
                                                     client = new client_key(
                                                     0,
@@ -763,7 +761,7 @@ namespace ZALTALOR.Core.Sync
                                                     remise = 0;
                                                 }
 
-                                                if (remise > 0 || (remise == 0 && k > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                                if (remise > 0 || (remise == 0 && index > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
                                                 {
                                                     // Starts from zero for each tier, so a tier's
                                                     // discount never includes the previous tier's.
