@@ -678,7 +678,7 @@ namespace ZALTALOR.Core.Sync
                                                     if (originalRuleClient != null && !data)
                                                     {
                                                         if (r.FQ_Remise01REM_Type == 2)
-                                                            remise = ((originalRuleClient.Price - (decimal)r.FQ_Remise01REM_Valeur.Value) / originalRuleClient.Price);
+                                                            remise = originalRuleClient.Price != 0 ? (decimal)r.FQ_Remise01REM_Valeur.Value / originalRuleClient.Price * 100 : 0;
 
                                                         client.PsSpecificPrice = new PsSpecificPrice
                                                         {
