@@ -215,7 +215,7 @@ namespace ZALTALOR.Core.Sync
                                             {
                                                 if (borneqteprix.FQ_Remise01REM_Type == 2)
                                                 {
-                                                    remise = (specificPrice.Price - borneqteprix.FQ_Remise01REM_Valeur.Value) / specificPrice.Price;
+                                                    remise = specificPrice.Price != 0 ? borneqteprix.FQ_Remise01REM_Valeur.Value / specificPrice.Price * 100 : 0;
                                                 }
 
                                                 keyGroup.PsSpecificPrice = new PsSpecificPrice()
