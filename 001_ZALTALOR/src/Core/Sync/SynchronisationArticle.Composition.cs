@@ -120,15 +120,11 @@ namespace ZALTALOR.Core.Sync
                                 if (Article.Art_SyncPrice)
                                 {
                                     var priced = ReadPriceAttribute(ProductAttributeGamme, ProductAttribute, SageArticle, item.EnumereGamme1, item.EnumereGamme2, Taxe, EnumereGamme);
+                                    // The base article price is added to the gamme price. For
+                                    // example, a gamme price of 5 plus a base price of 20 gives 25.
                                     if (priced.HasValue)
-                                        ProductAttribute.Price = (decimal)priced;
+                                        ProductAttribute.Price = (decimal)priced + ProductAttributeGamme.Price;
                                 }
-
-                                // The base article price is added whatever happened above. For
-                                // example, a gamme price of 5 plus a base price of 20 gives 25.
-                                // When Art_SyncPrice is false, no price was read into the scratch
-                                // product, so whatever Price it holds on construction is added.
-                                ProductAttribute.Price += ProductAttributeGamme.Price;
                             }
                             else if (item.ComArt_F_CONDITION_SagId != null && item.ComArt_F_CONDITION_SagId > 0)
                             {
@@ -162,9 +158,10 @@ namespace ZALTALOR.Core.Sync
                                 // Conditioning price rules apply only when CO_No is set and
                                 // non-zero.
                                 if (Article.Art_SyncPrice && item.EnumereF_CONDITION.CO_No != null && item.EnumereF_CONDITION.CO_No != 0)
+                                {
                                     ReadPriceConditioning(ProductConditioning, ProductAttribute, SageArticle, item.EnumereF_CONDITION, Taxe);
-
-                                ProductAttribute.Price += ProductConditioning.Price;
+                                    ProductAttribute.Price += ProductConditioning.Price;
+                                }
 
                                 // calcul upc
                                 var cd = item.EnumereF_CONDITION.EC_Quantite;
