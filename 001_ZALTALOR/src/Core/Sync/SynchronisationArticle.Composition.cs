@@ -448,7 +448,7 @@ namespace ZALTALOR.Core.Sync
 
                     Article.Save();
                 }
-                else
+                else if (compositionList.Any(ca => ca.IsSageActive))
                 {
                     foreach (ZALTALOR.Model.Local.CompositionArticle item in compositionList)
                     {
