@@ -72,8 +72,8 @@ namespace ZALTALOR.Model.Local
             {
                 connection.Open();
                 // Every column of the row is overwritten, so pass a fully loaded Invoice. Inv_Id
-                // only selects the row and is never changed. The date uses the current culture's format.
-                using (SqlCommand command = Global.CreateCommandWithTimeout(String.Format("UPDATE Invoice SET Sag_Id = {0}, Inv_Date = '{1}', Inv_SentMail = {2}, Pre_Id = {3} WHERE Inv_Id = {4}", Invoice.Sag_Id, Invoice.Inv_Date, Invoice.Inv_SentMail, Invoice.Pre_Id, Invoice.Inv_Id), connection, 60))
+                // only selects the row and is never changed. The date is formatted as in Add.
+                using (SqlCommand command = Global.CreateCommandWithTimeout(String.Format(CultureInfo.InvariantCulture, "UPDATE Invoice SET Sag_Id = {0}, Inv_Date = '{1:yyyy-MM-ddTHH:mm:ss.fff}', Inv_SentMail = {2}, Pre_Id = {3} WHERE Inv_Id = {4}", Invoice.Sag_Id, Invoice.Inv_Date, Invoice.Inv_SentMail, Invoice.Pre_Id, Invoice.Inv_Id), connection, 60))
                 {
                     command.ExecuteNonQuery();
                 }
