@@ -4,6 +4,7 @@ using ZALTALOR.Properties;
 using ZALTALOR.Core;
 using System.Data.SqlClient;
 using System.ComponentModel;
+using System.Globalization;
 using LinqToDB.Mapping;
 
 namespace ZALTALOR.Model.Local
@@ -155,7 +156,7 @@ namespace ZALTALOR.Model.Local
                 {
                     connection.Open();
                     string query = "INSERT INTO LogInformations (TypeLog, DateLog,NameLog,DescriptionLog,SolutionLog) " +
-                        $"VALUES ({typeLog},'{Global.EscapeSqlString(date ?? "")}','{Global.EscapeSqlString(nom)}','{Global.EscapeSqlString(description)}','{Global.EscapeSqlString(solution)}')";
+                        $"VALUES ({typeLog},'{(DateTime.TryParse(date, out DateTime parsed) ? parsed.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) : Global.EscapeSqlString(date ?? ""))}','{Global.EscapeSqlString(nom)}','{Global.EscapeSqlString(description)}','{Global.EscapeSqlString(solution)}')";
                     using (SqlCommand command = Global.CreateCommandWithTimeout(query, connection, 60))
                     {
                         command.ExecuteNonQuery();
