@@ -44,7 +44,7 @@ namespace ZALTALOR.Model.Local
 
                 // Get the Code
                 using (var sqlCommand = Global.CreateCommandWithTimeout("SELECT TOP 1 Mail_MailRequestId FROM OrderMailRequest WHERE Mail_TagName = @TagName" +
-                    " AND Mail_MySQLRequest = @MySQLRequest" +
+                    " AND CAST(Mail_MySQLRequest AS varchar(max)) = @MySQLRequest" +
                     " AND Mail_IdOrderReplace = @IdOrderReplace" +
                     " ORDER BY Mail_MailRequestId Desc", sqlConnection))
                 {
