@@ -187,7 +187,7 @@ namespace ZALTALOR.Model.Local
                     )
                 )
                 {
-                    SqlCommand.Parameters.AddWithValue("@Valeur", Valeur);
+                    SqlCommand.Parameters.AddWithValue("@Valeur", (object)Valeur ?? DBNull.Value);
                     using (System.Data.SqlClient.SqlDataReader SqlDataReader = SqlCommand.ExecuteReader())
                         if (SqlDataReader.Read())
                             return Construct(SqlDataReader);
