@@ -942,11 +942,9 @@ namespace ZALTALOR.Model.Sage
                             using (var conn = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
                             {
                                 conn.Open();
-                                // The date is written with DateTime.ToString(), i.e. in the
-                                // current culture's format. The server then has to parse that text
-                                // back as a date.
-                                using (var cmd = Global.CreateCommandWithTimeout($"UPDATE {Global.prefixtableSage}F_DOCENTETE SET [{field}] = '{parsedDate.ToString()}' WHERE DO_Piece = @piece AND DO_Type = {DO_Type}", conn))
+                                using (var cmd = Global.CreateCommandWithTimeout($"UPDATE {Global.prefixtableSage}F_DOCENTETE SET [{field}] = @value WHERE DO_Piece = @piece AND DO_Type = {DO_Type}", conn))
                                 {
+                                    cmd.Parameters.Add("@value", SqlDbType.DateTime).Value = parsedDate;
                                     cmd.Parameters.Add("@piece", SqlDbType.VarChar).Value = DO_Piece ?? string.Empty;
                                     cmd.ExecuteNonQuery();
                                 }
