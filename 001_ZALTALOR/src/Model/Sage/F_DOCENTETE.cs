@@ -514,7 +514,7 @@ namespace ZALTALOR.Model.Sage
                                 // "2" searches DO_Souche = 1. A souche set for the order's carrier
                                 // takes precedence over the global setting.
                                 using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + string.Format("F_DOCENTETE WHERE (DO_Piece = @piece) AND DO_Souche = {0} ", orderSoucheByCarrier != null ? orderSoucheByCarrier.Ord_IdSouche - 1 : ConfigSoucheParsed - 1) +
-                                                             (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? " AND (cbModification >= '" + CreatedThreshold.ToString("dd/MM/yyyy") + "' OR DO_Date >= '" + CreatedThreshold.ToString("dd/MM/yyyy") + "')" : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
+                                                             (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? " AND (cbModification >= '" + CreatedThreshold.ToString("yyyyMMdd") + "' OR DO_Date >= '" + CreatedThreshold.ToString("yyyyMMdd") + "')" : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
                                 {
                                     Cmd.Parameters.Add("@piece", SqlDbType.VarChar).Value = DoPieceExist.DO_Piece ?? string.Empty;
 
@@ -535,7 +535,7 @@ namespace ZALTALOR.Model.Sage
 
 
                                     using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + "F_DOCENTETE WHERE (DO_Piece = @piece) " +
-                                                                 (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? " AND (cbModification >= '" + CreatedThreshold.ToString("dd/MM/yyyy") + "' OR DO_Date >= '" + CreatedThreshold.ToString("dd/MM/yyyy") + "')" : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
+                                                                 (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? " AND (cbModification >= '" + CreatedThreshold.ToString("yyyyMMdd") + "' OR DO_Date >= '" + CreatedThreshold.ToString("yyyyMMdd") + "')" : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
                                     {
                                         Cmd.Parameters.Add("@piece", SqlDbType.VarChar).Value = DoPieceExist.DO_Piece ?? string.Empty;
 
@@ -724,7 +724,7 @@ namespace ZALTALOR.Model.Sage
                             OpenConnSage.Open();
 
                             using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + string.Format("F_DOCENTETE WHERE DO_Piece = @piece AND Do_Souche = {0} ", orderSoucheByCarrier != null ? orderSoucheByCarrier.Ord_IdSouche - 1 : ConfigSoucheParsed - 1) +
-                                                         (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0}' OR DO_Date >= '{1}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
+                                                         (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0:s}' OR DO_Date >= '{1:s}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
                             {
                                 Cmd.Parameters.Add("@piece", SqlDbType.VarChar).Value = DoPieceExist.DO_Piece ?? string.Empty;
 
@@ -745,7 +745,7 @@ namespace ZALTALOR.Model.Sage
                             // in the first query.
                             if (entete == null)
                             {
-                                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + "F_DOCENTETE WHERE DO_Piece = @piece " + (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0}' OR DO_Date >= '{1}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
+                                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + "F_DOCENTETE WHERE DO_Piece = @piece " + (TypeDocument == null ? "" : string.Format(" AND DO_Type = {0}", TypeDocument) + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0:s}' OR DO_Date >= '{1:s}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "")) + " ORDER BY cbMarq DESC", OpenConnSage))
                                 {
                                     Cmd.Parameters.Add("@piece", SqlDbType.VarChar).Value = DoPieceExist.DO_Piece ?? string.Empty;
 
@@ -786,7 +786,7 @@ namespace ZALTALOR.Model.Sage
             {
                 OpenConnSage.Open();
 
-                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + "F_DOCENTETE WHERE DO_NoWeb = @noweb " + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0}' OR DO_Date >= '{1}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "") + " ORDER BY cbMarq DESC", OpenConnSage))
+                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT " + FIELDS + " FROM " + Global.prefixtableSage + "F_DOCENTETE WHERE DO_NoWeb = @noweb " + (Global.GetConfig().ConfigCommandeFiltreDate != null ? string.Format("AND (cbModification >= '{0:s}' OR DO_Date >= '{1:s}')", Global.GetConfig().ConfigCommandeFiltreDate, Global.GetConfig().ConfigCommandeFiltreDate) : "") + " ORDER BY cbMarq DESC", OpenConnSage))
                 {
                     Cmd.Parameters.Add("@noweb", SqlDbType.VarChar).Value = DO_NoWeb ?? string.Empty;
 
