@@ -10,8 +10,8 @@ namespace ZALTALOR.Core
 		{
 			try
 			{
-				string text = F_DOCENTETE.FileNamePdf(Piece, DO_Type);
-				bool flag = !string.IsNullOrEmpty(text);
+				string pdfPath = F_DOCENTETE.FileNamePdf(Piece, DO_Type);
+				bool flag = !string.IsNullOrEmpty(pdfPath);
 				if (flag)
 				{
 					// Archiving needs the setting on and the root folder present; the source PDF
@@ -19,29 +19,29 @@ namespace ZALTALOR.Core
 					bool flag2 = Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFActive && Directory.Exists(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder);
 					if (flag2)
 					{
-						string text2 = null;
+						string archivePath = null;
 						// Without a customer number no target path is built, so nothing is copied.
 						bool flag3 = !string.IsNullOrWhiteSpace(CT_Num);
 						if (flag3)
 						{
-							text2 = Path.Combine(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder, CT_Num);
-							bool flag4 = !Directory.Exists(text2);
+							archivePath = Path.Combine(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder, CT_Num);
+							bool flag4 = !Directory.Exists(archivePath);
 							if (flag4)
 							{
-								Directory.CreateDirectory(text2);
+								Directory.CreateDirectory(archivePath);
 							}
-							text2 = Path.Combine(text2, "Invoice");
-							Directory.CreateDirectory(text2);
-							text2 = Path.Combine(text2, Piece.DO_Piece + ".pdf");
+							archivePath = Path.Combine(archivePath, "Invoice");
+							Directory.CreateDirectory(archivePath);
+							archivePath = Path.Combine(archivePath, Piece.DO_Piece + ".pdf");
 						}
-						bool flag5 = text2 != null;
+						bool flag5 = archivePath != null;
 						if (flag5)
 						{
 							// Overwrites an earlier archived copy of the same piece.
-							File.Copy(text, text2, true);
+							File.Copy(pdfPath, archivePath, true);
 						}
 					}
-					return text;
+					return pdfPath;
 				}
 				return null;
 			}
