@@ -1626,21 +1626,21 @@ namespace ZALTALOR.Model.Sage
             {
                 sqlConnSage.Open();
 
-                string test = null;
+                string currentText = null;
                 using (var command = Global.CreateCommandWithTimeout($"SELECT {ColumnName(InformationLibre)} FROM {Global.prefixtableSage}F_ARTICLE WHERE cbMarq = {cbMarq}", sqlConnSage))
                 {
                     using (var reader = command.ExecuteReader())
                     {
                         if (reader.Read())
                         {
-                            test = reader[InformationLibre] as string;
+                            currentText = reader[InformationLibre] as string;
                         }
                     }
                 }
 
                 // The update runs only when the column already holds non-empty text. An empty
                 // value, or no article with this cbMarq, leaves the table as it is.
-                if (!string.IsNullOrEmpty(test))
+                if (!string.IsNullOrEmpty(currentText))
                 {
                     // The value is placed inside the SQL text through Global.EscapeSqlString, and
                     // the column name through ColumnName.

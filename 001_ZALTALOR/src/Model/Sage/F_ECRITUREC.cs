@@ -182,16 +182,16 @@ namespace ZALTALOR.Model.Sage
                 if (!string.IsNullOrEmpty(backup.EC_Piece))
                 {
                     // A fully numeric piece is incremented, e.g. "125" gives "126".
-                    if (Int32.TryParse(backup.EC_Piece, out Int32 xxx))
-                        return (xxx + 1).ToString();
+                    if (Int32.TryParse(backup.EC_Piece, out Int32 number))
+                        return (number + 1).ToString();
 
                     // Otherwise the trailing digits are bumped with carry, e.g. "FA0127" gives "FA0128"
                     // and "FA0129" gives "FA0130".
                     int start = backup.EC_Piece.Length;
                     while (start > 0 && backup.EC_Piece[start - 1] >= '0' && backup.EC_Piece[start - 1] <= '9')
                         start--;
-                    if (start < backup.EC_Piece.Length && Int64.TryParse(backup.EC_Piece.Substring(start), out Int64 yyy))
-                        return backup.EC_Piece.Substring(0, start) + (yyy + 1).ToString().PadLeft(backup.EC_Piece.Length - start, '0');
+                    if (start < backup.EC_Piece.Length && Int64.TryParse(backup.EC_Piece.Substring(start), out Int64 trailingNumber))
+                        return backup.EC_Piece.Substring(0, start) + (trailingNumber + 1).ToString().PadLeft(backup.EC_Piece.Length - start, '0');
 
                     // A piece ending in a non-digit is returned unchanged.
                     return backup.EC_Piece;
