@@ -410,13 +410,13 @@ namespace ZALTALOR.Core.Sync
                             // becomes "a01" and 12 becomes "a12".
                             CategorieTarifaire = "a";
 
-                            int num = Convert.ToInt32(ConfigArticleCatTarif.Con_Value);
-                            if (num < 10)
+                            int categoryNumber = Convert.ToInt32(ConfigArticleCatTarif.Con_Value);
+                            if (categoryNumber < 10)
                             {
                                 CategorieTarifaire += "0";
                             }
 
-                            CategorieTarifaire += num.ToString();
+                            CategorieTarifaire += categoryNumber.ToString();
                         }
                     }
                 }

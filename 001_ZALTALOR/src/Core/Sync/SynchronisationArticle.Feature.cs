@@ -139,15 +139,15 @@ namespace ZALTALOR.Core.Sync
                                         listValueSplitConverted.Add(sTemp);
                                     }
 
-                                    foreach (string sT in listValueSplitConverted)
+                                    foreach (string valuePart in listValueSplitConverted)
                                     {
                                         featureValueExist = featureValueLangExist = false; PsFeatureValue = new PsFeatureValue(); PsFeatureValueLang = new PsFeatureValueLang(); PsFeatureProduct = new PsFeatureProduct();
                                         // A value with the same text, language, feature and mode
                                         // is reused instead of created, so articles sharing a text
                                         // share one feature value.
-                                        if (PsFeatureValueLangRepository.ExistFeatureValueLang(sT, Global.Lang, psFeature.IDFeature, carac.Inf_Mode))
+                                        if (PsFeatureValueLangRepository.ExistFeatureValueLang(valuePart, Global.Lang, psFeature.IDFeature, carac.Inf_Mode))
                                         {
-                                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(sT, Global.Lang, psFeature.IDFeature, carac.Inf_Mode);
+                                            PsFeatureValueLang = PsFeatureValueLangRepository.ReadFeatureValueLang(valuePart, Global.Lang, psFeature.IDFeature, carac.Inf_Mode);
                                             featureValueLangExist = true;
                                             PsFeatureValue = PsFeatureValueRepository.ReadFeatureValue(PsFeatureValueLang.IDFeatureValue);
                                             featureValueExist = true;
@@ -169,7 +169,7 @@ namespace ZALTALOR.Core.Sync
                                         //PsFeatureArticleValueLang
                                         PsFeatureValueLang.IDLang = Global.Lang;
                                         PsFeatureValueLang.IDFeatureValue = PsFeatureValue.IDFeatureValue;
-                                        PsFeatureValueLang.Value = sT;
+                                        PsFeatureValueLang.Value = valuePart;
 
                                         if (featureValueLangExist)
                                         {
@@ -194,7 +194,7 @@ namespace ZALTALOR.Core.Sync
                                                     {
                                                         IDLang = psLang.IDLang,
                                                         IDFeatureValue = PsFeatureValue.IDFeatureValue,
-                                                        Value = sT,
+                                                        Value = valuePart,
                                                     });
                                                 }
                                             }

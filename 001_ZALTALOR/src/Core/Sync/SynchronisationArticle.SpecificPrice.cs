@@ -68,9 +68,9 @@ namespace ZALTALOR.Core.Sync
                     //Controle impact HT/TTC par déclinaison : dictionnaire ID_product_attribute -> impact HT, lu AVANT
                     //tout calcul specifiques pour eviter qu'une valeur deja mutee par l'effondrement ne soit relue.
                     Dictionary<uint, decimal> impactParDeclinaison = new Dictionary<uint, decimal>();
-                    foreach (var tmp2 in new PsProductAttributeRepository().List(Product.IdProduct))
+                    foreach (var productAttribute in new PsProductAttributeRepository().List(Product.IdProduct))
                     {
-                        impactParDeclinaison[tmp2.IDProductAttribute] = tmp2.Price;
+                        impactParDeclinaison[productAttribute.IDProductAttribute] = productAttribute.Price;
                     }
                     specificPriceContext = new SpecificPriceContext { Owner = this, F_ARTICLE = F_ARTICLE, Article = Article, CompositionArticle = CompositionArticle, Product = Product, inter = inter, PsSpecificPriceRepository = PsSpecificPriceRepository, impactParDeclinaison = impactParDeclinaison };
 

@@ -610,9 +610,9 @@ namespace ZALTALOR.Core.Sync
                                         {
                                             // The type key is "a" followed by the category on two
                                             // digits. For example, category 3 gives "a03".
-                                            string str2 = "a" + cpt.ToString("00");
+                                            string categoryCode = "a" + cpt.ToString("00");
 
-                                            l = F_FAMTARIFQTE.ListReferenceCategorieType(Fam.FA_CodeFamille, str2)
+                                            l = F_FAMTARIFQTE.ListReferenceCategorieType(Fam.FA_CodeFamille, categoryCode)
                                                             .OrderBy(r => r.FQ_BorneSup)
                                                             .ToList();
 

@@ -263,11 +263,11 @@ namespace ZALTALOR.Core.Sync
                 // Any positive reduction is forced to percentage, whatever type it came with.
                 if (psPrice.Reduction > decimal.Zero && psPrice.ReductionType != "percentage")
                     psPrice.ReductionType = "percentage";
-                decimal num = BasePrice(psPrice.IDProductAttribute);
-                bool flag = SynchronisationArticle.PricesEqual(psPrice.Price, num);
+                decimal basePrice = BasePrice(psPrice.IDProductAttribute);
+                bool isBasePrice = SynchronisationArticle.PricesEqual(psPrice.Price, basePrice);
                 // With this setting on, a rule at the base price with a non-negative percentage
                 // reduction gets price -1 and ReductionTax 1.
-                if (SynchronisationArticle.ArticleSpecificPriceLetBasePriceRule && flag && psPrice.Reduction >= decimal.Zero && psPrice.ReductionType == "percentage")
+                if (SynchronisationArticle.ArticleSpecificPriceLetBasePriceRule && isBasePrice && psPrice.Reduction >= decimal.Zero && psPrice.ReductionType == "percentage")
                 {
                     psPrice.Price = decimal.MinusOne;
                     psPrice.ReductionTax = 1;

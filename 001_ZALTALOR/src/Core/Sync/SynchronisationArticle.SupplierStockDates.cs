@@ -53,9 +53,9 @@ namespace ZALTALOR.Core.Sync
                     }
                     else
                     {
-                        var PsProductSuppliertemp = PsProductSupplier.ReadProductSupplier(Product.IdProduct, (uint)Supplier.Pre_Id);
-                        PsProductSuppliertemp.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
-                        PsProductSupplier.Save(PsProductSuppliertemp);
+                        var productSupplier = PsProductSupplier.ReadProductSupplier(Product.IdProduct, (uint)Supplier.Pre_Id);
+                        productSupplier.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
+                        PsProductSupplier.Save(productSupplier);
                     }
 
                     // Mise à jour du fournisseur par défaut
@@ -175,10 +175,10 @@ namespace ZALTALOR.Core.Sync
                     }
                     else
                     {
-                        var PsProductSuppliertemp = PsProductSupplier.ReadProductAttributeSupplier(
+                        var productSupplier = PsProductSupplier.ReadProductAttributeSupplier(
                             Product.IdProduct, (uint)Supplier.Pre_Id, (uint)PsProductAttributeComposition.IDProductAttribute);
-                        PsProductSuppliertemp.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
-                        PsProductSupplier.Save(PsProductSuppliertemp);
+                        productSupplier.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
+                        PsProductSupplier.Save(productSupplier);
                     }
 
                     // Mise à jour du fournisseur par défaut
