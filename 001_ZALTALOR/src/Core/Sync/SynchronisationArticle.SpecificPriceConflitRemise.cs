@@ -112,7 +112,7 @@ namespace ZALTALOR.Core.Sync {
                 inter = DateTime.UtcNow;
             }
 
-            SpecificPriceList specificPriceList2 = new SpecificPriceList() {
+            SpecificPriceList result = new SpecificPriceList() {
                 prixSpecifiqueGroupes = prixSpecifiqueGroupes,
                 prixSpecifiqueClients = prixSpecifiqueClients,
                 rateExceptionClients = rateExceptionClients,
@@ -124,7 +124,7 @@ namespace ZALTALOR.Core.Sync {
                     offDiscountCategoryArticle = offDiscountCategoryArticle,
                     offDiscountCategoryFamille = offDiscountCategoryFamille
             };
-            return specificPriceList2;
+            return result;
         }
 
         /// <summary>
