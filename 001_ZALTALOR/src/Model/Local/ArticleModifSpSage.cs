@@ -207,9 +207,9 @@ namespace ZALTALOR.Model.Local
 			var result = new List<synchroArticle>();
 			// Item1 AR_REF, Item2 FA_CODEFAMILLE, Item3 PRICE, Item4 STOCK. Strings are trimmed of
 			// nchar padding, and a NULL price or stock is read as 0.
-			var lst2 = new List<Tuple<string, string, int, int>>();
+			var modifRows = new List<Tuple<string, string, int, int>>();
 			// Item1 Art_Id, Item2 Sag_ID (matched against Sage cbMarq), Item3 Art_Ref.
-			var lst4 = new List<Tuple<int, int, string>>();
+			var syncedArticles = new List<Tuple<int, int, string>>();
 
 			using (SqlConnection cnn = new SqlConnection(global::ZALTALOR.Properties.Settings.Default.ZALTALORConnectionString))
 			{
@@ -220,7 +220,7 @@ namespace ZALTALOR.Model.Local
 				{
 					while (r.Read())
 					{
-						lst2.Add(Tuple.Create(
+						modifRows.Add(Tuple.Create(
 							r.IsDBNull(0) ? (string)null : r.GetString(0).TrimEnd(),
 							r.IsDBNull(1) ? (string)null : r.GetString(1).TrimEnd(),
 							r.IsDBNull(2) ? 0 : Convert.ToInt32(r[2]),
@@ -234,14 +234,14 @@ namespace ZALTALOR.Model.Local
 				{
 					while (r.Read())
 					{
-						lst4.Add(Tuple.Create(Convert.ToInt32(r[0]), Convert.ToInt32(r[1]), r.IsDBNull(2) ? (string)null : r.GetString(2).TrimEnd()));
+						syncedArticles.Add(Tuple.Create(Convert.ToInt32(r[0]), Convert.ToInt32(r[1]), r.IsDBNull(2) ? (string)null : r.GetString(2).TrimEnd()));
 					}
 				}
 			}
 
 			// With no override or no synchronised article nothing can match, so Sage is never
 			// queried.
-			if (lst2.Count == 0 || lst4.Count == 0)
+			if (modifRows.Count == 0 || syncedArticles.Count == 0)
 				return result;
 
 			var sage_cbMarq = new Dictionary<int, Tuple<string, string>>();
@@ -281,7 +281,7 @@ namespace ZALTALOR.Model.Local
 			// Family codes known to Sage and references listed in ArticleModifSpSage:
 			var familleSet = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			var refSet = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-			foreach (var row in lst2)
+			foreach (var row in modifRows)
 			{
 				// A family override only counts when Sage knows the family, which mirrors the
 				// F_FAMILLE subquery of the joined query.
@@ -292,7 +292,7 @@ namespace ZALTALOR.Model.Local
 			}
 
 			var emitted = new HashSet<string>();
-			foreach (var lsIDs in lst4)
+			foreach (var lsIDs in syncedArticles)
 			{
 				// An empty selection means every synchronised article is kept.
 				if (ListIdSelected.Count > 0 && !ListIdSelected.Contains(lsIDs.Item1))
@@ -302,8 +302,8 @@ namespace ZALTALOR.Model.Local
 					continue;  // article no longer in Sage
 
 				// Every override is tested against every synchronised article, so the cost grows
-				// as lst4 × lst2.
-				foreach (var row in lst2)
+				// as syncedArticles × modifRows.
+				foreach (var row in modifRows)
 				{
 					bool famApplies = sageRow.Item2 != null && row.Item2 != null
 						&& string.Equals(sageRow.Item2, row.Item2, StringComparison.OrdinalIgnoreCase)
