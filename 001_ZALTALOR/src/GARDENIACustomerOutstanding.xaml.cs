@@ -38,9 +38,9 @@ namespace ZALTALOR
             if (ListCustomer == null)
             {
                 Config config = Config.ReadName(Global.ConfigClientCompteCentralisateur);
-                // tmp stays 0 when the setting is missing or not a number.
-                int tmp = 0; if (config != null) { int.TryParse(config.Con_Value, out tmp); }
-                ListCustomer = Customer.ListSansCentralisateur(tmp);
+                // centralisateurId stays 0 when the setting is missing or not a number.
+                int centralisateurId = 0; if (config != null) { int.TryParse(config.Con_Value, out centralisateurId); }
+                ListCustomer = Customer.ListSansCentralisateur(centralisateurId);
             }
             ListCount = ListCustomer.Count;
 
@@ -67,7 +67,7 @@ namespace ZALTALOR
             object customerLock = elementLocks.GetOrAdd(Customer.Pre_Id, _ => new object());
             try
             {
-                Core.Module.GARDENIACustomerOutstanding gardeNia = new Core.Module.GARDENIACustomerOutstanding
+                Core.Module.GARDENIACustomerOutstanding customerOutstanding = new Core.Module.GARDENIACustomerOutstanding
                 {
                     DebutExo = DebutExo,
                     FinExo = FinExo,
@@ -78,7 +78,7 @@ namespace ZALTALOR
                 List<string> Detail;
                 lock (customerLock)
                 {
-                    gardeNia.Exec(Customer, out Detail);
+                    customerOutstanding.Exec(Customer, out Detail);
                 }
                 // "[-]" separates one customer's detail block from the next in the shared log; the
                 // list is locked because worker threads append to it.
