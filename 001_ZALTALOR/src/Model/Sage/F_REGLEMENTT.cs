@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ZALTALOR.Model.Sage
 {
     /// <summary>
-    /// Payment-term rows for a customer account. One CT_Num can own several rows, so ListCLient
+    /// Payment-term rows for a customer account. One CT_Num can own several rows, so ListClient
     /// returns a list.
     /// </summary>
     public class F_REGLEMENTT
@@ -30,7 +30,7 @@ namespace ZALTALOR.Model.Sage
         public int cbMarq { get; set; }
 
         // Main read methods
-        public static List<F_REGLEMENTT> ListCLient(string CT_Num)
+        public static List<F_REGLEMENTT> ListClient(string CT_Num)
         {
             List<F_REGLEMENTT> toReturn = new List<F_REGLEMENTT>();
             using (var connection = new System.Data.SqlClient.SqlConnection(ZALTALOR.Properties.Settings.Default.SAGEConnectionString))
