@@ -21,17 +21,17 @@ namespace ZALTALOR.Model.Sage
 
 
         /// <summary>
-        /// The string argument is sent as a parameter for ES_Intitule, and the short is written
-        /// into the SQL for N_Statistique. Returns the first matching row, or null.
+        /// ES_Intitule, the label, is sent as a parameter, and N_Statistique, the statistic
+        /// index, is written into the SQL. Returns the first matching row, or null.
         /// </summary>
-        public static F_ENUMSTAT ReadEnumere(string N_Statistique, short ES_Intitule)
+        public static F_ENUMSTAT ReadEnumere(string ES_Intitule, short N_Statistique)
         {
             using (SqlConnection cn = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
             {
                 cn.Open();
-                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Core.Global.prefixtableSage + string.Format("F_ENUMSTAT WHERE N_Statistique = {0} AND ES_Intitule = @ES_Intitule", ES_Intitule), cn, 60))
+                using (SqlCommand cm = Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Core.Global.prefixtableSage + string.Format("F_ENUMSTAT WHERE N_Statistique = {0} AND ES_Intitule = @ES_Intitule", N_Statistique), cn, 60))
                 {
-                    cm.Parameters.AddWithValue("@ES_Intitule", (object)N_Statistique ?? string.Empty);
+                    cm.Parameters.AddWithValue("@ES_Intitule", (object)ES_Intitule ?? string.Empty);
                     using (SqlDataReader dr = cm.ExecuteReader())
                     {
                         if (dr.Read())
