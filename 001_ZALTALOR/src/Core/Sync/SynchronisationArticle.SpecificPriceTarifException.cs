@@ -8,8 +8,6 @@ using Renci.SshNet;
 using ZALTALOR.Core.Parametres;
 using ZALTALOR.Model;
 using ZALTALOR.Core.Sync;
-using TVA = ZALTALOR.Model.Sage.F_TAXE;
-using TAXES = ZALTALOR.Model.Prestashop.PsTax;
 
 namespace ZALTALOR.Core.Sync
 {

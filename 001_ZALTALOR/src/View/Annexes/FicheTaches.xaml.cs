@@ -1,5 +1,4 @@
 using System;
-using newtonsoft = Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
