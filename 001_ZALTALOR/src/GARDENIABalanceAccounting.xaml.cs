@@ -115,11 +115,11 @@ namespace ZALTALOR
                               DateTerm = ((DateTime)F_ECRITUREC.EC_Echeance != new DateTime(1753, 1, 1)
                                   ? (DateTime)F_ECRITUREC.EC_Echeance
                                   : new DateTime(1753, 1, 1)),
-                              CreditAmount = (F_ECRITUREC.EC_Sens == (short)1
+                              CreditAmount = (F_ECRITUREC.EC_Sens == 1
                               && F_ECRITUREC.EC_Montant != null
                                   ? (decimal)F_ECRITUREC.EC_Montant
                                   : 0),
-                              DebitAmount = (F_ECRITUREC.EC_Sens == (short)0
+                              DebitAmount = (F_ECRITUREC.EC_Sens == 0
                               && F_ECRITUREC.EC_Montant != null
                                   ? (decimal)F_ECRITUREC.EC_Montant
                                   : 0),

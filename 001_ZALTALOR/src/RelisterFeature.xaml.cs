@@ -23,9 +23,9 @@ namespace ZALTALOR
         {
             this.InitializeComponent();
             this.worker.WorkerReportsProgress = true;
-            this.LabelInformation.Content = (object)"Initialisation...";
+            this.LabelInformation.Content = "Initialisation...";
             Log.WriteLog("Début du relistage des valeurs des caractéristiques des articles dans la base Zaltalor...", false);
-            this.worker.DoWork += (DoWorkEventHandler)((s, args) =>
+            this.worker.DoWork += (s, args) =>
             {
                 PsFeatureValueRepository featureValueRepository = new PsFeatureValueRepository();
                 // Only 0 is reported, so the bar stays at 0 % until the window closes.
@@ -84,19 +84,19 @@ namespace ZALTALOR
                         }
                     }
                 }
-            });
-            this.worker.ProgressChanged += (ProgressChangedEventHandler)((s, args) =>
+            };
+            this.worker.ProgressChanged += (s, args) =>
             {
                 // Negative values never move the bar.
                 if (args.ProgressPercentage >= 0)
                 {
-                    this.ProgressBarClient.Value = (double)args.ProgressPercentage;
-                    this.LabelInformation.Content = (object)("Informations : " + args.ProgressPercentage.ToString() + " %");
+                    this.ProgressBarClient.Value = args.ProgressPercentage;
+                    this.LabelInformation.Content = "Informations : " + args.ProgressPercentage.ToString() + " %";
                 }
                 else if (args.ProgressPercentage == -42)
-                    this.LabelInformation.Content = (object)"Ouverture connexion ODBC Sage...";
-            });
-            this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
+                    this.LabelInformation.Content = "Ouverture connexion ODBC Sage...";
+            };
+            this.worker.RunWorkerCompleted += (s, args) =>
             {
                 // This runs however DoWork ended. args.Error is read, so an exception is logged
                 // and shown instead of the end message.
@@ -108,7 +108,7 @@ namespace ZALTALOR
                 else
                     Log.WriteLog("Fin du relistage des articles dans la base Zaltalor.", false);
                 this.Close();
-            });
+            };
             this.worker.RunWorkerAsync();
         }
     }

@@ -24,9 +24,9 @@ namespace ZALTALOR
             // Created on the UI thread and used from the worker thread.
             PsProductRepository PsProductRepository = new PsProductRepository();
             this.worker.WorkerReportsProgress = true;
-            this.LabelInformation.Content = (object)"Initialisation...";
+            this.LabelInformation.Content = "Initialisation...";
             Log.WriteLog("Début de la suppression des articles non liées dans Zaltalor...", false);
-            this.worker.DoWork += (DoWorkEventHandler)((s, args) =>
+            this.worker.DoWork += (s, args) =>
             {
                 // Only 0 is reported, so the bar does not follow the loop.
                 this.worker.ReportProgress(0);
@@ -115,18 +115,18 @@ namespace ZALTALOR
                     else
                         Log.WriteLog("Article Zaltalor : " + ArticleId + " référence " + ArticleRef + " : erreur suppression.", false);
                 }
-            });
-            this.worker.ProgressChanged += (ProgressChangedEventHandler)((s, args) =>
+            };
+            this.worker.ProgressChanged += (s, args) =>
             {
                 if (args.ProgressPercentage >= 0)
                 {
-                    this.ProgressBarClient.Value = (double)args.ProgressPercentage;
-                    this.LabelInformation.Content = (object)("Informations : " + args.ProgressPercentage.ToString() + " %");
+                    this.ProgressBarClient.Value = args.ProgressPercentage;
+                    this.LabelInformation.Content = "Informations : " + args.ProgressPercentage.ToString() + " %";
                 }
                 else if (args.ProgressPercentage == -42)
-                    this.LabelInformation.Content = (object)"Ouverture connexion ODBC Sage...";
-            });
-            this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
+                    this.LabelInformation.Content = "Ouverture connexion ODBC Sage...";
+            };
+            this.worker.RunWorkerCompleted += (s, args) =>
             {
                 if (args.Error != null)
                 {
@@ -137,7 +137,7 @@ namespace ZALTALOR
                 else
                     Log.WriteLog("Fin de la suppression des articles non liées dans la base Zaltalor.", false);
                 this.Close();
-            });
+            };
             this.worker.RunWorkerAsync();
         }
 

@@ -20,9 +20,9 @@ namespace ZALTALOR
         {
             this.InitializeComponent();
             this.worker.WorkerReportsProgress = true;
-            this.LabelInformation.Content = (object)"Initialisation...";
+            this.LabelInformation.Content = "Initialisation...";
             Log.WriteLog("Suppression des valeurs des caractéristiques superflus dans Prestashop...", false);
-            this.worker.DoWork += (DoWorkEventHandler)((s, args) =>
+            this.worker.DoWork += (s, args) =>
             {
                 PsFeatureRepository psFeatureRepository = new PsFeatureRepository();
                 PsFeatureValueRepository featureValueRepository = new PsFeatureValueRepository();
@@ -49,25 +49,25 @@ namespace ZALTALOR
                     // 300 / 8 = 37.
                     this.worker.ReportProgress(allFeatures.Count > 0 ? CurrentCount * 100 / allFeatures.Count : 100);
                 }
-            });
-            this.worker.ProgressChanged += (ProgressChangedEventHandler)((s, args) =>
+            };
+            this.worker.ProgressChanged += (s, args) =>
             {
                 if (args.ProgressPercentage >= 0)
                 {
-                    this.ProgressBarClient.Value = (double)args.ProgressPercentage;
-                    this.LabelInformation.Content = (object)("Informations : " + args.ProgressPercentage.ToString() + " %");
+                    this.ProgressBarClient.Value = args.ProgressPercentage;
+                    this.LabelInformation.Content = "Informations : " + args.ProgressPercentage.ToString() + " %";
                 }
                 else if (args.ProgressPercentage == -42)
-                    this.LabelInformation.Content = (object)"Ouverture connexion ODBC Sage...";
-            });
-            this.worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)((s, args) =>
+                    this.LabelInformation.Content = "Ouverture connexion ODBC Sage...";
+            };
+            this.worker.RunWorkerCompleted += (s, args) =>
             {
                 if (args.Error != null)
                     Log.WriteLog("Erreur lors du nettoyage des valeurs des caractéristiques Prestashop : " + args.Error.ToString(), false);
                 else
                     Log.WriteLog("Fin du nettoyage des valeurs des caractéristiques Prestashop.", false);
                 this.Close();
-            });
+            };
             this.worker.RunWorkerAsync();
         }
     }
