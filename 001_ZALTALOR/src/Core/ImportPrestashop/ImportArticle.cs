@@ -107,7 +107,7 @@ namespace ZALTALOR.Core.ImportPrestashop
                 bool linked = AttributeArticle.Pre_Id.HasValue && AttributeArticle.Pre_Id.Value != 0 && Combinations.ContainsKey((uint)AttributeArticle.Pre_Id.Value);
                 if (linked)
                     continue;
-                HashSet<uint> Attributes = new HashSet<uint> { (uint)AttributeArticle.Att_IdFirst };
+                HashSet<uint> Attributes = new HashSet<uint> { AttributeArticle.Att_IdFirst };
                 uint Second = Convert.ToUInt32(AttributeArticle.Att_IdSecond);
                 if (Second != 0)
                     Attributes.Add(Second);
@@ -137,7 +137,7 @@ namespace ZALTALOR.Core.ImportPrestashop
                 bool linked = ConditioningArticle.Pre_Id.HasValue && ConditioningArticle.Pre_Id.Value != 0 && Combinations.ContainsKey((uint)ConditioningArticle.Pre_Id.Value);
                 if (linked)
                     continue;
-                uint Con_Id = (uint)ConditioningArticle.Con_Id;
+                uint Con_Id = ConditioningArticle.Con_Id;
                 PsProductAttribute ProductAttribute = ProductAttributes.FirstOrDefault(pa => Combinations[pa.IDProductAttribute].Count == 1 && Combinations[pa.IDProductAttribute].Contains(Con_Id));
                 if (ProductAttribute != null)
                 {

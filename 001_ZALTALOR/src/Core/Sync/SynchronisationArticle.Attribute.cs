@@ -223,7 +223,7 @@ namespace ZALTALOR.Core.Sync
                     LogStep("après ReadRefEANAttribute");
 
                     //On recupere la declinaison par defaut
-                    toCreate.DefaultOn = attArt.AttArt_Default ? (byte?)1 : null;
+                    toCreate.DefaultOn = attArt.AttArt_Default ? 1 : null;
                     // Clears the default flag on the product's other variants before this one is
                     // saved with DefaultOn = 1, so the shop keeps a single default per product.
                     if (attArt.AttArt_Default)
@@ -350,10 +350,10 @@ namespace ZALTALOR.Core.Sync
 
                     //On ajoute les combinaisons attributs
                     LogStep("avant ExistAttributeProductAttribute #1 (MySQL)");
-                    if (!psProductAttributeCombinationRepository.ExistAttributeProductAttribute((uint)attArt.Att_IdFirst, toCreate.IDProductAttribute))
+                    if (!psProductAttributeCombinationRepository.ExistAttributeProductAttribute(attArt.Att_IdFirst, toCreate.IDProductAttribute))
                     {
                         LogStep("avant Add combinaison #1 (MySQL)");
-                        psProductAttributeCombinationRepository.Add(new PsProductAttributeCombination { IDAttribute = (uint)attArt.Att_IdFirst, IDProductAttribute = toCreate.IDProductAttribute });
+                        psProductAttributeCombinationRepository.Add(new PsProductAttributeCombination { IDAttribute = attArt.Att_IdFirst, IDProductAttribute = toCreate.IDProductAttribute });
                         LogStep("après Add combinaison #1 (MySQL)");
                     }
                     if (attArt.Att_IdSecond != null)

@@ -265,7 +265,7 @@ namespace ZALTALOR.Core.Sync
 
                         ReadWeightConditioning(PsProduct, PsProductAttribute, ConArt.EnumereF_CONDITION);
                         // Non-default packs get null, not 0.
-                        PsProductAttribute.DefaultOn = ConArt.ConArt_Default ? (byte?)1 : null;
+                        PsProductAttribute.DefaultOn = ConArt.ConArt_Default ? 1 : null;
 
                         if (ConArt.ConArt_Default)
                         {
@@ -389,16 +389,16 @@ namespace ZALTALOR.Core.Sync
                         if (ConArt.ConArt_Default)
                         {
                             // Points the product's cached default at this combination.
-                            PsProduct.CacheDefaultAttribute = (uint?)PsProductAttribute.IDProductAttribute;
+                            PsProduct.CacheDefaultAttribute = PsProductAttribute.IDProductAttribute;
                             productRepository.Update(PsProduct);
                         }
                         // ---- Ajout de l'attribut pour le conditionnement si nécessaire ----
-                        if (!productAttributeCombinationRepository.ExistAttributeProductAttribute((uint)ConArt.Con_Id, PsProductAttribute.IDProductAttribute))
+                        if (!productAttributeCombinationRepository.ExistAttributeProductAttribute(ConArt.Con_Id, PsProductAttribute.IDProductAttribute))
                         {
                             productAttributeCombinationRepository.Add(new PsProductAttributeCombination()
                             {
-                                IDAttribute = (uint)ConArt.Con_Id,
-                                IDProductAttribute = (uint)PsProductAttribute.IDProductAttribute
+                                IDAttribute = ConArt.Con_Id,
+                                IDProductAttribute = PsProductAttribute.IDProductAttribute
                             });
                         }
 

@@ -178,15 +178,15 @@ namespace ZALTALOR.Core.Sync
                             ZALTALOR.Model.Prestashop.PsProductAttributeLangRepository ProductAttributeLangRepository = new ZALTALOR.Model.Prestashop.PsProductAttributeLangRepository();
                             foreach (ZALTALOR.Model.Prestashop.PsLang lang in new ZALTALOR.Model.Prestashop.PsLangRepository().ListActive(1, Global.CurrentShop.IdShop))
                             {
-                                if (!ProductAttributeLangRepository.Exist(ProductAttribute.IDProductAttribute, (uint)lang.IDLang))
+                                if (!ProductAttributeLangRepository.Exist(ProductAttribute.IDProductAttribute, lang.IDLang))
                                 {
-                                    ProductAttributeLangRepository.Add(new ZALTALOR.Model.Prestashop.PsProductAttributeLang { IdLang = (uint)lang.IDLang, IdProductAttribute = ProductAttribute.IDProductAttribute, AvailableNow = "", AvailableLater = "" });
+                                    ProductAttributeLangRepository.Add(new ZALTALOR.Model.Prestashop.PsProductAttributeLang { IdLang = lang.IDLang, IdProductAttribute = ProductAttribute.IDProductAttribute, AvailableNow = "", AvailableLater = "" });
                                 }
                             }
                             perfLapComposition.Lap("lecture poids/stock/prix/reference (Sage) selon type de composition");
 
                             // A non-default variant gets null, not 0.
-                            ProductAttribute.DefaultOn = item.ComArt_Default ? (byte?)1 : null;
+                            ProductAttribute.DefaultOn = item.ComArt_Default ? 1 : null;
                             if (item.ComArt_Default)
                                 ProductAttributeRepository.EraseDefault(ProductAttribute.IDProduct, ProductAttribute.IDProductAttribute);
 
@@ -271,9 +271,9 @@ namespace ZALTALOR.Core.Sync
                                 // On ajoute une ligne vide dans product_attribut_lang vu que tous les shops n'ont pas forcément la même langue
                                 foreach (ZALTALOR.Model.Prestashop.PsLang lang in new ZALTALOR.Model.Prestashop.PsLangRepository().ListActive(1, Global.CurrentShop.IdShop))
                                 {
-                                    if (!ProductAttributeLangRepository.Exist(ProductAttribute.IDProductAttribute, (uint)lang.IDLang))
+                                    if (!ProductAttributeLangRepository.Exist(ProductAttribute.IDProductAttribute, lang.IDLang))
                                     {
-                                        ProductAttributeLangRepository.Add(new ZALTALOR.Model.Prestashop.PsProductAttributeLang { IdLang = (uint)lang.IDLang, IdProductAttribute = ProductAttribute.IDProductAttribute, AvailableNow = "", AvailableLater = "" });
+                                        ProductAttributeLangRepository.Add(new ZALTALOR.Model.Prestashop.PsProductAttributeLang { IdLang = lang.IDLang, IdProductAttribute = ProductAttribute.IDProductAttribute, AvailableNow = "", AvailableLater = "" });
                                     }
                                 }
                                 // Pre_Id is what links the composition to the shop combination.
@@ -439,9 +439,9 @@ namespace ZALTALOR.Core.Sync
                     productRepository.Update(Product);
 
                     ZALTALOR.Model.Prestashop.PsProductShopRepository repositoryPS = new ZALTALOR.Model.Prestashop.PsProductShopRepository();
-                    if (repositoryPS.ExistProductShop(Product.IdProduct, (uint)Global.CurrentShop.IdShop))
+                    if (repositoryPS.ExistProductShop(Product.IdProduct, Global.CurrentShop.IdShop))
                     {
-                        ZALTALOR.Model.Prestashop.PsProductShop produitShop = repositoryPS.ReadProductShop(Product.IdProduct, (uint)Global.CurrentShop.IdShop);
+                        ZALTALOR.Model.Prestashop.PsProductShop produitShop = repositoryPS.ReadProductShop(Product.IdProduct, Global.CurrentShop.IdShop);
                         produitShop.Active = Product.Active;
                         repositoryPS.Save(produitShop);
                     }
@@ -455,7 +455,7 @@ namespace ZALTALOR.Core.Sync
                         // A dormant gamme entry decides first. If there is no gamme entry, the
                         // article's own dormant flag decides. A missing article counts as active.
                         bool compoactive = true;
-                        ZALTALOR.Model.Sage.F_ARTENUMREF artenum = item.ComArt_F_ARTENUMREF_SagId.HasValue ? ZALTALOR.Model.Sage.F_ARTENUMREF.Read((int)item.ComArt_F_ARTENUMREF_SagId.Value) : null;
+                        ZALTALOR.Model.Sage.F_ARTENUMREF artenum = item.ComArt_F_ARTENUMREF_SagId.HasValue ? ZALTALOR.Model.Sage.F_ARTENUMREF.Read(item.ComArt_F_ARTENUMREF_SagId.Value) : null;
                         if (artenum != null)
                         {
                             if (artenum.AE_Sommeil == 1)
@@ -492,7 +492,7 @@ namespace ZALTALOR.Core.Sync
                     // the current shop lacks a default. The first attribute is promoted only when
                     // product_attribute itself has none. ExecShopProductAttribute then runs on
                     // every attribute either way.
-                    if (!ProductAttributeRepository.ExistProductAttributeDefault(Product.IdProduct) || !shopRepository.ExistProductAttributeDefault(Product.IdProduct, (uint)Global.CurrentShop.IdShop))
+                    if (!ProductAttributeRepository.ExistProductAttributeDefault(Product.IdProduct) || !shopRepository.ExistProductAttributeDefault(Product.IdProduct, Global.CurrentShop.IdShop))
                     {
                         ZALTALOR.Model.Prestashop.PsProductAttribute productAttribute = ProductAttributeRepository.ReadFirstProduct(Product.IdProduct);
                         if (productAttribute != null && !ProductAttributeRepository.ExistProductAttributeDefault(Product.IdProduct))
@@ -528,9 +528,9 @@ namespace ZALTALOR.Core.Sync
                             Product.Active = 1;
                             productRepository.Update(Product);
                             ZALTALOR.Model.Prestashop.PsProductShopRepository repository = new ZALTALOR.Model.Prestashop.PsProductShopRepository();
-                            if (repository.ExistProductShop(Product.IdProduct, (uint)Global.CurrentShop.IdShop))
+                            if (repository.ExistProductShop(Product.IdProduct, Global.CurrentShop.IdShop))
                             {
-                                ZALTALOR.Model.Prestashop.PsProductShop produitShop = repository.ReadProductShop(Product.IdProduct, (uint)Global.CurrentShop.IdShop);
+                                ZALTALOR.Model.Prestashop.PsProductShop produitShop = repository.ReadProductShop(Product.IdProduct, Global.CurrentShop.IdShop);
                                 produitShop.Active = Product.Active;
                                 repository.Save(produitShop);
                             }

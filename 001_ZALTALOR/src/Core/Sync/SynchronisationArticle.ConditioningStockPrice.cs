@@ -372,7 +372,7 @@ namespace ZALTALOR.Core.Sync
 
                         if (F_ARTCLIENT != null)
                         {
-                            TTC = ((int?)F_ARTCLIENT.AC_PrixTTC == 1);
+                            TTC = (F_ARTCLIENT.AC_PrixTTC == 1);
                         }
 
                         // Category code is "a" plus at least two digits: 3 gives "a03", 12 gives

@@ -602,7 +602,7 @@ namespace ZALTALOR.Core.Sync
                                 // The quantity is truncated to a whole number, so a stock of 0.5
                                 // counts as 0 and that warehouse adds nothing.
                                 qte = (int)(stock.AS_QteSto ?? 0);
-                                pmp = (decimal)(stock.AS_MontSto ?? 0);
+                                pmp = stock.AS_MontSto ?? 0;
                             }
                             if (qte > 0)
                             {

@@ -141,7 +141,7 @@ namespace ZALTALOR.Core.Sync
                                             IDShopGroup = Global.CurrentShop.IdShopGroup,
                                             IDCart = 0,
                                             IDCustomer = (uint)Centrale.Customer.Pre_Id,
-                                            IDProductAttribute = (uint)gk2.PsSpecificPrice.IDProductAttribute,
+                                            IDProductAttribute = gk2.PsSpecificPrice.IDProductAttribute,
                                             IDSpecificPriceRule = 0 // si l'ajout de la règle de réduction est programmée
                                         };
                                         // Keeps the category reduction on the key so that the
@@ -229,7 +229,7 @@ namespace ZALTALOR.Core.Sync
                         // then the tiers. It is a percentage, e.g. 5 means 5 %.
                         decimal rate = Centrale.CentraleAchat == null ? (decimal)Centrale.Tiers.CT_Taux01 : (decimal)Centrale.CentraleAchat.CT_Taux01;
                         ck = new client_key(0, Centrale.Tiers.cbMarq, Centrale.cat_tarif, prestashop_id_customer);
-                        ck.prixFixationDirecteClient = ArtTaritClient?.AC_PrixVen > 0 ? price : (decimal?)null;
+                        ck.prixFixationDirecteClient = ArtTaritClient?.AC_PrixVen > 0 ? price : null;
                         // Net-price clients and net-price categories get no client entry, and
                         // therefore no client discount below.
                         if (!netPriceDiscountClients.Contains(Centrale.Tiers.cbMarq))

@@ -423,7 +423,7 @@ namespace ZALTALOR.Core.Sync
                                             // The next tier starts one unit above this tier's
                                             // bound, expressed in units of enumere.Qte. Example: a
                                             // bound of 25 with Qte 10 gives floor(2.5) + 1 = 3.
-                                            FromQuantity = Convert.ToInt64(Math.Floor(((decimal)TarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
+                                            FromQuantity = Convert.ToInt64(Math.Floor((TarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
                                         }
 
                                     }
@@ -487,7 +487,7 @@ namespace ZALTALOR.Core.Sync
                                         }
                                         if (tarifQte.TQ_BorneSup != null && tarifQte.TQ_BorneSup != 0)
                                         {
-                                            FromQuantity = Convert.ToInt64(Math.Floor(((decimal)tarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
+                                            FromQuantity = Convert.ToInt64(Math.Floor((tarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
                                         }
                                     }
                                 }
@@ -627,7 +627,7 @@ namespace ZALTALOR.Core.Sync
 
                                     if (TarifQte.TQ_BorneSup != null && TarifQte.TQ_BorneSup != 0)
                                     {
-                                        FromQuantity = Convert.ToInt64(Math.Floor(((decimal)TarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
+                                        FromQuantity = Convert.ToInt64(Math.Floor((TarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
                                     }
                                 }
                             }
@@ -664,7 +664,7 @@ namespace ZALTALOR.Core.Sync
 
                                     if (tarifQte.TQ_BorneSup != null && tarifQte.TQ_BorneSup != 0)
                                     {
-                                        FromQuantity = Convert.ToInt64(Math.Floor(((decimal)tarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
+                                        FromQuantity = Convert.ToInt64(Math.Floor((tarifQte.TQ_BorneSup.Value / enumere.Qte) ?? 1)) + 1;
                                     }
                                 }
                             }

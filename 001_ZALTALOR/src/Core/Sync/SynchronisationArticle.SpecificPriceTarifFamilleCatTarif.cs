@@ -363,8 +363,8 @@ namespace ZALTALOR.Core.Sync
                                                 {
                                                     if (!pallier_qte_group_avec_remise_famille.Contains(gk))
                                                     {
-                                                        gk.remise_famillecategorie = (decimal)(remise / 100);
-                                                        gk.PsSpecificPrice.Reduction = (decimal)(remise / 100);
+                                                        gk.remise_famillecategorie = remise / 100;
+                                                        gk.PsSpecificPrice.Reduction = remise / 100;
                                                         pallier_qte_group_avec_remise_famille.Add(gk);
                                                     }
                                                 }
@@ -386,10 +386,10 @@ namespace ZALTALOR.Core.Sync
                                             {
                                                 if (!pallier_qte_group_avec_remise_famille.Contains(gk))
                                                 {
-                                                    gk.remise_famillecategorie = (decimal)(remise / 100);
+                                                    gk.remise_famillecategorie = remise / 100;
 
                                                     if (mode == Parametres.RemiseMode.RemiseCumuleeCatFamille)
-                                                        gk.PsSpecificPrice.Reduction += (decimal)(remise / 100);
+                                                        gk.PsSpecificPrice.Reduction += remise / 100;
                                                     else if (mode == Parametres.RemiseMode.RemiseEnCascadeCatFamille)
                                                     {
                                                         if (gk.PsSpecificPrice.Price != 0)
@@ -422,10 +422,10 @@ namespace ZALTALOR.Core.Sync
                                                 {
                                                     if (!pallier_qte_group_avec_remise_famille.Contains(gk))
                                                     {
-                                                        gk.remise_famillecategorie = (decimal)(remise / 100);
+                                                        gk.remise_famillecategorie = remise / 100;
 
                                                         if (mode == Parametres.RemiseMode.RemiseCumuleeCatFamille)
-                                                            gk.PsSpecificPrice.Reduction += (decimal)(remise / 100);
+                                                            gk.PsSpecificPrice.Reduction += remise / 100;
                                                         else if (mode == Parametres.RemiseMode.RemiseEnCascadeCatFamille)
                                                         {
                                                             if (gk.PsSpecificPrice.Price != 0)

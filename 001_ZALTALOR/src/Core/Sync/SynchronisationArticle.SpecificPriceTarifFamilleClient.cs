@@ -212,7 +212,7 @@ namespace ZALTALOR.Core.Sync
                                                 IDShop = Global.CurrentShop.IdShop,
                                                 IDShopGroup = Global.CurrentShop.IdShopGroup,
                                                 IDCart = 0,
-                                                IDCustomer = (uint)centrale.PsCustomer.id_customer,
+                                                IDCustomer = centrale.PsCustomer.id_customer,
                                                 IDProductAttribute = gk.PsSpecificPrice.IDProductAttribute,
                                                 IDSpecificPriceRule = 0,
                                             };
@@ -251,7 +251,7 @@ namespace ZALTALOR.Core.Sync
                                             // The client-family rate replaces the stored one on
                                             // every line of this customer, as a fraction: 15
                                             // becomes 0.15.
-                                            kv.remise_familleclient = (decimal)clientFamille.FC_Remise.Value / 100;
+                                            kv.remise_familleclient = clientFamille.FC_Remise.Value / 100;
 
                                             // Cumulative modes rebuild the reduction from the
                                             // parts stored on the key. Cascade modes multiply what
@@ -272,7 +272,7 @@ namespace ZALTALOR.Core.Sync
                                                     // cumulative modes would give.
                                                     kv.PsSpecificPrice.Reduction = (100 - kv.PsSpecificPrice.Price *
                                                     (1 - kv.PsSpecificPrice.Reduction) *
-                                                    (1 - (decimal)clientFamille.FC_Remise.Value / 100) *
+                                                    (1 - clientFamille.FC_Remise.Value / 100) *
                                                     100 / kv.PsSpecificPrice.Price) / 100;
                                                 }
                                                 else
@@ -280,7 +280,7 @@ namespace ZALTALOR.Core.Sync
                                                     // Same cascade without the price term, used when the
                                                     // stored price is zero so nothing is divided by it.
                                                     // For example, 0.10 and 20 give 0.28.
-                                                    kv.PsSpecificPrice.Reduction = (100 - (1 - kv.PsSpecificPrice.Reduction) * (1 - (decimal)clientFamille.FC_Remise.Value / 100) * 100) / 100;
+                                                    kv.PsSpecificPrice.Reduction = (100 - (1 - kv.PsSpecificPrice.Reduction) * (1 - clientFamille.FC_Remise.Value / 100) * 100) / 100;
                                                 }
                                             }
                                         }
@@ -382,7 +382,7 @@ namespace ZALTALOR.Core.Sync
                                         IDShop = Global.CurrentShop.IdShop,
                                         IDShopGroup = Global.CurrentShop.IdShopGroup,
                                         IDCart = 0,
-                                        IDCustomer = (uint)centrale.PsCustomer.id_customer,
+                                        IDCustomer = centrale.PsCustomer.id_customer,
                                         IDProductAttribute = 0,
                                         IDSpecificPriceRule = 0,
                                     };
@@ -487,7 +487,7 @@ namespace ZALTALOR.Core.Sync
                                             {
                                                 // FT_Remise is a percentage and is stored as a
                                                 // fraction: 15 becomes 0.15.
-                                                kv.remise_famillecategorie = (decimal)famTarif.FT_Remise.Value / 100;
+                                                kv.remise_famillecategorie = famTarif.FT_Remise.Value / 100;
 
                                                 if (mode == RemiseMode.RemiseCumuleeCatFamille)
                                                 {
@@ -504,7 +504,7 @@ namespace ZALTALOR.Core.Sync
                                                         kv.PsSpecificPrice.Reduction = (100 -
                                                         kv.PsSpecificPrice.Price *
                                                         (1 - kv.PsSpecificPrice.Reduction) *
-                                                        (1 - (decimal)famTarif.FT_Remise.Value / 100) *
+                                                        (1 - famTarif.FT_Remise.Value / 100) *
                                                         100 / kv.PsSpecificPrice.Price) / 100;
                                                     }
                                                     else
@@ -514,7 +514,7 @@ namespace ZALTALOR.Core.Sync
                                                         kv.PsSpecificPrice.Reduction =
                                                             (100 -
                                                             (1 - kv.PsSpecificPrice.Reduction) *
-                                                            (1 - (decimal)famTarif.FT_Remise.Value / 100) * 100) / 100;
+                                                            (1 - famTarif.FT_Remise.Value / 100) * 100) / 100;
                                                     }
                                                 }
                                             }
@@ -631,7 +631,7 @@ namespace ZALTALOR.Core.Sync
                                             for (int index = 0; index < l.Count; index++)
                                             {
                                                 F_FAMTARIFQTE r = l[index];
-                                                remise = (decimal)r.FQ_Remise01REM_Valeur.Value;
+                                                remise = r.FQ_Remise01REM_Valeur.Value;
 
                                                 // Only type 1 (percentage) and type 2 (amount)
                                                 // count. Any other type is treated as no discount
@@ -644,7 +644,7 @@ namespace ZALTALOR.Core.Sync
                                                 // A zero tier right after a discounted one still
                                                 // produces a line, so the discount stops at that
                                                 // quantity instead of carrying on upward.
-                                                if (remise > 0 || (remise == 0 && index > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                                if (remise > 0 || (remise == 0 && index > 0 && l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
                                                 {
                                                     client = new client_key(
                                                     0,
@@ -678,7 +678,7 @@ namespace ZALTALOR.Core.Sync
                                                     if (originalRuleClient != null && !data)
                                                     {
                                                         if (r.FQ_Remise01REM_Type == 2)
-                                                            remise = originalRuleClient.Price != 0 ? (decimal)r.FQ_Remise01REM_Valeur.Value / originalRuleClient.Price * 100 : 0;
+                                                            remise = originalRuleClient.Price != 0 ? r.FQ_Remise01REM_Valeur.Value / originalRuleClient.Price * 100 : 0;
 
                                                         client.PsSpecificPrice = new PsSpecificPrice
                                                         {
@@ -754,14 +754,14 @@ namespace ZALTALOR.Core.Sync
                                             for (int index = 0; index < l.Count; index++)
                                             {
                                                 F_FAMTARIFQTE r = l[index];
-                                                remise = (decimal)r.FQ_Remise01REM_Valeur.Value;
+                                                remise = r.FQ_Remise01REM_Valeur.Value;
 
                                                 if (r.FQ_Remise01REM_Type != 1 && r.FQ_Remise01REM_Type != 2)
                                                 {
                                                     remise = 0;
                                                 }
 
-                                                if (remise > 0 || (remise == 0 && index > 0 && (decimal)l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
+                                                if (remise > 0 || (remise == 0 && index > 0 && l[index - 1].FQ_Remise01REM_Valeur.Value > 0))
                                                 {
                                                     // Starts from zero for each tier, so a tier's
                                                     // discount never includes the previous tier's.
@@ -782,13 +782,13 @@ namespace ZALTALOR.Core.Sync
                                                     {
                                                         // Type 1 is a percentage off the base price: 50 at
                                                         // 10 gives 45. Type 2 subtracts an amount.
-                                                        price_ = price * ((100M - (decimal)r.FQ_Remise01REM_Valeur.Value) / 100M);
-                                                        remise += (decimal)r.FQ_Remise01REM_Valeur.Value;
+                                                        price_ = price * ((100M - r.FQ_Remise01REM_Valeur.Value) / 100M);
+                                                        remise += r.FQ_Remise01REM_Valeur.Value;
                                                     }
                                                     else if (r.FQ_Remise01REM_Type == 2)
                                                     {
-                                                        remise += price != 0 ? (decimal)r.FQ_Remise01REM_Valeur.Value / price * 100 : 0;
-                                                        price_ = price - (decimal)r.FQ_Remise01REM_Valeur.Value;
+                                                        remise += price != 0 ? r.FQ_Remise01REM_Valeur.Value / price * 100 : 0;
+                                                        price_ = price - r.FQ_Remise01REM_Valeur.Value;
                                                     }
 
                                                     if (r.FQ_Remise02REM_Valeur != null && r.FQ_Remise02REM_Valeur > 0)
@@ -797,11 +797,11 @@ namespace ZALTALOR.Core.Sync
 
                                                         if (r.FQ_Remise02REM_Type == 1)
                                                         {
-                                                            price_2 = price_ * ((100 - (decimal)r.FQ_Remise02REM_Valeur.Value) / 100);
+                                                            price_2 = price_ * ((100 - r.FQ_Remise02REM_Valeur.Value) / 100);
                                                         }
                                                         else if (r.FQ_Remise02REM_Type == 2)
                                                         {
-                                                            price_2 = price_ - (decimal)r.FQ_Remise02REM_Valeur.Value;
+                                                            price_2 = price_ - r.FQ_Remise02REM_Valeur.Value;
                                                         }
 
                                                         // The second and third discounts apply to the
@@ -817,11 +817,11 @@ namespace ZALTALOR.Core.Sync
 
                                                             if (r.FQ_Remise03REM_Type == 1)
                                                             {
-                                                                price_3 = price_2 * ((100 - (decimal)r.FQ_Remise03REM_Valeur.Value) / 100);
+                                                                price_3 = price_2 * ((100 - r.FQ_Remise03REM_Valeur.Value) / 100);
                                                             }
                                                             else if (r.FQ_Remise03REM_Type == 2)
                                                             {
-                                                                price_3 = price_2 - (decimal)r.FQ_Remise03REM_Valeur.Value;
+                                                                price_3 = price_2 - r.FQ_Remise03REM_Valeur.Value;
                                                             }
 
                                                             remise = 100 - (price_3 / price) * 100;

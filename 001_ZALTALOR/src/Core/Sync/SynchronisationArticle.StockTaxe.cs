@@ -144,9 +144,9 @@ namespace ZALTALOR.Core.Sync
                                 // nothing is added. Otherwise the pending orders of all depots are
                                 // taken out of the supplement, never below zero: 20 with 8 ordered
                                 // adds 12, and 5 with 8 ordered adds 0.
-                                if (SupplementStock >= (decimal)QuantityCommand)
+                                if (SupplementStock >= QuantityCommand)
                                 {
-                                    SupplementStockCalcul = (int)(SupplementStock - (decimal)QuantityCommand);
+                                    SupplementStockCalcul = (int)(SupplementStock - QuantityCommand);
                                 }
                                 Quantity = Quantity + SupplementStockCalcul;
                             }
@@ -339,9 +339,9 @@ namespace ZALTALOR.Core.Sync
                                 }
 
                                 int SupplementStockCalcul = 0;
-                                if (SupplementStock >= (decimal)QuantityCommand)
+                                if (SupplementStock >= QuantityCommand)
                                 {
-                                    SupplementStockCalcul = (int)(SupplementStock - (decimal)QuantityCommand);
+                                    SupplementStockCalcul = (int)(SupplementStock - QuantityCommand);
                                 }
                                 QuantityContremarque = QuantityContremarque + SupplementStockCalcul;
                             }
@@ -501,9 +501,9 @@ namespace ZALTALOR.Core.Sync
                                 }
 
                                 int SupplementStockCalcul = 0;
-                                if (SupplementStock >= (decimal)QuantityCommand)
+                                if (SupplementStock >= QuantityCommand)
                                 {
-                                    SupplementStockCalcul = (int)(SupplementStock - (decimal)QuantityCommand);
+                                    SupplementStockCalcul = (int)(SupplementStock - QuantityCommand);
                                 }
                                 Quantity = Quantity + SupplementStockCalcul;
                             }

@@ -159,7 +159,7 @@ namespace ZALTALOR.Core.Sync
                     PsProductSupplierRepository PsProductSupplier = new PsProductSupplierRepository();
                     //Le produit peut avoir plusieurs fournisseurs
                     if (!PsProductSupplier.ExistProductAttributeSupplier(Product.IdProduct, (uint)Supplier.Pre_Id,
-                        (uint)PsProductAttributeComposition.IDProductAttribute))
+                        PsProductAttributeComposition.IDProductAttribute))
                     {
                         // A new link is tied to the composition's combination. An existing
                         // link for that combination only gets its reference refreshed.
@@ -176,7 +176,7 @@ namespace ZALTALOR.Core.Sync
                     else
                     {
                         var productSupplier = PsProductSupplier.ReadProductAttributeSupplier(
-                            Product.IdProduct, (uint)Supplier.Pre_Id, (uint)PsProductAttributeComposition.IDProductAttribute);
+                            Product.IdProduct, (uint)Supplier.Pre_Id, PsProductAttributeComposition.IDProductAttribute);
                         productSupplier.ProductSupplierReference = F_ARTFOURNISS.AF_RefFourniss;
                         PsProductSupplier.Save(productSupplier);
                     }
@@ -350,7 +350,7 @@ namespace ZALTALOR.Core.Sync
             this.ReadDateDispo(PsProduct, F_ARTICLE);
             // Only a date after 1 January 1753 is copied to the variant. Anything else, including
             // no date found, clears the variant's date rather than keeping an older one.
-            if (PsProduct.AvailableDate != null && PsProduct.AvailableDate > new DateTime((int)1753, (int)1, (int)1))
+            if (PsProduct.AvailableDate != null && PsProduct.AvailableDate > new DateTime(1753, 1, 1))
             {
                 ProductAttribute.AvailableDate = (DateTime)PsProduct.AvailableDate;
             }

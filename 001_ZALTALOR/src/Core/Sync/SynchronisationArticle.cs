@@ -427,7 +427,7 @@ namespace ZALTALOR.Core.Sync
                     F_ARTICLE = F_ARTICLE.ReadArticle(Article.Sag_Id);
                 }
 
-                Catalog Catalog = Catalog.ReadId((int)(Article.Cat_Id));
+                Catalog Catalog = Catalog.ReadId(Article.Cat_Id);
 
                 // A composition is synchronised as a composition only when it can sync and the
                 // licence option is on. Otherwise it falls through to the standard path whenever

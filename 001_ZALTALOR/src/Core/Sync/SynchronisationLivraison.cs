@@ -140,7 +140,7 @@ namespace ZALTALOR.Core.Sync
                     // The label is capped at 35 characters. The name part gets 32 minus the digit
                     // count of the address id, and " [", the id and "]" add 3 plus that count.
                     // Example: id 12345 leaves 27 characters of name, and 27 + 8 = 35.
-                    int nbCharId = 32 - ((uint)PsAddress.IDAddress).ToString().Length;
+                    int nbCharId = 32 - PsAddress.IDAddress.ToString().Length;
                     conf = Config.ReadName(Global.ConfigClientIntituleAdresse);
                     if (conf?.Con_Value == Global.ConfigClientIntituleAdresseEnum.NomPrenomPrestashop.ToString())
                     {

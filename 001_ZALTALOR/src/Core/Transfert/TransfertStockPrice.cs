@@ -169,7 +169,7 @@ namespace ZALTALOR.Core.Transfert
                         // combinations. The parent price and quantity are therefore reset to 0,
                         // and each composition is pushed as a combination. Without Option2 a
                         // composed article is left untouched.
-                        Product.Price = (decimal)0;
+                        Product.Price = 0;
                         Product.Quantity = 0;
                         DiagStep(61, "avant PsProductRepository.Update (MySQL)");
                         PsProductRepository.Update(Product);

@@ -527,7 +527,7 @@ namespace ZALTALOR.Model.Prestashop
         public bool ExistOrderProduct(uint id_order, uint id_product, uint? id_product_attribute)
         {
            // A null attribute becomes 0, which matches rows stored without an attribute.
-           uint IDAttribute = id_product_attribute.HasValue ? (uint)id_product_attribute.Value : 0;
+           uint IDAttribute = id_product_attribute.HasValue ? id_product_attribute.Value : 0;
         
             using (DataClassesPrestashop x = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
@@ -540,7 +540,7 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         public PsWkSampleCartShop ReadOrderProduct(uint id_order, uint id_product, uint? id_product_attribute)
         {
-             uint IDAttribute = id_product_attribute.HasValue ? (uint)id_product_attribute.Value : 0;
+             uint IDAttribute = id_product_attribute.HasValue ? id_product_attribute.Value : 0;
             using (DataClassesPrestashop x = new DataClassesPrestashop(new MySqlConnection(Properties.Settings.Default.PRESTASHOPConnectionString)))
             {
                 return x.PsWkSampleCartShop.FirstOrDefault(cs => cs.IDProduct == id_product && cs.IdOrder == id_order && cs.IDProductAttribute == IDAttribute);
