@@ -227,8 +227,8 @@ namespace ZALTALOR.Model.Local
             command.Parameters.Add("@Art_Sync", SqlDbType.Bit).Value = Art_Sync;
             command.Parameters.Add("@Art_SyncPrice", SqlDbType.Bit).Value = Art_SyncPrice;
             command.Parameters.Add("@Art_Date", SqlDbType.DateTime).Value = Art_Date;
-            command.Parameters.Add("@Art_DateSyncStock", SqlDbType.DateTime).Value = Art_DateSyncStock == DateTime.MinValue ? DBNull.Value : (object)Art_DateSyncStock;
-            command.Parameters.Add("@Art_DateSyncPrice", SqlDbType.DateTime).Value = Art_DateSyncPrice == DateTime.MinValue ? DBNull.Value : (object)Art_DateSyncPrice;
+            command.Parameters.Add("@Art_DateSyncStock", SqlDbType.DateTime).Value = Art_DateSyncStock == DateTime.MinValue ? DBNull.Value : Art_DateSyncStock;
+            command.Parameters.Add("@Art_DateSyncPrice", SqlDbType.DateTime).Value = Art_DateSyncPrice == DateTime.MinValue ? DBNull.Value : Art_DateSyncPrice;
             command.Parameters.AddWithValue("@Art_RedirectType", (object)Art_RedirectType ?? string.Empty);
             command.Parameters.Add("@Art_RedirectCatalog", SqlDbType.Int).Value = Art_RedirectCatalog;
             command.Parameters.Add("@Art_RedirectProduct", SqlDbType.Int).Value = Art_RedirectProduct;
@@ -359,7 +359,7 @@ namespace ZALTALOR.Model.Local
                 Art_Ref = (string)reader["Art_Ref"],
                 Art_Pack = (bool)reader["Art_Pack"],
                 Art_Ean13 = reader.IsDBNull(reader.GetOrdinal("Art_Ean13")) ? null : (string)reader["Art_Ean13"],
-                Art_Solde = reader.IsDBNull(reader.GetOrdinal("Art_Solde")) ? (bool?)null : (bool)reader["Art_Solde"],
+                Art_Solde = reader.IsDBNull(reader.GetOrdinal("Art_Solde")) ? null : (bool)reader["Art_Solde"],
                 Art_Active = (bool)reader["Art_Active"],
                 Art_Dispo = (bool)reader["Art_Dispo"],
                 Art_AffPrix = (bool)reader["Art_AffPrix"],
@@ -374,7 +374,7 @@ namespace ZALTALOR.Model.Local
                 Art_Manufacturer = (int)reader["Art_Manufacturer"],
                 Art_Supplier = (int)reader["Art_Supplier"],
                 Sag_Id = (int)reader["Sag_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"],
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"],
                 Cat_Id = (int)reader["Cat_Id"],
                 Art_Type = (int)reader["Art_Type"]
             };

@@ -56,7 +56,7 @@ namespace ZALTALOR.Model.Local
                     command.Parameters.AddWithValue("@ColonnePrestashop", Arc_ColonnePrestashop ?? string.Empty);
                     command.Parameters.AddWithValue("@TablePrestashop", Arc_TablePrestashop ?? string.Empty);
                     command.Parameters.AddWithValue("@ChampSage", Arc_ChampSage ?? string.Empty);
-                    command.Parameters.AddWithValue("@TypeValeur", Arc_TypeValeur.HasValue ? (object)Arc_TypeValeur.Value : DBNull.Value);
+                    command.Parameters.AddWithValue("@TypeValeur", Arc_TypeValeur.HasValue ? Arc_TypeValeur.Value : DBNull.Value);
                     command.Parameters.AddWithValue("@ValeurSi", Arc_ValeurSi ?? string.Empty);
                     command.ExecuteNonQuery();
                 }
@@ -385,7 +385,7 @@ namespace ZALTALOR.Model.Local
                 Arc_ColonnePrestashop = reader.IsDBNull(reader.GetOrdinal("Arc_ColonnePrestashop")) ? null : (string)reader["Arc_ColonnePrestashop"],
                 Arc_Id = (int)reader["Arc_Id"],
                 Arc_TablePrestashop = reader.IsDBNull(reader.GetOrdinal("Arc_TablePrestashop")) ? null : (string)reader["Arc_TablePrestashop"],
-                Arc_TypeValeur = reader.IsDBNull(reader.GetOrdinal("Arc_TypeValeur")) ? (byte?)null : (byte)reader["Arc_TypeValeur"],
+                Arc_TypeValeur = reader.IsDBNull(reader.GetOrdinal("Arc_TypeValeur")) ? null : (byte)reader["Arc_TypeValeur"],
                 Arc_ValeurSi = reader.IsDBNull(reader.GetOrdinal("Arc_ValeurSi")) ? null : (string)reader["Arc_ValeurSi"]
             };
         }

@@ -105,7 +105,7 @@ namespace ZALTALOR.Model.Local
                 ImaArt_Position = (int)reader["ImaArt_Position"],
                 ImaArt_Default = (bool)reader["ImaArt_Default"],
                 Art_Id = (int)reader["Art_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"]
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"]
             };
         }
     }

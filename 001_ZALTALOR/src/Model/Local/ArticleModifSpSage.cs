@@ -221,8 +221,8 @@ namespace ZALTALOR.Model.Local
 					while (r.Read())
 					{
 						modifRows.Add(Tuple.Create(
-							r.IsDBNull(0) ? (string)null : r.GetString(0).TrimEnd(),
-							r.IsDBNull(1) ? (string)null : r.GetString(1).TrimEnd(),
+							r.IsDBNull(0) ? null : r.GetString(0).TrimEnd(),
+							r.IsDBNull(1) ? null : r.GetString(1).TrimEnd(),
 							r.IsDBNull(2) ? 0 : Convert.ToInt32(r[2]),
 							r.IsDBNull(3) ? 0 : Convert.ToInt32(r[3])));
 					}
@@ -234,7 +234,7 @@ namespace ZALTALOR.Model.Local
 				{
 					while (r.Read())
 					{
-						syncedArticles.Add(Tuple.Create(Convert.ToInt32(r[0]), Convert.ToInt32(r[1]), r.IsDBNull(2) ? (string)null : r.GetString(2).TrimEnd()));
+						syncedArticles.Add(Tuple.Create(Convert.ToInt32(r[0]), Convert.ToInt32(r[1]), r.IsDBNull(2) ? null : r.GetString(2).TrimEnd()));
 					}
 				}
 			}
@@ -259,8 +259,8 @@ namespace ZALTALOR.Model.Local
 					while (r.Read())
 					{
 						sage_cbMarq[Convert.ToInt32(r[0])] = Tuple.Create(
-							r.IsDBNull(1) ? (string)null : r.GetString(1).TrimEnd(),
-							r.IsDBNull(2) ? (string)null : r.GetString(2).TrimEnd());
+							r.IsDBNull(1) ? null : r.GetString(1).TrimEnd(),
+							r.IsDBNull(2) ? null : r.GetString(2).TrimEnd());
 					}
 				}
 

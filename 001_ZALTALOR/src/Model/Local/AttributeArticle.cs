@@ -121,7 +121,7 @@ namespace ZALTALOR.Model.Local
             command.Parameters.Add("@Sag_Id", SqlDbType.Int).Value = Sag_Id;
             command.Parameters.Add("@Pre_Id", SqlDbType.Int).Value = (object)Pre_Id ?? System.DBNull.Value;
             command.Parameters.Add("@Att_IdFirst", SqlDbType.Int).Value = (int)Att_IdFirst;
-            command.Parameters.Add("@Att_IdSecond", SqlDbType.Int).Value = Att_IdSecond.HasValue ? (object)(int)Att_IdSecond.Value : System.DBNull.Value;
+            command.Parameters.Add("@Att_IdSecond", SqlDbType.Int).Value = Att_IdSecond.HasValue ? (int)Att_IdSecond.Value : System.DBNull.Value;
             command.Parameters.Add("@AttArt_Default", SqlDbType.Bit).Value = AttArt_Default;
             command.Parameters.Add("@AttArt_Sync", SqlDbType.Bit).Value = AttArt_Sync;
         }
@@ -192,9 +192,9 @@ namespace ZALTALOR.Model.Local
                 AttArt_Id = (int)reader["AttArt_Id"],
                 Art_Id = (int)reader["Art_Id"],
                 Sag_Id = (int)reader["Sag_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"],
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"],
                 Att_IdFirst = (uint)(int)reader["Att_IdFirst"],
-                Att_IdSecond = reader.IsDBNull(reader.GetOrdinal("Att_IdSecond")) ? (uint?)null : (uint)(int)reader["Att_IdSecond"],
+                Att_IdSecond = reader.IsDBNull(reader.GetOrdinal("Att_IdSecond")) ? null : (uint)(int)reader["Att_IdSecond"],
                 AttArt_Default = (bool)reader["AttArt_Default"],
                 AttArt_Sync = (bool)reader["AttArt_Sync"]
             };

@@ -474,7 +474,7 @@ namespace ZALTALOR.Model.Local
         {
             return new Carrier
             {
-                Livraison_JoursSup = !reader.IsDBNull(reader.GetOrdinal("Livraison_JoursSup")) ? (int?)reader["Livraison_JoursSup"] : (int?)null,
+                Livraison_JoursSup = !reader.IsDBNull(reader.GetOrdinal("Livraison_JoursSup")) ? (int?)reader["Livraison_JoursSup"] : null,
                 Livraison_Type = (int)reader["Livraison_Type"],
                 Pre_Id = (int)reader["Pre_Id"],
                 Pre_Name = (string)reader["Pre_Name"],

@@ -153,7 +153,7 @@ namespace ZALTALOR.Model.Local
                 Cat_Level = (int)reader["Cat_Level"],
                 Cat_Parent = (int)reader["Cat_Parent"],
                 Sag_Id = (int)reader["Sag_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"]
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"]
             };
         }
         #endregion

@@ -225,13 +225,13 @@ namespace ZALTALOR.Model.Local
                 ComArt_Id = (int)reader["ComArt_Id"],
                 ComArt_ArtId = (int)reader["ComArt_ArtId"],
                 ComArt_F_ARTICLE_SagId = (int)reader["ComArt_F_ARTICLE_SagId"],
-                ComArt_F_ARTENUMREF_SagId = reader.IsDBNull(reader.GetOrdinal("ComArt_F_ARTENUMREF_SagId")) ? (int?)null : (int)reader["ComArt_F_ARTENUMREF_SagId"],
-                ComArt_F_CONDITION_SagId = reader.IsDBNull(reader.GetOrdinal("ComArt_F_CONDITION_SagId")) ? (int?)null : (int)reader["ComArt_F_CONDITION_SagId"],
+                ComArt_F_ARTENUMREF_SagId = reader.IsDBNull(reader.GetOrdinal("ComArt_F_ARTENUMREF_SagId")) ? null : (int)reader["ComArt_F_ARTENUMREF_SagId"],
+                ComArt_F_CONDITION_SagId = reader.IsDBNull(reader.GetOrdinal("ComArt_F_CONDITION_SagId")) ? null : (int)reader["ComArt_F_CONDITION_SagId"],
                 ComArt_Quantity = (int)reader["ComArt_Quantity"],
                 ComArt_Active = (bool)reader["ComArt_Active"],
                 ComArt_Sync = (bool)reader["ComArt_Sync"],
                 ComArt_Default = (bool)reader["ComArt_Default"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"]
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"]
             };
         }
         #endregion

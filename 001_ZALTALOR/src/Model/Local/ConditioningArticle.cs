@@ -178,7 +178,7 @@ namespace ZALTALOR.Model.Local
                 ConArt_Id = (int)reader["ConArt_Id"],
                 Art_Id = (int)reader["Art_Id"],
                 Sag_Id = (int)reader["Sag_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"],
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"],
                 Con_Id = (uint)(int)reader["Con_Id"],
                 ConArt_Default = (bool)reader["ConArt_Default"],
                 ConArt_Sync = (bool)reader["ConArt_Sync"]

@@ -230,14 +230,14 @@ namespace ZALTALOR.Model.Local
             return new CustomerCustomField
             {
                 Cuc_ColonnePrestashop = reader.IsDBNull(reader.GetOrdinal("Cuc_ColonnePrestashop"))
-                    ? (String)null : (String)reader["Cuc_ColonnePrestashop"],
+                    ? null : (String)reader["Cuc_ColonnePrestashop"],
                 Cuc_Id = (int)reader["Cuc_Id"],
                 Cuc_ColonneSage = reader.IsDBNull(reader.GetOrdinal("Cuc_ColonneSage"))
-                    ? (String)null : (String)reader["Cuc_ColonneSage"],
+                    ? null : (String)reader["Cuc_ColonneSage"],
                 Cuc_Direction = reader.IsDBNull(reader.GetOrdinal("Cuc_Direction"))
                     ? 0 : (int)reader["Cuc_Direction"],
                 Cuc_ValeurSi = reader.IsDBNull(reader.GetOrdinal("Cuc_ValeurSi"))
-                    ? (String)null : (String)reader["Cuc_ValeurSi"],
+                    ? null : (String)reader["Cuc_ValeurSi"],
             };
         }
 

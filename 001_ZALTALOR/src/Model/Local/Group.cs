@@ -155,7 +155,7 @@ namespace ZALTALOR.Model.Local
                 using (System.Data.SqlClient.SqlCommand SqlCommand = Core.Global.CreateCommandWithTimeout("SELECT Grp_CatTarifId FROM [Group] WHERE Grp_CatTarifId IS NOT NULL AND Grp_Pre_Id > 2", SqlConnection))
                 using (System.Data.SqlClient.SqlDataReader SqlDataReader = SqlCommand.ExecuteReader())
                     while (SqlDataReader.Read())
-                        ListCat.Add(SqlDataReader.IsDBNull(SqlDataReader.GetOrdinal("Grp_CatTarifId")) ? (int?)null : (int)SqlDataReader["Grp_CatTarifId"]);
+                        ListCat.Add(SqlDataReader.IsDBNull(SqlDataReader.GetOrdinal("Grp_CatTarifId")) ? null : (int)SqlDataReader["Grp_CatTarifId"]);
             }
             return ListCat;
         }
@@ -184,8 +184,8 @@ namespace ZALTALOR.Model.Local
         {
             return new Group()
             {
-                Grp_CatTarifId = reader.IsDBNull(reader.GetOrdinal("Grp_CatTarifId")) ? (int?)null : (int)reader["Grp_CatTarifId"],
-                Grp_FEAssujetti = reader.IsDBNull(reader.GetOrdinal("Grp_FEAssujetti"))?(int?) null : (int)reader["Grp_FEAssujetti"],
+                Grp_CatTarifId = reader.IsDBNull(reader.GetOrdinal("Grp_CatTarifId")) ? null : (int)reader["Grp_CatTarifId"],
+                Grp_FEAssujetti = reader.IsDBNull(reader.GetOrdinal("Grp_FEAssujetti"))? null : (int)reader["Grp_FEAssujetti"],
                 Grp_Pre_Id = (Int32)reader["Grp_Pre_Id"],
                 Grp_ShowCatalog = (Boolean)reader["Grp_ShowCatalog"]
             };

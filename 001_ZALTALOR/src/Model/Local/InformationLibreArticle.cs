@@ -129,7 +129,7 @@ namespace ZALTALOR.Model.Local
                 Inf_Catalogue = (int)reader["Inf_Catalogue"],
                 Inf_IsStat = (bool)reader["Inf_IsStat"],
                 Inf_Parent = reader.IsDBNull(reader.GetOrdinal("Inf_Parent")) ? null : (string)reader["Inf_Parent"],
-                Inf_Stat = reader.IsDBNull(reader.GetOrdinal("Inf_Stat")) ? (int?)null : (int?)reader["Inf_Stat"],
+                Inf_Stat = reader.IsDBNull(reader.GetOrdinal("Inf_Stat")) ? null : (int?)reader["Inf_Stat"],
                 Sag_InfoLibreArticle = (string)reader["Sag_InfoLibreArticle"],
             };
         }

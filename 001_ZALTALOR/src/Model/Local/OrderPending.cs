@@ -31,7 +31,7 @@ namespace ZALTALOR.Model.Local
                     // A null PieceOrigin is written as the four-letter text NULL, not as a
                     // database NULL. Update writes "" instead.
                     sqlCommand.Parameters.AddWithValue("@PieceOrigin", this.PieceOrigin != null ? this.PieceOrigin : "NULL");
-                    sqlCommand.Parameters.AddWithValue("@TypeOrigin", this.TypeOrigin.HasValue ? (object)this.TypeOrigin.Value : DBNull.Value);
+                    sqlCommand.Parameters.AddWithValue("@TypeOrigin", this.TypeOrigin.HasValue ? this.TypeOrigin.Value : DBNull.Value);
                     // Insert the data
                     sqlCommand.ExecuteNonQuery();
                 }
@@ -49,7 +49,7 @@ namespace ZALTALOR.Model.Local
                 {
                     // A null PieceOrigin becomes "" here, not the text NULL that Add writes.
                     sqlCommand.Parameters.AddWithValue("@PieceOrigin", this.PieceOrigin ?? "");
-                    sqlCommand.Parameters.AddWithValue("@TypeOrigin", this.TypeOrigin.HasValue ? (object)this.TypeOrigin.Value : DBNull.Value);
+                    sqlCommand.Parameters.AddWithValue("@TypeOrigin", this.TypeOrigin.HasValue ? this.TypeOrigin.Value : DBNull.Value);
                     // actualise les données concernées
                     sqlCommand.ExecuteNonQuery();
                 }
@@ -105,7 +105,7 @@ namespace ZALTALOR.Model.Local
             {
                 Pre_Id = (int)reader["Pre_Id"],
                 PieceOrigin = (reader.IsDBNull(reader.GetOrdinal("PieceOrigin")) ? "" : (string)reader["PieceOrigin"]),
-                TypeOrigin = (reader.IsDBNull(reader.GetOrdinal("TypeOrigin")) ? (int?)1 : (int?)reader["TypeOrigin"])
+                TypeOrigin = (reader.IsDBNull(reader.GetOrdinal("TypeOrigin")) ? 1 : (int?)reader["TypeOrigin"])
             };
         }
     }

@@ -233,13 +233,13 @@ namespace ZALTALOR.Model.Local
                 Art_RedirectProduct = (int)reader["Art_RedirectProduct"],
                 Art_RedirectType = (string)reader["Art_RedirectType"],
                 Art_Ref = (string)reader["Art_Ref"],
-                Art_Solde = reader.IsDBNull(reader.GetOrdinal("Art_Solde")) ? (bool?)null : (bool)reader["Art_Solde"],
+                Art_Solde = reader.IsDBNull(reader.GetOrdinal("Art_Solde")) ? null : (bool)reader["Art_Solde"],
                 Art_Supplier = (int)reader["Art_Supplier"],
                 Art_Sync = (bool)reader["Art_Sync"],
                 Art_SyncPrice = (bool)reader["Art_SyncPrice"],
                 Art_Type = (int)reader["Art_Type"],
                 Cat_Id = (int)reader["Cat_Id"],
-                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? (int?)null : (int)reader["Pre_Id"],
+                Pre_Id = reader.IsDBNull(reader.GetOrdinal("Pre_Id")) ? null : (int)reader["Pre_Id"],
                 Sag_Id = (int)reader["Sag_Id"]
             };
 

@@ -128,14 +128,14 @@ namespace ZALTALOR.Model.Sage
         {
             F_ARTCLIENT f_article = new F_ARTCLIENT()
             {
-                AC_Coef = (reader.IsDBNull(reader.GetOrdinal("AC_Coef")) ? (decimal?)null : (decimal)reader["AC_Coef"]),
-                AC_PrixDev = (reader.IsDBNull(reader.GetOrdinal("AC_PrixDev")) ? (decimal?)null : (decimal)reader["AC_PrixDev"]),
-                AC_PrixTTC = (reader.IsDBNull(reader.GetOrdinal("AC_PrixTTC")) ? (short?)null : (short)reader["AC_PrixTTC"]),
-                AC_PrixVen = (reader.IsDBNull(reader.GetOrdinal("AC_PrixVen")) ? (decimal?)null : (decimal)reader["AC_PrixVen"]),
+                AC_Coef = (reader.IsDBNull(reader.GetOrdinal("AC_Coef")) ? null : (decimal)reader["AC_Coef"]),
+                AC_PrixDev = (reader.IsDBNull(reader.GetOrdinal("AC_PrixDev")) ? null : (decimal)reader["AC_PrixDev"]),
+                AC_PrixTTC = (reader.IsDBNull(reader.GetOrdinal("AC_PrixTTC")) ? null : (short)reader["AC_PrixTTC"]),
+                AC_PrixVen = (reader.IsDBNull(reader.GetOrdinal("AC_PrixVen")) ? null : (decimal)reader["AC_PrixVen"]),
                 AC_RefClient = (reader.IsDBNull(reader.GetOrdinal("AC_RefClient")) ? null : ((string)reader["AC_RefClient"])),
-                AC_Arrondi = (reader.IsDBNull(reader.GetOrdinal("AC_Arrondi")) ? (short?)null : (short)reader["AC_Arrondi"]),
-                AC_Remise = (reader.IsDBNull(reader.GetOrdinal("AC_Remise")) ? (decimal?)null : (decimal)reader["AC_Remise"]),
-                AC_TypeRem = (reader.IsDBNull(reader.GetOrdinal("AC_TypeRem")) ? (short?)null : (short)reader["AC_TypeRem"]),
+                AC_Arrondi = (reader.IsDBNull(reader.GetOrdinal("AC_Arrondi")) ? null : (short)reader["AC_Arrondi"]),
+                AC_Remise = (reader.IsDBNull(reader.GetOrdinal("AC_Remise")) ? null : (decimal)reader["AC_Remise"]),
+                AC_TypeRem = (reader.IsDBNull(reader.GetOrdinal("AC_TypeRem")) ? null : (short)reader["AC_TypeRem"]),
                 AR_Ref = ((string)reader["AR_Ref"]),
                 CT_Num = (reader.IsDBNull(reader.GetOrdinal("CT_Num")) ? null : ((string)reader["CT_Num"])),
             };

@@ -188,9 +188,9 @@ namespace ZALTALOR.Model.Sage
             element.AE_Ref = reader.IsDBNull(reader.GetOrdinal("AE_Ref")) ? null : (string)reader["AE_Ref"];
             // The unboxing casts need exact column types: int here and smallint for AE_Sommeil.
             // Any other type makes the cast throw.
-            element.AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? (int?)null : (int)reader["AG_No1"];
-            element.AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? (int?)null : (int)reader["AG_No2"];
-            element.AE_Sommeil = reader.IsDBNull(reader.GetOrdinal("AE_Sommeil")) ? (Int16?)null : (Int16)reader["AE_Sommeil"];
+            element.AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? null : (int)reader["AG_No1"];
+            element.AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? null : (int)reader["AG_No2"];
+            element.AE_Sommeil = reader.IsDBNull(reader.GetOrdinal("AE_Sommeil")) ? null : (Int16)reader["AE_Sommeil"];
             element.AR_Ref = (string)reader["AR_Ref"];
             element.cbMarq = (int)reader["cbMarq"];
             return element;

@@ -123,7 +123,7 @@ namespace ZALTALOR.Model.Sage
         public static F_ARTFOURNISS Construct(System.Data.SqlClient.SqlDataReader reader)
         {
             F_ARTFOURNISS element = new F_ARTFOURNISS();
-            element.AF_Principal = reader.IsDBNull(reader.GetOrdinal("AF_Principal")) ? (short?)null : (short)reader["AF_Principal"];
+            element.AF_Principal = reader.IsDBNull(reader.GetOrdinal("AF_Principal")) ? null : (short)reader["AF_Principal"];
             element.AF_RefFourniss = reader.IsDBNull(reader.GetOrdinal("AF_RefFourniss")) ? null : (string)reader["AF_RefFourniss"];
             element.AR_Ref = (string)reader["AR_Ref"];
             element.CT_Num = (string)reader["CT_Num"];

@@ -138,8 +138,8 @@ namespace ZALTALOR.Model.Sage
         public static F_ARTGAMME Construct(System.Data.SqlClient.SqlDataReader reader)
         {
             F_ARTGAMME element = new F_ARTGAMME();
-            element.AG_No = reader.IsDBNull(reader.GetOrdinal("AG_No")) ? (int?)null : (int)reader["AG_No"];
-            element.AG_Type = reader.IsDBNull(reader.GetOrdinal("AG_Type")) ? (Int16?)null : (Int16)reader["AG_Type"];
+            element.AG_No = reader.IsDBNull(reader.GetOrdinal("AG_No")) ? null : (int)reader["AG_No"];
+            element.AG_Type = reader.IsDBNull(reader.GetOrdinal("AG_Type")) ? null : (Int16)reader["AG_Type"];
             element.AR_Ref = (string)reader["AR_Ref"];
             element.cbMarq = (int)reader["cbMarq"];
             element.EG_Enumere = reader.IsDBNull(reader.GetOrdinal("EG_Enumere")) ? null : (string)reader["EG_Enumere"];

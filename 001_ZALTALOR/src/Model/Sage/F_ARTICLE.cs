@@ -1861,7 +1861,7 @@ namespace ZALTALOR.Model.Sage
                         int ordinal = readerSage.GetOrdinal(InformationLibre);
                         if (readerSage.IsDBNull(ordinal))
                         {
-                            return null as decimal?;
+                            return null;
                         }
 
                         // Type-agnostic : convertit tout numérique SQL (smallint, int, numeric, decimal…) en decimal
@@ -1871,7 +1871,7 @@ namespace ZALTALOR.Model.Sage
             }
             // This is reached when no article has this reference. A null column also returns null,
             // so callers cannot tell the two cases apart.
-            return null as decimal?;
+            return null;
         }
 
         public static short? ReadArticleInformationLibreByte(string InformationLibre, string AR_Ref)

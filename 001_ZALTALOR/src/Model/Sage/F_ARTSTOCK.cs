@@ -86,14 +86,14 @@ namespace ZALTALOR.Model.Sage
             F_ARTSTOCK element = new F_ARTSTOCK();
             element.cbMarq = (int)reader["cbMarq"];
             element.AR_Ref = reader.IsDBNull(reader.GetOrdinal("AR_Ref")) ? "" : (string)reader["AR_Ref"];
-            element.AS_QteAControler = reader.IsDBNull(reader.GetOrdinal("AS_QteAControler")) ? (decimal?)null : (decimal)reader["AS_QteAControler"];
-            element.AS_QteCom = reader.IsDBNull(reader.GetOrdinal("AS_QteCom")) ? (decimal?)null : (decimal)reader["AS_QteCom"];
-            element.AS_QteMaxi = reader.IsDBNull(reader.GetOrdinal("AS_QteMaxi")) ? (decimal?)null : (decimal)reader["AS_QteMaxi"];
-            element.AS_QteMini = reader.IsDBNull(reader.GetOrdinal("AS_QteMini")) ? (decimal?)null : (decimal)reader["AS_QteMini"];
-            element.AS_QtePrepa = reader.IsDBNull(reader.GetOrdinal("AS_QtePrepa")) ? (decimal?)null : (decimal)reader["AS_QtePrepa"];
-            element.AS_QteRes = reader.IsDBNull(reader.GetOrdinal("AS_QteRes")) ? (decimal?)null : (decimal)reader["AS_QteRes"];
-            element.AS_QteSto = reader.IsDBNull(reader.GetOrdinal("AS_QteSto")) ? (decimal?)null : (decimal)reader["AS_QteSto"];
-            element.AS_MontSto = reader.IsDBNull(reader.GetOrdinal("AS_MontSto")) ? (decimal?)null : (decimal)reader["AS_MontSto"];
+            element.AS_QteAControler = reader.IsDBNull(reader.GetOrdinal("AS_QteAControler")) ? null : (decimal)reader["AS_QteAControler"];
+            element.AS_QteCom = reader.IsDBNull(reader.GetOrdinal("AS_QteCom")) ? null : (decimal)reader["AS_QteCom"];
+            element.AS_QteMaxi = reader.IsDBNull(reader.GetOrdinal("AS_QteMaxi")) ? null : (decimal)reader["AS_QteMaxi"];
+            element.AS_QteMini = reader.IsDBNull(reader.GetOrdinal("AS_QteMini")) ? null : (decimal)reader["AS_QteMini"];
+            element.AS_QtePrepa = reader.IsDBNull(reader.GetOrdinal("AS_QtePrepa")) ? null : (decimal)reader["AS_QtePrepa"];
+            element.AS_QteRes = reader.IsDBNull(reader.GetOrdinal("AS_QteRes")) ? null : (decimal)reader["AS_QteRes"];
+            element.AS_QteSto = reader.IsDBNull(reader.GetOrdinal("AS_QteSto")) ? null : (decimal)reader["AS_QteSto"];
+            element.AS_MontSto = reader.IsDBNull(reader.GetOrdinal("AS_MontSto")) ? null : (decimal)reader["AS_MontSto"];
             // A NULL modification date becomes DateTime.MinValue, so this property always holds a
             // date.
             element.cbModification = reader.IsDBNull(reader.GetOrdinal("cbModification")) ? DateTime.MinValue : (DateTime)reader["cbModification"];

@@ -187,13 +187,13 @@ namespace ZALTALOR.Model.Sage
             {
                 cbMarq = (int)reader["cbMarq"],
                 CO_EMail = reader.IsDBNull(reader.GetOrdinal("CO_EMail")) ? null : (String)reader["CO_EMail"],
-                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? (int?)null : (int)reader["CO_No"],
+                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? null : (int)reader["CO_No"],
                 CO_Nom = reader.IsDBNull(reader.GetOrdinal("CO_Nom")) ? null : (String)reader["CO_Nom"],
                 CO_Prenom = reader.IsDBNull(reader.GetOrdinal("CO_Prenom")) ? null : (String)reader["CO_Prenom"],
                 CO_Telecopie = reader.IsDBNull(reader.GetOrdinal("CO_Telecopie")) ? null : (String)reader["CO_Telecopie"],
                 CO_Telephone = reader.IsDBNull(reader.GetOrdinal("CO_Telephone")) ? null : (String)reader["CO_Telephone"],
                 CO_TelPortable = reader.IsDBNull(reader.GetOrdinal("CO_TelPortable")) ? null : (String)reader["CO_TelPortable"],
-                CO_Vendeur = reader.IsDBNull(reader.GetOrdinal("CO_Vendeur")) ? (short?)null : (short)reader["CO_Vendeur"],
+                CO_Vendeur = reader.IsDBNull(reader.GetOrdinal("CO_Vendeur")) ? null : (short)reader["CO_Vendeur"],
             };
         }
 

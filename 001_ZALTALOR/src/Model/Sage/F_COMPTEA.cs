@@ -108,7 +108,7 @@ namespace ZALTALOR.Model.Sage
             {
                 cbMarq = (int)reader["cbMarq"],
                 CA_Num = (string)reader["CA_Num"],
-                CA_Sommeil = reader.IsDBNull(reader.GetOrdinal("CA_Sommeil")) ? (short?)null : (short)reader["CA_Sommeil"],
+                CA_Sommeil = reader.IsDBNull(reader.GetOrdinal("CA_Sommeil")) ? null : (short)reader["CA_Sommeil"],
                 N_Analytique = (short)reader["N_Analytique"],
 
             };

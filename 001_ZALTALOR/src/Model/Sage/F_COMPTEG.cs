@@ -139,8 +139,8 @@ namespace ZALTALOR.Model.Sage
                 cbMarq = (int)reader["cbMarq"],
                 CG_Intitule = reader.IsDBNull(reader.GetOrdinal("CG_Intitule")) ? null : (String)reader["CG_Intitule"],
                 CG_Num = (string)reader["CG_Num"],
-                CG_Sommeil = reader.IsDBNull(reader.GetOrdinal("CG_Sommeil")) ? (short?)null : (short)reader["CG_Sommeil"],
-                N_Nature = reader.IsDBNull(reader.GetOrdinal("N_Nature")) ? (short?)null : (short)reader["N_Nature"],
+                CG_Sommeil = reader.IsDBNull(reader.GetOrdinal("CG_Sommeil")) ? null : (short)reader["CG_Sommeil"],
+                N_Nature = reader.IsDBNull(reader.GetOrdinal("N_Nature")) ? null : (short)reader["N_Nature"],
             };
         }
 

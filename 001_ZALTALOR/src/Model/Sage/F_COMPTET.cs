@@ -684,7 +684,7 @@ namespace ZALTALOR.Model.Sage
                     {
                         if ( reader.Read () )
                         {
-                            result = (short) reader.GetInt16 (0) == 1 ;
+                            result = reader.GetInt16 (0) == 1 ;
                         }
                     }
                 }
@@ -784,7 +784,7 @@ namespace ZALTALOR.Model.Sage
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.Read())
-                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? (decimal?)null : (decimal)reader[InformationLibre];
+                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? null : (decimal)reader[InformationLibre];
                     }
                 }
                 return null;
@@ -826,7 +826,7 @@ namespace ZALTALOR.Model.Sage
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.Read())
-                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? (DateTime?)null : (DateTime)reader[InformationLibre];
+                            return reader.IsDBNull(reader.GetOrdinal(InformationLibre)) ? null : (DateTime)reader[InformationLibre];
                     }
                 }
                 return null;
@@ -964,8 +964,8 @@ namespace ZALTALOR.Model.Sage
             return new F_COMPTET
             {
                 cbMarq = (int)reader["cbMarq"],
-                cbModification = reader.IsDBNull(reader.GetOrdinal("cbModification")) ? (DateTime?)null : (DateTime?)reader["cbModification"],
-                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? (int?)null : (int?)reader["CO_No"],
+                cbModification = reader.IsDBNull(reader.GetOrdinal("cbModification")) ? null : (DateTime?)reader["cbModification"],
+                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? null : (int?)reader["CO_No"],
                 CT_Ape = reader.IsDBNull(reader.GetOrdinal("CT_Ape")) ? null : (string)reader["CT_Ape"],
                 CT_Adresse = reader.IsDBNull(reader.GetOrdinal("CT_Adresse")) ? "" : (string)reader["CT_Adresse"],
                 CT_Complement = reader.IsDBNull(reader.GetOrdinal("CT_Complement")) ? "" : (string)reader["CT_Complement"],
@@ -975,8 +975,8 @@ namespace ZALTALOR.Model.Sage
                 CT_Ville = reader.IsDBNull(reader.GetOrdinal("CT_Ville")) ? "" : (string)reader["CT_Ville"],
                 CT_Classement = reader.IsDBNull(reader.GetOrdinal("CT_Classement")) ? null : (string)reader["CT_Classement"],
                 CT_Contact = reader.IsDBNull(reader.GetOrdinal("CT_Contact")) ? null : (string)reader["CT_Contact"],
-                CT_ControlEnc = reader.IsDBNull(reader.GetOrdinal("CT_ControlEnc")) ? (short?)null : (short?)reader["CT_ControlEnc"],
-                CT_Encours = reader.IsDBNull(reader.GetOrdinal("CT_Encours")) ? (decimal?)null : (decimal?)reader["CT_Encours"],
+                CT_ControlEnc = reader.IsDBNull(reader.GetOrdinal("CT_ControlEnc")) ? null : (short?)reader["CT_ControlEnc"],
+                CT_Encours = reader.IsDBNull(reader.GetOrdinal("CT_Encours")) ? null : (decimal?)reader["CT_Encours"],
                 CT_EMail = reader.IsDBNull(reader.GetOrdinal("CT_EMail")) ? null : (string)reader["CT_EMail"],
                 CT_Intitule = reader.IsDBNull(reader.GetOrdinal("CT_Intitule")) ? null : (string)reader["CT_Intitule"],
                 CT_Num = (string)reader["CT_Num"],
@@ -985,12 +985,12 @@ namespace ZALTALOR.Model.Sage
                 CT_Pays = reader.IsDBNull(reader.GetOrdinal("CT_Pays")) ? null : (string)reader["CT_Pays"],
                 CT_Site = reader.IsDBNull(reader.GetOrdinal("CT_Site")) ? null : (string)reader["CT_Site"],
                 CT_Siret = reader.IsDBNull(reader.GetOrdinal("CT_Siret")) ? null : (string)reader["CT_Siret"],
-                CT_Sommeil = reader.IsDBNull(reader.GetOrdinal("CT_Sommeil")) ? (short?)null : (short?)reader["CT_Sommeil"],
-                CT_Taux01 = reader.IsDBNull(reader.GetOrdinal("CT_Taux01")) ? (decimal?)null : (decimal?)reader["CT_Taux01"],
-                N_CatTarif = reader.IsDBNull(reader.GetOrdinal("N_CatTarif")) ? (short?)null : (short?)reader["N_CatTarif"],
-                N_Risque = reader.IsDBNull(reader.GetOrdinal("N_Risque")) ? (short?)null : (short?)reader["N_Risque"],
+                CT_Sommeil = reader.IsDBNull(reader.GetOrdinal("CT_Sommeil")) ? null : (short?)reader["CT_Sommeil"],
+                CT_Taux01 = reader.IsDBNull(reader.GetOrdinal("CT_Taux01")) ? null : (decimal?)reader["CT_Taux01"],
+                N_CatTarif = reader.IsDBNull(reader.GetOrdinal("N_CatTarif")) ? null : (short?)reader["N_CatTarif"],
+                N_Risque = reader.IsDBNull(reader.GetOrdinal("N_Risque")) ? null : (short?)reader["N_Risque"],
                 MR_No = reader.IsDBNull(reader.GetOrdinal("MR_No")) ? 0 : (int)reader["MR_No"],
-                CT_Prospect = reader.IsDBNull(reader.GetOrdinal("CT_Prospect")) ? (short?)null : (short?)reader["CT_Prospect"],
+                CT_Prospect = reader.IsDBNull(reader.GetOrdinal("CT_Prospect")) ? null : (short?)reader["CT_Prospect"],
             };
         }
 

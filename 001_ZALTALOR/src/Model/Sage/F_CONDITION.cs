@@ -204,11 +204,11 @@ namespace ZALTALOR.Model.Sage
                 AR_Ref = ((string)reader["AR_Ref"]),
                 cbMarq = ((int)reader["cbMarq"]),
                 CO_CodeBarre = (reader.IsDBNull(reader.GetOrdinal("CO_CodeBarre")) ? null : ((string)reader["CO_CodeBarre"])),
-                CO_No = (reader.IsDBNull(reader.GetOrdinal("CO_No")) ? (int?)null : ((int)reader["CO_No"])),
-                CO_Principal = (reader.IsDBNull(reader.GetOrdinal("CO_Principal")) ? (short?)null : ((short)reader["CO_Principal"])),
+                CO_No = (reader.IsDBNull(reader.GetOrdinal("CO_No")) ? null : ((int)reader["CO_No"])),
+                CO_Principal = (reader.IsDBNull(reader.GetOrdinal("CO_Principal")) ? null : ((short)reader["CO_Principal"])),
                 CO_Ref = (reader.IsDBNull(reader.GetOrdinal("CO_Ref")) ? null : ((string)reader["CO_Ref"])),
                 EC_Enumere = (reader.IsDBNull(reader.GetOrdinal("EC_Enumere")) ? null : ((string)reader["EC_Enumere"])),
-                EC_Quantite = (reader.IsDBNull(reader.GetOrdinal("EC_Quantite")) ? (decimal?)null : ((decimal)reader["EC_Quantite"])),
+                EC_Quantite = (reader.IsDBNull(reader.GetOrdinal("EC_Quantite")) ? null : ((decimal)reader["EC_Quantite"])),
             };
 
             return f_condition;

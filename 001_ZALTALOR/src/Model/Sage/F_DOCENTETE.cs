@@ -359,7 +359,7 @@ namespace ZALTALOR.Model.Sage
                     // MAX without GROUP BY always returns one row. When no sales header exists,
                     // that row holds DBNull and the method returns null, so callers must treat
                     // null as "nothing synchronised yet".
-                    return (result != null && result != DBNull.Value ? (DateTime?)Convert.ToDateTime(result) : null);
+                    return (result != null && result != DBNull.Value ? Convert.ToDateTime(result) : null);
                 }
             }
         }
@@ -1162,7 +1162,7 @@ namespace ZALTALOR.Model.Sage
                             CT_Num = (reader.IsDBNull(reader.GetOrdinal("CT_Num")) ? null : ((string)reader["CT_Num"])),
                             DO_Piece = (reader.IsDBNull(reader.GetOrdinal("DO_Piece")) ? null : ((string)reader["DO_Piece"])),
                             DO_Date = (reader.IsDBNull(reader.GetOrdinal("DO_Date")) ? new DateTime?() : new DateTime?((DateTime)reader["DO_Date"])),
-                            DO_Reliquat = (reader.IsDBNull(reader.GetOrdinal("DO_Reliquat")) ? new short?((short)0) : new short?((short)reader["DO_Reliquat"])),
+                            DO_Reliquat = (reader.IsDBNull(reader.GetOrdinal("DO_Reliquat")) ? new short?(0) : new short?((short)reader["DO_Reliquat"])),
                             DO_Provenance = (short)reader["DO_Provenance"],
                             DO_Ref = (reader.IsDBNull(reader.GetOrdinal("DO_Ref")) ? null : ((string)reader["DO_Ref"])),
                             DO_Type = (short)reader["DO_Type"],
@@ -1345,7 +1345,7 @@ namespace ZALTALOR.Model.Sage
                                 long cbMarq = (int)Reader["cbMarq"];
                                 string CT_Num = Reader.IsDBNull(Reader.GetOrdinal("CT_Num")) ? null : (string)Reader["CT_Num"];
                                 string DO_Piece = Reader.IsDBNull(Reader.GetOrdinal("DO_Piece")) ? null : (string)Reader["DO_Piece"];
-                                DateTime? DO_Date = Reader.IsDBNull(Reader.GetOrdinal("DO_Date")) ? (DateTime?)null : (DateTime)Reader["DO_Date"];
+                                DateTime? DO_Date = Reader.IsDBNull(Reader.GetOrdinal("DO_Date")) ? null : (DateTime)Reader["DO_Date"];
                                 short? DO_Reliquat = Reader.IsDBNull(Reader.GetOrdinal("DO_Reliquat")) ? (short?)0 : (short)Reader["DO_Reliquat"];
                                 string DO_NoWeb = Reader.IsDBNull(Reader.GetOrdinal("DO_NoWeb")) ? null : (string)Reader["DO_NoWeb"];
                                 short DO_Provenance = (short)Reader["DO_Provenance"];
@@ -1354,8 +1354,8 @@ namespace ZALTALOR.Model.Sage
                                 short DO_Valide = Reader.IsDBNull(Reader.GetOrdinal("DO_Valide")) ? (short)0 : (short)Reader["DO_Valide"];
                                 long F_LivraisoncbMarq = Reader.IsDBNull(Reader.GetOrdinal("F_LIVRAISONcbMarq")) ? 0 : (int)Reader["F_LIVRAISONcbMarq"];
                                 int LI_No = Reader.IsDBNull(Reader.GetOrdinal("LI_No")) ? 0 : (int)Reader["LI_No"];
-                                decimal? TotalAmountTaxExcl = Reader.IsDBNull(Reader.GetOrdinal("TotalAmountTaxExcl")) ? (decimal?)null : (decimal?)Reader["TotalAmountTaxExcl"];
-                                decimal? TotalTaxAmount = Reader.IsDBNull(Reader.GetOrdinal("TotalTaxAmount")) ? (decimal?)null : (decimal?)Reader["TotalTaxAmount"];
+                                decimal? TotalAmountTaxExcl = Reader.IsDBNull(Reader.GetOrdinal("TotalAmountTaxExcl")) ? null : (decimal?)Reader["TotalAmountTaxExcl"];
+                                decimal? TotalTaxAmount = Reader.IsDBNull(Reader.GetOrdinal("TotalTaxAmount")) ? null : (decimal?)Reader["TotalTaxAmount"];
 
                                 List.Add(new PieceType
                                 {
@@ -1488,27 +1488,27 @@ namespace ZALTALOR.Model.Sage
         public static F_DOCENTETE Construct(SqlDataReader reader)
         {
             var o = new F_DOCENTETE();
-            o.cbModification = reader.IsDBNull(reader.GetOrdinal("cbModification")) ? (DateTime?)null : (DateTime)reader["cbModification"];
+            o.cbModification = reader.IsDBNull(reader.GetOrdinal("cbModification")) ? null : (DateTime)reader["cbModification"];
             o.cbMarq = (int)reader["cbMarq"];
             o.DO_Coord01 = reader.IsDBNull(reader.GetOrdinal("DO_Coord01")) ? null : (string)reader["DO_Coord01"];
             o.DO_Coord02 = reader.IsDBNull(reader.GetOrdinal("DO_Coord02")) ? null : (string)reader["DO_Coord02"];
             o.DO_Coord03 = reader.IsDBNull(reader.GetOrdinal("DO_Coord03")) ? null : (string)reader["DO_Coord03"];
             o.DO_Coord04 = reader.IsDBNull(reader.GetOrdinal("DO_Coord04")) ? null : (string)reader["DO_Coord04"];
-            o.DO_Date = reader.IsDBNull(reader.GetOrdinal("DO_Date")) ? (DateTime?)null : (DateTime)reader["DO_Date"];
-            o.DO_DateLivr = reader.IsDBNull(reader.GetOrdinal("DO_DateLivr")) ? (DateTime?)null : (DateTime)reader["DO_DateLivr"];
-            o.DO_Domaine = reader.IsDBNull(reader.GetOrdinal("DO_Domaine")) ? (short?)null : (short)reader["DO_Domaine"];
+            o.DO_Date = reader.IsDBNull(reader.GetOrdinal("DO_Date")) ? null : (DateTime)reader["DO_Date"];
+            o.DO_DateLivr = reader.IsDBNull(reader.GetOrdinal("DO_DateLivr")) ? null : (DateTime)reader["DO_DateLivr"];
+            o.DO_Domaine = reader.IsDBNull(reader.GetOrdinal("DO_Domaine")) ? null : (short)reader["DO_Domaine"];
             o.DO_Piece = reader.IsDBNull(reader.GetOrdinal("DO_Piece")) ? null : (string)reader["DO_Piece"];
-            o.DO_Statut = reader.IsDBNull(reader.GetOrdinal("DO_Statut")) ? (short?)null : (short)reader["DO_Statut"];
-            o.DO_Reliquat = reader.IsDBNull(reader.GetOrdinal("DO_Reliquat")) ? (short?)null : (short)reader["DO_Reliquat"];
-            o.DO_Taxe1 = reader.IsDBNull(reader.GetOrdinal("DO_Taxe1")) ? (decimal?)null : (decimal)reader["DO_Taxe1"];
+            o.DO_Statut = reader.IsDBNull(reader.GetOrdinal("DO_Statut")) ? null : (short)reader["DO_Statut"];
+            o.DO_Reliquat = reader.IsDBNull(reader.GetOrdinal("DO_Reliquat")) ? null : (short)reader["DO_Reliquat"];
+            o.DO_Taxe1 = reader.IsDBNull(reader.GetOrdinal("DO_Taxe1")) ? null : (decimal)reader["DO_Taxe1"];
             o.DO_Tiers = reader.IsDBNull(reader.GetOrdinal("DO_Tiers")) ? null : (string)reader["DO_Tiers"];
-            o.DO_Type = reader.IsDBNull(reader.GetOrdinal("DO_Type")) ? (short?)null : (short)reader["DO_Type"];
-            o.DO_TypeLigneFrais = reader.IsDBNull(reader.GetOrdinal("DO_TypeLigneFrais")) ? (short?)null : (short)reader["DO_TypeLigneFrais"];
-            o.DO_ValFrais = reader.IsDBNull(reader.GetOrdinal("DO_ValFrais")) ? (decimal?)null : (decimal)reader["DO_ValFrais"];
-            o.LI_No = reader.IsDBNull(reader.GetOrdinal("LI_No")) ? (int?)null : (int)reader["LI_No"];
-            o.DO_Expedit = reader.IsDBNull(reader.GetOrdinal("DO_Expedit")) ? (short?)null : (short)reader["DO_Expedit"];
-            o.DO_Transaction = reader.IsDBNull(reader.GetOrdinal("DO_Transaction")) ? (short?)null : (short)reader["DO_Transaction"];
-            o.DO_Provenance = reader.IsDBNull(reader.GetOrdinal("DO_Provenance")) ? (short?)null : (short)reader["DO_Provenance"];
+            o.DO_Type = reader.IsDBNull(reader.GetOrdinal("DO_Type")) ? null : (short)reader["DO_Type"];
+            o.DO_TypeLigneFrais = reader.IsDBNull(reader.GetOrdinal("DO_TypeLigneFrais")) ? null : (short)reader["DO_TypeLigneFrais"];
+            o.DO_ValFrais = reader.IsDBNull(reader.GetOrdinal("DO_ValFrais")) ? null : (decimal)reader["DO_ValFrais"];
+            o.LI_No = reader.IsDBNull(reader.GetOrdinal("LI_No")) ? null : (int)reader["LI_No"];
+            o.DO_Expedit = reader.IsDBNull(reader.GetOrdinal("DO_Expedit")) ? null : (short)reader["DO_Expedit"];
+            o.DO_Transaction = reader.IsDBNull(reader.GetOrdinal("DO_Transaction")) ? null : (short)reader["DO_Transaction"];
+            o.DO_Provenance = reader.IsDBNull(reader.GetOrdinal("DO_Provenance")) ? null : (short)reader["DO_Provenance"];
             return o;
         }
 

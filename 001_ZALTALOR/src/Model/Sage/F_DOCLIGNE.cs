@@ -279,7 +279,7 @@ namespace ZALTALOR.Model.Sage
                         while (reader.Read())
                         {
                             F_DOCLIGNE doc = Construct(reader);
-                            (string DoPiece, int? Type) key = (doc.DO_Piece, (int)doc.DO_Type);
+                            (string DoPiece, int? Type) key = (doc.DO_Piece, doc.DO_Type);
                             // Rows are ordered by DO_Piece and then Do_Type descending, so the
                             // first row seen for a key is the one kept.
                             if (!result.ContainsKey(key))
@@ -510,16 +510,16 @@ namespace ZALTALOR.Model.Sage
                 DO_Piece = (string)reader["DO_Piece"],
                 DL_PieceBC = reader.IsDBNull(reader.GetOrdinal("DL_PieceBC")) ? null : (string)reader["DL_PieceBC"],
                 DL_PieceBL = reader.IsDBNull(reader.GetOrdinal("DL_PieceBL")) ? null : (string)reader["DL_PieceBL"],
-                DL_DateBC = reader.IsDBNull(reader.GetOrdinal("DL_DateBC")) ? (DateTime?)null : (DateTime)reader["DL_DateBC"],
+                DL_DateBC = reader.IsDBNull(reader.GetOrdinal("DL_DateBC")) ? null : (DateTime)reader["DL_DateBC"],
                 DO_Ref = reader.IsDBNull(reader.GetOrdinal("DO_Ref")) ? null : (string)reader["DO_Ref"],
                 AR_Ref = reader.IsDBNull(reader.GetOrdinal("AR_Ref")) ? null : (string)reader["AR_Ref"],
                 DL_Design = reader.IsDBNull(reader.GetOrdinal("DL_Design")) ? null : (string)reader["DL_Design"],
-                DL_MontantTTC = reader.IsDBNull(reader.GetOrdinal("DL_MontantTTC")) ? (decimal?)null : (decimal)reader["DL_MontantTTC"],
-                DL_PrixUnitaire = reader.IsDBNull(reader.GetOrdinal("DL_PrixUnitaire")) ? (decimal?)null : (decimal)reader["DL_PrixUnitaire"],
-                DL_Qte = reader.IsDBNull(reader.GetOrdinal("DL_Qte")) ? (decimal?)null : (decimal)reader["DL_Qte"],
-                AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? (int?)null : (int)reader["AG_No1"],
-                AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? (int?)null : (int)reader["AG_No2"],
-                DL_PUTTC = reader.IsDBNull(reader.GetOrdinal("DL_PUTTC")) ? (decimal?)null : (decimal)reader["DL_PUTTC"],
+                DL_MontantTTC = reader.IsDBNull(reader.GetOrdinal("DL_MontantTTC")) ? null : (decimal)reader["DL_MontantTTC"],
+                DL_PrixUnitaire = reader.IsDBNull(reader.GetOrdinal("DL_PrixUnitaire")) ? null : (decimal)reader["DL_PrixUnitaire"],
+                DL_Qte = reader.IsDBNull(reader.GetOrdinal("DL_Qte")) ? null : (decimal)reader["DL_Qte"],
+                AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? null : (int)reader["AG_No1"],
+                AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? null : (int)reader["AG_No2"],
+                DL_PUTTC = reader.IsDBNull(reader.GetOrdinal("DL_PUTTC")) ? null : (decimal)reader["DL_PUTTC"],
                 DL_PiecePL = reader.IsDBNull(reader.GetOrdinal("DL_PiecePL")) ? null : (string)reader["DL_PiecePL"],
                 DL_PieceDE = reader.IsDBNull(reader.GetOrdinal("DL_PieceDE")) ? null : (string)reader["DL_PieceDE"]
             };

@@ -212,15 +212,15 @@ namespace ZALTALOR.Model.Sage
             F_ECRITUREC r = new F_ECRITUREC();
             r.cbMarq = (int)reader["cbMarq"];
             r.CT_Num = reader.IsDBNull(reader.GetOrdinal("CT_Num")) ? null : (string)reader["CT_Num"];
-            r.EC_Date = reader.IsDBNull(reader.GetOrdinal("EC_Date")) ? (DateTime?)null : (DateTime)reader["EC_Date"];
-            r.EC_Echeance = reader.IsDBNull(reader.GetOrdinal("EC_Echeance")) ? (DateTime?)null : (DateTime)reader["EC_Echeance"];
+            r.EC_Date = reader.IsDBNull(reader.GetOrdinal("EC_Date")) ? null : (DateTime)reader["EC_Date"];
+            r.EC_Echeance = reader.IsDBNull(reader.GetOrdinal("EC_Echeance")) ? null : (DateTime)reader["EC_Echeance"];
             r.EC_Piece = reader.IsDBNull(reader.GetOrdinal("EC_Piece")) ? null : (string)reader["EC_Piece"];
             r.EC_Intitule = reader.IsDBNull(reader.GetOrdinal("EC_Intitule")) ? null : (string)reader["EC_Intitule"];
             r.EC_Lettrage = reader.IsDBNull(reader.GetOrdinal("EC_Lettrage")) ? null : (string)reader["EC_Lettrage"];
-            r.EC_Lettre = reader.IsDBNull(reader.GetOrdinal("EC_Lettre")) ? (short?)null : (short)reader["EC_Lettre"];
-            r.EC_Montant = reader.IsDBNull(reader.GetOrdinal("EC_Montant")) ? (decimal?)null : (decimal)reader["EC_Montant"];
+            r.EC_Lettre = reader.IsDBNull(reader.GetOrdinal("EC_Lettre")) ? null : (short)reader["EC_Lettre"];
+            r.EC_Montant = reader.IsDBNull(reader.GetOrdinal("EC_Montant")) ? null : (decimal)reader["EC_Montant"];
             r.EC_RefPiece = reader.IsDBNull(reader.GetOrdinal("EC_RefPiece")) ? null : (string)reader["EC_RefPiece"];
-            r.EC_Sens = reader.IsDBNull(reader.GetOrdinal("EC_Sens")) ? (short?)null : (short)reader["EC_Sens"];
+            r.EC_Sens = reader.IsDBNull(reader.GetOrdinal("EC_Sens")) ? null : (short)reader["EC_Sens"];
             return r;
         }
 

@@ -53,7 +53,7 @@ namespace ZALTALOR.Model.Sage
         {
             F_ENUMSTAT r = new F_ENUMSTAT();
             // The column must be smallint for this Int16 cast to succeed.
-            r.N_Statistique = reader.IsDBNull(reader.GetOrdinal("N_Statistique")) ? (Int16?)null : (Int16)reader["N_Statistique"];
+            r.N_Statistique = reader.IsDBNull(reader.GetOrdinal("N_Statistique")) ? null : (Int16)reader["N_Statistique"];
             r.ES_Intitule = reader.IsDBNull(reader.GetOrdinal("ES_Intitule")) ? null : (string)reader["ES_Intitule"];
             return r;
         }

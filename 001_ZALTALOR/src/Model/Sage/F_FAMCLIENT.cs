@@ -53,7 +53,7 @@ namespace ZALTALOR.Model.Sage
             // There is no DBNull check here, so a null CT_Num throws InvalidCastException.
             r.CT_Num = (string)reader["CT_Num"];
             r.FA_CodeFamille = reader.IsDBNull(reader.GetOrdinal("FA_CodeFamille")) ? null : (string)reader["FA_CodeFamille"];
-            r.FC_Remise = reader.IsDBNull(reader.GetOrdinal("FC_Remise")) ? (decimal?)null : (decimal)reader["FC_Remise"];
+            r.FC_Remise = reader.IsDBNull(reader.GetOrdinal("FC_Remise")) ? null : (decimal)reader["FC_Remise"];
             return r;
         }
 

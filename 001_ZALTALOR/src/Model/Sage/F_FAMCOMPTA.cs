@@ -56,8 +56,8 @@ namespace ZALTALOR.Model.Sage
         {
             F_FAMCOMPTA r = new F_FAMCOMPTA();
             r.FA_CodeFamille = reader.IsDBNull(reader.GetOrdinal("FA_CodeFamille")) ? null : (string)reader["FA_CodeFamille"];
-            r.FCP_Type = reader.IsDBNull(reader.GetOrdinal("FCP_Type")) ? (Int16?)null : (Int16)reader["FCP_Type"];
-            r.FCP_Champ = reader.IsDBNull(reader.GetOrdinal("FCP_Champ")) ? (Int16?)null : (Int16)reader["FCP_Champ"];
+            r.FCP_Type = reader.IsDBNull(reader.GetOrdinal("FCP_Type")) ? null : (Int16)reader["FCP_Type"];
+            r.FCP_Champ = reader.IsDBNull(reader.GetOrdinal("FCP_Champ")) ? null : (Int16)reader["FCP_Champ"];
             // Each tax account code is null when its column is null.
             r.FCP_ComptaCPT_Taxe1 = reader.IsDBNull(reader.GetOrdinal("FCP_ComptaCPT_Taxe1")) ? null : (string)reader["FCP_ComptaCPT_Taxe1"];
             r.FCP_ComptaCPT_Taxe2 = reader.IsDBNull(reader.GetOrdinal("FCP_ComptaCPT_Taxe2")) ? null : (string)reader["FCP_ComptaCPT_Taxe2"];

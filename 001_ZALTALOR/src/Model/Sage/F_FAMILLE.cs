@@ -95,10 +95,10 @@ namespace ZALTALOR.Model.Sage
             F_FAMILLE r = new F_FAMILLE();
             // There is no DBNull check, so a null code throws here before it ever reaches GetAll.
             r.FA_CodeFamille = (string)reader["FA_CodeFamille"];
-            r.FA_Publie = reader.IsDBNull(reader.GetOrdinal("FA_Publie")) ? (Int16?)null : (Int16)reader["FA_Publie"];
+            r.FA_Publie = reader.IsDBNull(reader.GetOrdinal("FA_Publie")) ? null : (Int16)reader["FA_Publie"];
             r.FA_Intitule = reader.IsDBNull(reader.GetOrdinal("FA_Intitule")) ? null : (string)reader["FA_Intitule"];
-            r.FA_Type = reader.IsDBNull(reader.GetOrdinal("FA_Type")) ? (Int16?)null : (Int16)reader["FA_Type"];
-            r.FA_Delai = reader.IsDBNull(reader.GetOrdinal("FA_Delai")) ? (Int16?)null : (Int16)reader["FA_Delai"];
+            r.FA_Type = reader.IsDBNull(reader.GetOrdinal("FA_Type")) ? null : (Int16)reader["FA_Type"];
+            r.FA_Delai = reader.IsDBNull(reader.GetOrdinal("FA_Delai")) ? null : (Int16)reader["FA_Delai"];
             return r;
         }
     }

@@ -79,9 +79,9 @@ namespace ZALTALOR.Model.Sage
             F_FAMTARIF r = new F_FAMTARIF();
             // There is no DBNull check, so a null family code throws InvalidCastException.
             r.FA_CodeFamille = (string)reader["FA_CodeFamille"];
-            r.FT_Categorie = reader.IsDBNull(reader.GetOrdinal("FT_Categorie")) ? (short?)null : (short)reader["FT_Categorie"];
-            r.FT_Remise = reader.IsDBNull(reader.GetOrdinal("FT_Remise")) ? (decimal?)null : (decimal)reader["FT_Remise"];
-            r.FT_TypeRem = reader.IsDBNull(reader.GetOrdinal("FT_TypeRem")) ? (short?)null : (short)reader["FT_TypeRem"];
+            r.FT_Categorie = reader.IsDBNull(reader.GetOrdinal("FT_Categorie")) ? null : (short)reader["FT_Categorie"];
+            r.FT_Remise = reader.IsDBNull(reader.GetOrdinal("FT_Remise")) ? null : (decimal)reader["FT_Remise"];
+            r.FT_TypeRem = reader.IsDBNull(reader.GetOrdinal("FT_TypeRem")) ? null : (short)reader["FT_TypeRem"];
             return r;
         }
 

@@ -89,14 +89,14 @@ namespace ZALTALOR.Model.Sage
             // Only the family code is read without a DBNull check. Every other column maps DBNull
             // to null.
             r.FA_CodeFamille = (string)reader["FA_CodeFamille"];
-            r.FQ_BorneSup = reader.IsDBNull(reader.GetOrdinal("FQ_BorneSup")) ? (decimal?)null : (decimal)reader["FQ_BorneSup"];
+            r.FQ_BorneSup = reader.IsDBNull(reader.GetOrdinal("FQ_BorneSup")) ? null : (decimal)reader["FQ_BorneSup"];
             r.FQ_RefCF = reader.IsDBNull(reader.GetOrdinal("FQ_RefCF")) ? null : (string)reader["FQ_RefCF"];
-            r.FQ_Remise01REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise01REM_Type")) ? (short?)null : (short)reader["FQ_Remise01REM_Type"];
-            r.FQ_Remise01REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise01REM_Valeur")) ? (decimal?)null : (decimal)reader["FQ_Remise01REM_Valeur"];
-            r.FQ_Remise02REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise02REM_Type")) ? (short?)null : (short)reader["FQ_Remise02REM_Type"];
-            r.FQ_Remise02REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise02REM_Valeur")) ? (decimal?)null : (decimal)reader["FQ_Remise02REM_Valeur"];
-            r.FQ_Remise03REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise03REM_Type")) ? (short?)null : (short)reader["FQ_Remise03REM_Type"];
-            r.FQ_Remise03REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise03REM_Valeur")) ? (decimal?)null : (decimal)reader["FQ_Remise03REM_Valeur"];
+            r.FQ_Remise01REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise01REM_Type")) ? null : (short)reader["FQ_Remise01REM_Type"];
+            r.FQ_Remise01REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise01REM_Valeur")) ? null : (decimal)reader["FQ_Remise01REM_Valeur"];
+            r.FQ_Remise02REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise02REM_Type")) ? null : (short)reader["FQ_Remise02REM_Type"];
+            r.FQ_Remise02REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise02REM_Valeur")) ? null : (decimal)reader["FQ_Remise02REM_Valeur"];
+            r.FQ_Remise03REM_Type = reader.IsDBNull(reader.GetOrdinal("FQ_Remise03REM_Type")) ? null : (short)reader["FQ_Remise03REM_Type"];
+            r.FQ_Remise03REM_Valeur = reader.IsDBNull(reader.GetOrdinal("FQ_Remise03REM_Valeur")) ? null : (decimal)reader["FQ_Remise03REM_Valeur"];
             return r;
         }
     }

@@ -90,9 +90,9 @@ namespace ZALTALOR.Model.Sage
         {
             return new F_PAYS()
             {
-                PA_Code = reader.IsDBNull(reader.GetOrdinal("PA_Code")) ? (String)null : (String)reader["PA_Code"],
-                PA_CodeISO2 = reader.IsDBNull(reader.GetOrdinal("PA_CodeISO2")) ? (String)null : (String)reader["PA_CodeISO2"],
-                PA_Intitule = reader.IsDBNull(reader.GetOrdinal("PA_Intitule")) ? (String)null : (String)reader["PA_Intitule"],
+                PA_Code = reader.IsDBNull(reader.GetOrdinal("PA_Code")) ? null : (String)reader["PA_Code"],
+                PA_CodeISO2 = reader.IsDBNull(reader.GetOrdinal("PA_CodeISO2")) ? null : (String)reader["PA_CodeISO2"],
+                PA_Intitule = reader.IsDBNull(reader.GetOrdinal("PA_Intitule")) ? null : (String)reader["PA_Intitule"],
             };
         }
     }

@@ -89,17 +89,17 @@ namespace ZALTALOR.Model.Sage
             {
                 cbMarq = (int)reader["cbMarq"],
                 CT_Num = (string)reader["CT_Num"],
-                N_Reglement = reader.IsDBNull(reader.GetOrdinal("N_Reglement")) ? (Int16?)null : (Int16?)reader["N_Reglement"],
-                RT_Condition = reader.IsDBNull(reader.GetOrdinal("RT_Condition")) ? (Int16?)null : (Int16?)reader["RT_Condition"],
-                RT_JourTb01 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb01")) ? (Int16?)null : (Int16?)reader["RT_JourTb01"],
-                RT_JourTb02 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb02")) ? (Int16?)null : (Int16?)reader["RT_JourTb02"],
-                RT_JourTb03 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb03")) ? (Int16?)null : (Int16?)reader["RT_JourTb03"],
-                RT_JourTb04 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb04")) ? (Int16?)null : (Int16?)reader["RT_JourTb04"],
-                RT_JourTb05 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb05")) ? (Int16?)null : (Int16?)reader["RT_JourTb05"],
-                RT_JourTb06 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb06")) ? (Int16?)null : (Int16?)reader["RT_JourTb06"],
-                RT_NbJour = reader.IsDBNull(reader.GetOrdinal("RT_NbJour")) ? (Int16?)null : (Int16?)reader["RT_NbJour"],
-                RT_TRepart = reader.IsDBNull(reader.GetOrdinal("RT_TRepart")) ? (Int16?)null : (Int16?)reader["RT_TRepart"],
-                RT_VRepart = reader.IsDBNull(reader.GetOrdinal("RT_VRepart")) ? (Decimal?)null : (Decimal?)reader["RT_VRepart"],
+                N_Reglement = reader.IsDBNull(reader.GetOrdinal("N_Reglement")) ? null : (Int16?)reader["N_Reglement"],
+                RT_Condition = reader.IsDBNull(reader.GetOrdinal("RT_Condition")) ? null : (Int16?)reader["RT_Condition"],
+                RT_JourTb01 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb01")) ? null : (Int16?)reader["RT_JourTb01"],
+                RT_JourTb02 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb02")) ? null : (Int16?)reader["RT_JourTb02"],
+                RT_JourTb03 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb03")) ? null : (Int16?)reader["RT_JourTb03"],
+                RT_JourTb04 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb04")) ? null : (Int16?)reader["RT_JourTb04"],
+                RT_JourTb05 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb05")) ? null : (Int16?)reader["RT_JourTb05"],
+                RT_JourTb06 = reader.IsDBNull(reader.GetOrdinal("RT_JourTb06")) ? null : (Int16?)reader["RT_JourTb06"],
+                RT_NbJour = reader.IsDBNull(reader.GetOrdinal("RT_NbJour")) ? null : (Int16?)reader["RT_NbJour"],
+                RT_TRepart = reader.IsDBNull(reader.GetOrdinal("RT_TRepart")) ? null : (Int16?)reader["RT_TRepart"],
+                RT_VRepart = reader.IsDBNull(reader.GetOrdinal("RT_VRepart")) ? null : (Decimal?)reader["RT_VRepart"],
             };
         }
     }

@@ -47,9 +47,9 @@ namespace ZALTALOR.Model.Sage
             return new F_TARIFCOND()
             {
                 AR_Ref = (string)reader["AR_Ref"],
-                TC_RefCF = reader.IsDBNull(reader.GetOrdinal("TC_RefCF")) ? (string)null : (string)reader["TC_RefCF"],
-                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? (Int32?)null : (Int32?)reader["CO_No"],
-                TC_Prix = reader.IsDBNull(reader.GetOrdinal("TC_Prix")) ? (Decimal?)null : (Decimal?)reader["TC_Prix"],
+                TC_RefCF = reader.IsDBNull(reader.GetOrdinal("TC_RefCF")) ? null : (string)reader["TC_RefCF"],
+                CO_No = reader.IsDBNull(reader.GetOrdinal("CO_No")) ? null : (Int32?)reader["CO_No"],
+                TC_Prix = reader.IsDBNull(reader.GetOrdinal("TC_Prix")) ? null : (Decimal?)reader["TC_Prix"],
             };
         }
     }

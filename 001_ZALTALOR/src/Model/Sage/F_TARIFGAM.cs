@@ -131,13 +131,13 @@ namespace ZALTALOR.Model.Sage
             // as Int32?, so those columns must be int.
             return new F_TARIFGAM()
             {
-                AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? (Int32?)null : (Int32?)reader["AG_No1"],
-                AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? (Int32?)null : (Int32?)reader["AG_No2"],
+                AG_No1 = reader.IsDBNull(reader.GetOrdinal("AG_No1")) ? null : (Int32?)reader["AG_No1"],
+                AG_No2 = reader.IsDBNull(reader.GetOrdinal("AG_No2")) ? null : (Int32?)reader["AG_No2"],
                 AR_Ref = (string)reader["AR_Ref"],
                 cbMarq = (int)reader["cbMarq"],
-                TG_Prix = reader.IsDBNull(reader.GetOrdinal("TG_Prix")) ? (Decimal?)null : (Decimal?)reader["TG_Prix"],
-                TG_Ref = reader.IsDBNull(reader.GetOrdinal("TG_Ref")) ? (string)null : (string)reader["TG_Ref"],
-                TG_RefCF = reader.IsDBNull(reader.GetOrdinal("TG_RefCF")) ? (string)null : (string)reader["TG_RefCF"],
+                TG_Prix = reader.IsDBNull(reader.GetOrdinal("TG_Prix")) ? null : (Decimal?)reader["TG_Prix"],
+                TG_Ref = reader.IsDBNull(reader.GetOrdinal("TG_Ref")) ? null : (string)reader["TG_Ref"],
+                TG_RefCF = reader.IsDBNull(reader.GetOrdinal("TG_RefCF")) ? null : (string)reader["TG_RefCF"],
             };
         }
     }

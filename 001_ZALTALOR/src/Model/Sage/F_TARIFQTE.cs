@@ -63,15 +63,15 @@ namespace ZALTALOR.Model.Sage
             return new F_TARIFQTE()
             {
                 AR_Ref = (string)reader["AR_Ref"],
-                TQ_BorneSup = reader.IsDBNull(reader.GetOrdinal("TQ_BorneSup")) ? (Decimal?)null : (Decimal?)reader["TQ_BorneSup"],
-                TQ_PrixNet = reader.IsDBNull(reader.GetOrdinal("TQ_PrixNet")) ? (Decimal?)null : (Decimal?)reader["TQ_PrixNet"],
-                TQ_RefCF = reader.IsDBNull(reader.GetOrdinal("TQ_RefCF")) ? (string)null : (string)reader["TQ_RefCF"],
-                TQ_Remise01REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise01REM_Type")) ? (Int16?)null : (Int16?)reader["TQ_Remise01REM_Type"],
-                TQ_Remise01REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise01REM_Valeur")) ? (Decimal?)null : (Decimal?)reader["TQ_Remise01REM_Valeur"],
-                TQ_Remise02REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise02REM_Type")) ? (Int16?)null : (Int16?)reader["TQ_Remise02REM_Type"],
-                TQ_Remise02REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise02REM_Valeur")) ? (Decimal?)null : (Decimal?)reader["TQ_Remise02REM_Valeur"],
-                TQ_Remise03REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise03REM_Type")) ? (Int16?)null : (Int16?)reader["TQ_Remise03REM_Type"],
-                TQ_Remise03REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise03REM_Valeur")) ? (Decimal?)null : (Decimal?)reader["TQ_Remise03REM_Valeur"],
+                TQ_BorneSup = reader.IsDBNull(reader.GetOrdinal("TQ_BorneSup")) ? null : (Decimal?)reader["TQ_BorneSup"],
+                TQ_PrixNet = reader.IsDBNull(reader.GetOrdinal("TQ_PrixNet")) ? null : (Decimal?)reader["TQ_PrixNet"],
+                TQ_RefCF = reader.IsDBNull(reader.GetOrdinal("TQ_RefCF")) ? null : (string)reader["TQ_RefCF"],
+                TQ_Remise01REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise01REM_Type")) ? null : (Int16?)reader["TQ_Remise01REM_Type"],
+                TQ_Remise01REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise01REM_Valeur")) ? null : (Decimal?)reader["TQ_Remise01REM_Valeur"],
+                TQ_Remise02REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise02REM_Type")) ? null : (Int16?)reader["TQ_Remise02REM_Type"],
+                TQ_Remise02REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise02REM_Valeur")) ? null : (Decimal?)reader["TQ_Remise02REM_Valeur"],
+                TQ_Remise03REM_Type = reader.IsDBNull(reader.GetOrdinal("TQ_Remise03REM_Type")) ? null : (Int16?)reader["TQ_Remise03REM_Type"],
+                TQ_Remise03REM_Valeur = reader.IsDBNull(reader.GetOrdinal("TQ_Remise03REM_Valeur")) ? null : (Decimal?)reader["TQ_Remise03REM_Valeur"],
             };
         }
     }

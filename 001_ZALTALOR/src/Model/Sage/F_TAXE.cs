@@ -121,13 +121,13 @@ namespace ZALTALOR.Model.Sage
             return new F_TAXE()
             {
                 cbMarq = (int)reader["cbMarq"],
-                TA_Code = reader.IsDBNull(reader.GetOrdinal("TA_Code")) ? (string)null : (string)reader["TA_Code"],
-                TA_Intitule = reader.IsDBNull(reader.GetOrdinal("TA_Intitule")) ? (string)null : (string)reader["TA_Intitule"],
+                TA_Code = reader.IsDBNull(reader.GetOrdinal("TA_Code")) ? null : (string)reader["TA_Code"],
+                TA_Intitule = reader.IsDBNull(reader.GetOrdinal("TA_Intitule")) ? null : (string)reader["TA_Intitule"],
                 TA_No = (int)reader["TA_No"],
-                TA_Sens = reader.IsDBNull(reader.GetOrdinal("TA_Sens")) ? (Int16?)null : (Int16?)reader["TA_Sens"],
-                TA_Taux = reader.IsDBNull(reader.GetOrdinal("TA_Taux")) ? (Decimal?)null : (Decimal?)reader["TA_Taux"],
-                TA_TTaux = reader.IsDBNull(reader.GetOrdinal("TA_TTaux")) ? (Int16?)null : (Int16?)reader["TA_TTaux"],
-                TA_Type = reader.IsDBNull(reader.GetOrdinal("TA_Type")) ? (Int16?)null : (Int16?)reader["TA_Type"],
+                TA_Sens = reader.IsDBNull(reader.GetOrdinal("TA_Sens")) ? null : (Int16?)reader["TA_Sens"],
+                TA_Taux = reader.IsDBNull(reader.GetOrdinal("TA_Taux")) ? null : (Decimal?)reader["TA_Taux"],
+                TA_TTaux = reader.IsDBNull(reader.GetOrdinal("TA_TTaux")) ? null : (Int16?)reader["TA_TTaux"],
+                TA_Type = reader.IsDBNull(reader.GetOrdinal("TA_Type")) ? null : (Int16?)reader["TA_Type"],
             };
         }
     }

@@ -43,7 +43,7 @@ namespace ZALTALOR.Model.Sage
         {
             return new P_ARRONDI()
             {
-                AR_Valeur = reader.IsDBNull(reader.GetOrdinal("AR_Valeur")) ? (decimal?)0 : (decimal)reader["AR_Valeur"],
+                AR_Valeur = reader.IsDBNull(reader.GetOrdinal("AR_Valeur")) ? 0 : (decimal)reader["AR_Valeur"],
                 AR_Type = reader.IsDBNull(reader.GetOrdinal("AR_Type")) ? (short?)0 : (short)reader["AR_Type"],
                 cbIndice = reader.IsDBNull(reader.GetOrdinal("cbIndice")) ? (short?)0 : (short)reader["cbIndice"],
                 cbMarq = reader.IsDBNull(reader.GetOrdinal("cbMarq")) ? 0 : (int)reader["cbMarq"]

@@ -55,7 +55,7 @@ namespace ZALTALOR.Model.Sage
             using (var sqlConnection = new SqlConnection(Settings.Default.SAGEConnectionString))
             {
                 sqlConnection.Open();
-                using (SqlCommand cmd = Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Global.prefixtableSage + string.Format("P_CONDITIONNEMENT WHERE cbMarq = {0}", (object)cbMarq), sqlConnection, 60))
+                using (SqlCommand cmd = Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + Global.prefixtableSage + string.Format("P_CONDITIONNEMENT WHERE cbMarq = {0}", cbMarq), sqlConnection, 60))
                 {
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {

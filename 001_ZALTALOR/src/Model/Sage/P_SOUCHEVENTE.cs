@@ -50,7 +50,7 @@ namespace ZALTALOR.Model.Sage
             {
                 sqlConnection.Open();
                 // Returns the first matching row, or null when no row has this cbIndice.
-                using (SqlCommand cmd = ZALTALOR.Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + ZALTALOR.Core.Global.prefixtableSage + string.Format("P_SOUCHEVENTE WHERE cbIndice = {0}", (object)cbIndice), sqlConnection, 60))
+                using (SqlCommand cmd = ZALTALOR.Core.Global.CreateCommandWithTimeout("SELECT TOP 1 " + FIELDS + " FROM " + ZALTALOR.Core.Global.prefixtableSage + string.Format("P_SOUCHEVENTE WHERE cbIndice = {0}", cbIndice), sqlConnection, 60))
                 {
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
