@@ -11,22 +11,18 @@ namespace ZALTALOR.Core
 			try
 			{
 				string pdfPath = F_DOCENTETE.FileNamePdf(Piece, DO_Type);
-				bool flag = !string.IsNullOrEmpty(pdfPath);
-				if (flag)
+				if (!string.IsNullOrEmpty(pdfPath))
 				{
 					// Archiving needs the setting on and the root folder present; the source PDF
 					// path is returned either way.
-					bool flag2 = Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFActive && Directory.Exists(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder);
-					if (flag2)
+					if (Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFActive && Directory.Exists(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder))
 					{
 						string archivePath = null;
 						// Without a customer number no target path is built, so nothing is copied.
-						bool flag3 = !string.IsNullOrWhiteSpace(CT_Num);
-						if (flag3)
+						if (!string.IsNullOrWhiteSpace(CT_Num))
 						{
 							archivePath = Path.Combine(Global.GetConfig().ModuleGARDENIAInvoiceHistoryArchivePDFFolder, CT_Num);
-							bool flag4 = !Directory.Exists(archivePath);
-							if (flag4)
+							if (!Directory.Exists(archivePath))
 							{
 								Directory.CreateDirectory(archivePath);
 							}
@@ -34,8 +30,7 @@ namespace ZALTALOR.Core
 							Directory.CreateDirectory(archivePath);
 							archivePath = Path.Combine(archivePath, Piece.DO_Piece + ".pdf");
 						}
-						bool flag5 = archivePath != null;
-						if (flag5)
+						if (archivePath != null)
 						{
 							// Overwrites an earlier archived copy of the same piece.
 							File.Copy(pdfPath, archivePath, true);
