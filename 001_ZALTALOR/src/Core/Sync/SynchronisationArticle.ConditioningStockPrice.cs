@@ -17,7 +17,6 @@ namespace ZALTALOR.Core.Sync
         /// </summary>
         public int ReadQuantityConditioning(ZALTALOR.Model.Prestashop.PsProductAttribute PsProductAttribute, F_ARTICLE F_ARTICLE, F_CONDITION EnumereF_CONDITION)
         {
-            PsProductAttributeRepository pps = new PsProductAttributeRepository();
             int Quantity = 0;
             int Quantity_perso = 0;
             try

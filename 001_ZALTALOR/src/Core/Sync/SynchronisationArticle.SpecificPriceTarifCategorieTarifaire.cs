@@ -29,9 +29,6 @@ namespace ZALTALOR.Core.Sync
 			int counter = 0;
 			decimal previousreductionht = 0;
 
-#pragma warning disable CS0219 // La variable est affectée, mais sa valeur n'est jamais utilisée.
-			client_key PsSpecificPriceClientKey = new client_key(0, 0, 0, 0, 0, 0);
-#pragma warning restore CS0219 // La variable est affectée, mais sa valeur n'est jamais utilisée.
 			group_key PsSpecificPriceGroupKey = new group_key(0, 0, 0, 0, 0);
 			// These are the caller's own lists, so every addition below is also visible through
 			// the list that was passed in.

@@ -343,7 +343,6 @@ namespace ZALTALOR.Core.Sync
         public void ReadDateDispo(PsProductAttribute ProductAttribute, F_ARTICLE F_ARTICLE)
         {
             PsProduct PsProduct = new PsProduct();
-            PsProductAttributeRepository PsProductAttibuteRepo = new PsProductAttributeRepository();
             // The product logic runs on a throwaway PsProduct so that variants follow the same
             // configured source. Errors are handled inside that call, so a failure leaves no date
             // and the variant's date is cleared.
