@@ -28,12 +28,12 @@ namespace ZALTALOR.Core
             // Choix dossier racine
             if (LogType == Log.LogIdentifier.prix_specifiques || LogType == Log.LogIdentifier.stocks_et_prix)
             {
-                // Price and stock exports go to RootCsv. Client transfers (LogType 0 or
+                // Price and stock exports go to RootCsv. Client transfers (TransfertClient or
                 // TransfertClientModif) go to RootTransfertClient. Everything else goes to the log
                 // directory.
                 SelectedPath = Global.GetConfig().Folders.RootCsv;
             }
-            else if (LogType == 0 || LogType == Log.LogIdentifier.TransfertClientModif)
+            else if (LogType == Log.LogIdentifier.TransfertClient || LogType == Log.LogIdentifier.TransfertClientModif)
             {
                 SelectedPath = Global.GetConfig().Folders.RootTransfertClient;
             }
