@@ -163,7 +163,7 @@ namespace ZALTALOR.Core.Sync
                     {
                         // cachedTestPrix is true only when the article/category row has AC_PrixTTC
                         // equal to 1.
-                        cachedTestPrix = referenceCategorie.AC_PrixTTC == 1;
+                        cachedTestPrix = referenceCategorie.AC_PrixTTC == (short)Parametres.TarifTTC.TTC;
                     }
                 }
                 totalDeclinaisons = attArts.Count;

@@ -401,7 +401,7 @@ namespace ZALTALOR.Core.Sync
                         var F_ARTCLIENT = ZALTALOR.Model.Sage.F_ARTCLIENT.ReadReferenceCategorie(F_ARTICLE.AR_Ref, Convert.ToInt32(ConfigArticleCatTarif.Con_Value));
                         if (F_ARTCLIENT != null)
                         {
-                            ArticleCategoryPricesWithTaxes = F_ARTCLIENT.AC_PrixTTC == 1;
+                            ArticleCategoryPricesWithTaxes = F_ARTCLIENT.AC_PrixTTC == (short)Parametres.TarifTTC.TTC;
                         }
 
                         if (Global.IsNumeric(ConfigArticleCatTarif.Con_Value))

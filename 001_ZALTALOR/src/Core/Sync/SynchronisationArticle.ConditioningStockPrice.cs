@@ -371,7 +371,7 @@ namespace ZALTALOR.Core.Sync
 
                         if (F_ARTCLIENT != null)
                         {
-                            TTC = (F_ARTCLIENT.AC_PrixTTC == 1);
+                            TTC = (F_ARTCLIENT.AC_PrixTTC == (short)Parametres.TarifTTC.TTC);
                         }
 
                         // Category code is "a" plus at least two digits: 3 gives "a03", 12 gives

@@ -64,7 +64,7 @@ namespace ZALTALOR.Core.Sync
 
 						// The tariff category code is "a" followed by two digits, so category 3
 						// becomes "a03".
-						List<SpecificUnitPrices> specificUnitPricesList = GetUnitPrices(F_ARTICLE, Article, CompositionArticle, "a" + Convert.ToInt16(PsGroup.Grp_CatTarifId).ToString("00"), htprice, F_ARTCLIENT.AC_PrixTTC == 1 ? true : false, PsTax, Product.ecotaxe_htsage, tarifsGamme);
+						List<SpecificUnitPrices> specificUnitPricesList = GetUnitPrices(F_ARTICLE, Article, CompositionArticle, "a" + Convert.ToInt16(PsGroup.Grp_CatTarifId).ToString("00"), htprice, F_ARTCLIENT.AC_PrixTTC == (short)TarifTTC.TTC ? true : false, PsTax, Product.ecotaxe_htsage, tarifsGamme);
 						// With no unit price and a zero price without tax, a single zero entry is
 						// added so the loop below still runs once for this group.
 						if (specificUnitPricesList.Count == 0 && htprice == 0)
@@ -424,7 +424,7 @@ namespace ZALTALOR.Core.Sync
 											htprice = F_TARIFQTE.TQ_PrixNet.Value;
 											if (htprice > 0)
 											{
-												if (F_ARTCLIENT.AC_PrixTTC == 1)
+												if (F_ARTCLIENT.AC_PrixTTC == (short)TarifTTC.TTC)
 												{
 													if (PsTax != null)
 													{
@@ -456,7 +456,7 @@ namespace ZALTALOR.Core.Sync
 												previousreductionht = F_TARIFQTE2.TQ_PrixNet.Value;
 												if (previousreductionht > 0)
 												{
-													if (F_ARTCLIENT.AC_PrixTTC == 1)
+													if (F_ARTCLIENT.AC_PrixTTC == (short)TarifTTC.TTC)
 													{
 														if (PsTax != null)
 														{

@@ -196,7 +196,7 @@ namespace ZALTALOR.Core.Sync
                             }
 
                             // on contrôle une éventuelle écotaxe TTC re-intégrée en l'extrayant
-                            if (price > 0 && ArtTaritClient.AC_PrixTTC == 1 && PsTax is not null)
+                            if (price > 0 && ArtTaritClient.AC_PrixTTC == (short)TarifTTC.TTC && PsTax is not null)
                             {
                                 // Turns an all-taxes-included tariff into a price before tax, then
                                 // removes the ecotax. For example, 120 at a 20 % rate gives 100,

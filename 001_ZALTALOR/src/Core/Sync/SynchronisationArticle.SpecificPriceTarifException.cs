@@ -119,7 +119,7 @@ namespace ZALTALOR.Core.Sync
                         client.Add(centrale.Tiers.cbMarq);
                         // Recuperation du prix du client courant
                         var qtePrice = GetUnitPrices(F_ARTICLE, Article, CompositionArticle, centrale.CentraleAchat != null ? centrale.CentraleAchat.CT_Num : centrale.Tiers.CT_Num,
-                                PriceHT, categorieArticle.AC_PrixTTC == 1, PsTax, Product.ecotaxe_htsage, tarifgam);
+                                PriceHT, categorieArticle.AC_PrixTTC == (short)TarifTTC.TTC, PsTax, Product.ecotaxe_htsage, tarifgam);
                         // si pas de liste de prix aux quantités
                         var unitPricesClient = F_TARIFQTE.ListReferenceCategorie(F_ARTICLE.AR_Ref, (centrale.CentraleAchat != null) ? centrale.CentraleAchat.CT_Num : centrale.Tiers.CT_Num).OrderBy(x => x.TQ_PrixNet).ToList();
 
@@ -143,7 +143,7 @@ namespace ZALTALOR.Core.Sync
                                         // Si passage par les prix-nets, calcul du prix unitaire
                                         if (PriceException > 0)
                                         {
-                                            if (categorieArticle.AC_PrixTTC == 1)
+                                            if (categorieArticle.AC_PrixTTC == (short)TarifTTC.TTC)
                                             {
                                                 if (PsTax != null)
                                                 {
@@ -446,7 +446,7 @@ namespace ZALTALOR.Core.Sync
                                             PriceException = tarifQte.TQ_PrixNet.Value;
                                             if (PriceException > 0)
                                             {
-                                                if (categorieArticle.AC_PrixTTC == 1)
+                                                if (categorieArticle.AC_PrixTTC == (short)TarifTTC.TTC)
                                                 {
                                                     if (PsTax != null)
                                                     {

@@ -338,7 +338,7 @@ namespace ZALTALOR.Core.Sync
 
                                         if (price > 0)
                                         {
-                                            if (artClient.AC_PrixTTC != null && artClient.AC_PrixTTC == 1 && PsTax != null)
+                                            if (artClient.AC_PrixTTC != null && artClient.AC_PrixTTC == (short)TarifTTC.TTC && PsTax != null)
                                             {
                                                 //les prix indiqués dans sage sont TTC alors que prestashop attend du HT
                                                 price = (price /
@@ -576,7 +576,7 @@ namespace ZALTALOR.Core.Sync
 
                                             if (price > 0)
                                             {
-                                                if (artClient.AC_PrixTTC != null && artClient.AC_PrixTTC == 1 && PsTax != null)
+                                                if (artClient.AC_PrixTTC != null && artClient.AC_PrixTTC == (short)TarifTTC.TTC && PsTax != null)
                                                 {
                                                     //les prix indiqués dans sage sont TTC alors que prestashop attend du HT
                                                     price = (price /

@@ -398,7 +398,7 @@ namespace ZALTALOR.Core.Transfert
                         {
                             // tttc is set only when an F_ARTCLIENT row exists for that category,
                             // and is true only when AC_PrixTTC equals 1.
-                            tttc = F_ARTCLIENT.AC_PrixTTC == 1;
+                            tttc = F_ARTCLIENT.AC_PrixTTC == (short)Parametres.TarifTTC.TTC;
                         }
                     }
 
