@@ -492,10 +492,10 @@ namespace ZALTALOR.Model.Local
         {
             switch (Pre_Type)
             {
-                case 1: return "Colissimo - Point Relais";
-                case 2: return "Mondial Relay";
-                case 3: return "DPD - Point relais";
-                case 4: return "GLS - Point relais";
+                case (int)enum_TypeTransporteur.Colissimo: return "Colissimo - Point Relais";
+                case (int)enum_TypeTransporteur.Mondial_Relay: return "Mondial Relay";
+                case (int)enum_TypeTransporteur.DPD: return "DPD - Point relais";
+                case (int)enum_TypeTransporteur.GLS: return "GLS - Point relais";
                 default: return "Standard";
             }
         }
