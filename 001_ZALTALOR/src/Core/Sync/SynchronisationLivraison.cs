@@ -595,7 +595,7 @@ namespace ZALTALOR.Core.Sync
                             // A carrier with a non-zero Pre_Type supplies its mapped shipping
                             // mode. Otherwise the configured default is used. Con_Value must parse
                             // as a number, and a parse failure ends up in the outer catch.
-                            if (Carrier != null && Carrier.Pre_Type != 0)
+                            if (Carrier != null && Carrier.Pre_Type != (int)Model.Local.Carrier.enum_TypeTransporteur.Standard)
                             {
                                 var My_Expedition = P_EXPEDITION.Read(Carrier.Sag_Id);
                                 ClientLivraison.Expedition = Global.SageApplication.FactoryExpedition.ReadIntitule(My_Expedition.E_Intitule);
