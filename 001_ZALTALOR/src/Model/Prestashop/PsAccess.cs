@@ -10,9 +10,9 @@ namespace ZALTALOR.Model.Prestashop
     [global::LinqToDB.Mapping.TableAttribute()]
     public class PsAccess : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idaUthorizationRole;
+        private uint _idAuthorizationRole;
 
-        private uint _idpRofile;
+        private uint _idProfile;
 
         public PsAccess()
         {
@@ -23,42 +23,42 @@ namespace ZALTALOR.Model.Prestashop
         /// raises no events, and renaming the field breaks the mapping. Together with IDProfile
         /// this forms the key, so a row is identified by the pair.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaUthorizationRole", Name = "id_authorization_role", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAuthorizationRole", Name = "id_authorization_role", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAuthorizationRole
         {
             get
             {
-                return this._idaUthorizationRole;
+                return this._idAuthorizationRole;
             }
             set
             {
                 // Assigning the current value raises no events.
-                if ((this._idaUthorizationRole != value))
+                if ((this._idAuthorizationRole != value))
                 {
                     // Changing is raised before the store and Changed after it, so listeners see
                     // the old value first and the new one second.
                     this.SendPropertyChanging();
-                    this._idaUthorizationRole = value;
+                    this._idAuthorizationRole = value;
                     this.SendPropertyChanged("IDAuthorizationRole");
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRofile", Name = "id_profile", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProfile", Name = "id_profile", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDProfile
         {
             get
             {
-                return this._idpRofile;
+                return this._idProfile;
             }
             set
             {
-                if ((this._idpRofile != value))
+                if ((this._idProfile != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRofile = value;
+                    this._idProfile = value;
                     this.SendPropertyChanged("IDProfile");
                 }
             }

@@ -8,45 +8,45 @@ namespace ZALTALOR.Model.Prestashop
     [global::LinqToDB.Mapping.TableAttribute()]
     public class PsAccessory
     {
-        private uint _idpRoduct1;
+        private uint _idProduct1;
 
-        private uint _idpRoduct2;
+        private uint _idProduct2;
 
         public PsAccessory()
         {
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRoduct1", Name = "id_product_1", DbType = "int unsigned", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProduct1", Name = "id_product_1", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDProduct1
         {
             get
             {
-                return this._idpRoduct1;
+                return this._idProduct1;
             }
             set
             {
                 // With no listeners to tell, this check only skips storing an equal value.
-                if ((this._idpRoduct1 != value))
+                if ((this._idProduct1 != value))
                 {
-                    this._idpRoduct1 = value;
+                    this._idProduct1 = value;
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRoduct2", Name = "id_product_2", DbType = "int unsigned", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProduct2", Name = "id_product_2", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDProduct2
         {
             get
             {
-                return this._idpRoduct2;
+                return this._idProduct2;
             }
             set
             {
-                if ((this._idpRoduct2 != value))
+                if ((this._idProduct2 != value))
                 {
-                    this._idpRoduct2 = value;
+                    this._idProduct2 = value;
                 }
             }
         }

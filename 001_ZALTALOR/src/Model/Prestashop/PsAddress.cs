@@ -61,15 +61,15 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string Company { get { return _company; } set { if (_company != value) { SendPropertyChanging(); _company = value; SendPropertyChanged(@"Company"); } } }
 
-        private string _lastname;
-        [Column(Name = @"lastname", Storage = "_lastname", DbType = @"varchar(255)", CanBeNull = false)]
+        private string _lastName;
+        [Column(Name = @"lastname", Storage = "_lastName", DbType = @"varchar(255)", CanBeNull = false)]
         [DebuggerNonUserCode]
-        public string LastName { get { return _lastname; } set { if (_lastname != value) { SendPropertyChanging(); _lastname = value; SendPropertyChanged(@"LastName"); } } }
+        public string LastName { get { return _lastName; } set { if (_lastName != value) { SendPropertyChanging(); _lastName = value; SendPropertyChanged(@"LastName"); } } }
 
-        private string _firstname;
-        [Column(Name = @"firstname", Storage = "_firstname", DbType = @"varchar(255)", CanBeNull = false)]
+        private string _firstName;
+        [Column(Name = @"firstname", Storage = "_firstName", DbType = @"varchar(255)", CanBeNull = false)]
         [DebuggerNonUserCode]
-        public string FirstName { get { return _firstname; } set { if (_firstname != value) { SendPropertyChanging(); _firstname = value; SendPropertyChanged(@"FirstName"); } } }
+        public string FirstName { get { return _firstName; } set { if (_firstName != value) { SendPropertyChanging(); _firstName = value; SendPropertyChanged(@"FirstName"); } } }
 
         private string _address1;
         [Column(Name = @"address1", Storage = "_address1", DbType = @"varchar(128)", CanBeNull = false)]
@@ -81,10 +81,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string Address2 { get { return _address2; } set { if (_address2 != value) { SendPropertyChanging(); _address2 = value; SendPropertyChanged(@"Address2"); } } }
 
-        private string _postcode;
-        [Column(Name = @"postcode", Storage = "_postcode", DbType = @"varchar(12)", CanBeNull = true)]
+        private string _postCode;
+        [Column(Name = @"postcode", Storage = "_postCode", DbType = @"varchar(12)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string PostCode { get { return _postcode; } set { if (_postcode != value) { SendPropertyChanging(); _postcode = value; SendPropertyChanged(@"PostCode"); } } }
+        public string PostCode { get { return _postCode; } set { if (_postCode != value) { SendPropertyChanging(); _postCode = value; SendPropertyChanged(@"PostCode"); } } }
 
         private string _city;
         [Column(Name = @"city", Storage = "_city", DbType = @"varchar(64)", CanBeNull = false)]
@@ -111,10 +111,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string VatNumber { get { return _vat_number; } set { if (_vat_number != value) { SendPropertyChanging(); _vat_number = value; SendPropertyChanged(@"VatNumber"); } } }
 
-        private string _dni;
-        [Column(Name = @"dni", Storage = "_dni", DbType = @"varchar(16)", CanBeNull = true)]
+        private string _dNi;
+        [Column(Name = @"dni", Storage = "_dNi", DbType = @"varchar(16)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string DNi { get { return _dni; } set { if (_dni != value) { SendPropertyChanging(); _dni = value; SendPropertyChanged(@"DNi"); } } }
+        public string DNi { get { return _dNi; } set { if (_dNi != value) { SendPropertyChanging(); _dNi = value; SendPropertyChanged(@"DNi"); } } }
 
         private DateTime _date_add;
         [Column(Name = @"date_add", Storage = "_date_add", DbType = @"datetime", CanBeNull = false)]

@@ -12,7 +12,7 @@ namespace ZALTALOR.Model.Prestashop
     {
         private string _format;
 
-        private uint _idcOuntry;
+        private uint _idCountry;
 
         public PsAddressFormat()
         {
@@ -42,20 +42,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCountry
         {
             get
             {
-                return this._idcOuntry;
+                return this._idCountry;
             }
             set
             {
-                if ((this._idcOuntry != value))
+                if ((this._idCountry != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOuntry = value;
+                    this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
                 }
             }

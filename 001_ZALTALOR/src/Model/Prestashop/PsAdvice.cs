@@ -13,13 +13,13 @@ namespace ZALTALOR.Model.Prestashop
     {
         private sbyte _hide;
 
-        private int _idaDvice;
+        private int _idAdvice;
 
-        private int _idpSAdvice;
+        private int _idPsAdvice;
 
-        private string _idstAb;
+        private string _idsTab;
 
-        private int _idtAb;
+        private int _idTab;
 
         private string _selector;
 
@@ -62,39 +62,39 @@ namespace ZALTALOR.Model.Prestashop
         /// This generated key is left out of inserts. IDPsAdvice below is a separate ordinary
         /// column and not part of the key.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaDvice", Name = "id_advice", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAdvice", Name = "id_advice", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDAdvice
         {
             get
             {
-                return this._idaDvice;
+                return this._idAdvice;
             }
             set
             {
-                if ((this._idaDvice != value))
+                if ((this._idAdvice != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaDvice = value;
+                    this._idAdvice = value;
                     this.SendPropertyChanged("IDAdvice");
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpSAdvice", Name = "id_ps_advice", DbType = "int", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idPsAdvice", Name = "id_ps_advice", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDPsAdvice
         {
             get
             {
-                return this._idpSAdvice;
+                return this._idPsAdvice;
             }
             set
             {
-                if ((this._idpSAdvice != value))
+                if ((this._idPsAdvice != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpSAdvice = value;
+                    this._idPsAdvice = value;
                     this.SendPropertyChanged("IDPsAdvice");
                 }
             }
@@ -103,39 +103,39 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// With no CanBeNull given, null is allowed and is stored as SQL NULL.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idstAb", Name = "ids_tab", DbType = "text")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsTab", Name = "ids_tab", DbType = "text")]
         [DebuggerNonUserCode()]
         public string IDSTab
         {
             get
             {
-                return this._idstAb;
+                return this._idsTab;
             }
             set
             {
-                if ((this._idstAb != value))
+                if ((this._idsTab != value))
                 {
                     this.SendPropertyChanging();
-                    this._idstAb = value;
+                    this._idsTab = value;
                     this.SendPropertyChanged("IDSTab");
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idtAb", Name = "id_tab", DbType = "int", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idTab", Name = "id_tab", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDTab
         {
             get
             {
-                return this._idtAb;
+                return this._idTab;
             }
             set
             {
-                if ((this._idtAb != value))
+                if ((this._idTab != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAb = value;
+                    this._idTab = value;
                     this.SendPropertyChanged("IDTab");
                 }
             }

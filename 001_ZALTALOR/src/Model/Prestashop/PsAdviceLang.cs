@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
     {
         private string _html;
 
-        private int _idaDvice;
+        private int _idAdvice;
 
-        private int _idlAng;
+        private int _idLang;
 
         public PsAdviceLang()
         {
@@ -47,39 +47,39 @@ namespace ZALTALOR.Model.Prestashop
         /// The id is not marked as identity, so the caller must supply this part of the key before
         /// inserting, and likewise IDLang.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaDvice", Name = "id_advice", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAdvice", Name = "id_advice", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDAdvice
         {
             get
             {
-                return this._idaDvice;
+                return this._idAdvice;
             }
             set
             {
-                if ((this._idaDvice != value))
+                if ((this._idAdvice != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaDvice = value;
+                    this._idAdvice = value;
                     this.SendPropertyChanged("IDAdvice");
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idlAng", Name = "id_lang", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idLang", Name = "id_lang", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

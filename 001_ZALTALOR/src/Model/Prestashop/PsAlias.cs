@@ -14,7 +14,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _alias;
 
-        private uint _idaLias;
+        private uint _idAlias;
 
         private string _search;
 
@@ -72,20 +72,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// The database assigns this identity on insert, and a new record reads 0 until then.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaLias", Name = "id_alias", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAlias", Name = "id_alias", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAlias
         {
             get
             {
-                return this._idaLias;
+                return this._idAlias;
             }
             set
             {
-                if ((this._idaLias != value))
+                if ((this._idAlias != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaLias = value;
+                    this._idAlias = value;
                     this.SendPropertyChanged("IDAlias");
                 }
             }

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private long _fileSize;
 
-        private uint _idaTtachment;
+        private uint _idAttachment;
 
         private string _mime;
 
@@ -93,22 +93,22 @@ namespace ZALTALOR.Model.Prestashop
         /// LINQ to DB leaves this identity out of inserts and the database supplies it. It reads 0
         /// until assigned.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAttachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttachment
         {
             get
             {
-                return this._idaTtachment;
+                return this._idAttachment;
             }
             set
             {
-                if ((this._idaTtachment != value))
+                if ((this._idAttachment != value))
                 {
                     // Changing is raised while the field still holds the old id, so a listener can
                     // record it before it is overwritten.
                     this.SendPropertyChanging();
-                    this._idaTtachment = value;
+                    this._idAttachment = value;
                     this.SendPropertyChanged("IDAttachment");
                 }
             }

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
     {
         private string _description;
 
-        private uint _idaTtachment;
+        private uint _idAttachment;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _name;
 
@@ -45,20 +45,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAttachment", Name = "id_attachment", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttachment
         {
             get
             {
-                return this._idaTtachment;
+                return this._idAttachment;
             }
             set
             {
-                if ((this._idaTtachment != value))
+                if ((this._idAttachment != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtachment = value;
+                    this._idAttachment = value;
                     this.SendPropertyChanged("IDAttachment");
                 }
             }
@@ -67,20 +67,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// This part of the key is not generated, so the caller supplies it before inserting.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
     {
         private string _color;
 
-        private uint _idaTtribute;
+        private uint _idAttribute;
 
-        private uint _idaTtributeGroup;
+        private uint _idAttributeGroup;
 
         private int _position;
 
@@ -50,39 +50,39 @@ namespace ZALTALOR.Model.Prestashop
         /// Being an identity, this is left out of inserts and assigned by the database, and it
         /// reads 0 until then.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtribute", Name = "id_attribute", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAttribute", Name = "id_attribute", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttribute
         {
             get
             {
-                return this._idaTtribute;
+                return this._idAttribute;
             }
             set
             {
-                if ((this._idaTtribute != value))
+                if ((this._idAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtribute = value;
+                    this._idAttribute = value;
                     this.SendPropertyChanged("IDAttribute");
                 }
             }
         }
 
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtributeGroup", Name = "id_attribute_group", DbType = "int unsigned", CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAttributeGroup", Name = "id_attribute_group", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttributeGroup
         {
             get
             {
-                return this._idaTtributeGroup;
+                return this._idAttributeGroup;
             }
             set
             {
-                if ((this._idaTtributeGroup != value))
+                if ((this._idAttributeGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtributeGroup = value;
+                    this._idAttributeGroup = value;
                     this.SendPropertyChanged("IDAttributeGroup");
                 }
             }

@@ -13,7 +13,7 @@ namespace ZALTALOR.Model.Prestashop
     {
         private string _groupType;
 
-        private uint _idaTtributeGroup;
+        private uint _idAttributeGroup;
 
         private sbyte _isColorGroup;
 
@@ -50,20 +50,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This identity is left out of inserts and assigned by the database, so for a new group it
         /// reads 0 until then.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idaTtributeGroup", Name = "id_attribute_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idAttributeGroup", Name = "id_attribute_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAttributeGroup
         {
             get
             {
-                return this._idaTtributeGroup;
+                return this._idAttributeGroup;
             }
             set
             {
-                if ((this._idaTtributeGroup != value))
+                if ((this._idAttributeGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtributeGroup = value;
+                    this._idAttributeGroup = value;
                     this.SendPropertyChanged("IDAttributeGroup");
                 }
             }

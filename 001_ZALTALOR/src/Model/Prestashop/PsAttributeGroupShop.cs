@@ -20,50 +20,50 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idaTtributeGroup;
+        private uint _idAttributeGroup;
         
         /// <summary>
         /// Storage makes linq2db write loaded values straight into the field, so reading rows
         /// raises no change events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtributeGroup", Name="id_attribute_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttributeGroup", Name="id_attribute_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDAttributeGroup
         {
             get
             {
-                return _idaTtributeGroup;
+                return _idAttributeGroup;
             }
             set
             {
                 // Assigning the value already held raises neither event.
-                if ((_idaTtributeGroup != value))
+                if ((_idAttributeGroup != value))
                 {
                     // Changing is raised before the write, so its listeners still read the old
                     // value.
                     this.SendPropertyChanging();
-                    this._idaTtributeGroup = value;
+                    this._idAttributeGroup = value;
                     this.SendPropertyChanged("IDAttributeGroup");
                 }
             }
         }
 
-        private uint _idsHop;
+        private uint _idShop;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return _idsHop;
+                return _idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

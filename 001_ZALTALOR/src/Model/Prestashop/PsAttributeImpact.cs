@@ -20,72 +20,72 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idaTtribute;
+        private uint _idAttribute;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtribute", Name="id_attribute", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttribute", Name="id_attribute", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDAttribute
         {
             get
             {
-                return _idaTtribute;
+                return _idAttribute;
             }
             set
             {
-                if ((_idaTtribute != value))
+                if ((_idAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtribute = value;
+                    this._idAttribute = value;
                     this.SendPropertyChanged("IDAttribute");
                 }
             }
         }
 
-        private uint _idaTtributeImpact;
+        private uint _idAttributeImpact;
         
         /// <summary>
         /// linq2db uses this column to find the row for an update or delete. If the value is
         /// changed, the object then targets the row that has the new id.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtributeImpact", Name="id_attribute_impact", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttributeImpact", Name="id_attribute_impact", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDAttributeImpact
         {
             get
             {
-                return _idaTtributeImpact;
+                return _idAttributeImpact;
             }
             set
             {
-                if ((_idaTtributeImpact != value))
+                if ((_idAttributeImpact != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtributeImpact = value;
+                    this._idAttributeImpact = value;
                     this.SendPropertyChanged("IDAttributeImpact");
                 }
             }
         }
 
-        private uint _idpRoduct;
+        private uint _idProduct;
         
         /// <summary>
         /// Storage fills the field directly when rows are loaded, so materializing raises no
         /// events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDProduct
         {
             get
             {
-                return _idpRoduct;
+                return _idProduct;
             }
             set
             {
-                if ((_idpRoduct != value))
+                if ((_idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }

@@ -20,50 +20,50 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idaTtribute;
+        private uint _idAttribute;
         
         /// <summary>
         /// Storage lets linq2db fill the field without the setter, so loading rows raises no change
         /// events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtribute", Name="id_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttribute", Name="id_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDAttribute
         {
             get
             {
-                return _idaTtribute;
+                return _idAttribute;
             }
             set
             {
                 // Reassigning the current value is ignored and no event fires.
-                if ((_idaTtribute != value))
+                if ((_idAttribute != value))
                 {
                     // Changing fires before the write so listeners still see the old value.
                     // Changed follows it with the property name.
                     this.SendPropertyChanging();
-                    this._idaTtribute = value;
+                    this._idAttribute = value;
                     this.SendPropertyChanged("IDAttribute");
                 }
             }
         }
 
-        private uint _idsHop;
+        private uint _idShop;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return _idsHop;
+                return _idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

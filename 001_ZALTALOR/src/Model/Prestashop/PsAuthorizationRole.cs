@@ -16,26 +16,26 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idaUthorizationRole;
+        private uint _idAuthorizationRole;
         
         /// <summary>
         /// IsIdentity means the database assigns this value on insert. linq2db leaves the column
         /// out of the insert, and the value set here before saving is not the one stored.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaUthorizationRole", Name="id_authorization_role", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAuthorizationRole", Name="id_authorization_role", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDAuthorizationRole
         {
             get
             {
-                return _idaUthorizationRole;
+                return _idAuthorizationRole;
             }
             set
             {
-                if ((_idaUthorizationRole != value))
+                if ((_idAuthorizationRole != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaUthorizationRole = value;
+                    this._idAuthorizationRole = value;
                     this.SendPropertyChanged("IDAuthorizationRole");
                 }
             }

@@ -70,71 +70,71 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int _idbAdge;
+        private int _idBadge;
         
         /// <summary>
         /// linq2db locates the row by this column on update and delete, so changing it makes the
         /// object refer to another badge row.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idbAdge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idBadge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDBadge
         {
             get
             {
-                return _idbAdge;
+                return _idBadge;
             }
             set
             {
-                if ((_idbAdge != value))
+                if ((_idBadge != value))
                 {
                     this.SendPropertyChanging();
-                    this._idbAdge = value;
+                    this._idBadge = value;
                     this.SendPropertyChanged("IDBadge");
                 }
             }
         }
 
-        private int _idgRoup;
+        private int _idGroup;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idgRoup", Name="id_group", DbType="int", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idGroup", Name="id_group", DbType="int", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDGroup
         {
             get
             {
-                return _idgRoup;
+                return _idGroup;
             }
             set
             {
-                if ((_idgRoup != value))
+                if ((_idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }
         }
 
-        private int _idpSBadge;
+        private int _idPsBadge;
         
         /// <summary>
         /// This is a plain column, not part of the key.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpSBadge", Name="id_ps_badge", DbType="int", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPsBadge", Name="id_ps_badge", DbType="int", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDPsBadge
         {
             get
             {
-                return _idpSBadge;
+                return _idPsBadge;
             }
             set
             {
-                if ((_idpSBadge != value))
+                if ((_idPsBadge != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpSBadge = value;
+                    this._idPsBadge = value;
                     this.SendPropertyChanged("IDPsBadge");
                 }
             }

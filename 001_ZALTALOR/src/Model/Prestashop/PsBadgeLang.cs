@@ -67,47 +67,47 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int _idbAdge;
+        private int _idBadge;
         
         /// <summary>
         /// IDBadge and IDLang together locate the row on update and delete. Changing either one
         /// makes the object point at a different translation.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idbAdge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idBadge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDBadge
         {
             get
             {
-                return _idbAdge;
+                return _idBadge;
             }
             set
             {
-                if ((_idbAdge != value))
+                if ((_idBadge != value))
                 {
                     this.SendPropertyChanging();
-                    this._idbAdge = value;
+                    this._idBadge = value;
                     this.SendPropertyChanged("IDBadge");
                 }
             }
         }
 
-        private int _idlAng;
+        private int _idLang;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDLang
         {
             get
             {
-                return _idlAng;
+                return _idLang;
             }
             set
             {
-                if ((_idlAng != value))
+                if ((_idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

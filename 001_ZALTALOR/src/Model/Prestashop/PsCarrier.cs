@@ -132,41 +132,41 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         /// <summary>
         /// IsIdentity means the database assigns this key on insert. Storage writes the field
         /// directly, so loading raises no events.
         /// </summary>
-        [Column(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCarrier
         {
-            get => _idcArrier;
+            get => _idCarrier;
 
             set
             {
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     SendPropertyChanging();
-                    _idcArrier = value;
+                    _idCarrier = value;
                     SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idrEference;
-        [Column(Storage = "_idrEference", Name = "id_reference", DbType = "int unsigned", CanBeNull = false)]
+        private uint _idReference;
+        [Column(Storage = "_idReference", Name = "id_reference", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDReference
         {
-            get => _idrEference;
+            get => _idReference;
 
             set
             {
-                if ((_idrEference != value))
+                if ((_idReference != value))
                 {
                     SendPropertyChanging();
-                    _idrEference = value;
+                    _idReference = value;
                     SendPropertyChanged("IDReference");
                 }
             }
@@ -208,77 +208,77 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int? _maXdEpth;
-        [Column(Storage = "_maXdEpth", Name = "max_depth", DbType = "int(10)")]
+        private int? _maXDepth;
+        [Column(Storage = "_maXDepth", Name = "max_depth", DbType = "int(10)")]
         [DebuggerNonUserCode()]
         public int? MaXDepth
         {
-            get => _maXdEpth;
+            get => _maXDepth;
 
             set
             {
-                if ((_maXdEpth != value))
+                if ((_maXDepth != value))
                 {
                     SendPropertyChanging();
-                    _maXdEpth = value;
+                    _maXDepth = value;
                     SendPropertyChanged("MaXDepth");
                 }
             }
         }
 
-        private int? _maXhEight;
-        [Column(Storage = "_maXhEight", Name = "max_height", DbType = "int(10)")]
+        private int? _maXHeight;
+        [Column(Storage = "_maXHeight", Name = "max_height", DbType = "int(10)")]
         [DebuggerNonUserCode()]
         public int? MaXHeight
         {
-            get => _maXhEight;
+            get => _maXHeight;
 
             set
             {
-                if ((_maXhEight != value))
+                if ((_maXHeight != value))
                 {
                     SendPropertyChanging();
-                    _maXhEight = value;
+                    _maXHeight = value;
                     SendPropertyChanged("MaXHeight");
                 }
             }
         }
 
-        private decimal? _maXwEight;
+        private decimal? _maXWeight;
         /// <summary>
         /// decimal(20,6) keeps six decimals. Decimal != ignores scale, so replacing 1.0 with 1.00
         /// raises nothing.
         /// </summary>
-        [Column(Storage = "_maXwEight", Name = "max_weight", DbType = "decimal(20,6)")]
+        [Column(Storage = "_maXWeight", Name = "max_weight", DbType = "decimal(20,6)")]
         [DebuggerNonUserCode()]
         public decimal? MaXWeight
         {
-            get => _maXwEight;
+            get => _maXWeight;
 
             set
             {
-                if ((_maXwEight != value))
+                if ((_maXWeight != value))
                 {
                     SendPropertyChanging();
-                    _maXwEight = value;
+                    _maXWeight = value;
                     SendPropertyChanged("MaXWeight");
                 }
             }
         }
 
-        private int? _maXwIdth;
-        [Column(Storage = "_maXwIdth", Name = "max_width", DbType = "int(10)")]
+        private int? _maXWidth;
+        [Column(Storage = "_maXWidth", Name = "max_width", DbType = "int(10)")]
         [DebuggerNonUserCode()]
         public int? MaXWidth
         {
-            get => _maXwIdth;
+            get => _maXWidth;
 
             set
             {
-                if ((_maXwIdth != value))
+                if ((_maXWidth != value))
                 {
                     SendPropertyChanging();
-                    _maXwIdth = value;
+                    _maXWidth = value;
                     SendPropertyChanged("MaXWidth");
                 }
             }

@@ -20,48 +20,48 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         
         /// <summary>
         /// Storage makes linq2db fill the field directly, so loading rows raises no change events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCarrier
         {
             get
             {
-                return _idcArrier;
+                return _idCarrier;
             }
             set
             {
                 // Setting the value already held raises no events.
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     // Changing fires before the write so listeners still see the old value.
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idgRoup;
+        private uint _idGroup;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idgRoup", Name="id_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idGroup", Name="id_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDGroup
         {
             get
             {
-                return _idgRoup;
+                return _idGroup;
             }
             set
             {
-                if ((_idgRoup != value))
+                if ((_idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }

@@ -46,70 +46,70 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         
         /// <summary>
         /// Storage makes linq2db write loaded values into the field without the setter, so reading
         /// rows raises no events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCarrier
         {
             get
             {
-                return _idcArrier;
+                return _idCarrier;
             }
             set
             {
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     // Changing runs before the write and Changed after it, so listeners see both
                     // the old and the new value.
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idlAng;
+        private uint _idLang;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return _idlAng;
+                return _idLang;
             }
             set
             {
-                if ((_idlAng != value))
+                if ((_idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
         }
 
-        private uint _idsHop;
+        private uint _idShop;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return _idsHop;
+                return _idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

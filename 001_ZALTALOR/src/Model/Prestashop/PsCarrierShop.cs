@@ -20,49 +20,49 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         
         /// <summary>
         /// Storage lets linq2db fill the field directly, so loading rows raises no change events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCarrier
         {
             get
             {
-                return _idcArrier;
+                return _idCarrier;
             }
             set
             {
                 // Assigning the same value is ignored and no event fires.
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     // Changing is raised before the write, so its listeners still read the old
                     // value.
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idsHop;
+        private uint _idShop;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return _idsHop;
+                return _idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -20,71 +20,71 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         
         /// <summary>
         /// Storage makes linq2db write loaded values straight into the field, so materializing rows
         /// raises no change events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCarrier
         {
             get
             {
-                return _idcArrier;
+                return _idCarrier;
             }
             set
             {
                 // Reassigning the current value raises neither event.
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     // Changing fires before the field write and Changed fires after, so listeners
                     // can compare the old and new values.
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idsHop;
+        private uint _idShop;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return _idsHop;
+                return _idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        private uint _idtAxRulesGroup;
+        private uint _idTaxRulesGroup;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idtAxRulesGroup", Name="id_tax_rules_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idTaxRulesGroup", Name="id_tax_rules_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDTaxRulesGroup
         {
             get
             {
-                return _idtAxRulesGroup;
+                return _idTaxRulesGroup;
             }
             set
             {
-                if ((_idtAxRulesGroup != value))
+                if ((_idTaxRulesGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAxRulesGroup = value;
+                    this._idTaxRulesGroup = value;
                     this.SendPropertyChanged("IDTaxRulesGroup");
                 }
             }

@@ -20,48 +20,48 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         
         /// <summary>
         /// Storage makes linq2db fill the field directly, so loading rows raises no change events.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCarrier
         {
             get
             {
-                return _idcArrier;
+                return _idCarrier;
             }
             set
             {
                 // Setting the value already held raises no events.
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     // Changing precedes the write so listeners still see the old value.
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idzOne;
+        private uint _idZone;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idzOne", Name="id_zone", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idZone", Name="id_zone", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDZone
         {
             get
             {
-                return _idzOne;
+                return _idZone;
             }
             set
             {
-                if ((_idzOne != value))
+                if ((_idZone != value))
                 {
                     this.SendPropertyChanging();
-                    this._idzOne = value;
+                    this._idZone = value;
                     this.SendPropertyChanged("IDZone");
                 }
             }

@@ -14,23 +14,23 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>allow_seperated_package</c>, Type: <c>tinyint(1) unsigned</c>
 		/// </summary>
-		[Column("allow_seperated_package", Storage="_allowSepErAteDpAckage", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[Column("allow_seperated_package", Storage="_allowSEPerAteDPackage", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		public byte AllowSEPerAteDPackage
 		{
 			get
 			{
-				return _allowSepErAteDpAckage;
+				return _allowSEPerAteDPackage;
 			}
 			set 
 			{
 				// The events fire only when the value really changes. Assigning the current value
 				// again raises neither notification. Every setter below follows this pattern.
-				if (_allowSepErAteDpAckage != value)
+				if (_allowSEPerAteDPackage != value)
 				{
 					// Changing is raised before the field is written and Changed after it, so a
 					// Changing listener still reads the old value through the getter.
 					SendPropertyChanging();
-					_allowSepErAteDpAckage = value;
+					_allowSEPerAteDPackage = value;
 					SendPropertyChanged("AllowSEPerAteDPackage");
 				}
 			}
@@ -171,19 +171,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_address_delivery</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_address_delivery", Storage="_idaDdressDelivery", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_address_delivery", Storage="_idAddressDelivery", DbType="int unsigned", CanBeNull=false)]
 		public uint IDAddressDelivery
 		{
 			get
 			{
-				return _idaDdressDelivery;
+				return _idAddressDelivery;
 			}
 			set 
 			{
-				if (_idaDdressDelivery != value)
+				if (_idAddressDelivery != value)
 				{
 					SendPropertyChanging();
-					_idaDdressDelivery = value;
+					_idAddressDelivery = value;
 					SendPropertyChanged("IDAddressDelivery");
 				}
 			}
@@ -192,19 +192,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_address_invoice</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_address_invoice", Storage="_idaDdressInvoice", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_address_invoice", Storage="_idAddressInvoice", DbType="int unsigned", CanBeNull=false)]
 		public uint IDAddressInvoice
 		{
 			get
 			{
-				return _idaDdressInvoice;
+				return _idAddressInvoice;
 			}
 			set 
 			{
-				if (_idaDdressInvoice != value)
+				if (_idAddressInvoice != value)
 				{
 					SendPropertyChanging();
-					_idaDdressInvoice = value;
+					_idAddressInvoice = value;
 					SendPropertyChanged("IDAddressInvoice");
 				}
 			}
@@ -213,19 +213,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_carrier</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_carrier", Storage="_idcArrier", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_carrier", Storage="_idCarrier", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCarrier
 		{
 			get
 			{
-				return _idcArrier;
+				return _idCarrier;
 			}
 			set 
 			{
-				if (_idcArrier != value)
+				if (_idCarrier != value)
 				{
 					SendPropertyChanging();
-					_idcArrier = value;
+					_idCarrier = value;
 					SendPropertyChanged("IDCarrier");
 				}
 			}
@@ -235,21 +235,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_cart</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, Identity]
-		[Column("id_cart", Storage="_idcArt", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart", Storage="_idCart", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCart
 		{
 			get
 			{
-				return _idcArt;
+				return _idCart;
 			}
 			// This key is an identity column, so the database assigns it on insert. Updates and
 			// deletes find the row by the value held here.
 			set 
 			{
-				if (_idcArt != value)
+				if (_idCart != value)
 				{
 					SendPropertyChanging();
-					_idcArt = value;
+					_idCart = value;
 					SendPropertyChanged("IDCart");
 				}
 			}
@@ -258,19 +258,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_currency</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_currency", Storage="_idcUrrency", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_currency", Storage="_idCurrency", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCurrency
 		{
 			get
 			{
-				return _idcUrrency;
+				return _idCurrency;
 			}
 			set 
 			{
-				if (_idcUrrency != value)
+				if (_idCurrency != value)
 				{
 					SendPropertyChanging();
-					_idcUrrency = value;
+					_idCurrency = value;
 					SendPropertyChanged("IDCurrency");
 				}
 			}
@@ -279,19 +279,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_customer</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_customer", Storage="_idcUstomer", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_customer", Storage="_idCustomer", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCustomer
 		{
 			get
 			{
-				return _idcUstomer;
+				return _idCustomer;
 			}
 			set 
 			{
-				if (_idcUstomer != value)
+				if (_idCustomer != value)
 				{
 					SendPropertyChanging();
-					_idcUstomer = value;
+					_idCustomer = value;
 					SendPropertyChanged("IDCustomer");
 				}
 			}
@@ -300,19 +300,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_guest</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_guest", Storage="_idgUest", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_guest", Storage="_idGuest", DbType="int unsigned", CanBeNull=false)]
 		public uint IDGuest
 		{
 			get
 			{
-				return _idgUest;
+				return _idGuest;
 			}
 			set 
 			{
-				if (_idgUest != value)
+				if (_idGuest != value)
 				{
 					SendPropertyChanging();
-					_idgUest = value;
+					_idGuest = value;
 					SendPropertyChanged("IDGuest");
 				}
 			}
@@ -321,19 +321,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_lang</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_lang", Storage="_idlAng", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int unsigned", CanBeNull=false)]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set 
 			{
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -342,19 +342,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_shop</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_shop", Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop", Storage="_idShop", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set 
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -363,19 +363,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_shop_group</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_shop_group", Storage="_idsHopGroup", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop_group", Storage="_idShopGroup", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set 
 			{
-				if (_idsHopGroup != value)
+				if (_idShopGroup != value)
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}
@@ -487,23 +487,23 @@ namespace ZALTALOR.Model.Prestashop
 		/// Fields start at their type defaults: ids 0, dates DateTime.MinValue, strings null. No
 		/// notification is raised for these initial values.
 		/// </summary>
-		private byte   _allowSepErAteDpAckage;
+		private byte   _allowSEPerAteDPackage;
 		private string _checkoutSessionData;
 		private DateTime _dateAdd;
 		private DateTime _dateUpd;
 		private string _deliveryOption;
 		private byte   _gift;
 		private string _giftMessage;
-		private uint   _idaDdressDelivery;
-		private uint   _idaDdressInvoice;
-		private uint   _idcArrier;
-		private uint   _idcArt;
-		private uint   _idcUrrency;
-		private uint   _idcUstomer;
-		private uint   _idgUest;
-		private uint   _idlAng;
-		private uint   _idsHop;
-		private uint   _idsHopGroup;
+		private uint   _idAddressDelivery;
+		private uint   _idAddressInvoice;
+		private uint   _idCarrier;
+		private uint   _idCart;
+		private uint   _idCurrency;
+		private uint   _idCustomer;
+		private uint   _idGuest;
+		private uint   _idLang;
+		private uint   _idShop;
+		private uint   _idShopGroup;
 		private sbyte  _mobileTheme;
 		private byte   _recyclable;
 		private string _secureKey;

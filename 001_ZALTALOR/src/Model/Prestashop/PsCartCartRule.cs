@@ -15,21 +15,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_cart</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_cart", Storage="_idcArt", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart", Storage="_idCart", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCart
 		{
 			get
 			{
-				return _idcArt;
+				return _idCart;
 			}
 			// Together with IDCartRule this forms the key, so updates and deletes find the row by
 			// both values. Changing either on a loaded object points them at a different row.
 			set 
 			{
-				if (_idcArt != value)
+				if (_idCart != value)
 				{
 					SendPropertyChanging();
-					_idcArt = value;
+					_idCart = value;
 					SendPropertyChanged("IDCart");
 				}
 			}
@@ -39,19 +39,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_cart_rule</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_cart_rule", Storage="_idcArtRule", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart_rule", Storage="_idCartRule", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCartRule
 		{
 			get
 			{
-				return _idcArtRule;
+				return _idCartRule;
 			}
 			set 
 			{
-				if (_idcArtRule != value)
+				if (_idCartRule != value)
 				{
 					SendPropertyChanging();
-					_idcArtRule = value;
+					_idCartRule = value;
 					SendPropertyChanged("IDCartRule");
 				}
 			}
@@ -87,8 +87,8 @@ namespace ZALTALOR.Model.Prestashop
 		#region Privates
 		private static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-		private uint _idcArt;
-		private uint _idcArtRule;
+		private uint _idCart;
+		private uint _idCartRule;
 		#endregion
 	}
 }

@@ -38,21 +38,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_address_delivery</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_address_delivery", Storage="_idaDdressDelivery", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_address_delivery", Storage="_idAddressDelivery", DbType="int unsigned", CanBeNull=false)]
 		public uint IDAddressDelivery
 		{
 			get
 			{
-				return _idaDdressDelivery;
+				return _idAddressDelivery;
 			}
 			set 
 			{
 				// This is one of five key columns. The same product can have several rows in one
 				// cart when its attribute, customization or delivery address differs.
-				if (_idaDdressDelivery != value)
+				if (_idAddressDelivery != value)
 				{
 					SendPropertyChanging();
-					_idaDdressDelivery = value;
+					_idAddressDelivery = value;
 					SendPropertyChanged("IDAddressDelivery");
 				}
 			}
@@ -62,21 +62,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_cart</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_cart", Storage="_idcArt", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart", Storage="_idCart", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCart
 		{
 			get
 			{
-				return _idcArt;
+				return _idCart;
 			}
 			set 
 			{
 				// Updates and deletes locate the row by all five key values. Changing any of them
 				// on a loaded object makes them target another row.
-				if (_idcArt != value)
+				if (_idCart != value)
 				{
 					SendPropertyChanging();
-					_idcArt = value;
+					_idCart = value;
 					SendPropertyChanged("IDCart");
 				}
 			}
@@ -86,19 +86,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_customization</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_customization", Storage="_idcUstomization", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_customization", Storage="_idCustomization", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCustomization
 		{
 			get
 			{
-				return _idcUstomization;
+				return _idCustomization;
 			}
 			set 
 			{
-				if (_idcUstomization != value)
+				if (_idCustomization != value)
 				{
 					SendPropertyChanging();
-					_idcUstomization = value;
+					_idCustomization = value;
 					SendPropertyChanged("IDCustomization");
 				}
 			}
@@ -108,19 +108,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_product</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_product", Storage="_idpRoduct", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_product", Storage="_idProduct", DbType="int unsigned", CanBeNull=false)]
 		public uint IDProduct
 		{
 			get
 			{
-				return _idpRoduct;
+				return _idProduct;
 			}
 			set 
 			{
-				if (_idpRoduct != value)
+				if (_idProduct != value)
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
@@ -130,19 +130,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Database column: <c>id_product_attribute</c>, Type: <c>int unsigned</c>
 		/// </summary>
 		[PrimaryKey, NotNull]
-		[Column("id_product_attribute", Storage="_idpRoductAttribute", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_product_attribute", Storage="_idProductAttribute", DbType="int unsigned", CanBeNull=false)]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return _idpRoductAttribute;
+				return _idProductAttribute;
 			}
 			set 
 			{
-				if (_idpRoductAttribute != value)
+				if (_idProductAttribute != value)
 				{
 					SendPropertyChanging();
-					_idpRoductAttribute = value;
+					_idProductAttribute = value;
 					SendPropertyChanged("IDProductAttribute");
 				}
 			}
@@ -151,20 +151,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>id_shop</c>, Type: <c>int unsigned</c>
 		/// </summary>
-		[Column("id_shop", Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop", Storage="_idShop", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set 
 			{
 				// Not part of the key, so changing it is an ordinary update of the row.
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -226,12 +226,12 @@ namespace ZALTALOR.Model.Prestashop
 		/// DateTime.MinValue.
 		/// </summary>
 		private DateTime _dateAdd;
-		private uint _idaDdressDelivery;
-		private uint _idcArt;
-		private uint _idcUstomization;
-		private uint _idpRoduct;
-		private uint _idpRoductAttribute;
-		private uint _idsHop;
+		private uint _idAddressDelivery;
+		private uint _idCart;
+		private uint _idCustomization;
+		private uint _idProduct;
+		private uint _idProductAttribute;
+		private uint _idShop;
 		private uint _quantity;
 		#endregion
 	}

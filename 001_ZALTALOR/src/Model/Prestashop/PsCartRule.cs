@@ -30,8 +30,8 @@ namespace ZALTALOR.Model.Prestashop
         private uint _giftProductAttribute;
         private byte _groupRestriction;
         private byte _highlight;
-        private uint _idcArtRule;
-        private uint _idcUstomer;
+        private uint _idCartRule;
+        private uint _idCustomer;
         private decimal _minimumAmount;
         private uint _minimumAmountCurrency;
         private sbyte _minimumAmountShipping;
@@ -345,17 +345,17 @@ namespace ZALTALOR.Model.Prestashop
         /// leaves identity columns out of a plain insert, so a value assigned here before inserting
         /// is not written.
         /// </summary>
-        [Column(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule
         {
-            get { return _idcArtRule; }
+            get { return _idCartRule; }
             set
             {
-                if (_idcArtRule != value)
+                if (_idCartRule != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule = value;
+                    _idCartRule = value;
                     SendPropertyChanged("IDCartRule");
                 }
             }
@@ -365,17 +365,17 @@ namespace ZALTALOR.Model.Prestashop
         /// This column is declared not null, so a voucher row always carries a customer id, even if
         /// that id is 0.
         /// </summary>
-        [Column(Storage = "_idcUstomer", Name = "id_customer", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCustomer", Name = "id_customer", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCustomer
         {
-            get { return _idcUstomer; }
+            get { return _idCustomer; }
             set
             {
-                if (_idcUstomer != value)
+                if (_idCustomer != value)
                 {
                     SendPropertyChanging();
-                    _idcUstomer = value;
+                    _idCustomer = value;
                     SendPropertyChanged("IDCustomer");
                 }
             }
@@ -729,8 +729,8 @@ namespace ZALTALOR.Model.Prestashop
         /// row and then updating therefore targets the row with the new pair, not the one that was
         /// read.
         /// </summary>
-        private uint _idcArrier;
-        private uint _idcArtRule;
+        private uint _idCarrier;
+        private uint _idCartRule;
 
         #endregion member
 
@@ -744,33 +744,33 @@ namespace ZALTALOR.Model.Prestashop
 
         #region property
 
-        [Column(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCarrier
         {
-            get { return _idcArrier; }
+            get { return _idCarrier; }
             set
             {
-                if (_idcArrier != value)
+                if (_idCarrier != value)
                 {
                     SendPropertyChanging();
-                    _idcArrier = value;
+                    _idCarrier = value;
                     SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        [Column(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule
         {
-            get { return _idcArtRule; }
+            get { return _idCartRule; }
             set
             {
-                if (_idcArtRule != value)
+                if (_idCartRule != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule = value;
+                    _idCartRule = value;
                     SendPropertyChanged("IDCartRule");
                 }
             }
@@ -818,8 +818,8 @@ namespace ZALTALOR.Model.Prestashop
         /// distinct keys. A query that checks only one order can miss a link stored the other way
         /// round.
         /// </summary>
-        private uint _idcArtRule1;
-        private uint _idcArtRule2;
+        private uint _idCartRule1;
+        private uint _idCartRule2;
 
         #endregion member
 
@@ -837,33 +837,33 @@ namespace ZALTALOR.Model.Prestashop
         /// Part of the two-column key together with IDCartRule2. Changing it on a loaded row
         /// changes which row an update matches.
         /// </summary>
-        [Column(Storage = "_idcArtRule1", Name = "id_cart_rule_1", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule1", Name = "id_cart_rule_1", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule1
         {
-            get { return _idcArtRule1; }
+            get { return _idCartRule1; }
             set
             {
-                if (_idcArtRule1 != value)
+                if (_idCartRule1 != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule1 = value;
+                    _idCartRule1 = value;
                     SendPropertyChanged("IDCartRule1");
                 }
             }
         }
 
-        [Column(Storage = "_idcArtRule2", Name = "id_cart_rule_2", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule2", Name = "id_cart_rule_2", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule2
         {
-            get { return _idcArtRule2; }
+            get { return _idCartRule2; }
             set
             {
-                if (_idcArtRule2 != value)
+                if (_idCartRule2 != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule2 = value;
+                    _idCartRule2 = value;
                     SendPropertyChanged("IDCartRule2");
                 }
             }
@@ -911,8 +911,8 @@ namespace ZALTALOR.Model.Prestashop
         /// per voucher. As with the other link tables, changing either property changes which row
         /// an update targets.
         /// </summary>
-        private uint _idcArtRule;
-        private uint _idcOuntry;
+        private uint _idCartRule;
+        private uint _idCountry;
 
         #endregion member
 
@@ -926,33 +926,33 @@ namespace ZALTALOR.Model.Prestashop
 
         #region property
 
-        [Column(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule
         {
-            get { return _idcArtRule; }
+            get { return _idCartRule; }
             set
             {
-                if (_idcArtRule != value)
+                if (_idCartRule != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule = value;
+                    _idCartRule = value;
                     SendPropertyChanged("IDCartRule");
                 }
             }
         }
 
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCountry
         {
-            get { return _idcOuntry; }
+            get { return _idCountry; }
             set
             {
-                if (_idcOuntry != value)
+                if (_idCountry != value)
                 {
                     SendPropertyChanging();
-                    _idcOuntry = value;
+                    _idCountry = value;
                     SendPropertyChanged("IDCountry");
                 }
             }
@@ -999,8 +999,8 @@ namespace ZALTALOR.Model.Prestashop
         /// The voucher and group together form the key, so each customer group appears at most once
         /// per voucher.
         /// </summary>
-        private uint _idcArtRule;
-        private uint _idgRoup;
+        private uint _idCartRule;
+        private uint _idGroup;
 
         #endregion member
 
@@ -1014,33 +1014,33 @@ namespace ZALTALOR.Model.Prestashop
 
         #region property
 
-        [Column(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule
         {
-            get { return _idcArtRule; }
+            get { return _idCartRule; }
             set
             {
-                if (_idcArtRule != value)
+                if (_idCartRule != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule = value;
+                    _idCartRule = value;
                     SendPropertyChanged("IDCartRule");
                 }
             }
         }
 
-        [Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroup
         {
-            get { return _idgRoup; }
+            get { return _idGroup; }
             set
             {
-                if (_idgRoup != value)
+                if (_idGroup != value)
                 {
                     SendPropertyChanging();
-                    _idgRoup = value;
+                    _idGroup = value;
                     SendPropertyChanged("IDGroup");
                 }
             }
@@ -1087,8 +1087,8 @@ namespace ZALTALOR.Model.Prestashop
         /// The key is the voucher plus the language, so a voucher has at most one name per
         /// language. Name is declared not null and holds at most 254 characters.
         /// </summary>
-        private uint _idcArtRule;
-        private uint _idlAng;
+        private uint _idCartRule;
+        private uint _idLang;
         private string _name;
 
         #endregion member
@@ -1103,33 +1103,33 @@ namespace ZALTALOR.Model.Prestashop
 
         #region property
 
-        [Column(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCartRule
         {
-            get { return _idcArtRule; }
+            get { return _idCartRule; }
             set
             {
-                if (_idcArtRule != value)
+                if (_idCartRule != value)
                 {
                     SendPropertyChanging();
-                    _idcArtRule = value;
+                    _idCartRule = value;
                     SendPropertyChanged("IDCartRule");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDLang
         {
-            get { return _idlAng; }
+            get { return _idLang; }
             set
             {
-                if (_idlAng != value)
+                if (_idLang != value)
                 {
                     SendPropertyChanging();
-                    _idlAng = value;
+                    _idLang = value;
                     SendPropertyChanged("IDLang");
                 }
             }
@@ -1192,8 +1192,8 @@ namespace ZALTALOR.Model.Prestashop
         /// IDProductRule is the identity key generated by the database on insert.
         /// IDProductRuleGroup is not part of the key, so one group can hold many rules.
         /// </summary>
-        private uint _idpRoductRule;
-        private uint _idpRoductRuleGroup;
+        private uint _idProductRule;
+        private uint _idProductRuleGroup;
 
         #endregion member
 
@@ -1211,17 +1211,17 @@ namespace ZALTALOR.Model.Prestashop
         /// The database generates this identity value on insert, and linq2db leaves it out of a
         /// plain insert.
         /// </summary>
-        [Column(Storage = "_idpRoductRule", Name = "id_product_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idProductRule", Name = "id_product_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDProductRule
         {
-            get { return _idpRoductRule; }
+            get { return _idProductRule; }
             set
             {
-                if (_idpRoductRule != value)
+                if (_idProductRule != value)
                 {
                     SendPropertyChanging();
-                    _idpRoductRule = value;
+                    _idProductRule = value;
                     SendPropertyChanged("IDProductRule");
                 }
             }
@@ -1231,17 +1231,17 @@ namespace ZALTALOR.Model.Prestashop
         /// This column is not part of the key, so changing it moves the rule to another group
         /// without changing which row is updated.
         /// </summary>
-        [Column(Storage = "_idpRoductRuleGroup", Name = "id_product_rule_group", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idProductRuleGroup", Name = "id_product_rule_group", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDProductRuleGroup
         {
-            get { return _idpRoductRuleGroup; }
+            get { return _idProductRuleGroup; }
             set
             {
-                if (_idpRoductRuleGroup != value)
+                if (_idProductRuleGroup != value)
                 {
                     SendPropertyChanging();
-                    _idpRoductRuleGroup = value;
+                    _idProductRuleGroup = value;
                     SendPropertyChanged("IDProductRuleGroup");
                 }
             }

@@ -14,42 +14,42 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsCartRuleProductRuleGroup : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		[DebuggerNonUserCode]
-		[Column("id_cart_rule", Storage="_idcArtRule", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart_rule", Storage="_idCartRule", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCartRule
 		{
-			get { return this._idcArtRule; }
+			get { return this._idCartRule; }
 			set 
 			{ 
-				if (this._idcArtRule != value)
+				if (this._idCartRule != value)
 				{
 					this.SendPropertyChanging();
-					this._idcArtRule = value;
+					this._idCartRule = value;
 					this.SendPropertyChanged("IDCartRule");
 				}
 			}
 		}
-		private uint _idcArtRule;
+		private uint _idCartRule;
 		
 		/// <summary>
 		/// Identity key: the database assigns it, and linq2db leaves it out of inserts, so a value
 		/// set here before inserting is not stored.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_product_rule_group", IsPrimaryKey=true, IsIdentity=true, Storage="_idpRoductRuleGroup", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_product_rule_group", IsPrimaryKey=true, IsIdentity=true, Storage="_idProductRuleGroup", DbType="int unsigned", CanBeNull=false)]
 		public uint IDProductRuleGroup
 		{
-			get { return this._idpRoductRuleGroup; }
+			get { return this._idProductRuleGroup; }
 			set 
 			{ 
-				if (this._idpRoductRuleGroup != value)
+				if (this._idProductRuleGroup != value)
 				{
 					this.SendPropertyChanging();
-					this._idpRoductRuleGroup = value;
+					this._idProductRuleGroup = value;
 					this.SendPropertyChanged("IDProductRuleGroup");
 				}
 			}
 		}
-		private uint _idpRoductRuleGroup;
+		private uint _idProductRuleGroup;
 		
 		[DebuggerNonUserCode]
 		[Column("quantity", Storage="_quantity", DbType="int unsigned", CanBeNull=false)]

@@ -18,40 +18,40 @@ namespace ZALTALOR.Model.Prestashop
 		/// string too.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_item", IsPrimaryKey=true, Storage="_idiTem", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_item", IsPrimaryKey=true, Storage="_idItem", DbType="int unsigned", CanBeNull=false)]
 		public uint IDItem
 		{
-			get { return this._idiTem; }
+			get { return this._idItem; }
 			set 
 			{ 
-				if (this._idiTem != value)
+				if (this._idItem != value)
 				{
 					// Changing a key property does not move the row: an update or delete through
 					// this object matches on the current values of both keys.
 					this.SendPropertyChanging();
-					this._idiTem = value;
+					this._idItem = value;
 					this.SendPropertyChanged("IDItem");
 				}
 			}
 		}
-		private uint _idiTem;
+		private uint _idItem;
 		
 		[DebuggerNonUserCode]
-		[Column("id_product_rule", IsPrimaryKey=true, Storage="_idpRoductRule", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_product_rule", IsPrimaryKey=true, Storage="_idProductRule", DbType="int unsigned", CanBeNull=false)]
 		public uint IDProductRule
 		{
-			get { return this._idpRoductRule; }
+			get { return this._idProductRule; }
 			set 
 			{ 
-				if (this._idpRoductRule != value)
+				if (this._idProductRule != value)
 				{
 					this.SendPropertyChanging();
-					this._idpRoductRule = value;
+					this._idProductRule = value;
 					this.SendPropertyChanged("IDProductRule");
 				}
 			}
 		}
-		private uint _idpRoductRule;
+		private uint _idProductRule;
 		
 		public PsCartRuleProductRuleValue()
 		{

@@ -14,41 +14,41 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsCartRuleShop : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		[DebuggerNonUserCode]
-		[Column("id_cart_rule", IsPrimaryKey=true, Storage="_idcArtRule", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cart_rule", IsPrimaryKey=true, Storage="_idCartRule", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCartRule
 		{
-			get { return this._idcArtRule; }
+			get { return this._idCartRule; }
 			set 
 			{ 
 				// The equality test keeps a repeated assignment from raising either event.
 				// PropertyChanging fires before the field changes, so a listener still reads the
 				// old value.
-				if (this._idcArtRule != value)
+				if (this._idCartRule != value)
 				{
 					this.SendPropertyChanging();
-					this._idcArtRule = value;
+					this._idCartRule = value;
 					this.SendPropertyChanged("IDCartRule");
 				}
 			}
 		}
-		private uint _idcArtRule;
+		private uint _idCartRule;
 		
 		[DebuggerNonUserCode]
-		[Column("id_shop", IsPrimaryKey=true, Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop", IsPrimaryKey=true, Storage="_idShop", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShop
 		{
-			get { return this._idsHop; }
+			get { return this._idShop; }
 			set 
 			{ 
-				if (this._idsHop != value)
+				if (this._idShop != value)
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
-		private uint _idsHop;
+		private uint _idShop;
 		
 		public PsCartRuleShop()
 		{

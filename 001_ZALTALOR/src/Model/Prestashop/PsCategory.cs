@@ -74,55 +74,55 @@ namespace ZALTALOR.Model.Prestashop
 		/// Identity key: assigned by the database and left out of inserts by linq2db.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_category", IsPrimaryKey=true, IsIdentity=true, Storage="_idcAtegory", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_category", IsPrimaryKey=true, IsIdentity=true, Storage="_idCategory", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCategory
 		{
-			get { return this._idcAtegory; }
+			get { return this._idCategory; }
 			set 
 			{ 
-				if (this._idcAtegory != value)
+				if (this._idCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcAtegory = value;
+					this._idCategory = value;
 					this.SendPropertyChanged("IDCategory");
 				}
 			}
 		}
-		private uint _idcAtegory;
+		private uint _idCategory;
 		
 		[DebuggerNonUserCode]
-		[Column("id_parent", Storage="_idpArent", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_parent", Storage="_idParent", DbType="int unsigned", CanBeNull=false)]
 		public uint IDParent
 		{
-			get { return this._idpArent; }
+			get { return this._idParent; }
 			set 
 			{ 
-				if (this._idpArent != value)
+				if (this._idParent != value)
 				{
 					this.SendPropertyChanging();
-					this._idpArent = value;
+					this._idParent = value;
 					this.SendPropertyChanged("IDParent");
 				}
 			}
 		}
-		private uint _idpArent;
+		private uint _idParent;
 		
 		[DebuggerNonUserCode]
-		[Column("id_shop_default", Storage="_idsHopDefault", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop_default", Storage="_idShopDefault", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShopDefault
 		{
-			get { return this._idsHopDefault; }
+			get { return this._idShopDefault; }
 			set 
 			{ 
-				if (this._idsHopDefault != value)
+				if (this._idShopDefault != value)
 				{
 					this.SendPropertyChanging();
-					this._idsHopDefault = value;
+					this._idShopDefault = value;
 					this.SendPropertyChanged("IDShopDefault");
 				}
 			}
 		}
-		private uint _idsHopDefault;
+		private uint _idShopDefault;
 		
 		/// <summary>
 		/// sbyte matches a signed tinyint. The (1) is only a display width, so the column holds
@@ -166,38 +166,38 @@ namespace ZALTALOR.Model.Prestashop
 		private byte _levelDepth;
 		
 		[DebuggerNonUserCode]
-		[Column("nleft", Storage="_nlEft", DbType="int unsigned", CanBeNull=false)]
+		[Column("nleft", Storage="_nLeft", DbType="int unsigned", CanBeNull=false)]
 		public uint NLeft
 		{
-			get { return this._nlEft; }
+			get { return this._nLeft; }
 			set 
 			{ 
-				if (this._nlEft != value)
+				if (this._nLeft != value)
 				{
 					this.SendPropertyChanging();
-					this._nlEft = value;
+					this._nLeft = value;
 					this.SendPropertyChanged("NLeft");
 				}
 			}
 		}
-		private uint _nlEft;
+		private uint _nLeft;
 		
 		[DebuggerNonUserCode]
-		[Column("nright", Storage="_nrIght", DbType="int unsigned", CanBeNull=false)]
+		[Column("nright", Storage="_nRight", DbType="int unsigned", CanBeNull=false)]
 		public uint NRight
 		{
-			get { return this._nrIght; }
+			get { return this._nRight; }
 			set 
 			{ 
-				if (this._nrIght != value)
+				if (this._nRight != value)
 				{
 					this.SendPropertyChanging();
-					this._nrIght = value;
+					this._nRight = value;
 					this.SendPropertyChanged("NRight");
 				}
 			}
 		}
-		private uint _nrIght;
+		private uint _nRight;
 		
 		[DebuggerNonUserCode]
 		[Column("position", Storage="_position", DbType="int unsigned", CanBeNull=false)]

@@ -14,40 +14,40 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsCategoryGroup : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		[DebuggerNonUserCode]
-		[Column("id_category", IsPrimaryKey=true, Storage="_idcAtegory", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_category", IsPrimaryKey=true, Storage="_idCategory", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCategory
 		{
-			get { return this._idcAtegory; }
+			get { return this._idCategory; }
 			set 
 			{ 
 				// Changing either key does not move the row. An update or delete through this
 				// object matches on the current values.
-				if (this._idcAtegory != value)
+				if (this._idCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcAtegory = value;
+					this._idCategory = value;
 					this.SendPropertyChanged("IDCategory");
 				}
 			}
 		}
-		private uint _idcAtegory;
+		private uint _idCategory;
 		
 		[DebuggerNonUserCode]
-		[Column("id_group", IsPrimaryKey=true, Storage="_idgRoup", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_group", IsPrimaryKey=true, Storage="_idGroup", DbType="int unsigned", CanBeNull=false)]
 		public uint IDGroup
 		{
-			get { return this._idgRoup; }
+			get { return this._idGroup; }
 			set 
 			{ 
-				if (this._idgRoup != value)
+				if (this._idGroup != value)
 				{
 					this.SendPropertyChanging();
-					this._idgRoup = value;
+					this._idGroup = value;
 					this.SendPropertyChanged("IDGroup");
 				}
 			}
 		}
-		private uint _idgRoup;
+		private uint _idGroup;
 		
 		public PsCategoryGroup()
 		{

@@ -36,55 +36,55 @@ namespace ZALTALOR.Model.Prestashop
 		private string _description;
 		
 		[DebuggerNonUserCode]
-		[Column("id_category", IsPrimaryKey=true, Storage="_idcAtegory", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_category", IsPrimaryKey=true, Storage="_idCategory", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCategory
 		{
-			get { return this._idcAtegory; }
+			get { return this._idCategory; }
 			set 
 			{ 
-				if (this._idcAtegory != value)
+				if (this._idCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcAtegory = value;
+					this._idCategory = value;
 					this.SendPropertyChanged("IDCategory");
 				}
 			}
 		}
-		private uint _idcAtegory;
+		private uint _idCategory;
 		
 		[DebuggerNonUserCode]
-		[Column("id_lang", IsPrimaryKey=true, Storage="_idlAng", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_lang", IsPrimaryKey=true, Storage="_idLang", DbType="int unsigned", CanBeNull=false)]
 		public uint IDLang
 		{
-			get { return this._idlAng; }
+			get { return this._idLang; }
 			set 
 			{ 
-				if (this._idlAng != value)
+				if (this._idLang != value)
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
-		private uint _idlAng;
+		private uint _idLang;
 		
 		[DebuggerNonUserCode]
-		[Column("id_shop", IsPrimaryKey=true, Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop", IsPrimaryKey=true, Storage="_idShop", DbType="int unsigned", CanBeNull=false)]
 		public uint IDShop
 		{
-			get { return this._idsHop; }
+			get { return this._idShop; }
 			set 
 			{ 
-				if (this._idsHop != value)
+				if (this._idShop != value)
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
-		private uint _idsHop;
+		private uint _idShop;
 		
 		/// <summary>
 		/// CanBeNull=false only describes the column to linq2db. The setter still accepts null, and

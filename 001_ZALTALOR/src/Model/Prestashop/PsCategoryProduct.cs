@@ -14,38 +14,38 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsCategoryProduct : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		[DebuggerNonUserCode]
-		[Column("id_category", IsPrimaryKey=true, Storage="_idcAtegory", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_category", IsPrimaryKey=true, Storage="_idCategory", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCategory
 		{
-			get { return this._idcAtegory; }
+			get { return this._idCategory; }
 			set 
 			{ 
-				if (this._idcAtegory != value)
+				if (this._idCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcAtegory = value;
+					this._idCategory = value;
 					this.SendPropertyChanged("IDCategory");
 				}
 			}
 		}
-		private uint _idcAtegory;
+		private uint _idCategory;
 		
 		[DebuggerNonUserCode]
-		[Column("id_product", IsPrimaryKey=true, Storage="_idpRoduct", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_product", IsPrimaryKey=true, Storage="_idProduct", DbType="int unsigned", CanBeNull=false)]
 		public uint IDProduct
 		{
-			get { return this._idpRoduct; }
+			get { return this._idProduct; }
 			set 
 			{ 
-				if (this._idpRoduct != value)
+				if (this._idProduct != value)
 				{
 					this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
 					this.SendPropertyChanged("IDProduct");
 				}
 			}
 		}
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
 		/// <summary>
 		/// Setting one Position leaves the other products in the category unchanged; nothing here

@@ -18,41 +18,41 @@ namespace ZALTALOR.Model.Prestashop
 		/// values.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_category", IsPrimaryKey=true, Storage="_idcAtegory", DbType="int", CanBeNull=false)]
+		[Column("id_category", IsPrimaryKey=true, Storage="_idCategory", DbType="int", CanBeNull=false)]
 		public int IDCategory
 		{
-			get { return this._idcAtegory; }
+			get { return this._idCategory; }
 			set 
 			{ 
-				if (this._idcAtegory != value)
+				if (this._idCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcAtegory = value;
+					this._idCategory = value;
 					this.SendPropertyChanged("IDCategory");
 				}
 			}
 		}
-		private int _idcAtegory;
+		private int _idCategory;
 		
 		/// <summary>
 		/// Also a signed int, unlike the uint IDShop of PsCategoryLang and PsCartRuleShop.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_shop", IsPrimaryKey=true, Storage="_idsHop", DbType="int", CanBeNull=false)]
+		[Column("id_shop", IsPrimaryKey=true, Storage="_idShop", DbType="int", CanBeNull=false)]
 		public int IDShop
 		{
-			get { return this._idsHop; }
+			get { return this._idShop; }
 			set 
 			{ 
-				if (this._idsHop != value)
+				if (this._idShop != value)
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
-		private int _idsHop;
+		private int _idShop;
 		
 		[DebuggerNonUserCode]
 		[Column("position", Storage="_position", DbType="int unsigned", CanBeNull=false)]

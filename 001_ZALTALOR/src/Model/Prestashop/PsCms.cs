@@ -34,42 +34,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// so read the generated value back rather than setting it.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idcMS", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idCmS", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCmS
 		{
-			get { return this._idcMS; }
+			get { return this._idCmS; }
 			set 
 			{ 
-				if (this._idcMS != value)
+				if (this._idCmS != value)
 				{
 					this.SendPropertyChanging();
-					this._idcMS = value;
+					this._idCmS = value;
 					this.SendPropertyChanged("IDCmS");
 				}
 			}
 		}
-		private uint _idcMS;
+		private uint _idCmS;
 		
 		/// <summary>
 		/// Not part of the key, so pointing a page at another category is a plain update of this
 		/// row.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCmSCategory
 		{
-			get { return this._idcMScAtegory; }
+			get { return this._idCmSCategory; }
 			set 
 			{ 
-				if (this._idcMScAtegory != value)
+				if (this._idCmSCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
+					this._idCmSCategory = value;
 					this.SendPropertyChanged("IDCmSCategory");
 				}
 			}
 		}
-		private uint _idcMScAtegory;
+		private uint _idCmSCategory;
 		
 		/// <summary>
 		/// Unsigned tinyint(1) maps to byte, so any value from 0 to 255 is accepted, not only 0 and

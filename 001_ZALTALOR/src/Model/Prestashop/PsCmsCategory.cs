@@ -89,45 +89,45 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idcMScAtegory;
+		private uint _idCmSCategory;
 		/// <summary>
 		/// This is an identity column: the database assigns it on insert, so a value set here
 		/// before inserting is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSCategory
 		{
 			get
 			{
-				return this._idcMScAtegory;
+				return this._idCmSCategory;
 			}
 			set
 			{
-				if ((this._idcMScAtegory != value))
+				if ((this._idCmSCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
+					this._idCmSCategory = value;
 					this.SendPropertyChanged("IDCmSCategory");
 				}
 			}
 		}
 
-		private uint _idpArent;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_parent", Storage="_idpArent", DbType="int unsigned", CanBeNull=false)]
+		private uint _idParent;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_parent", Storage="_idParent", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDParent
 		{
 			get
 			{
-				return this._idpArent;
+				return this._idParent;
 			}
 			set
 			{
-				if ((this._idpArent != value))
+				if ((this._idParent != value))
 				{
 					this.SendPropertyChanging();
-					this._idpArent = value;
+					this._idParent = value;
 					this.SendPropertyChanged("IDParent");
 				}
 			}

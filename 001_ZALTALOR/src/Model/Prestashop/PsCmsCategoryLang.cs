@@ -45,64 +45,64 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idcMScAtegory;
+		private uint _idCmSCategory;
 		/// <summary>
 		/// This is not an identity column here, so the caller supplies the category id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSCategory
 		{
 			get
 			{
-				return this._idcMScAtegory;
+				return this._idCmSCategory;
 			}
 			set
 			{
-				if ((this._idcMScAtegory != value))
+				if ((this._idCmSCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
+					this._idCmSCategory = value;
 					this.SendPropertyChanged("IDCmSCategory");
 				}
 			}
 		}
 
-		private uint _idlAng;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idLang;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idsHop;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idsHop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idShop;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idShop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

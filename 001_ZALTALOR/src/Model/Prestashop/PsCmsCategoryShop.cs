@@ -19,47 +19,47 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idcMScAtegory;
+		private uint _idCmSCategory;
 		/// <summary>
 		/// A category that appears in several shops has one row per shop, and all of those rows
 		/// share this id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSCategory
 		{
 			get
 			{
-				return this._idcMScAtegory;
+				return this._idCmSCategory;
 			}
 			set
 			{
 				// Events fire only when the id actually differs; assigning the same value raises
 				// nothing.
-				if ((this._idcMScAtegory != value))
+				if ((this._idCmSCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
+					this._idCmSCategory = value;
 					this.SendPropertyChanged("IDCmSCategory");
 				}
 			}
 		}
 
-		private uint _idsHop;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idsHop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idShop;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idShop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

@@ -45,61 +45,61 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idcMS;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idcMS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idCmS;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCmS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmS
 		{
 			get
 			{
-				return this._idcMS;
+				return this._idCmS;
 			}
 			set
 			{
-				if ((this._idcMS != value))
+				if ((this._idCmS != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMS = value;
+					this._idCmS = value;
 					this.SendPropertyChanged("IDCmS");
 				}
 			}
 		}
 
-		private uint _idlAng;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idLang;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idsHop;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idsHop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idShop;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idShop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

@@ -18,45 +18,45 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idcMS;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idcMS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idCmS;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCmS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmS
 		{
 			get
 			{
-				return this._idcMS;
+				return this._idCmS;
 			}
 			set
 			{
-				if ((this._idcMS != value))
+				if ((this._idCmS != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMS = value;
+					this._idCmS = value;
 					this.SendPropertyChanged("IDCmS");
 				}
 			}
 		}
 
-		private uint _idcMSrOle;
+		private uint _idCmSRole;
 		/// <summary>
 		/// This is an identity column, so the database assigns the role id on insert and a value
 		/// set beforehand is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idcMSrOle", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmSRole", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSRole
 		{
 			get
 			{
-				return this._idcMSrOle;
+				return this._idCmSRole;
 			}
 			set
 			{
-				if ((this._idcMSrOle != value))
+				if ((this._idCmSRole != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMSrOle = value;
+					this._idCmSRole = value;
 					this.SendPropertyChanged("IDCmSRole");
 				}
 			}

@@ -19,65 +19,65 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idcMSrOle;
+		private uint _idCmSRole;
 		/// <summary>
 		/// Supplied by the caller here rather than generated. It pairs with the generated id in
 		/// PsCmsRole.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idcMSrOle", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmSRole", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCmSRole
 		{
 			get
 			{
-				return this._idcMSrOle;
+				return this._idCmSRole;
 			}
 			set
 			{
-				if ((this._idcMSrOle != value))
+				if ((this._idCmSRole != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMSrOle = value;
+					this._idCmSRole = value;
 					this.SendPropertyChanged("IDCmSRole");
 				}
 			}
 		}
 
-		private uint _idlAng;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idLang;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idsHop;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idsHop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idShop;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idShop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

@@ -84,49 +84,49 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private int _idcOndition;
+		private int _idCondition;
 		/// <summary>
 		/// A signed int, unlike the unsigned ids of the content tables. It is an identity column,
 		/// so the database sets it on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_condition", Storage="_idcOndition", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_condition", Storage="_idCondition", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDCondition
 		{
 			get
 			{
-				return this._idcOndition;
+				return this._idCondition;
 			}
 			set
 			{
-				if ((this._idcOndition != value))
+				if ((this._idCondition != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOndition = value;
+					this._idCondition = value;
 					this.SendPropertyChanged("IDCondition");
 				}
 			}
 		}
 
-		private int _idpSCondition;
+		private int _idPsCondition;
 		/// <summary>
 		/// Part of the key but not generated. The caller must set it before inserting; left
 		/// untouched it stays 0.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_ps_condition", Storage="_idpSCondition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_ps_condition", Storage="_idPsCondition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDPsCondition
 		{
 			get
 			{
-				return this._idpSCondition;
+				return this._idPsCondition;
 			}
 			set
 			{
-				if ((this._idpSCondition != value))
+				if ((this._idPsCondition != value))
 				{
 					this.SendPropertyChanging();
-					this._idpSCondition = value;
+					this._idPsCondition = value;
 					this.SendPropertyChanged("IDPsCondition");
 				}
 			}

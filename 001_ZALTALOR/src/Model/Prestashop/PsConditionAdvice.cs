@@ -42,45 +42,45 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private int _idaDvice;
+		private int _idAdvice;
 		/// <summary>
 		/// Neither key column is an identity, so both ids come from the caller and are 0 on a new
 		/// instance until set.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_advice", Storage="_idaDvice", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_advice", Storage="_idAdvice", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDAdvice
 		{
 			get
 			{
-				return this._idaDvice;
+				return this._idAdvice;
 			}
 			set
 			{
-				if ((this._idaDvice != value))
+				if ((this._idAdvice != value))
 				{
 					this.SendPropertyChanging();
-					this._idaDvice = value;
+					this._idAdvice = value;
 					this.SendPropertyChanged("IDAdvice");
 				}
 			}
 		}
 
-		private int _idcOndition;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_condition", Storage="_idcOndition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		private int _idCondition;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_condition", Storage="_idCondition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDCondition
 		{
 			get
 			{
-				return this._idcOndition;
+				return this._idCondition;
 			}
 			set
 			{
-				if ((this._idcOndition != value))
+				if ((this._idCondition != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOndition = value;
+					this._idCondition = value;
 					this.SendPropertyChanged("IDCondition");
 				}
 			}

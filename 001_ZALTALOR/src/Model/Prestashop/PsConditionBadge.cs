@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 
-		private int _idbAdge;
+		private int _idBadge;
 
-		private int _idcOndition;
+		private int _idCondition;
 
 		public PsConditionBadge()
 		{
@@ -27,40 +27,40 @@ namespace ZALTALOR.Model.Prestashop
 		/// Signed int, unlike the unsigned ids in the other tables, so negative values are
 		/// accepted.
 		/// </summary>
-		[Column(Storage="_idbAdge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idBadge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public int IDBadge
 		{
 			get
 			{
-				return this._idbAdge;
+				return this._idBadge;
 			}
 			set
 			{
 				// Changing either key field on a loaded row makes it address a different pairing.
-				if ((this._idbAdge != value))
+				if ((this._idBadge != value))
 				{
 					this.SendPropertyChanging();
-					this._idbAdge = value;
+					this._idBadge = value;
 					this.SendPropertyChanged("IDBadge");
 				}
 			}
 		}
 
-		[Column(Storage="_idcOndition", Name="id_condition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idCondition", Name="id_condition", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public int IDCondition
 		{
 			get
 			{
-				return this._idcOndition;
+				return this._idCondition;
 			}
 			set
 			{
-				if ((this._idcOndition != value))
+				if ((this._idCondition != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOndition = value;
+					this._idCondition = value;
 					this.SendPropertyChanged("IDCondition");
 				}
 			}

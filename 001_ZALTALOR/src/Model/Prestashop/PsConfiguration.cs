@@ -23,11 +23,11 @@ namespace ZALTALOR.Model.Prestashop
 
 		private System.DateTime _dateUpd;
 
-		private uint _idcOnfiguration;
+		private uint _idConfiguration;
 
-		private System.Nullable<uint> _idsHop;
+		private System.Nullable<uint> _idShop;
 
-		private System.Nullable<uint> _idsHopGroup;
+		private System.Nullable<uint> _idShopGroup;
 
 		private string _name;
 
@@ -85,60 +85,60 @@ namespace ZALTALOR.Model.Prestashop
 		/// an identity column the database assigns the value on insert, and a new object holds 0
 		/// until it is read back.
 		/// </summary>
-		[Column(Storage="_idcOnfiguration", Name="id_configuration", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column(Storage="_idConfiguration", Name="id_configuration", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConfiguration
 		{
 			get
 			{
-				return this._idcOnfiguration;
+				return this._idConfiguration;
 			}
 			set
 			{
-				if ((this._idcOnfiguration != value))
+				if ((this._idConfiguration != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnfiguration = value;
+					this._idConfiguration = value;
 					this.SendPropertyChanged("IDConfiguration");
 				}
 			}
 		}
 
-		[Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned")]
+		[Column(Storage="_idShop", Name="id_shop", DbType="int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<uint> IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
 				// Null and 0 are different values here, so switching between them raises both
 				// events.
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned")]
+		[Column(Storage="_idShopGroup", Name="id_shop_group", DbType="int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<uint> IDShopGroup
 		{
 			get
 			{
-				return this._idsHopGroup;
+				return this._idShopGroup;
 			}
 			set
 			{
-				if ((this._idsHopGroup != value))
+				if ((this._idShopGroup != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHopGroup = value;
+					this._idShopGroup = value;
 					this.SendPropertyChanged("IDShopGroup");
 				}
 			}

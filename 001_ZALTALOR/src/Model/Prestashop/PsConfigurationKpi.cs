@@ -23,11 +23,11 @@ namespace ZALTALOR.Model.Prestashop
 
         private System.DateTime _dateUpd;
 
-        private uint _idcOnfigurationKpI;
+        private uint _idConfigurationKpI;
 
-        private System.Nullable<uint> _idsHop;
+        private System.Nullable<uint> _idShop;
 
-        private System.Nullable<uint> _idsHopGroup;
+        private System.Nullable<uint> _idShopGroup;
 
         private string _name;
 
@@ -84,59 +84,59 @@ namespace ZALTALOR.Model.Prestashop
         /// The database assigns this identity on insert, and a new object reads 0 until it is
         /// reloaded.
         /// </summary>
-        [Column(Storage = "_idcOnfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idConfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDConfigurationKpI
         {
             get
             {
-                return this._idcOnfigurationKpI;
+                return this._idConfigurationKpI;
             }
             set
             {
-                if ((this._idcOnfigurationKpI != value))
+                if ((this._idConfigurationKpI != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOnfigurationKpI = value;
+                    this._idConfigurationKpI = value;
                     this.SendPropertyChanged("IDConfigurationKpI");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned")]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned")]
         [DebuggerNonUserCode()]
         public System.Nullable<uint> IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
                 // Null and 0 differ here, so moving between them counts as a change.
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        [Column(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int unsigned")]
+        [Column(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int unsigned")]
         [DebuggerNonUserCode()]
         public System.Nullable<uint> IDShopGroup
         {
             get
             {
-                return this._idsHopGroup;
+                return this._idShopGroup;
             }
             set
             {
-                if ((this._idsHopGroup != value))
+                if ((this._idShopGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHopGroup = value;
+                    this._idShopGroup = value;
                     this.SendPropertyChanged("IDShopGroup");
                 }
             }

@@ -20,9 +20,9 @@ namespace ZALTALOR.Model.Prestashop
 
         private System.Nullable<System.DateTime> _dateUpd;
 
-        private uint _idcOnfigurationKpI;
+        private uint _idConfigurationKpI;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _value;
 
@@ -56,20 +56,20 @@ namespace ZALTALOR.Model.Prestashop
         /// With IDLang this forms the key, so there is one row per indicator setting and language.
         /// It is not an identity, so the caller must supply the parent's IDConfigurationKpI.
         /// </summary>
-        [Column(Storage = "_idcOnfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idConfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDConfigurationKpI
         {
             get
             {
-                return this._idcOnfigurationKpI;
+                return this._idConfigurationKpI;
             }
             set
             {
-                if ((this._idcOnfigurationKpI != value))
+                if ((this._idConfigurationKpI != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOnfigurationKpI = value;
+                    this._idConfigurationKpI = value;
                     this.SendPropertyChanged("IDConfigurationKpI");
                 }
             }
@@ -78,20 +78,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Changing this on a loaded row makes it address the same setting in a different language.
         /// </summary>
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

@@ -20,9 +20,9 @@ namespace ZALTALOR.Model.Prestashop
 
 		private System.Nullable<System.DateTime> _dateUpd;
 
-		private uint _idcOnfiguration;
+		private uint _idConfiguration;
 
-		private uint _idlAng;
+		private uint _idLang;
 
 		private string _value;
 
@@ -57,39 +57,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// language. It is not an identity here, so the caller must supply the parent row's
 		/// IDConfiguration.
 		/// </summary>
-		[Column(Storage="_idcOnfiguration", Name="id_configuration", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idConfiguration", Name="id_configuration", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConfiguration
 		{
 			get
 			{
-				return this._idcOnfiguration;
+				return this._idConfiguration;
 			}
 			set
 			{
-				if ((this._idcOnfiguration != value))
+				if ((this._idConfiguration != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnfiguration = value;
+					this._idConfiguration = value;
 					this.SendPropertyChanged("IDConfiguration");
 				}
 			}
 		}
 
-		[Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}

@@ -16,19 +16,19 @@ namespace ZALTALOR.Model.Prestashop
 
 		private System.DateTime _dateAdd;
 
-		private string _httprEferEr;
+		private string _httpReferER;
 
-		private uint _idcOnnections;
+		private uint _idConnections;
 
-		private uint _idgUest;
+		private uint _idGuest;
 
-		private uint _idpAge;
+		private uint _idPage;
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		private uint _idsHopGroup;
+		private uint _idShopGroup;
 
-		private System.Nullable<long> _ipaDdress;
+		private System.Nullable<long> _ipAddress;
 
 		public PsConnections()
 		{
@@ -56,20 +56,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Nullable and capped at 255 characters by the column. Longer referrers are not cut here.
 		/// </summary>
-		[Column(Storage="_httprEferEr", Name="http_referer", DbType="varchar(255)")]
+		[Column(Storage="_httpReferER", Name="http_referer", DbType="varchar(255)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public string HTTPReferER
 		{
 			get
 			{
-				return this._httprEferEr;
+				return this._httpReferER;
 			}
 			set
 			{
-				if ((this._httprEferEr != value))
+				if ((this._httpReferER != value))
 				{
 					this.SendPropertyChanging();
-					this._httprEferEr = value;
+					this._httpReferER = value;
 					this.SendPropertyChanged("HTTPReferER");
 				}
 			}
@@ -78,58 +78,58 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The database generates this on insert. It stays 0 on a new object until it is read back.
 		/// </summary>
-		[Column(Storage="_idcOnnections", Name="id_connections", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column(Storage="_idConnections", Name="id_connections", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConnections
 		{
 			get
 			{
-				return this._idcOnnections;
+				return this._idConnections;
 			}
 			set
 			{
-				if ((this._idcOnnections != value))
+				if ((this._idConnections != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnnections = value;
+					this._idConnections = value;
 					this.SendPropertyChanged("IDConnections");
 				}
 			}
 		}
 
-		[Column(Storage="_idgUest", Name="id_guest", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idGuest", Name="id_guest", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDGuest
 		{
 			get
 			{
-				return this._idgUest;
+				return this._idGuest;
 			}
 			set
 			{
-				if ((this._idgUest != value))
+				if ((this._idGuest != value))
 				{
 					this.SendPropertyChanging();
-					this._idgUest = value;
+					this._idGuest = value;
 					this.SendPropertyChanged("IDGuest");
 				}
 			}
 		}
 
-		[Column(Storage="_idpAge", Name="id_page", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idPage", Name="id_page", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDPage
 		{
 			get
 			{
-				return this._idpAge;
+				return this._idPage;
 			}
 			set
 			{
-				if ((this._idpAge != value))
+				if ((this._idPage != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAge = value;
+					this._idPage = value;
 					this.SendPropertyChanged("IDPage");
 				}
 			}
@@ -139,39 +139,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// Unlike PsConfiguration, shop and shop group are required here. An unset value is written
 		/// as 0.
 		/// </summary>
-		[Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idShopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return this._idsHopGroup;
+				return this._idShopGroup;
 			}
 			set
 			{
-				if ((this._idsHopGroup != value))
+				if ((this._idShopGroup != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHopGroup = value;
+					this._idShopGroup = value;
 					this.SendPropertyChanged("IDShopGroup");
 				}
 			}
@@ -180,21 +180,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The address is kept as a nullable 64-bit number, not as text.
 		/// </summary>
-		[Column(Storage="_ipaDdress", Name="ip_address", DbType="bigint(20)")]
+		[Column(Storage="_ipAddress", Name="ip_address", DbType="bigint(20)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<long> IPAddress
 		{
 			get
 			{
-				return this._ipaDdress;
+				return this._ipAddress;
 			}
 			set
 			{
 				// Null and 0 are different values, so moving between them raises both events.
-				if ((this._ipaDdress != value))
+				if ((this._ipAddress != value))
 				{
 					this.SendPropertyChanging();
-					this._ipaDdress = value;
+					this._ipAddress = value;
 					this.SendPropertyChanged("IPAddress");
 				}
 			}

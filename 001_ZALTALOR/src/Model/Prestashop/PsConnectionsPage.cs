@@ -14,9 +14,9 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 
-		private uint _idcOnnections;
+		private uint _idConnections;
 
-		private uint _idpAge;
+		private uint _idPage;
 
 		private System.Nullable<System.DateTime> _timeEnd;
 
@@ -26,39 +26,39 @@ namespace ZALTALOR.Model.Prestashop
 		{
 		}
 
-		[Column(Storage="_idcOnnections", Name="id_connections", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idConnections", Name="id_connections", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConnections
 		{
 			get
 			{
-				return this._idcOnnections;
+				return this._idConnections;
 			}
 			set
 			{
-				if ((this._idcOnnections != value))
+				if ((this._idConnections != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnnections = value;
+					this._idConnections = value;
 					this.SendPropertyChanged("IDConnections");
 				}
 			}
 		}
 
-		[Column(Storage="_idpAge", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column(Storage="_idPage", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDPage
 		{
 			get
 			{
-				return this._idpAge;
+				return this._idPage;
 			}
 			set
 			{
-				if ((this._idpAge != value))
+				if ((this._idPage != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAge = value;
+					this._idPage = value;
 					this.SendPropertyChanged("IDPage");
 				}
 			}

@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 
 		private System.DateTime _dateAdd;
 
-		private string _httprEferEr;
+		private string _httpReferER;
 
-		private uint _idcOnnections;
+		private uint _idConnections;
 
-		private uint _idcOnnectionsSource;
+		private uint _idConnectionsSource;
 
 		private string _keywords;
 
@@ -49,20 +49,20 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column(Storage="_httprEferEr", Name="http_referer", DbType="varchar(255)")]
+		[Column(Storage="_httpReferER", Name="http_referer", DbType="varchar(255)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public string HTTPReferER
 		{
 			get
 			{
-				return this._httprEferEr;
+				return this._httpReferER;
 			}
 			set
 			{
-				if ((this._httprEferEr != value))
+				if ((this._httpReferER != value))
 				{
 					this.SendPropertyChanging();
-					this._httprEferEr = value;
+					this._httpReferER = value;
 					this.SendPropertyChanged("HTTPReferER");
 				}
 			}
@@ -72,20 +72,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// Not part of the key, so this mapping lets several source rows point to the same
 		/// connection.
 		/// </summary>
-		[Column(Storage="_idcOnnections", Name="id_connections", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idConnections", Name="id_connections", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConnections
 		{
 			get
 			{
-				return this._idcOnnections;
+				return this._idConnections;
 			}
 			set
 			{
-				if ((this._idcOnnections != value))
+				if ((this._idConnections != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnnections = value;
+					this._idConnections = value;
 					this.SendPropertyChanged("IDConnections");
 				}
 			}
@@ -95,20 +95,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// The database generates this key on insert. It is 0 on a new object until it is read
 		/// back.
 		/// </summary>
-		[Column(Storage="_idcOnnectionsSource", Name="id_connections_source", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column(Storage="_idConnectionsSource", Name="id_connections_source", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDConnectionsSource
 		{
 			get
 			{
-				return this._idcOnnectionsSource;
+				return this._idConnectionsSource;
 			}
 			set
 			{
-				if ((this._idcOnnectionsSource != value))
+				if ((this._idConnectionsSource != value))
 				{
 					this.SendPropertyChanging();
-					this._idcOnnectionsSource = value;
+					this._idConnectionsSource = value;
 					this.SendPropertyChanged("IDConnectionsSource");
 				}
 			}

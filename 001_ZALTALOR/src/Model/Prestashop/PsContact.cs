@@ -21,7 +21,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _email;
 
-        private uint _idcOntact;
+        private uint _idContact;
 
         private byte _position;
 
@@ -78,20 +78,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity column: linq2db leaves it out of inserts and the database assigns the value.
         /// </summary>
-        [Column(Storage = "_idcOntact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idContact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDContact
         {
             get
             {
-                return this._idcOntact;
+                return this._idContact;
             }
             set
             {
-                if ((this._idcOntact != value))
+                if ((this._idContact != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOntact = value;
+                    this._idContact = value;
                     this.SendPropertyChanged("IDContact");
                 }
             }

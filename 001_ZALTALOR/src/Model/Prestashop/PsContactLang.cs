@@ -19,9 +19,9 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _description;
 
-        private uint _idcOntact;
+        private uint _idContact;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _name;
 
@@ -51,39 +51,39 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_idcOntact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idContact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDContact
         {
             get
             {
-                return this._idcOntact;
+                return this._idContact;
             }
             set
             {
-                if ((this._idcOntact != value))
+                if ((this._idContact != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOntact = value;
+                    this._idContact = value;
                     this.SendPropertyChanged("IDContact");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

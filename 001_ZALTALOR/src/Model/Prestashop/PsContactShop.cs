@@ -17,9 +17,9 @@ namespace ZALTALOR.Model.Prestashop
     public class PsContactShop : INotifyPropertyChanging, INotifyPropertyChanged
     {
 
-        private uint _idcOntact;
+        private uint _idContact;
 
-        private uint _idsHop;
+        private uint _idShop;
 
         public PsContactShop()
         {
@@ -28,39 +28,39 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Neither key column is an identity, so both values must be set before an insert.
         /// </summary>
-        [Column(Storage = "_idcOntact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idContact", Name = "id_contact", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDContact
         {
             get
             {
-                return this._idcOntact;
+                return this._idContact;
             }
             set
             {
-                if ((this._idcOntact != value))
+                if ((this._idContact != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOntact = value;
+                    this._idContact = value;
                     this.SendPropertyChanged("IDContact");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -29,11 +29,11 @@ namespace ZALTALOR.Model.Prestashop
 
         private sbyte _displayTaxLabel;
 
-        private uint _idcOuntry;
+        private uint _idCountry;
 
-        private uint _idcUrrency;
+        private uint _idCurrency;
 
-        private uint _idzOne;
+        private uint _idZone;
 
         private string _isoCode;
 
@@ -129,20 +129,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity column: linq2db omits it from inserts and the database generates it.
         /// </summary>
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCountry
         {
             get
             {
-                return this._idcOuntry;
+                return this._idCountry;
             }
             set
             {
-                if ((this._idcOuntry != value))
+                if ((this._idCountry != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOuntry = value;
+                    this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
                 }
             }
@@ -152,39 +152,39 @@ namespace ZALTALOR.Model.Prestashop
         /// Stored as a plain number. Nothing in this class checks that a matching currency row
         /// exists.
         /// </summary>
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCurrency
         {
             get
             {
-                return this._idcUrrency;
+                return this._idCurrency;
             }
             set
             {
-                if ((this._idcUrrency != value))
+                if ((this._idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }
         }
 
-        [Column(Storage = "_idzOne", Name = "id_zone", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idZone", Name = "id_zone", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDZone
         {
             get
             {
-                return this._idzOne;
+                return this._idZone;
             }
             set
             {
-                if ((this._idzOne != value))
+                if ((this._idZone != value))
                 {
                     this.SendPropertyChanging();
-                    this._idzOne = value;
+                    this._idZone = value;
                     this.SendPropertyChanged("IDZone");
                 }
             }

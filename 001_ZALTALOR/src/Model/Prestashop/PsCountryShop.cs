@@ -17,9 +17,9 @@ namespace ZALTALOR.Model.Prestashop
     public class PsCountryShop : INotifyPropertyChanging, INotifyPropertyChanged
     {
 
-        private uint _idcOuntry;
+        private uint _idCountry;
 
-        private uint _idsHop;
+        private uint _idShop;
 
         public PsCountryShop()
         {
@@ -28,40 +28,40 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Not an identity here, unlike on PsCountry, so the caller must supply the value.
         /// </summary>
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCountry
         {
             get
             {
-                return this._idcOuntry;
+                return this._idCountry;
             }
             set
             {
                 // Setting the same id again raises no notifications.
-                if ((this._idcOuntry != value))
+                if ((this._idCountry != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOuntry = value;
+                    this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -22,7 +22,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private byte _deleted;
 
-        private uint _idcUrrency;
+        private uint _idCurrency;
 
         private string _isoCode;
 
@@ -102,20 +102,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity column: the database assigns it on insert, and linq2db leaves it out of the
         /// insert.
         /// </summary>
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCurrency
         {
             get
             {
-                return this._idcUrrency;
+                return this._idCurrency;
             }
             set
             {
-                if ((this._idcUrrency != value))
+                if ((this._idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }

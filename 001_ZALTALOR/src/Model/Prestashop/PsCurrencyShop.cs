@@ -19,9 +19,9 @@ namespace ZALTALOR.Model.Prestashop
 
         private decimal _conversionRate;
 
-        private uint _idcUrrency;
+        private uint _idCurrency;
 
-        private uint _idsHop;
+        private uint _idShop;
 
         public PsCurrencyShop()
         {
@@ -55,39 +55,39 @@ namespace ZALTALOR.Model.Prestashop
         /// Part of the composite key with IDShop. It is not generated, so both must be set before
         /// an insert.
         /// </summary>
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCurrency
         {
             get
             {
-                return this._idcUrrency;
+                return this._idCurrency;
             }
             set
             {
-                if ((this._idcUrrency != value))
+                if ((this._idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -17,9 +17,9 @@ namespace ZALTALOR.Model.Prestashop
     public class PsCustomerGroup : INotifyPropertyChanging, INotifyPropertyChanged
     {
 
-        private uint _idcUstomer;
+        private uint _idCustomer;
 
-        private uint _idgRoup;
+        private uint _idGroup;
 
         public PsCustomerGroup()
         {
@@ -29,40 +29,40 @@ namespace ZALTALOR.Model.Prestashop
         /// Part of the key. An update sent after changing it targets the row matching the new pair,
         /// not the one loaded.
         /// </summary>
-        [Column(Storage = "_idcUstomer", Name = "id_customer", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCustomer", Name = "id_customer", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCustomer
         {
             get
             {
-                return this._idcUstomer;
+                return this._idCustomer;
             }
             set
             {
-                if ((this._idcUstomer != value))
+                if ((this._idCustomer != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUstomer = value;
+                    this._idCustomer = value;
                     this.SendPropertyChanged("IDCustomer");
                 }
             }
         }
 
-        [Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDGroup
         {
             get
             {
-                return this._idgRoup;
+                return this._idGroup;
             }
             set
             {
                 // Reassigning the same group id raises no events.
-                if ((this._idgRoup != value))
+                if ((this._idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }

@@ -27,13 +27,13 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _fileName;
 
-        private uint _idcUstomerMessage;
+        private uint _idCustomerMessage;
 
-        private System.Nullable<int> _idcUstomerThread;
+        private System.Nullable<int> _idCustomerThread;
 
-        private System.Nullable<uint> _ideMployee;
+        private System.Nullable<uint> _idEmployee;
 
-        private string _ipaDdress;
+        private string _ipAddress;
 
         private string _message;
 
@@ -112,20 +112,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity column: the database generates it on insert.
         /// </summary>
-        [Column(Storage = "_idcUstomerMessage", Name = "id_customer_message", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCustomerMessage", Name = "id_customer_message", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCustomerMessage
         {
             get
             {
-                return this._idcUstomerMessage;
+                return this._idCustomerMessage;
             }
             set
             {
-                if ((this._idcUstomerMessage != value))
+                if ((this._idCustomerMessage != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUstomerMessage = value;
+                    this._idCustomerMessage = value;
                     this.SendPropertyChanged("IDCustomerMessage");
                 }
             }
@@ -135,22 +135,22 @@ namespace ZALTALOR.Model.Prestashop
         /// Signed and nullable, unlike the unsigned ids elsewhere. The range is -2,147,483,648 to
         /// 2,147,483,647.
         /// </summary>
-        [Column(Storage = "_idcUstomerThread", Name = "id_customer_thread", DbType = "int")]
+        [Column(Storage = "_idCustomerThread", Name = "id_customer_thread", DbType = "int")]
         [DebuggerNonUserCode()]
         public System.Nullable<int> IDCustomerThread
         {
             get
             {
-                return this._idcUstomerThread;
+                return this._idCustomerThread;
             }
             set
             {
                 // Lifted comparison: null to null is no change, while null to 5 or 5 to null
                 // raises both events.
-                if ((this._idcUstomerThread != value))
+                if ((this._idCustomerThread != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUstomerThread = value;
+                    this._idCustomerThread = value;
                     this.SendPropertyChanged("IDCustomerThread");
                 }
             }
@@ -159,20 +159,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Nullable unsigned. Null is written as a database NULL.
         /// </summary>
-        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int unsigned")]
+        [Column(Storage = "_idEmployee", Name = "id_employee", DbType = "int unsigned")]
         [DebuggerNonUserCode()]
         public System.Nullable<uint> IDEmployee
         {
             get
             {
-                return this._ideMployee;
+                return this._idEmployee;
             }
             set
             {
-                if ((this._ideMployee != value))
+                if ((this._idEmployee != value))
                 {
                     this.SendPropertyChanging();
-                    this._ideMployee = value;
+                    this._idEmployee = value;
                     this.SendPropertyChanged("IDEmployee");
                 }
             }
@@ -181,20 +181,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Capped at 16 characters and nullable.
         /// </summary>
-        [Column(Storage = "_ipaDdress", Name = "ip_address", DbType = "varchar(16)")]
+        [Column(Storage = "_ipAddress", Name = "ip_address", DbType = "varchar(16)")]
         [DebuggerNonUserCode()]
         public string IPAddress
         {
             get
             {
-                return this._ipaDdress;
+                return this._ipAddress;
             }
             set
             {
-                if ((this._ipaDdress != value))
+                if ((this._ipAddress != value))
                 {
                     this.SendPropertyChanging();
-                    this._ipaDdress = value;
+                    this._ipAddress = value;
                     this.SendPropertyChanged("IPAddress");
                 }
             }

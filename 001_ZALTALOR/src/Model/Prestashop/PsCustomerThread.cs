@@ -12,17 +12,17 @@ namespace ZALTALOR.Model.Prestashop
 		private DateTime _dateAdd;    // datetime
 		private DateTime _dateUpd;    // datetime
 		private string   _email;      // varchar(128)
-		private uint     _idcOntact;  // int unsigned
+		private uint     _idContact;  // int unsigned
 		/// <summary>
 		/// Nullable because id_customer, id_order and id_product are the only ids mapped without
 		/// CanBeNull=false, so a null read from them stays null instead of becoming 0.
 		/// </summary>
-		private uint?    _idcUstomer; // int unsigned
-		private uint     _idcUstomerThread; // int unsigned
-		private uint     _idlAng;     // int unsigned
-		private uint?    _idoRder;    // int unsigned
-		private uint?    _idpRoduct;  // int unsigned
-		private uint     _idsHop;     // int unsigned
+		private uint?    _idCustomer; // int unsigned
+		private uint     _idCustomerThread; // int unsigned
+		private uint     _idLang;     // int unsigned
+		private uint?    _idOrder;    // int unsigned
+		private uint?    _idProduct;  // int unsigned
+		private uint     _idShop;     // int unsigned
 		private string   _token;      // varchar(12)
 
 		#region Columns mapping
@@ -44,40 +44,40 @@ namespace ZALTALOR.Model.Prestashop
 		public string Email { get { return _email; }
 			set { if (_email != value) { SendPropertyChanging(); _email = value;  SendPropertyChanged("Email"); }}}
 
-		[Column("id_contact", Storage="_idcOntact", CanBeNull=false, DbType="int unsigned")]
-		public uint IDContact { get { return _idcOntact; }
-			set { if (_idcOntact != value) { SendPropertyChanging(); _idcOntact = value;  SendPropertyChanged("IDContact"); }}}
+		[Column("id_contact", Storage="_idContact", CanBeNull=false, DbType="int unsigned")]
+		public uint IDContact { get { return _idContact; }
+			set { if (_idContact != value) { SendPropertyChanging(); _idContact = value;  SendPropertyChanged("IDContact"); }}}
 
 		/// <summary>
 		/// The lifted != treats null as its own value: going from null to 0 raises both events,
 		/// from null to null raises none.
 		/// </summary>
-		[Column("id_customer", Storage="_idcUstomer", DbType="int unsigned")]
-		public uint? IDCustomer { get { return _idcUstomer; }
-			set { if (_idcUstomer != value) { SendPropertyChanging(); _idcUstomer = value;  SendPropertyChanged("IDCustomer"); }}}
+		[Column("id_customer", Storage="_idCustomer", DbType="int unsigned")]
+		public uint? IDCustomer { get { return _idCustomer; }
+			set { if (_idCustomer != value) { SendPropertyChanging(); _idCustomer = value;  SendPropertyChanged("IDCustomer"); }}}
 
 		/// <summary>
 		/// Identity key, so the database assigns it when the row is inserted.
 		/// </summary>
-		[Column("id_customer_thread", Storage="_idcUstomerThread", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType="int unsigned")]
-		public uint IDCustomerThread { get { return _idcUstomerThread; }
-			set { if (_idcUstomerThread != value) { SendPropertyChanging(); _idcUstomerThread = value;  SendPropertyChanged("IDCustomerThread"); }}}
+		[Column("id_customer_thread", Storage="_idCustomerThread", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType="int unsigned")]
+		public uint IDCustomerThread { get { return _idCustomerThread; }
+			set { if (_idCustomerThread != value) { SendPropertyChanging(); _idCustomerThread = value;  SendPropertyChanged("IDCustomerThread"); }}}
 
-		[Column("id_lang", Storage="_idlAng", CanBeNull=false, DbType="int unsigned")]
-		public uint IDLang { get { return _idlAng; }
-			set { if (_idlAng != value) { SendPropertyChanging(); _idlAng = value;  SendPropertyChanged("IDLang"); }}}
+		[Column("id_lang", Storage="_idLang", CanBeNull=false, DbType="int unsigned")]
+		public uint IDLang { get { return _idLang; }
+			set { if (_idLang != value) { SendPropertyChanging(); _idLang = value;  SendPropertyChanged("IDLang"); }}}
 
-		[Column("id_order", Storage="_idoRder", DbType="int unsigned")]
-		public uint? IDOrder { get { return _idoRder; }
-			set { if (_idoRder != value) { SendPropertyChanging(); _idoRder = value;  SendPropertyChanged("IDOrder"); }}}
+		[Column("id_order", Storage="_idOrder", DbType="int unsigned")]
+		public uint? IDOrder { get { return _idOrder; }
+			set { if (_idOrder != value) { SendPropertyChanging(); _idOrder = value;  SendPropertyChanged("IDOrder"); }}}
 
-		[Column("id_product", Storage="_idpRoduct", DbType="int unsigned")]
-		public uint? IDProduct { get { return _idpRoduct; }
-			set { if (_idpRoduct != value) { SendPropertyChanging(); _idpRoduct = value;  SendPropertyChanged("IDProduct"); }}}
+		[Column("id_product", Storage="_idProduct", DbType="int unsigned")]
+		public uint? IDProduct { get { return _idProduct; }
+			set { if (_idProduct != value) { SendPropertyChanging(); _idProduct = value;  SendPropertyChanged("IDProduct"); }}}
 
-		[Column("id_shop", Storage="_idsHop", CanBeNull=false, DbType="int unsigned")]
-		public uint IDShop { get { return _idsHop; }
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value;  SendPropertyChanged("IDShop"); }}}
+		[Column("id_shop", Storage="_idShop", CanBeNull=false, DbType="int unsigned")]
+		public uint IDShop { get { return _idShop; }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value;  SendPropertyChanged("IDShop"); }}}
 
 		/// <summary>
 		/// The only nullable string here; its length is not checked before it reaches the

@@ -14,15 +14,15 @@ namespace ZALTALOR.Model.Prestashop
         /// Four of these columns form the primary key: address, cart, customization and product.
         /// The product attribute and the quantities are not part of it.
         /// </summary>
-        private uint _idaDdressDelivery;     // int unsigned
-        private uint _idcArt;                // int unsigned
-        private uint _idcUstomization;       // int unsigned
+        private uint _idAddressDelivery;     // int unsigned
+        private uint _idCart;                // int unsigned
+        private uint _idCustomization;       // int unsigned
         /// <summary>
         /// Unlike the other ids this one is a signed int, matching the int(10) column.
         /// PsCustomizationField.IDProduct is uint, so comparing the two needs a conversion.
         /// </summary>
-        private int _idpRoduct;              // int(10)
-        private uint _idpRoductAttribute;    // int unsigned
+        private int _idProduct;              // int(10)
+        private uint _idProductAttribute;    // int unsigned
         /// <summary>
         /// Kept as a raw byte rather than a bool, so any stored value from 0 to 255 is read back
         /// unchanged.
@@ -37,34 +37,34 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Changing any key property changes which row this object stands for.
         /// </summary>
-        [Column("id_address_delivery", Storage = "_idaDdressDelivery", IsPrimaryKey = true, CanBeNull = false,
+        [Column("id_address_delivery", Storage = "_idAddressDelivery", IsPrimaryKey = true, CanBeNull = false,
             DbType = "int unsigned")]
         public uint IDAddressDelivery
         {
-            get { return _idaDdressDelivery; }
+            get { return _idAddressDelivery; }
             set
             {
-                if (_idaDdressDelivery != value)
+                if (_idAddressDelivery != value)
                 {
                     // Changing is raised before the write and Changed after it; an unchanged value
                     // raises neither.
                     SendPropertyChanging();
-                    _idaDdressDelivery = value;
+                    _idAddressDelivery = value;
                     SendPropertyChanged("IDAddressDelivery");
                 }
             }
         }
 
-        [Column("id_cart", Storage = "_idcArt", IsPrimaryKey = true, CanBeNull = false, DbType = "int unsigned")]
+        [Column("id_cart", Storage = "_idCart", IsPrimaryKey = true, CanBeNull = false, DbType = "int unsigned")]
         public uint IDCart
         {
-            get { return _idcArt; }
+            get { return _idCart; }
             set
             {
-                if (_idcArt != value)
+                if (_idCart != value)
                 {
                     SendPropertyChanging();
-                    _idcArt = value;
+                    _idCart = value;
                     SendPropertyChanged("IDCart");
                 }
             }
@@ -74,47 +74,47 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity and also part of the composite key: the database generates this one on insert,
         /// while the other three key columns must be set by the caller.
         /// </summary>
-        [Column("id_customization", Storage = "_idcUstomization", IsPrimaryKey = true, IsIdentity = true,
+        [Column("id_customization", Storage = "_idCustomization", IsPrimaryKey = true, IsIdentity = true,
             CanBeNull = false, DbType = "int unsigned")]
         public uint IDCustomization
         {
-            get { return _idcUstomization; }
+            get { return _idCustomization; }
             set
             {
-                if (_idcUstomization != value)
+                if (_idCustomization != value)
                 {
                     SendPropertyChanging();
-                    _idcUstomization = value;
+                    _idCustomization = value;
                     SendPropertyChanged("IDCustomization");
                 }
             }
         }
 
-        [Column("id_product", Storage = "_idpRoduct", IsPrimaryKey = true, CanBeNull = false, DbType = "int(10)")]
+        [Column("id_product", Storage = "_idProduct", IsPrimaryKey = true, CanBeNull = false, DbType = "int(10)")]
         public int IDProduct
         {
-            get { return _idpRoduct; }
+            get { return _idProduct; }
             set
             {
-                if (_idpRoduct != value)
+                if (_idProduct != value)
                 {
                     SendPropertyChanging();
-                    _idpRoduct = value;
+                    _idProduct = value;
                     SendPropertyChanged("IDProduct");
                 }
             }
         }
 
-        [Column("id_product_attribute", Storage = "_idpRoductAttribute", CanBeNull = false, DbType = "int unsigned")]
+        [Column("id_product_attribute", Storage = "_idProductAttribute", CanBeNull = false, DbType = "int unsigned")]
         public uint IDProductAttribute
         {
-            get { return _idpRoductAttribute; }
+            get { return _idProductAttribute; }
             set
             {
-                if (_idpRoductAttribute != value)
+                if (_idProductAttribute != value)
                 {
                     SendPropertyChanging();
-                    _idpRoductAttribute = value;
+                    _idProductAttribute = value;
                     SendPropertyChanged("IDProductAttribute");
                 }
             }

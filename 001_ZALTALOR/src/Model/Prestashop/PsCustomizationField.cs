@@ -9,8 +9,8 @@ namespace ZALTALOR.Model.Prestashop
 	[Table()]
 	public class PsCustomizationField : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint  _idcUstomizationField; // int unsigned
-		private uint  _idpRoduct;            // int unsigned
+		private uint  _idCustomizationField; // int unsigned
+		private uint  _idProduct;            // int unsigned
 		/// <summary>
 		/// tinyint(1) is signed, so these sbyte fields take -128 to 127; the (1) is a display
 		/// width, not a one-digit limit.
@@ -23,17 +23,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key, assigned by the database on insert.
 		/// </summary>
-		[Column("id_customization_field", Storage="_idcUstomizationField", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType = "int unsigned")]
-		public uint IDCustomizationField { get { return _idcUstomizationField; }
-			set { if (_idcUstomizationField != value) { SendPropertyChanging(); _idcUstomizationField = value;  SendPropertyChanged("IDCustomizationField"); }}}
+		[Column("id_customization_field", Storage="_idCustomizationField", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType = "int unsigned")]
+		public uint IDCustomizationField { get { return _idCustomizationField; }
+			set { if (_idCustomizationField != value) { SendPropertyChanging(); _idCustomizationField = value;  SendPropertyChanged("IDCustomizationField"); }}}
 
 		/// <summary>
 		/// uint here, while PsCustomization.IDProduct is int, so a value above 2147483647 would not
 		/// fit there.
 		/// </summary>
-		[Column("id_product", Storage="_idpRoduct", CanBeNull=false, DbType="int unsigned")]
-		public uint IDProduct { get { return _idpRoduct; }
-			set { if (_idpRoduct != value) { SendPropertyChanging(); _idpRoduct = value;  SendPropertyChanged("IDProduct"); }}}
+		[Column("id_product", Storage="_idProduct", CanBeNull=false, DbType="int unsigned")]
+		public uint IDProduct { get { return _idProduct; }
+			set { if (_idProduct != value) { SendPropertyChanging(); _idProduct = value;  SendPropertyChanged("IDProduct"); }}}
 
 		[Column("is_module", Storage="_isModule", CanBeNull=false, DbType="tinyint(1)")]
 		public sbyte IsModule { get { return _isModule; }

@@ -13,23 +13,23 @@ namespace ZALTALOR.Model.Prestashop
 		/// The three ids together form the key, giving one name per field, language and shop. None
 		/// is an identity, so all three must be set before an insert.
 		/// </summary>
-		private uint   _idcUstomizationField; // int unsigned
-		private uint   _idlAng;               // int unsigned
-		private uint   _idsHop;               // int unsigned
+		private uint   _idCustomizationField; // int unsigned
+		private uint   _idLang;               // int unsigned
+		private uint   _idShop;               // int unsigned
 		private string _name;                 // varchar(255)
 
 		#region Columns mapping
-		[Column("id_customization_field", Storage="_idcUstomizationField", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
-		public uint IDCustomizationField { get { return _idcUstomizationField; }
-			set { if (_idcUstomizationField != value) { SendPropertyChanging(); _idcUstomizationField = value;  SendPropertyChanged("IDCustomizationField"); }}}
+		[Column("id_customization_field", Storage="_idCustomizationField", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
+		public uint IDCustomizationField { get { return _idCustomizationField; }
+			set { if (_idCustomizationField != value) { SendPropertyChanging(); _idCustomizationField = value;  SendPropertyChanged("IDCustomizationField"); }}}
 
-		[Column("id_lang", Storage="_idlAng", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
-		public uint IDLang { get { return _idlAng; }
-			set { if (_idlAng != value) { SendPropertyChanging(); _idlAng = value;  SendPropertyChanged("IDLang"); }}}
+		[Column("id_lang", Storage="_idLang", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
+		public uint IDLang { get { return _idLang; }
+			set { if (_idLang != value) { SendPropertyChanging(); _idLang = value;  SendPropertyChanged("IDLang"); }}}
 
-		[Column("id_shop", Storage="_idsHop", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
-		public uint IDShop { get { return _idsHop; }
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value;  SendPropertyChanged("IDShop"); }}}
+		[Column("id_shop", Storage="_idShop", IsPrimaryKey=true, CanBeNull=false, DbType="int unsigned")]
+		public uint IDShop { get { return _idShop; }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value;  SendPropertyChanged("IDShop"); }}}
 
 		/// <summary>
 		/// Mapped as required, up to 255 characters.

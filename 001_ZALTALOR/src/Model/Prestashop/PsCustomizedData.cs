@@ -13,11 +13,11 @@ namespace ZALTALOR.Model.Prestashop
 		/// The key is id_customization plus type and index, so one customization holds at most one
 		/// value for each type and index pair.
 		/// </summary>
-		private uint    _idcUstomization; // int unsigned
+		private uint    _idCustomization; // int unsigned
 		/// <summary>
 		/// Signed, like the int(10) column, unlike the unsigned id_customization.
 		/// </summary>
-		private int     _idmOdule;        // int(10)
+		private int     _idModule;        // int(10)
 		/// <summary>
 		/// int(3) is only a display width; the column and the field still take the full int range.
 		/// </summary>
@@ -32,13 +32,13 @@ namespace ZALTALOR.Model.Prestashop
 		private decimal _weight;          // decimal(20,6)
 
 		#region Columns mapping
-		[Column("id_customization", Storage="_idcUstomization", IsPrimaryKey=true, CanBeNull=false, DbType = "int unsigned")]
-		public uint IDCustomization { get { return _idcUstomization; }
-			set { if (_idcUstomization != value) { SendPropertyChanging(); _idcUstomization = value;  SendPropertyChanged("IDCustomization"); }}}
+		[Column("id_customization", Storage="_idCustomization", IsPrimaryKey=true, CanBeNull=false, DbType = "int unsigned")]
+		public uint IDCustomization { get { return _idCustomization; }
+			set { if (_idCustomization != value) { SendPropertyChanging(); _idCustomization = value;  SendPropertyChanged("IDCustomization"); }}}
 
-		[Column("id_module", Storage="_idmOdule", CanBeNull=false, DbType="int(10)")]
-		public int IDModule { get { return _idmOdule; }
-			set { if (_idmOdule != value) { SendPropertyChanging(); _idmOdule = value;  SendPropertyChanged("IDModule"); }}}
+		[Column("id_module", Storage="_idModule", CanBeNull=false, DbType="int(10)")]
+		public int IDModule { get { return _idModule; }
+			set { if (_idModule != value) { SendPropertyChanging(); _idModule = value;  SendPropertyChanged("IDModule"); }}}
 
 		[Column("index", Storage="_index", IsPrimaryKey=true, CanBeNull=false, DbType="int(3)")]
 		public int Index { get { return _index; }

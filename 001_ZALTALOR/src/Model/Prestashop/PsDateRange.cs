@@ -12,14 +12,14 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key, assigned by the database on insert.
 		/// </summary>
-		private uint     _iddAteRange; // int unsigned
+		private uint     _idDateRange; // int unsigned
 		private DateTime _timeEnd;     // datetime
 		private DateTime _timeStart;   // datetime
 
 		#region Columns mapping
-		[Column("id_date_range", Storage="_iddAteRange", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType="int unsigned")]
-		public uint IDDateRange { get { return _iddAteRange; }
-			set { if (_iddAteRange != value) { SendPropertyChanging(); _iddAteRange = value;  SendPropertyChanged("IDDateRange"); }}}
+		[Column("id_date_range", Storage="_idDateRange", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false, DbType="int unsigned")]
+		public uint IDDateRange { get { return _idDateRange; }
+			set { if (_idDateRange != value) { SendPropertyChanging(); _idDateRange = value;  SendPropertyChanged("IDDateRange"); }}}
 
 		/// <summary>
 		/// TimeStart and TimeEnd are set independently; nothing in this class compares them.

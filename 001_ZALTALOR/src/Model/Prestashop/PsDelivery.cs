@@ -11,36 +11,36 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsDelivery : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idcArrier;
-		private uint _iddElivery;
-		private uint? _idrAngePrice;
-		private uint? _idrAngeWeight;
-		private uint? _idsHop;
-		private uint? _idsHopGroup;
-		private uint _idzOne;
+		private uint _idCarrier;
+		private uint _idDelivery;
+		private uint? _idRangePrice;
+		private uint? _idRangeWeight;
+		private uint? _idShop;
+		private uint? _idShopGroup;
+		private uint _idZone;
 		private decimal _price;
 
 		public PsDelivery()
 		{
 		}
 
-		[Column("id_carrier", DbType = "int unsigned", CanBeNull = false, Storage = "_idcArrier")]
+		[Column("id_carrier", DbType = "int unsigned", CanBeNull = false, Storage = "_idCarrier")]
 		[DebuggerNonUserCode]
 		public uint IDCarrier
 		{
 			get
 			{
-				return _idcArrier;
+				return _idCarrier;
 			}
 			set
 			{
-				if (_idcArrier != value)
+				if (_idCarrier != value)
 				{
 					// Raised before the field is written, so a PropertyChanging listener still
 					// reads the old value.
 					SendPropertyChanging();
 
-					_idcArrier = value;
+					_idCarrier = value;
 					SendPropertyChanged("IDCarrier");
 				}
 			}
@@ -49,36 +49,36 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key: the database assigns it on insert.
 		/// </summary>
-		[Column("id_delivery", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_iddElivery")]
+		[Column("id_delivery", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idDelivery")]
 		[DebuggerNonUserCode]
 		public uint IDDelivery
 		{
 			get
 			{
-				return _iddElivery;
+				return _idDelivery;
 			}
 			set
 			{
-				if (_iddElivery != value)
+				if (_idDelivery != value)
 				{
 					SendPropertyChanging();
-					_iddElivery = value;
+					_idDelivery = value;
 					SendPropertyChanged("IDDelivery");
 				}
 			}
 		}
 
-		[Column("id_range_price", DbType = "int unsigned", CanBeNull = true, Storage = "_idrAngePrice")]
+		[Column("id_range_price", DbType = "int unsigned", CanBeNull = true, Storage = "_idRangePrice")]
 		[DebuggerNonUserCode]
 		public uint? IDRangePrice
 		{
 			get
 			{
-				return _idrAngePrice;
+				return _idRangePrice;
 			}
 			set
 			{
-				uint? nullable = _idrAngePrice;
+				uint? nullable = _idRangePrice;
 				uint? nullable2 = value;
 
 				// Compares presence as well as value, so null and 0 differ. With old null and new
@@ -87,92 +87,92 @@ namespace ZALTALOR.Model.Prestashop
 				if (!(nullable.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable.HasValue == nullable2.HasValue))
 				{
 					SendPropertyChanging();
-					_idrAngePrice = value;
+					_idRangePrice = value;
 					SendPropertyChanged("IDRangePrice");
 				}
 			}
 		}
 
-		[Column("id_range_weight", DbType = "int unsigned", CanBeNull = true, Storage = "_idrAngeWeight")]
+		[Column("id_range_weight", DbType = "int unsigned", CanBeNull = true, Storage = "_idRangeWeight")]
 		[DebuggerNonUserCode]
 		public uint? IDRangeWeight
 		{
 			get
 			{
-				return _idrAngeWeight;
+				return _idRangeWeight;
 			}
 			set
 			{
-				uint? nullable = _idrAngeWeight;
+				uint? nullable = _idRangeWeight;
 				uint? nullable2 = value;
 
 				if (!(nullable.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable.HasValue == nullable2.HasValue))
 				{
 					SendPropertyChanging();
-					_idrAngeWeight = value;
+					_idRangeWeight = value;
 					SendPropertyChanged("IDRangeWeight");
 				}
 			}
 		}
 
-		[Column("id_shop", DbType = "int unsigned", CanBeNull = true, Storage = "_idsHop")]
+		[Column("id_shop", DbType = "int unsigned", CanBeNull = true, Storage = "_idShop")]
 		[DebuggerNonUserCode]
 		public uint? IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				uint? nullable = _idsHop;
+				uint? nullable = _idShop;
 				uint? nullable2 = value;
 
 				if (!(nullable.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable.HasValue == nullable2.HasValue))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column("id_shop_group", DbType = "int unsigned", CanBeNull = true, Storage = "_idsHopGroup")]
+		[Column("id_shop_group", DbType = "int unsigned", CanBeNull = true, Storage = "_idShopGroup")]
 		[DebuggerNonUserCode]
 		public uint? IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set
 			{
-				uint? nullable = _idsHopGroup;
+				uint? nullable = _idShopGroup;
 				uint? nullable2 = value;
 
 				if (!(nullable.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable.HasValue == nullable2.HasValue))
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}
 		}
 
-		[Column("id_zone", DbType = "int unsigned", CanBeNull = false, Storage = "_idzOne")]
+		[Column("id_zone", DbType = "int unsigned", CanBeNull = false, Storage = "_idZone")]
 		[DebuggerNonUserCode]
 		public uint IDZone
 		{
 			get
 			{
-				return _idzOne;
+				return _idZone;
 			}
 			set
 			{
-				if (_idzOne != value)
+				if (_idZone != value)
 				{
 					SendPropertyChanging();
-					_idzOne = value;
+					_idZone = value;
 					SendPropertyChanged("IDZone");
 				}
 			}

@@ -18,10 +18,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public uint IdDWFProductExtraFields { get { return _id_dwfproductextrafields; } set { if (_id_dwfproductextrafields != value) { SendPropertyChanging(); _id_dwfproductextrafields = value; SendPropertyChanged(@"IdDWFProductExtraFields"); } } }
 
-        private string _fieldname;
-        [Column(Name = @"fieldname", Storage = "_fieldname", DbType = @"varchar(255)", CanBeNull = false)]
+        private string _fieldName;
+        [Column(Name = @"fieldname", Storage = "_fieldName", DbType = @"varchar(255)", CanBeNull = false)]
         [DebuggerNonUserCode]
-        public string FieldName { get { return _fieldname; } set { if (_fieldname != value) { SendPropertyChanging(); _fieldname = value; SendPropertyChanged(@"FieldName"); } } }
+        public string FieldName { get { return _fieldName; } set { if (_fieldName != value) { SendPropertyChanging(); _fieldName = value; SendPropertyChanged(@"FieldName"); } } }
 
         private string _type;
         [Column(Name = @"type", Storage = "_type", DbType = @"varchar(255)", CanBeNull = false)]

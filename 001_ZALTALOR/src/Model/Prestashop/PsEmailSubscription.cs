@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private sbyte _active;
 		private string _email;
-		private string _httprEferEr;
+		private string _httpReferER;
 		private int _id;
-		private uint _idsHop;
-		private uint _idsHopGroup;
-		private string _iprEgistrationNewsletter;
+		private uint _idShop;
+		private uint _idShopGroup;
+		private string _ipRegistrationNewsletter;
 		private DateTime? _newsletterDateAdd;
 
 		public PsEmailSubscription()
@@ -67,20 +67,20 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("http_referer", DbType = "varchar(255)", CanBeNull = true, Storage = "_httprEferEr")]
+		[Column("http_referer", DbType = "varchar(255)", CanBeNull = true, Storage = "_httpReferER")]
 		[DebuggerNonUserCode]
 		public string HTTPReferER
 		{
 			get
 			{
-				return _httprEferEr;
+				return _httpReferER;
 			}
 			set
 			{
-				if (!(_httprEferEr == value))
+				if (!(_httpReferER == value))
 				{
 					SendPropertyChanging();
-					_httprEferEr = value;
+					_httpReferER = value;
 					SendPropertyChanged("HTTPReferER");
 				}
 			}
@@ -109,59 +109,59 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("id_shop", DbType = "int unsigned", CanBeNull = false, Storage = "_idsHop")]
+		[Column("id_shop", DbType = "int unsigned", CanBeNull = false, Storage = "_idShop")]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
 
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column("id_shop_group", DbType = "int unsigned", CanBeNull = false, Storage = "_idsHopGroup")]
+		[Column("id_shop_group", DbType = "int unsigned", CanBeNull = false, Storage = "_idShopGroup")]
 		[DebuggerNonUserCode]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set
 			{
-				if (_idsHopGroup != value)
+				if (_idShopGroup != value)
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}
 		}
 
-		[Column("ip_registration_newsletter", DbType = "varchar(15)", CanBeNull = false, Storage = "_iprEgistrationNewsletter")]
+		[Column("ip_registration_newsletter", DbType = "varchar(15)", CanBeNull = false, Storage = "_ipRegistrationNewsletter")]
 		[DebuggerNonUserCode]
 		public string IPRegistrationNewsletter
 		{
 			get
 			{
-				return _iprEgistrationNewsletter;
+				return _ipRegistrationNewsletter;
 			}
 			set
 			{
-				if (!(_iprEgistrationNewsletter == value))
+				if (!(_ipRegistrationNewsletter == value))
 				{
 					SendPropertyChanging();
-					_iprEgistrationNewsletter = value;
+					_ipRegistrationNewsletter = value;
 					SendPropertyChanged("IPRegistrationNewsletter");
 				}
 			}

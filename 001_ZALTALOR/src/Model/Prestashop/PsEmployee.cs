@@ -210,114 +210,114 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private uint _ideMployee;
+        private uint _idEmployee;
 
         /// <summary>
         /// The database assigns this key on insert, and linq2db leaves identity columns out of the
         /// insert, so a value set on a new object is not written. On updates the key selects the
         /// row, so changing it sends the write to a different employee.
         /// </summary>
-        [global::LinqToDB.Mapping.Column("id_employee", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_ideMployee")]
+        [global::LinqToDB.Mapping.Column("id_employee", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idEmployee")]
         [DebuggerNonUserCode]
         public uint IDEmployee
         {
-            get => _ideMployee;
+            get => _idEmployee;
             set
             {
-                if (_ideMployee != value)
+                if (_idEmployee != value)
                 {
                     SendPropertyChanging();
-                    _ideMployee = value;
+                    _idEmployee = value;
                     SendPropertyChanged(nameof(IDEmployee));
                 }
             }
         }
 
-        private uint _idlAng;
+        private uint _idLang;
 
-        [global::LinqToDB.Mapping.Column("id_lang", DbType = "int unsigned", CanBeNull = false, Storage = "_idlAng")]
+        [global::LinqToDB.Mapping.Column("id_lang", DbType = "int unsigned", CanBeNull = false, Storage = "_idLang")]
         [DebuggerNonUserCode]
         public uint IDLang
         {
-            get => _idlAng;
+            get => _idLang;
             set
             {
-                if (_idlAng != value)
+                if (_idLang != value)
                 {
                     SendPropertyChanging();
-                    _idlAng = value;
+                    _idLang = value;
                     SendPropertyChanged(nameof(IDLang));
                 }
             }
         }
 
-        private uint _idlAstCustomer;
+        private uint _idLastCustomer;
 
-        [global::LinqToDB.Mapping.Column("id_last_customer", DbType = "int unsigned", CanBeNull = false, Storage = "_idlAstCustomer")]
+        [global::LinqToDB.Mapping.Column("id_last_customer", DbType = "int unsigned", CanBeNull = false, Storage = "_idLastCustomer")]
         [DebuggerNonUserCode]
         public uint IDLastCustomer
         {
-            get => _idlAstCustomer;
+            get => _idLastCustomer;
             set
             {
-                if (_idlAstCustomer != value)
+                if (_idLastCustomer != value)
                 {
                     SendPropertyChanging();
-                    _idlAstCustomer = value;
+                    _idLastCustomer = value;
                     SendPropertyChanged(nameof(IDLastCustomer));
                 }
             }
         }
 
-        private uint _idlAstCustomerMessage;
+        private uint _idLastCustomerMessage;
 
-        [global::LinqToDB.Mapping.Column("id_last_customer_message", DbType = "int unsigned", CanBeNull = false, Storage = "_idlAstCustomerMessage")]
+        [global::LinqToDB.Mapping.Column("id_last_customer_message", DbType = "int unsigned", CanBeNull = false, Storage = "_idLastCustomerMessage")]
         [DebuggerNonUserCode]
         public uint IDLastCustomerMessage
         {
-            get => _idlAstCustomerMessage;
+            get => _idLastCustomerMessage;
             set
             {
-                if (_idlAstCustomerMessage != value)
+                if (_idLastCustomerMessage != value)
                 {
                     SendPropertyChanging();
-                    _idlAstCustomerMessage = value;
+                    _idLastCustomerMessage = value;
                     SendPropertyChanged(nameof(IDLastCustomerMessage));
                 }
             }
         }
 
-        private uint _idlAstOrder;
+        private uint _idLastOrder;
 
-        [global::LinqToDB.Mapping.Column("id_last_order", DbType = "int unsigned", CanBeNull = false, Storage = "_idlAstOrder")]
+        [global::LinqToDB.Mapping.Column("id_last_order", DbType = "int unsigned", CanBeNull = false, Storage = "_idLastOrder")]
         [DebuggerNonUserCode]
         public uint IDLastOrder
         {
-            get => _idlAstOrder;
+            get => _idLastOrder;
             set
             {
-                if (_idlAstOrder != value)
+                if (_idLastOrder != value)
                 {
                     SendPropertyChanging();
-                    _idlAstOrder = value;
+                    _idLastOrder = value;
                     SendPropertyChanged(nameof(IDLastOrder));
                 }
             }
         }
 
-        private uint _idpRofile;
+        private uint _idProfile;
 
-        [global::LinqToDB.Mapping.Column("id_profile", DbType = "int unsigned", CanBeNull = false, Storage = "_idpRofile")]
+        [global::LinqToDB.Mapping.Column("id_profile", DbType = "int unsigned", CanBeNull = false, Storage = "_idProfile")]
         [DebuggerNonUserCode]
         public uint IDProfile
         {
-            get => _idpRofile;
+            get => _idProfile;
             set
             {
-                if (_idpRofile != value)
+                if (_idProfile != value)
                 {
                     SendPropertyChanging();
-                    _idpRofile = value;
+                    _idProfile = value;
                     SendPropertyChanged(nameof(IDProfile));
                 }
             }
@@ -365,23 +365,23 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private DateTime _lastPassWdgEn;
+        private DateTime _lastPassWDGen;
 
         /// <summary>
         /// A new instance holds DateTime.MinValue here until assigned. That is below the range
         /// MySQL timestamp columns accept, so set this before inserting.
         /// </summary>
-        [global::LinqToDB.Mapping.Column("last_passwd_gen", DbType = "timestamp", CanBeNull = false, Storage = "_lastPassWdgEn")]
+        [global::LinqToDB.Mapping.Column("last_passwd_gen", DbType = "timestamp", CanBeNull = false, Storage = "_lastPassWDGen")]
         [DebuggerNonUserCode]
         public DateTime LastPassWDGen
         {
-            get => _lastPassWdgEn;
+            get => _lastPassWDGen;
             set
             {
-                if (_lastPassWdgEn != value)
+                if (_lastPassWDGen != value)
                 {
                     SendPropertyChanging();
-                    _lastPassWdgEn = value;
+                    _lastPassWDGen = value;
                     SendPropertyChanged(nameof(LastPassWDGen));
                 }
             }
@@ -405,22 +405,22 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private string _passWd;
+        private string _passWD;
 
         /// <summary>
         /// The column holds at most 60 characters.
         /// </summary>
-        [global::LinqToDB.Mapping.Column("passwd", DbType = "varchar(60)", CanBeNull = false, Storage = "_passWd")]
+        [global::LinqToDB.Mapping.Column("passwd", DbType = "varchar(60)", CanBeNull = false, Storage = "_passWD")]
         [DebuggerNonUserCode]
         public string PassWD
         {
-            get => _passWd;
+            get => _passWD;
             set
             {
-                if (_passWd != value)
+                if (_passWD != value)
                 {
                     SendPropertyChanging();
-                    _passWd = value;
+                    _passWD = value;
                     SendPropertyChanged(nameof(PassWD));
                 }
             }

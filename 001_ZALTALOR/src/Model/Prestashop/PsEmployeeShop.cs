@@ -11,8 +11,8 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsEmployeeShop : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _ideMployee;
-		private uint _idsHop;
+		private uint _idEmployee;
+		private uint _idShop;
 
 		public PsEmployeeShop()
 		{
@@ -21,41 +21,41 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Neither key column is an identity, so both must be set before insert.
 		/// </summary>
-		[Column("id_employee", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_ideMployee")]
+		[Column("id_employee", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idEmployee")]
 		[DebuggerNonUserCode]
 		public uint IDEmployee
 		{
 			get
 			{
-				return _ideMployee;
+				return _idEmployee;
 			}
 			set
 			{
-				if (_ideMployee != value)
+				if (_idEmployee != value)
 				{
 					SendPropertyChanging();
 
-					_ideMployee = value;
+					_idEmployee = value;
 					SendPropertyChanged("IDEmployee");
 				}
 			}
 		}
 
-		[Column("id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idsHop")]
+		[Column("id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idShop")]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
 
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

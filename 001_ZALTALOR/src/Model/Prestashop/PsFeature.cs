@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsFeature : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idfEature;
+		private uint _idFeature;
 
 		private uint _position;
 
@@ -21,21 +21,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idfEature")]
+		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idFeature")]
 		[DebuggerNonUserCode]
 		public uint IDFeature
 		{
 			get
 			{
-				return _idfEature;
+				return _idFeature;
 			}
 			set
 			{
-				if (_idfEature != value)
+				if (_idFeature != value)
 				{
 					SendPropertyChanging();
 
-					_idfEature = value;
+					_idFeature = value;
 					SendPropertyChanged("IDFeature");
 				}
 			}

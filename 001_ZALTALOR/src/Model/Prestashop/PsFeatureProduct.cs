@@ -13,11 +13,11 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsFeatureProduct : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idfEature;
+		private uint _idFeature;
 
-		private uint _idfEatureValue;
+		private uint _idFeatureValue;
 
-		private uint _idpRoduct;
+		private uint _idProduct;
 
 		private IEnumerable<PsFeatureValueLang> _tempListPsFeatureValueLang;
 
@@ -27,58 +27,58 @@ namespace ZALTALOR.Model.Prestashop
 		{
 		}
 
-		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idfEature")]
+		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idFeature")]
 		[DebuggerNonUserCode]
 		public uint IDFeature
 		{
 			get
 			{
-				return _idfEature;
+				return _idFeature;
 			}
 			set
 			{
-				if (_idfEature != value)
+				if (_idFeature != value)
 				{
 					SendPropertyChanging();
-					_idfEature = value;
+					_idFeature = value;
 					SendPropertyChanged("IDFeature");
 				}
 			}
 		}
 
-		[Column("id_feature_value", DbType = "int unsigned", CanBeNull = false, Storage = "_idfEatureValue")]
+		[Column("id_feature_value", DbType = "int unsigned", CanBeNull = false, Storage = "_idFeatureValue")]
 		[DebuggerNonUserCode]
 		public uint IDFeatureValue
 		{
 			get
 			{
-				return _idfEatureValue;
+				return _idFeatureValue;
 			}
 			set
 			{
-				if (_idfEatureValue != value)
+				if (_idFeatureValue != value)
 				{
 					SendPropertyChanging();
-					_idfEatureValue = value;
+					_idFeatureValue = value;
 					SendPropertyChanged("IDFeatureValue");
 				}
 			}
 		}
 
-		[Column("id_product", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idpRoduct")]
+		[Column("id_product", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idProduct")]
 		[DebuggerNonUserCode]
 		public uint IDProduct
 		{
 			get
 			{
-				return _idpRoduct;
+				return _idProduct;
 			}
 			set
 			{
-				if (_idpRoduct != value)
+				if (_idProduct != value)
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}

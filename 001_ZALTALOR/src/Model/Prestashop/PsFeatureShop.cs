@@ -11,47 +11,47 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsFeatureShop : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idfEature;
-		private uint _idsHop;
+		private uint _idFeature;
+		private uint _idShop;
 
 		public PsFeatureShop()
 		{
 		}
 
-		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idfEature")]
+		[Column("id_feature", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idFeature")]
 		[DebuggerNonUserCode]
 		public uint IDFeature
 		{
 			get
 			{
-				return _idfEature;
+				return _idFeature;
 			}
 			set
 			{
-				if (_idfEature != value)
+				if (_idFeature != value)
 				{
 					// Raised before the field is written, so listeners still see the old value.
 					SendPropertyChanging();
-					_idfEature = value;
+					_idFeature = value;
 					SendPropertyChanged("IDFeature");
 				}
 			}
 		}
 
-		[Column("id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idsHop")]
+		[Column("id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idShop")]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

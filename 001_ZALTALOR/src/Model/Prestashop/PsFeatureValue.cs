@@ -80,20 +80,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [Column(Storage="_idfEature", Name="id_feature", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idFeature", Name="id_feature", DbType="int unsigned", CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDFeature
         {
             get
             {
-                return this._idfEature;
+                return this._idFeature;
             }
             set
             {
-                if ((this._idfEature != value))
+                if ((this._idFeature != value))
                 {
                     this.SendPropertyChanging();
-                    this._idfEature = value;
+                    this._idFeature = value;
                     this.SendPropertyChanged("IDFeature");
                 }
             }
@@ -102,20 +102,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// The database generates this key on insert.
         /// </summary>
-        [Column(Storage="_idfEatureValue", Name="id_feature_value", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [Column(Storage="_idFeatureValue", Name="id_feature_value", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDFeatureValue
         {
             get
             {
-                return this._idfEatureValue;
+                return this._idFeatureValue;
             }
             set
             {
-                if ((this._idfEatureValue != value))
+                if ((this._idFeatureValue != value))
                 {
                     this.SendPropertyChanging();
-                    this._idfEatureValue = value;
+                    this._idFeatureValue = value;
                     this.SendPropertyChanged("IDFeatureValue");
                 }
             }
@@ -125,9 +125,9 @@ namespace ZALTALOR.Model.Prestashop
         #region Attributes
         private System.Nullable<byte> _custom;
 
-        private uint _idfEature;
+        private uint _idFeature;
 
-        private uint _idfEatureValue;
+        private uint _idFeatureValue;
         #endregion
 
 		public event PropertyChangingEventHandler PropertyChanging;

@@ -9,7 +9,7 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		#region 
 		private string _buttonName;
-		private uint _idlAng;
+		private uint _idLang;
 		private string _title;
 
 		[Column(Name = "button_name", Storage = "_buttonName", DbType = "varchar(255)")]
@@ -33,17 +33,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// id_lang is the only key column, so updates and deletes through this mapping match rows
 		/// by language alone.
 		/// </summary>
-		[Column(Name = "id_lang", Storage = "_idlAng", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[Column(Name = "id_lang", Storage = "_idLang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
-			get => _idlAng;
+			get => _idLang;
 			set
 			{
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}

@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsGender : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private int _idgEnder;
+		private int _idGender;
 		private sbyte _type;
 
 		public PsGender()
@@ -21,21 +21,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// Signed int here, while PsGenderLang.IDGender is uint, so joining the two needs a
 		/// conversion.
 		/// </summary>
-		[Column("id_gender", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idgEnder")]
+		[Column("id_gender", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idGender")]
 		[DebuggerNonUserCode]
 		public int IDGender
 		{
 			get
 			{
-				return _idgEnder;
+				return _idGender;
 			}
 			set
 			{
-				if (_idgEnder != value)
+				if (_idGender != value)
 				{
 					SendPropertyChanging();
 
-					_idgEnder = value;
+					_idGender = value;
 					SendPropertyChanged("IDGender");
 				}
 			}

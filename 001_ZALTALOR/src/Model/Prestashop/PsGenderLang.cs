@@ -11,8 +11,8 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsGenderLang : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idgEnder;
-		private uint _idlAng;
+		private uint _idGender;
+		private uint _idLang;
 		private string _name;
 
 		public PsGenderLang()
@@ -23,41 +23,41 @@ namespace ZALTALOR.Model.Prestashop
 		/// Unsigned here, while PsGender.IDGender is a signed int, so comparisons between them need
 		/// a conversion.
 		/// </summary>
-		[Column("id_gender", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idgEnder")]
+		[Column("id_gender", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idGender")]
 		[DebuggerNonUserCode]
 		public uint IDGender
 		{
 			get
 			{
-				return _idgEnder;
+				return _idGender;
 			}
 			set
 			{
-				if (_idgEnder != value)
+				if (_idGender != value)
 				{
 					SendPropertyChanging();
 
-					_idgEnder = value;
+					_idGender = value;
 					SendPropertyChanged("IDGender");
 				}
 			}
 		}
 
-		[Column("id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idlAng")]
+		[Column("id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false, Storage = "_idLang")]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
 
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}

@@ -13,7 +13,7 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private DateTime _dateAdd;
 		private DateTime _dateUpd;
-		private uint _idgRoup;
+		private uint _idGroup;
 		private sbyte _priceDisplayMethod;
 		private decimal _reduction;
 		private byte _showPrices;
@@ -68,20 +68,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[Column("id_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idgRoup")]
+		[Column("id_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false, Storage = "_idGroup")]
 		[DebuggerNonUserCode]
 		public uint IDGroup
 		{
 			get
 			{
-				return _idgRoup;
+				return _idGroup;
 			}
 			set
 			{
-				if (_idgRoup != value)
+				if (_idGroup != value)
 				{
 					SendPropertyChanging();
-					_idgRoup = value;
+					_idGroup = value;
 					SendPropertyChanged("IDGroup");
 				}
 			}

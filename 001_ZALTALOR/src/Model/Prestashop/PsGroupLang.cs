@@ -13,8 +13,8 @@ namespace ZALTALOR.Model.Prestashop
     [LinqToDB.Mapping.Table]
     public class PsGroupLang : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idgRoup;
-        private uint _idlAng;
+        private uint _idGroup;
+        private uint _idLang;
         private string _name;
 
         public PsGroupLang()
@@ -26,41 +26,41 @@ namespace ZALTALOR.Model.Prestashop
         /// Storage names the backing field, so linq2db reads and fills the field directly and
         /// loading a row raises no change events. Renaming the field means editing this string too.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroup
         {
             get
             {
-                return this._idgRoup;
+                return this._idGroup;
             }
             set
             {
                 // Assigning the value already held raises no events, so listeners see only real
                 // changes.
-                if ((this._idgRoup != value))
+                if ((this._idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
     [LinqToDB.Mapping.Table]
     public class PsGroupReduction : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idcAtegory;
-        private uint _idgRoup;
-        private uint _idgRoupReduction;
+        private uint _idCategory;
+        private uint _idGroup;
+        private uint _idGroupReduction;
         private decimal _reduction;
 
         public PsGroupReduction()
@@ -23,39 +23,39 @@ namespace ZALTALOR.Model.Prestashop
         }
 
 
-        [LinqToDB.Mapping.Column(Storage = "_idcAtegory", Name = "id_category", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idCategory", Name = "id_category", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCategory
         {
             get
             {
-                return this._idcAtegory;
+                return this._idCategory;
             }
             set
             {
-                if ((this._idcAtegory != value))
+                if ((this._idCategory != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcAtegory = value;
+                    this._idCategory = value;
                     this.SendPropertyChanged("IDCategory");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroup
         {
             get
             {
-                return this._idgRoup;
+                return this._idGroup;
             }
             set
             {
-                if ((this._idgRoup != value))
+                if ((this._idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }
@@ -65,20 +65,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This is an identity column, so the database assigns the value on insert. mediumint
         /// unsigned stops at 16,777,215, well below the range of this uint property.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idgRoupReduction", Name = "id_group_reduction", DbType = "mediumint unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idGroupReduction", Name = "id_group_reduction", DbType = "mediumint unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroupReduction
         {
             get
             {
-                return this._idgRoupReduction;
+                return this._idGroupReduction;
             }
             set
             {
-                if ((this._idgRoupReduction != value))
+                if ((this._idGroupReduction != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoupReduction = value;
+                    this._idGroupReduction = value;
                     this.SendPropertyChanged("IDGroupReduction");
                 }
             }

@@ -13,50 +13,50 @@ namespace ZALTALOR.Model.Prestashop
     [LinqToDB.Mapping.Table]
     public class PsGroupShop : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idgRoup;
-        private uint _idsHop;
+        private uint _idGroup;
+        private uint _idShop;
 
         public PsGroupShop()
         {
         }
 
 
-        [LinqToDB.Mapping.Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroup
         {
             get
             {
-                return this._idgRoup;
+                return this._idGroup;
             }
             set
             {
                 // Changing is raised before the field is written and Changed after it. A Changing
                 // handler therefore still reads the old value, and a Changed handler reads the new
                 // one.
-                if ((this._idgRoup != value))
+                if ((this._idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

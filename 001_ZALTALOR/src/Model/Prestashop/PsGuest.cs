@@ -17,10 +17,10 @@ namespace ZALTALOR.Model.Prestashop
         private sbyte? _adobeDirector;
         private sbyte? _adobeFlash;
         private sbyte? _appleQuickTime;
-        private uint? _idcUstomer;
-        private uint _idgUest;
-        private uint? _idoPeratingSystem;
-        private uint? _idwEbBrowser;
+        private uint? _idCustomer;
+        private uint _idGuest;
+        private uint? _idOperatingSystem;
+        private uint? _idWebBrowser;
         private sbyte? _javaScript;
         private sbyte _mobileTheme;
         private sbyte? _realPlayer;
@@ -32,7 +32,7 @@ namespace ZALTALOR.Model.Prestashop
         private ushort? _screenResolutionX;
         private ushort? _screenResolutionY;
         private sbyte? _sunJava;
-        private sbyte? _windowSmEdia;
+        private sbyte? _windowSMedia;
 
         public PsGuest()
         {
@@ -130,21 +130,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Nullable, so a visitor row can exist with no customer ID.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idcUstomer", Name = "id_customer", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idCustomer", Name = "id_customer", DbType = "int unsigned")]
         [DebuggerNonUserCode]
         public uint?
         IDCustomer
         {
             get
             {
-                return this._idcUstomer;
+                return this._idCustomer;
             }
             set
             {
-                if ((this._idcUstomer != value))
+                if ((this._idCustomer != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUstomer = value;
+                    this._idCustomer = value;
                     this.SendPropertyChanged("IDCustomer");
                 }
             }
@@ -154,23 +154,23 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key. The database assigns it on insert, so a value set here before insert is
         /// not written.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idgUest", Name = "id_guest", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idGuest", Name = "id_guest", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGuest
         {
             get
             {
-                return this._idgUest;
+                return this._idGuest;
             }
             set
             {
                 // Every setter follows the same order: check, Changing, write, Changed. Without
                 // the check, every assignment would raise events, including reassigning the same
                 // value.
-                if ((this._idgUest != value))
+                if ((this._idGuest != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgUest = value;
+                    this._idGuest = value;
                     this.SendPropertyChanged("IDGuest");
                 }
             }
@@ -179,41 +179,41 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Nullable, so null and 0 are distinct states and are stored differently.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idoPeratingSystem", Name = "id_operating_system", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idOperatingSystem", Name = "id_operating_system", DbType = "int unsigned")]
         [DebuggerNonUserCode]
         public uint?
         IDOperatingSystem
         {
             get
             {
-                return this._idoPeratingSystem;
+                return this._idOperatingSystem;
             }
             set
             {
-                if ((this._idoPeratingSystem != value))
+                if ((this._idOperatingSystem != value))
                 {
                     this.SendPropertyChanging();
-                    this._idoPeratingSystem = value;
+                    this._idOperatingSystem = value;
                     this.SendPropertyChanged("IDOperatingSystem");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idwEbBrowser", Name = "id_web_browser", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idWebBrowser", Name = "id_web_browser", DbType = "int unsigned")]
         [DebuggerNonUserCode]
         public uint?
         IDWebBrowser
         {
             get
             {
-                return this._idwEbBrowser;
+                return this._idWebBrowser;
             }
             set
             {
-                if ((this._idwEbBrowser != value))
+                if ((this._idWebBrowser != value))
                 {
                     this.SendPropertyChanging();
-                    this._idwEbBrowser = value;
+                    this._idWebBrowser = value;
                     this.SendPropertyChanged("IDWebBrowser");
                 }
             }
@@ -376,21 +376,21 @@ namespace ZALTALOR.Model.Prestashop
         /// The column is windows_media, but the property and its event name are WindowSMedia.
         /// Bindings must use the property name.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_windowSmEdia", Name = "windows_media", DbType = "tinyint(1)")]
+        [LinqToDB.Mapping.Column(Storage = "_windowSMedia", Name = "windows_media", DbType = "tinyint(1)")]
         [DebuggerNonUserCode]
         public sbyte?
         WindowSMedia
         {
             get
             {
-                return this._windowSmEdia;
+                return this._windowSMedia;
             }
             set
             {
-                if ((this._windowSmEdia != value))
+                if ((this._windowSMedia != value))
                 {
                     this.SendPropertyChanging();
-                    this._windowSmEdia = value;
+                    this._windowSMedia = value;
                     this.SendPropertyChanged("WindowSMedia");
                 }
             }

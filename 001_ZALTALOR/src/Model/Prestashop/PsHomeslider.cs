@@ -13,8 +13,8 @@ namespace ZALTALOR.Model.Prestashop
     [LinqToDB.Mapping.Table]
     public class PsHomeslider : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idhOmeSliderSlides;
-        private uint _idsHop;
+        private uint _idHomeSliderSlides;
+        private uint _idShop;
 
         public PsHomeslider()
         {
@@ -25,41 +25,41 @@ namespace ZALTALOR.Model.Prestashop
         /// Not an identity here, unlike in PsHomesliderSlides, so the caller must set the value
         /// before insert.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idhOmeSliderSlides", Name = "id_homeslider_slides", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idHomeSliderSlides", Name = "id_homeslider_slides", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDHomeSliderSlides
         {
             get
             {
-                return this._idhOmeSliderSlides;
+                return this._idHomeSliderSlides;
             }
             set
             {
                 // Assigning an equal value raises nothing. A changed value raises Changing before
                 // the write and Changed after it.
-                if ((this._idhOmeSliderSlides != value))
+                if ((this._idHomeSliderSlides != value))
                 {
                     this.SendPropertyChanging();
-                    this._idhOmeSliderSlides = value;
+                    this._idHomeSliderSlides = value;
                     this.SendPropertyChanged("IDHomeSliderSlides");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

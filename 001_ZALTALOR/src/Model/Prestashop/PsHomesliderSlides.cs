@@ -14,7 +14,7 @@ namespace ZALTALOR.Model.Prestashop
     public class PsHomesliderSlides : INotifyPropertyChanging, INotifyPropertyChanged
     {
         private byte _active;
-        private uint _idhOmeSliderSlides;
+        private uint _idHomeSliderSlides;
         private uint _position;
 
         public PsHomesliderSlides()
@@ -49,20 +49,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity column assigned by the database on insert. A value set before insert is not
         /// written.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idhOmeSliderSlides", Name = "id_homeslider_slides", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idHomeSliderSlides", Name = "id_homeslider_slides", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDHomeSliderSlides
         {
             get
             {
-                return this._idhOmeSliderSlides;
+                return this._idHomeSliderSlides;
             }
             set
             {
-                if ((this._idhOmeSliderSlides != value))
+                if ((this._idHomeSliderSlides != value))
                 {
                     this.SendPropertyChanging();
-                    this._idhOmeSliderSlides = value;
+                    this._idHomeSliderSlides = value;
                     this.SendPropertyChanged("IDHomeSliderSlides");
                 }
             }

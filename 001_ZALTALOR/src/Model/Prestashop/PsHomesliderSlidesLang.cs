@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop {
         
         private string _description;
         
-        private uint _idhOmeSliderSlides;
+        private uint _idHomeSliderSlides;
         
-        private uint _idlAng;
+        private uint _idLang;
         
         private string _image;
         
@@ -60,31 +60,31 @@ namespace ZALTALOR.Model.Prestashop {
         /// This is part of the composite key with IDLang. Changing it on a loaded instance makes a
         /// later update match a different row from the one that was read.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOmeSliderSlides", Name="id_homeslider_slides", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHomeSliderSlides", Name="id_homeslider_slides", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHomeSliderSlides {
             get {
-                return this._idhOmeSliderSlides;
+                return this._idHomeSliderSlides;
             }
             set {
-                if ((this._idhOmeSliderSlides != value)) {
+                if ((this._idHomeSliderSlides != value)) {
                     this.SendPropertyChanging();
-                    this._idhOmeSliderSlides = value;
+                    this._idHomeSliderSlides = value;
                     this.SendPropertyChanged("IDHomeSliderSlides");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDLang {
             get {
-                return this._idlAng;
+                return this._idLang;
             }
             set {
-                if ((this._idlAng != value)) {
+                if ((this._idLang != value)) {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

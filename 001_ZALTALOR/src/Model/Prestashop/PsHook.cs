@@ -13,7 +13,7 @@ namespace ZALTALOR.Model.Prestashop {
         
         private string _description;
         
-        private uint _idhOok;
+        private uint _idHook;
         
         private string _name;
         
@@ -47,16 +47,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// This is an identity column, so linq2db leaves it out of inserts. A value set before
         /// inserting is not written; the database assigns one.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOok", Name="id_hook", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHook", Name="id_hook", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHook {
             get {
-                return this._idhOok;
+                return this._idHook;
             }
             set {
-                if ((this._idhOok != value)) {
+                if ((this._idHook != value)) {
                     this.SendPropertyChanging();
-                    this._idhOok = value;
+                    this._idHook = value;
                     this.SendPropertyChanged("IDHook");
                 }
             }

@@ -14,7 +14,7 @@ namespace ZALTALOR.Model.Prestashop {
         
         private string _alias;
         
-        private uint _idhOokAlias;
+        private uint _idHookAlias;
         
         private string _name;
 
@@ -43,16 +43,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// <summary>
         /// The database assigns this identity, and linq2db omits it from inserts.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOokAlias", Name="id_hook_alias", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHookAlias", Name="id_hook_alias", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHookAlias {
             get {
-                return this._idhOokAlias;
+                return this._idHookAlias;
             }
             set {
-                if ((this._idhOokAlias != value)) {
+                if ((this._idHookAlias != value)) {
                     this.SendPropertyChanging();
-                    this._idhOokAlias = value;
+                    this._idHookAlias = value;
                     this.SendPropertyChanged("IDHookAlias");
                 }
             }

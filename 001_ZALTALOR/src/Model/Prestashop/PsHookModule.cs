@@ -12,11 +12,11 @@ namespace ZALTALOR.Model.Prestashop {
     [global::LinqToDB.Mapping.TableAttribute()]
     public class PsHookModule : INotifyPropertyChanging, INotifyPropertyChanged {
         
-        private uint _idhOok;
+        private uint _idHook;
         
-        private uint _idmOdule;
+        private uint _idModule;
         
-        private uint _idsHop;
+        private uint _idShop;
         
         private byte _position;
 
@@ -27,46 +27,46 @@ namespace ZALTALOR.Model.Prestashop {
         /// Changing any of the three key properties on a loaded instance makes a later update
         /// target the row matching the new key, not the row that was read.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOok", Name="id_hook", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHook", Name="id_hook", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHook {
             get {
-                return this._idhOok;
+                return this._idHook;
             }
             set {
-                if ((this._idhOok != value)) {
+                if ((this._idHook != value)) {
                     this.SendPropertyChanging();
-                    this._idhOok = value;
+                    this._idHook = value;
                     this.SendPropertyChanged("IDHook");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmOdule", Name="id_module", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idModule", Name="id_module", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDModule {
             get {
-                return this._idmOdule;
+                return this._idModule;
             }
             set {
-                if ((this._idmOdule != value)) {
+                if ((this._idModule != value)) {
                     this.SendPropertyChanging();
-                    this._idmOdule = value;
+                    this._idModule = value;
                     this.SendPropertyChanged("IDModule");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDShop {
             get {
-                return this._idsHop;
+                return this._idShop;
             }
             set {
-                if ((this._idsHop != value)) {
+                if ((this._idShop != value)) {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

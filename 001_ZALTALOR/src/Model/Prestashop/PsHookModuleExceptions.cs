@@ -15,13 +15,13 @@ namespace ZALTALOR.Model.Prestashop {
         
         private string _fileName;
         
-        private uint _idhOok;
+        private uint _idHook;
         
-        private uint _idhOokModuleExceptions;
+        private uint _idHookModuleExceptions;
         
-        private uint _idmOdule;
+        private uint _idModule;
         
-        private uint _idsHop;
+        private uint _idShop;
 
         public PsHookModuleExceptions() {
         }
@@ -49,16 +49,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// A non-null unsigned column. A new instance holds 0 here until it is set, and 0 is
         /// written as is.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOok", Name="id_hook", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHook", Name="id_hook", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHook {
             get {
-                return this._idhOok;
+                return this._idHook;
             }
             set {
-                if ((this._idhOok != value)) {
+                if ((this._idHook != value)) {
                     this.SendPropertyChanging();
-                    this._idhOok = value;
+                    this._idHook = value;
                     this.SendPropertyChanged("IDHook");
                 }
             }
@@ -68,46 +68,46 @@ namespace ZALTALOR.Model.Prestashop {
         /// An identity column that linq2db leaves out of inserts and the database fills. New rows
         /// are built from the other four properties.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idhOokModuleExceptions", Name="id_hook_module_exceptions", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idHookModuleExceptions", Name="id_hook_module_exceptions", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDHookModuleExceptions {
             get {
-                return this._idhOokModuleExceptions;
+                return this._idHookModuleExceptions;
             }
             set {
-                if ((this._idhOokModuleExceptions != value)) {
+                if ((this._idHookModuleExceptions != value)) {
                     this.SendPropertyChanging();
-                    this._idhOokModuleExceptions = value;
+                    this._idHookModuleExceptions = value;
                     this.SendPropertyChanged("IDHookModuleExceptions");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmOdule", Name="id_module", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idModule", Name="id_module", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDModule {
             get {
-                return this._idmOdule;
+                return this._idModule;
             }
             set {
-                if ((this._idmOdule != value)) {
+                if ((this._idModule != value)) {
                     this.SendPropertyChanging();
-                    this._idmOdule = value;
+                    this._idModule = value;
                     this.SendPropertyChanged("IDModule");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDShop {
             get {
-                return this._idsHop;
+                return this._idShop;
             }
             set {
-                if ((this._idsHop != value)) {
+                if ((this._idShop != value)) {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop {
         
         private Nullable<byte> _cover;
         
-        private uint _idiMage;
+        private uint _idImage;
         
-        private uint _idpRoduct;
+        private uint _idProduct;
         
         private ushort _position;
 
@@ -46,31 +46,31 @@ namespace ZALTALOR.Model.Prestashop {
         /// <summary>
         /// An identity column: linq2db omits it from inserts and the database assigns it.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idImage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDImage {
             get {
-                return this._idiMage;
+                return this._idImage;
             }
             set {
-                if ((this._idiMage != value)) {
+                if ((this._idImage != value)) {
                     this.SendPropertyChanging();
-                    this._idiMage = value;
+                    this._idImage = value;
                     this.SendPropertyChanged("IDImage");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDProduct {
             get {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set {
-                if ((this._idpRoduct != value)) {
+                if ((this._idProduct != value)) {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }

@@ -12,9 +12,9 @@ namespace ZALTALOR.Model.Prestashop {
     [global::LinqToDB.Mapping.TableAttribute()]
     public class PsImageLang : INotifyPropertyChanging, INotifyPropertyChanged {
         
-        private uint _idiMage;
+        private uint _idImage;
         
-        private uint _idlAng;
+        private uint _idLang;
         
         private string _legend;
 
@@ -25,31 +25,31 @@ namespace ZALTALOR.Model.Prestashop {
         /// Not an identity here: the caller must set it before inserting. Changing it on a loaded
         /// instance makes a later update target another row.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idImage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDImage {
             get {
-                return this._idiMage;
+                return this._idImage;
             }
             set {
-                if ((this._idiMage != value)) {
+                if ((this._idImage != value)) {
                     this.SendPropertyChanging();
-                    this._idiMage = value;
+                    this._idImage = value;
                     this.SendPropertyChanged("IDImage");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDLang {
             get {
-                return this._idlAng;
+                return this._idLang;
             }
             set {
-                if ((this._idlAng != value)) {
+                if ((this._idLang != value)) {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

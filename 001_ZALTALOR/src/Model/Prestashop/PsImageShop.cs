@@ -15,11 +15,11 @@ namespace ZALTALOR.Model.Prestashop {
         
         private Nullable<byte> _cover;
         
-        private uint _idiMage;
+        private uint _idImage;
         
-        private uint _idpRoduct;
+        private uint _idProduct;
         
-        private uint _idsHop;
+        private uint _idShop;
 
         public PsImageShop() {
         }
@@ -47,16 +47,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// Not an identity here, so it must be set before inserting. Together with IDShop it picks
         /// the row that an update touches.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idImage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDImage {
             get {
-                return this._idiMage;
+                return this._idImage;
             }
             set {
-                if ((this._idiMage != value)) {
+                if ((this._idImage != value)) {
                     this.SendPropertyChanging();
-                    this._idiMage = value;
+                    this._idImage = value;
                     this.SendPropertyChanged("IDImage");
                 }
             }
@@ -66,16 +66,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// A plain column outside the key. Changing it and then updating rewrites the row found by
         /// IDImage and IDShop.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDProduct {
             get {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set {
-                if ((this._idpRoduct != value)) {
+                if ((this._idProduct != value)) {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
@@ -85,16 +85,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// The second half of the key. Changing it on a loaded instance makes a later update target
         /// another shop's row.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDShop {
             get {
-                return this._idsHop;
+                return this._idShop;
             }
             set {
-                if ((this._idsHop != value)) {
+                if ((this._idShop != value)) {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop {
         
         private uint _height;
         
-        private uint _idiMageType;
+        private uint _idImageType;
         
         private sbyte _manufacturers;
         
@@ -76,16 +76,16 @@ namespace ZALTALOR.Model.Prestashop {
         /// An identity column: linq2db skips it on insert and the database assigns it, so a value
         /// set before inserting is lost.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMageType", Name="id_image_type", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idImageType", Name="id_image_type", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDImageType {
             get {
-                return this._idiMageType;
+                return this._idImageType;
             }
             set {
-                if ((this._idiMageType != value)) {
+                if ((this._idImageType != value)) {
                     this.SendPropertyChanging();
-                    this._idiMageType = value;
+                    this._idImageType = value;
                     this.SendPropertyChanged("IDImageType");
                 }
             }

@@ -16,14 +16,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDImportMatch
 
-		private int _idiMportMatch;
+		private int _idImportMatch;
 
-		[Column      (Storage="_idiMportMatch", Name="id_import_match", DbType="int(10)", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column      (Storage="_idImportMatch", Name="id_import_match", DbType="int(10)", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDImportMatch
 		{
-			get { return _idiMportMatch; }
-			set { if (_idiMportMatch != value) { SendPropertyChanging(); _idiMportMatch = value; SendPropertyChanged("IDImportMatch"); } }
+			get { return _idImportMatch; }
+			set { if (_idImportMatch != value) { SendPropertyChanging(); _idImportMatch = value; SendPropertyChanged("IDImportMatch"); } }
 		}
 
 		#endregion

@@ -15,17 +15,17 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDInfo
 
-		private uint _idiNfo;
+		private uint _idInfo;
 
 		/// <summary>
 		/// Identity key: the database assigns it on insert.
 		/// </summary>
-		[Column      (Storage="_idiNfo", Name="id_info", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column      (Storage="_idInfo", Name="id_info", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDInfo
 		{
-			get { return _idiNfo; }
-			set { if (_idiNfo != value) { SendPropertyChanging(); _idiNfo = value; SendPropertyChanged("IDInfo"); } }
+			get { return _idInfo; }
+			set { if (_idInfo != value) { SendPropertyChanging(); _idInfo = value; SendPropertyChanged("IDInfo"); } }
 		}
 
 		#endregion
@@ -33,16 +33,16 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDShop
 
-		private uint? _idsHop;
+		private uint? _idShop;
 
-		[Column      (Storage="_idsHop", Name="id_shop", DbType="int unsigned")]
+		[Column      (Storage="_idShop", Name="id_shop", DbType="int unsigned")]
 		[DebuggerNonUserCode]
 		public uint? IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			// Comparison uses nullable semantics. Null to null raises nothing, while null to 0
 			// raises both events.
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value; SendPropertyChanged("IDShop"); } }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value; SendPropertyChanged("IDShop"); } }
 		}
 
 		#endregion

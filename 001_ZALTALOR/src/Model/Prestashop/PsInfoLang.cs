@@ -16,14 +16,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDInfo
 
-		private uint _idiNfo;
+		private uint _idInfo;
 
-		[Column      (Storage="_idiNfo", Name="id_info", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idInfo", Name="id_info", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDInfo
 		{
-			get { return _idiNfo; }
-			set { if (_idiNfo != value) { SendPropertyChanging(); _idiNfo = value; SendPropertyChanged("IDInfo"); } }
+			get { return _idInfo; }
+			set { if (_idInfo != value) { SendPropertyChanging(); _idInfo = value; SendPropertyChanged("IDInfo"); } }
 		}
 
 		#endregion
@@ -31,14 +31,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLang
 
-		private uint _idlAng;
+		private uint _idLang;
 
-		[Column      (Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
-			get { return _idlAng; }
-			set { if (_idlAng != value) { SendPropertyChanging(); _idlAng = value; SendPropertyChanged("IDLang"); } }
+			get { return _idLang; }
+			set { if (_idLang != value) { SendPropertyChanging(); _idLang = value; SendPropertyChanged("IDLang"); } }
 		}
 
 		#endregion

@@ -16,15 +16,15 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLang
 
-		private int _idlAng;
+		private int _idLang;
 
-		[Column      (Storage="_idlAng", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idLang", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			// Changing a key part of a loaded record raises the same events as any other column.
-			set { if (_idlAng != value) { SendPropertyChanging(); _idlAng = value; SendPropertyChanged("IDLang"); } }
+			set { if (_idLang != value) { SendPropertyChanging(); _idLang = value; SendPropertyChanged("IDLang"); } }
 		}
 
 		#endregion
@@ -32,14 +32,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDShop
 
-		private int _idsHop;
+		private int _idShop;
 
-		[Column      (Storage="_idsHop", Name="id_shop", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idShop", Name="id_shop", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDShop
 		{
-			get { return _idsHop; }
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value; SendPropertyChanged("IDShop"); } }
+			get { return _idShop; }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value; SendPropertyChanged("IDShop"); } }
 		}
 
 		#endregion

@@ -49,14 +49,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDCategory
 
-		private uint _idcAtegory;
+		private uint _idCategory;
 
-		[Column      (Storage="_idcAtegory", Name="id_category", DbType="int unsigned", CanBeNull=false)]
+		[Column      (Storage="_idCategory", Name="id_category", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDCategory
 		{
-			get { return _idcAtegory; }
-			set { if (_idcAtegory != value) { SendPropertyChanging(); _idcAtegory = value; SendPropertyChanged("IDCategory"); } }
+			get { return _idCategory; }
+			set { if (_idCategory != value) { SendPropertyChanging(); _idCategory = value; SendPropertyChanged("IDCategory"); } }
 		}
 
 		#endregion
@@ -64,17 +64,17 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLayeredCategory
 
-		private uint _idlAyeredCategory;
+		private uint _idLayeredCategory;
 
 		/// <summary>
 		/// Identity key: the database assigns it on insert.
 		/// </summary>
-		[Column      (Storage="_idlAyeredCategory", Name="id_layered_category", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column      (Storage="_idLayeredCategory", Name="id_layered_category", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLayeredCategory
 		{
-			get { return _idlAyeredCategory; }
-			set { if (_idlAyeredCategory != value) { SendPropertyChanging(); _idlAyeredCategory = value; SendPropertyChanged("IDLayeredCategory"); } }
+			get { return _idLayeredCategory; }
+			set { if (_idLayeredCategory != value) { SendPropertyChanging(); _idLayeredCategory = value; SendPropertyChanged("IDLayeredCategory"); } }
 		}
 
 		#endregion
@@ -82,14 +82,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDShop
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		[Column      (Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+		[Column      (Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
-			get { return _idsHop; }
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value; SendPropertyChanged("IDShop"); } }
+			get { return _idShop; }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value; SendPropertyChanged("IDShop"); } }
 		}
 
 		#endregion
@@ -97,18 +97,18 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDValue
 
-		private uint? _idvAlue;
+		private uint? _idValue;
 
 		/// <summary>
 		/// The only nullable column in this table. Null and 0 are distinct, and moving from null to
 		/// 0 raises both events.
 		/// </summary>
-		[Column      (Storage="_idvAlue", Name="id_value", DbType="int unsigned")]
+		[Column      (Storage="_idValue", Name="id_value", DbType="int unsigned")]
 		[DebuggerNonUserCode]
 		public uint? IDValue
 		{
-			get { return _idvAlue; }
-			set { if (_idvAlue != value) { SendPropertyChanging(); _idvAlue = value; SendPropertyChanged("IDValue"); } }
+			get { return _idValue; }
+			set { if (_idValue != value) { SendPropertyChanging(); _idValue = value; SendPropertyChanged("IDValue"); } }
 		}
 
 		#endregion

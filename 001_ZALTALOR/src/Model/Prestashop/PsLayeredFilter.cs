@@ -54,14 +54,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLayeredFilter
 
-		private uint _idlAyeredFilter;
+		private uint _idLayeredFilter;
 
-		[Column      (Storage="_idlAyeredFilter", Name="id_layered_filter", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column      (Storage="_idLayeredFilter", Name="id_layered_filter", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLayeredFilter
 		{
-			get { return _idlAyeredFilter; }
-			set { if (_idlAyeredFilter != value) { SendPropertyChanging(); _idlAyeredFilter = value; SendPropertyChanged("IDLayeredFilter"); } }
+			get { return _idLayeredFilter; }
+			set { if (_idLayeredFilter != value) { SendPropertyChanging(); _idLayeredFilter = value; SendPropertyChanged("IDLayeredFilter"); } }
 		}
 
 		#endregion
@@ -87,17 +87,17 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region NCategories
 
-		private uint _ncAtegories;
+		private uint _nCategories;
 
 		/// <summary>
 		/// Unsigned and non-null. It stays 0 unless the caller sets it.
 		/// </summary>
-		[Column      (Storage="_ncAtegories", Name="n_categories", DbType="int unsigned", CanBeNull=false)]
+		[Column      (Storage="_nCategories", Name="n_categories", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint NCategories
 		{
-			get { return _ncAtegories; }
-			set { if (_ncAtegories != value) { SendPropertyChanging(); _ncAtegories = value; SendPropertyChanged("NCategories"); } }
+			get { return _nCategories; }
+			set { if (_nCategories != value) { SendPropertyChanging(); _nCategories = value; SendPropertyChanged("NCategories"); } }
 		}
 
 		#endregion

@@ -15,17 +15,17 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLayeredFilter
 
-		private uint _idlAyeredFilter;
+		private uint _idLayeredFilter;
 
 		/// <summary>
 		/// Not an identity column, so the caller copies the filter id in before insert.
 		/// </summary>
-		[Column      (Storage="_idlAyeredFilter", Name="id_layered_filter", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idLayeredFilter", Name="id_layered_filter", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLayeredFilter
 		{
-			get { return _idlAyeredFilter; }
-			set { if (_idlAyeredFilter != value) { SendPropertyChanging(); _idlAyeredFilter = value; SendPropertyChanged("IDLayeredFilter"); } }
+			get { return _idLayeredFilter; }
+			set { if (_idLayeredFilter != value) { SendPropertyChanging(); _idLayeredFilter = value; SendPropertyChanged("IDLayeredFilter"); } }
 		}
 
 		#endregion
@@ -33,14 +33,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDShop
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		[Column      (Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
-			get { return _idsHop; }
-			set { if (_idsHop != value) { SendPropertyChanging(); _idsHop = value; SendPropertyChanged("IDShop"); } }
+			get { return _idShop; }
+			set { if (_idShop != value) { SendPropertyChanging(); _idShop = value; SendPropertyChanged("IDShop"); } }
 		}
 
 		#endregion

@@ -16,14 +16,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDAttributeGroup
 
-		private int _idaTtributeGroup;
+		private int _idAttributeGroup;
 
-		[Column      (Storage="_idaTtributeGroup", Name="id_attribute_group", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idAttributeGroup", Name="id_attribute_group", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDAttributeGroup
 		{
-			get { return _idaTtributeGroup; }
-			set { if (_idaTtributeGroup != value) { SendPropertyChanging(); _idaTtributeGroup = value; SendPropertyChanged("IDAttributeGroup"); } }
+			get { return _idAttributeGroup; }
+			set { if (_idAttributeGroup != value) { SendPropertyChanging(); _idAttributeGroup = value; SendPropertyChanged("IDAttributeGroup"); } }
 		}
 
 		#endregion

@@ -16,14 +16,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDAttributeGroup
 
-		private int _idaTtributeGroup;
+		private int _idAttributeGroup;
 
-		[Column      (Storage="_idaTtributeGroup", Name="id_attribute_group", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idAttributeGroup", Name="id_attribute_group", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDAttributeGroup
 		{
-			get { return _idaTtributeGroup; }
-			set { if (_idaTtributeGroup != value) { SendPropertyChanging(); _idaTtributeGroup = value; SendPropertyChanged("IDAttributeGroup"); } }
+			get { return _idAttributeGroup; }
+			set { if (_idAttributeGroup != value) { SendPropertyChanging(); _idAttributeGroup = value; SendPropertyChanged("IDAttributeGroup"); } }
 		}
 
 		#endregion
@@ -31,14 +31,14 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region IDLang
 
-		private int _idlAng;
+		private int _idLang;
 
-		[Column      (Storage="_idlAng", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column      (Storage="_idLang", Name="id_lang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public int IDLang
 		{
-			get { return _idlAng; }
-			set { if (_idlAng != value) { SendPropertyChanging(); _idlAng = value; SendPropertyChanged("IDLang"); } }
+			get { return _idLang; }
+			set { if (_idLang != value) { SendPropertyChanging(); _idLang = value; SendPropertyChanged("IDLang"); } }
 		}
 
 		#endregion
@@ -64,19 +64,19 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region URLName
 
-		private string _urlnAme;
+		private string _urlName;
 
 		/// <summary>
 		/// Same limits as MetaTitle: up to 128 characters, and null is allowed.
 		/// </summary>
-		[Column      (Storage="_urlnAme", Name="url_name", DbType="varchar(128)")]
+		[Column      (Storage="_urlName", Name="url_name", DbType="varchar(128)")]
 		[DebuggerNonUserCode]
 		public string URLName
 		{
-			get { return _urlnAme; }
+			get { return _urlName; }
 			// Null counts as a value of its own here, so replacing text with null, or null with
 			// text, raises both events.
-			set { if (_urlnAme != value) { SendPropertyChanging(); _urlnAme = value; SendPropertyChanged("URLName"); } }
+			set { if (_urlName != value) { SendPropertyChanging(); _urlName = value; SendPropertyChanged("URLName"); } }
 		}
 
 		#endregion

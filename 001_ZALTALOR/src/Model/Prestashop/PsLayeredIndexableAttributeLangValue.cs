@@ -32,31 +32,31 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_indexable_attribute_lang_value. IDAttribute and IDLang together form
 		/// the key, so there is at most one row per attribute and language.
 		/// </summary>
-		private Int32	_idaTtribute;		// int(10) unsigned, not null, PK
-		private Int32	_idlAng;			// int(10) unsigned, not null, PK
+		private Int32	_idAttribute;		// int(10) unsigned, not null, PK
+		private Int32	_idLang;			// int(10) unsigned, not null, PK
 		private String	_metaTitle;			// varchar(128), null
-		private String	_urlnAme;			// varchar(128), null
+		private String	_urlName;			// varchar(128), null
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idaTtribute", Name = @"id_attribute", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idAttribute", Name = @"id_attribute", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDAttribute
 		{
-			get { return _idaTtribute; }
+			get { return _idAttribute; }
 			set
 			{
 				// Assigning the current value raises no events, so re-assigning loaded data does
 				// not look like an edit.
-				if (_idaTtribute != value)
+				if (_idAttribute != value)
 				{
 					// Raised before the field is written, so handlers can still read the old
 					// value.
 					SendPropertyChanging();
-					_idaTtribute = value;
+					_idAttribute = value;
 					SendPropertyChanged("IDAttribute");
 				}
 			}
@@ -66,17 +66,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlAng", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLang", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			set
 			{
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -108,17 +108,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: string<br />
 		/// DB Type: varchar(128), null
 		/// </summary>	
-		[Column(Storage = "_urlnAme", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = true, IsIdentity = false)]
+		[Column(Storage = "_urlName", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = true, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public String URLName
 		{
-			get { return _urlnAme; }
+			get { return _urlName; }
 			set
 			{
-				if (_urlnAme != value)
+				if (_urlName != value)
 				{
 					SendPropertyChanging();
-					_urlnAme = value;
+					_urlName = value;
 					SendPropertyChanged("URLName");
 				}
 			}

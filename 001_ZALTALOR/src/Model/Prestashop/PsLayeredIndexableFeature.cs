@@ -31,7 +31,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_indexable_feature, keyed by IDFeature alone, so each feature has one
 		/// indexable setting.
 		/// </summary>
-		private Int32	_idfEature;			// int(10) unsigned, not null, PK
+		private Int32	_idFeature;			// int(10) unsigned, not null, PK
 		/// <summary>
 		/// SByte matches the signed tinyint column, with a range of -128 to 127.
 		/// </summary>
@@ -42,17 +42,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idfEature", Name = @"id_feature", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idFeature", Name = @"id_feature", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDFeature
 		{
-			get { return _idfEature; }
+			get { return _idFeature; }
 			set
 			{
-				if (_idfEature != value)
+				if (_idFeature != value)
 				{
 					SendPropertyChanging();
-					_idfEature = value;
+					_idFeature = value;
 					SendPropertyChanged("IDFeature");
 				}
 			}

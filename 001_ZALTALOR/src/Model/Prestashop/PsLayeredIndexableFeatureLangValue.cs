@@ -30,31 +30,31 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_indexable_feature_lang_value, keyed by IDFeature and IDLang: one meta
 		/// title and URL name per feature and language.
 		/// </summary>
-		private Int32	_idfEature;			// int(10) unsigned, not null, PK
-		private Int32	_idlAng;			// int(10) unsigned, not null, PK
+		private Int32	_idFeature;			// int(10) unsigned, not null, PK
+		private Int32	_idLang;			// int(10) unsigned, not null, PK
 		private String	_metaTitle;			// varchar(128), null
 		/// <summary>
 		/// Unlike MetaTitle, URLName is mapped as not nullable, so a row should carry a value here
 		/// before it is written.
 		/// </summary>
-		private String	_urlnAme;			// varchar(128), not null
+		private String	_urlName;			// varchar(128), not null
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idfEature", Name = @"id_feature", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idFeature", Name = @"id_feature", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDFeature
 		{
-			get { return _idfEature; }
+			get { return _idFeature; }
 			set
 			{
-				if (_idfEature != value)
+				if (_idFeature != value)
 				{
 					SendPropertyChanging();
-					_idfEature = value;
+					_idFeature = value;
 					SendPropertyChanged("IDFeature");
 				}
 			}
@@ -64,19 +64,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlAng", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLang", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			set
 			{
 				// Key fields notify like any other field. Changing one on a loaded object makes
 				// key-based operations address a different row.
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -107,18 +107,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: string<br />
 		/// DB Type: varchar (None, 128), not null
 		/// </summary>	
-		[Column(Storage = "_urlnAme", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_urlName", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public String URLName
 		{
-			get { return _urlnAme; }
+			get { return _urlName; }
 			set
 			{
 				// Equal strings, or null replacing null, raise no events.
-				if (_urlnAme != value)
+				if (_urlName != value)
 				{
 					SendPropertyChanging();
-					_urlnAme = value;
+					_urlName = value;
 					SendPropertyChanged("URLName");
 				}
 			}

@@ -30,33 +30,33 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_indexable_feature_value_lang_value. The key is IDFeatureValue plus
 		/// IDLang: one row per feature value and language.
 		/// </summary>
-		private Int32	_idfEatureValue;	// int(10) unsigned, not null, PK
-		private Int32	_idlAng;			// int(10) unsigned, not null, PK
+		private Int32	_idFeatureValue;	// int(10) unsigned, not null, PK
+		private Int32	_idLang;			// int(10) unsigned, not null, PK
 		private String	_metaTitle;			// varchar(128), null
 		/// <summary>
 		/// Both text columns here accept null.
 		/// </summary>
-		private String	_urlnAme;			// varchar(128), null
+		private String	_urlName;			// varchar(128), null
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idfEatureValue", Name = @"id_feature_value", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idFeatureValue", Name = @"id_feature_value", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDFeatureValue
 		{
-			get { return _idfEatureValue; }
+			get { return _idFeatureValue; }
 			set
 			{
 				// Setting the value already held raises no events.
-				if (_idfEatureValue != value)
+				if (_idFeatureValue != value)
 				{
 					// Changing fires before the assignment and Changed after it, so handlers see
 					// the old value first and then the new one.
 					SendPropertyChanging();
-					_idfEatureValue = value;
+					_idFeatureValue = value;
 					SendPropertyChanged("IDFeatureValue");
 				}
 			}
@@ -66,17 +66,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlAng", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLang", Name = @"id_lang", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			set
 			{
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -106,18 +106,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: string<br />
 		/// DB Type: varchar(128), null
 		/// </summary>	
-		[Column(Storage = "_urlnAme", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = true, IsIdentity = false)]
+		[Column(Storage = "_urlName", Name = @"url_name", DbType = @"varchar(128)", CanBeNull = true, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public String URLName
 		{
-			get { return _urlnAme; }
+			get { return _urlName; }
 			set
 			{
 				// String comparison is by content, and null against null counts as equal.
-				if (_urlnAme != value)
+				if (_urlName != value)
 				{
 					SendPropertyChanging();
-					_urlnAme = value;
+					_urlName = value;
 					SendPropertyChanged("URLName");
 				}
 			}

@@ -31,9 +31,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_price_index, keyed by currency, product and shop together. The same
 		/// product can therefore hold separate price bounds for each currency and each shop.
 		/// </summary>
-		private Int32	_idcUrrency;		// int(10) unsigned, not null, PK
-		private Int32	_idpRoduct;			// int(10) unsigned, not null, PK
-		private Int32	_idsHop;			// int(10) unsigned, not null, PK
+		private Int32	_idCurrency;		// int(10) unsigned, not null, PK
+		private Int32	_idProduct;			// int(10) unsigned, not null, PK
+		private Int32	_idShop;			// int(10) unsigned, not null, PK
 		/// <summary>
 		/// Prices are held as whole numbers; this type keeps no fractional part.
 		/// </summary>
@@ -42,24 +42,24 @@ namespace ZALTALOR.Model.Prestashop
 		/// No code here checks that PriceMIn stays at or below PriceMaX; each setter works on its
 		/// own value.
 		/// </summary>
-		private Int32	_priceMiN;			// int(10) unsigned, not null
+		private Int32	_priceMIn;			// int(10) unsigned, not null
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idcUrrency", Name = @"id_currency", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idCurrency", Name = @"id_currency", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDCurrency
 		{
-			get { return _idcUrrency; }
+			get { return _idCurrency; }
 			set
 			{
-				if (_idcUrrency != value)
+				if (_idCurrency != value)
 				{
 					SendPropertyChanging();
-					_idcUrrency = value;
+					_idCurrency = value;
 					SendPropertyChanged("IDCurrency");
 				}
 			}
@@ -69,17 +69,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idpRoduct", Name = @"id_product", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idProduct", Name = @"id_product", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDProduct
 		{
-			get { return _idpRoduct; }
+			get { return _idProduct; }
 			set
 			{
-				if (_idpRoduct != value)
+				if (_idProduct != value)
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
@@ -89,17 +89,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idShop", Name = @"id_shop", DbType = @"int", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -133,17 +133,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_priceMiN", Name = @"price_min", DbType = @"int", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_priceMIn", Name = @"price_min", DbType = @"int", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public Int32 PriceMIn
 		{
-			get { return _priceMiN; }
+			get { return _priceMIn; }
 			set
 			{
-				if (_priceMiN != value)
+				if (_priceMIn != value)
 				{
 					SendPropertyChanging();
-					_priceMiN = value;
+					_priceMIn = value;
 					SendPropertyChanged("PriceMIn");
 				}
 			}

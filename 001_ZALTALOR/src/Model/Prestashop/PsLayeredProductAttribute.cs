@@ -30,34 +30,34 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_layered_product_attribute, keyed by attribute, product and shop. UInt32 fields
 		/// match the unsigned columns, which range from 0 to 4,294,967,295.
 		/// </summary>
-		private UInt32	_idaTtribute;		// int(10) unsigned, not null, PK
+		private UInt32	_idAttribute;		// int(10) unsigned, not null, PK
 		/// <summary>
 		/// IDAttributeGroup is outside the key, so a given attribute, product and shop holds
 		/// exactly one group value.
 		/// </summary>
-		private UInt32	_idaTtributeGroup;	// int(10) unsigned, not null
-		private UInt32	_idpRoduct;			// int(10) unsigned, not null, PK
-		private UInt32	_idsHop;			// int(10) unsigned, not null, PK
+		private UInt32	_idAttributeGroup;	// int(10) unsigned, not null
+		private UInt32	_idProduct;			// int(10) unsigned, not null, PK
+		private UInt32	_idShop;			// int(10) unsigned, not null, PK
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idaTtribute", Name = @"id_attribute", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idAttribute", Name = @"id_attribute", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDAttribute
 		{
-			get { return _idaTtribute; }
+			get { return _idAttribute; }
 			set
 			{
 				// Assigning the value already held raises no events.
-				if (_idaTtribute != value)
+				if (_idAttribute != value)
 				{
 					// Changing comes before the write and Changed after it, so handlers see both
 					// states.
 					SendPropertyChanging();
-					_idaTtribute = value;
+					_idAttribute = value;
 					SendPropertyChanged("IDAttribute");
 				}
 			}
@@ -67,18 +67,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_idaTtributeGroup", Name = @"id_attribute_group", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idAttributeGroup", Name = @"id_attribute_group", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDAttributeGroup
 		{
-			get { return _idaTtributeGroup; }
+			get { return _idAttributeGroup; }
 			set
 			{
 				// A change of group is notified like any key field.
-				if (_idaTtributeGroup != value)
+				if (_idAttributeGroup != value)
 				{
 					SendPropertyChanging();
-					_idaTtributeGroup = value;
+					_idAttributeGroup = value;
 					SendPropertyChanged("IDAttributeGroup");
 				}
 			}
@@ -88,17 +88,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idpRoduct", Name = @"id_product", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idProduct", Name = @"id_product", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDProduct
 		{
-			get { return _idpRoduct; }
+			get { return _idProduct; }
 			set
 			{
-				if (_idpRoduct != value)
+				if (_idProduct != value)
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
@@ -108,17 +108,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idShop", Name = @"id_shop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

@@ -33,12 +33,12 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Nullable, because id_hook may be empty in the database.
 		/// </summary>
-		private UInt32?	_idhOok;			// int(1) unsigned, null
+		private UInt32?	_idHook;			// int(1) unsigned, null
 		/// <summary>
 		/// Identity key. The database assigns the number on insert, so the value held before insert
 		/// does not choose the key.
 		/// </summary>
-		private UInt32	_idlInkBlock;		// int(10) unsigned, not null, PK, identity
+		private UInt32	_idLinkBlock;		// int(10) unsigned, not null, PK, identity
 		/// <summary>
 		/// Unsigned, so Position can never be negative.
 		/// </summary>
@@ -70,19 +70,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint?<br />
 		/// DB Type: int unsigned (1, 10) unsigned, null
 		/// </summary>	
-		[Column(Storage = "_idhOok", Name = @"id_hook", DbType = @"int(1) unsigned", CanBeNull = true, IsIdentity = false)]
+		[Column(Storage = "_idHook", Name = @"id_hook", DbType = @"int(1) unsigned", CanBeNull = true, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32? IDHook
 		{
-			get { return _idhOok; }
+			get { return _idHook; }
 			set
 			{
 				// Lifted != treats null against null as equal and null against any number as
 				// different, so clearing or setting the hook is notified.
-				if (_idhOok != value)
+				if (_idHook != value)
 				{
 					SendPropertyChanging();
-					_idhOok = value;
+					_idHook = value;
 					SendPropertyChanged("IDHook");
 				}
 			}
@@ -92,17 +92,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK, identity
 		/// </summary>	
-		[Column(Storage = "_idlInkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = true)]
+		[Column(Storage = "_idLinkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = true)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLinkBlock
 		{
-			get { return _idlInkBlock; }
+			get { return _idLinkBlock; }
 			set
 			{
-				if (_idlInkBlock != value)
+				if (_idLinkBlock != value)
 				{
 					SendPropertyChanging();
-					_idlInkBlock = value;
+					_idLinkBlock = value;
 					SendPropertyChanged("IDLinkBlock");
 				}
 			}

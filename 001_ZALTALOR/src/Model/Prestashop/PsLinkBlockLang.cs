@@ -31,8 +31,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// content per block and language.
 		/// </summary>
 		private String	_customContent;		// text, null
-		private UInt32	_idlAng;			// int(10) unsigned, not null, PK
-		private UInt32	_idlInkBlock;		// int(10) unsigned, not null, PK
+		private UInt32	_idLang;			// int(10) unsigned, not null, PK
+		private UInt32	_idLinkBlock;		// int(10) unsigned, not null, PK
 		/// <summary>
 		/// Name is limited to 40 characters by varchar(40) and is mapped as not nullable.
 		/// </summary>
@@ -66,19 +66,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlAng", Name = @"id_lang", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLang", Name = @"id_lang", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			set
 			{
 				// Changing a key field on a loaded object makes key-based operations address
 				// another row.
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -88,17 +88,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlInkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLinkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLinkBlock
 		{
-			get { return _idlInkBlock; }
+			get { return _idLinkBlock; }
 			set
 			{
-				if (_idlInkBlock != value)
+				if (_idLinkBlock != value)
 				{
 					SendPropertyChanging();
-					_idlInkBlock = value;
+					_idLinkBlock = value;
 					SendPropertyChanged("IDLinkBlock");
 				}
 			}

@@ -30,27 +30,27 @@ namespace ZALTALOR.Model.Prestashop
 		/// Row of ps_link_block_shop. Both columns form the key and nothing else is stored, so a
 		/// row only links a block to a shop. A block shown in three shops takes three rows.
 		/// </summary>
-		private UInt32	_idlInkBlock;		// int(10) unsigned, not null, PK
-		private UInt32	_idsHop;			// int(10) unsigned, not null, PK
+		private UInt32	_idLinkBlock;		// int(10) unsigned, not null, PK
+		private UInt32	_idShop;			// int(10) unsigned, not null, PK
 
 		#region Properties
 		/// <summary>
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idlInkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLinkBlock", Name = @"id_link_block", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLinkBlock
 		{
-			get { return _idlInkBlock; }
+			get { return _idLinkBlock; }
 			set
 			{
 				// Equal values raise no events.
-				if (_idlInkBlock != value)
+				if (_idLinkBlock != value)
 				{
 					// Changing comes before the write and Changed after it.
 					SendPropertyChanging();
-					_idlInkBlock = value;
+					_idLinkBlock = value;
 					SendPropertyChanged("IDLinkBlock");
 				}
 			}
@@ -60,17 +60,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK
 		/// </summary>	
-		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idShop", Name = @"id_shop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

@@ -30,11 +30,11 @@ namespace ZALTALOR.Model.Prestashop
 		/// Identity key. The database assigns it on insert, so the value held before insert does
 		/// not choose the key.
 		/// </summary>
-		private UInt32	_idlInksMenuTop;	// int(10) unsigned, not null, PK, identity
+		private UInt32	_idLinksMenuTop;	// int(10) unsigned, not null, PK, identity
 		/// <summary>
 		/// IDShop is outside the key, so each menu link row names exactly one shop.
 		/// </summary>
-		private UInt32	_idsHop;			// int(10) unsigned, not null
+		private UInt32	_idShop;			// int(10) unsigned, not null
 		/// <summary>
 		/// SByte matches the signed tinyint column, with a range of -128 to 127.
 		/// </summary>
@@ -45,19 +45,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null, PK, identity
 		/// </summary>	
-		[Column(Storage = "_idlInksMenuTop", Name = @"id_linksmenutop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = true)]
+		[Column(Storage = "_idLinksMenuTop", Name = @"id_linksmenutop", DbType = @"int unsigned", IsPrimaryKey = true, CanBeNull = false, IsIdentity = true)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLinksMenuTop
 		{
-			get { return _idlInksMenuTop; }
+			get { return _idLinksMenuTop; }
 			set
 			{
 				// Assigning the value already held raises no events.
-				if (_idlInksMenuTop != value)
+				if (_idLinksMenuTop != value)
 				{
 					// Raised before the write, so handlers still see the old value.
 					SendPropertyChanging();
-					_idlInksMenuTop = value;
+					_idLinksMenuTop = value;
 					SendPropertyChanged("IDLinksMenuTop");
 				}
 			}
@@ -67,17 +67,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idShop", Name = @"id_shop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

@@ -24,9 +24,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// classes, this one raises no change events, so bound interfaces are not told when a value
 		/// changes.
 		/// </summary>
-		private UInt32	_idlAng;			// int(10) unsigned, not null
-		private UInt32	_idlInksMenuTop;	// int(10) unsigned, not null
-		private UInt32	_idsHop;			// int(10) unsigned, not null
+		private UInt32	_idLang;			// int(10) unsigned, not null
+		private UInt32	_idLinksMenuTop;	// int(10) unsigned, not null
+		private UInt32	_idShop;			// int(10) unsigned, not null
 		/// <summary>
 		/// Label and Link are each limited to 128 characters and mapped as not nullable.
 		/// </summary>
@@ -38,18 +38,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_idlAng", Name = @"id_lang", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLang", Name = @"id_lang", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLang
 		{
-			get { return _idlAng; }
+			get { return _idLang; }
 			set
 			{
 				// The comparison only skips a redundant assignment; nothing else happens either
 				// way.
-				if (_idlAng != value)
+				if (_idLang != value)
 				{
-					_idlAng = value;
+					_idLang = value;
 				}
 			}
 		}
@@ -58,16 +58,16 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_idlInksMenuTop", Name = @"id_linksmenutop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idLinksMenuTop", Name = @"id_linksmenutop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDLinksMenuTop
 		{
-			get { return _idlInksMenuTop; }
+			get { return _idLinksMenuTop; }
 			set
 			{
-				if (_idlInksMenuTop != value)
+				if (_idLinksMenuTop != value)
 				{
-					_idlInksMenuTop = value;
+					_idLinksMenuTop = value;
 				}
 			}
 		}
@@ -76,16 +76,16 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: uint<br />
 		/// DB Type: int unsigned (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_idsHop", Name = @"id_shop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_idShop", Name = @"id_shop", DbType = @"int unsigned", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
 		public UInt32 IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
-					_idsHop = value;
+					_idShop = value;
 				}
 			}
 		}

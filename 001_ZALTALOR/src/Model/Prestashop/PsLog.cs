@@ -84,46 +84,46 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private System.Nullable<uint> _ideMployee;
+		private System.Nullable<uint> _idEmployee;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_ideMployee", Name="id_employee", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idEmployee", Name="id_employee", DbType="int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<uint> IDEmployee
 		{
 			get
 			{
-				return this._ideMployee;
+				return this._idEmployee;
 			}
 			set
 			{
-				if ((this._ideMployee != value))
+				if ((this._idEmployee != value))
 				{
 					this.SendPropertyChanging();
-					this._ideMployee = value;
+					this._idEmployee = value;
 					this.SendPropertyChanged("IDEmployee");
 				}
 			}
 		}
 
-		private uint _idlOg;
+		private uint _idLog;
 
 		/// <summary>
 		/// Identity key: linq2db leaves it out of inserts and the database assigns it.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlOg", Name="id_log", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLog", Name="id_log", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDLog
 		{
 			get
 			{
-				return this._idlOg;
+				return this._idLog;
 			}
 			set
 			{
-				if ((this._idlOg != value))
+				if ((this._idLog != value))
 				{
 					this.SendPropertyChanging();
-					this._idlOg = value;
+					this._idLog = value;
 					this.SendPropertyChanged("IDLog");
 				}
 			}
