@@ -32,16 +32,16 @@ namespace ZALTALOR.Model.Prestashop
         private uint _deliveryNumber;
         private byte _gift;
         private string _giftMessage;
-        private uint _idaDdressDelivery;
-        private uint _idaDdressInvoice;
-        private uint _idcArrier;
-        private uint _idcArt;
-        private uint _idcUrrency;
-        private uint _idcUstomer;
-        private uint _idlAng;
-        private uint _idoRder;
-        private uint _idsHop;
-        private uint _idsHopGroup;
+        private uint _idAddressDelivery;
+        private uint _idAddressInvoice;
+        private uint _idCarrier;
+        private uint _idCart;
+        private uint _idCurrency;
+        private uint _idCustomer;
+        private uint _idLang;
+        private uint _idOrder;
+        private uint _idShop;
+        private uint _idShopGroup;
         private DateTime _invoiceDate;
         private uint _invoiceNumber;
         private sbyte _mobileTheme;
@@ -60,7 +60,7 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _totalPaidTaxExCl;
         private decimal _totalPaidTaxInCl;
         private decimal _totalProducts;
-        private decimal _totalProductsWt;
+        private decimal _totalProductsWT;
         private decimal _totalShipping;
         private decimal _totalShippingTaxExCl;
         private decimal _totalShippingTaxInCl;
@@ -105,7 +105,7 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         public override string ToString()
         {
-            return "Commande numéro : " + this._idoRder.ToString();
+            return "Commande numéro : " + this._idOrder.ToString();
         }
 
 
@@ -286,113 +286,113 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_idaDdressDelivery", Name = "id_address_delivery", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idAddressDelivery", Name = "id_address_delivery", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAddressDelivery
         {
-            get => this._idaDdressDelivery;
+            get => this._idAddressDelivery;
             set
             {
-                if ((this._idaDdressDelivery != value))
+                if ((this._idAddressDelivery != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaDdressDelivery = value;
+                    this._idAddressDelivery = value;
                     this.SendPropertyChanged("IDAddressDelivery");
                 }
             }
         }
 
-        [Column(Storage = "_idaDdressInvoice", Name = "id_address_invoice", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idAddressInvoice", Name = "id_address_invoice", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDAddressInvoice
         {
-            get => this._idaDdressInvoice;
+            get => this._idAddressInvoice;
             set
             {
-                if ((this._idaDdressInvoice != value))
+                if ((this._idAddressInvoice != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaDdressInvoice = value;
+                    this._idAddressInvoice = value;
                     this.SendPropertyChanged("IDAddressInvoice");
                 }
             }
         }
 
-        [Column(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCarrier
         {
-            get => this._idcArrier;
+            get => this._idCarrier;
             set
             {
-                if ((this._idcArrier != value))
+                if ((this._idCarrier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcArrier = value;
+                    this._idCarrier = value;
                     this.SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        [Column(Storage = "_idcArt", Name = "id_cart", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCart", Name = "id_cart", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCart
         {
-            get => this._idcArt;
+            get => this._idCart;
             set
             {
-                if ((this._idcArt != value))
+                if ((this._idCart != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcArt = value;
+                    this._idCart = value;
                     this.SendPropertyChanged("IDCart");
                 }
             }
         }
 
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCurrency
         {
-            get => this._idcUrrency;
+            get => this._idCurrency;
             set
             {
-                if ((this._idcUrrency != value))
+                if ((this._idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }
         }
 
-        [Column(Storage = "_idcUstomer", Name = "id_customer", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCustomer", Name = "id_customer", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCustomer
         {
-            get => this._idcUstomer;
+            get => this._idCustomer;
             set
             {
-                if ((this._idcUstomer != value))
+                if ((this._idCustomer != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUstomer = value;
+                    this._idCustomer = value;
                     this.SendPropertyChanged("IDCustomer");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
-            get => this._idlAng;
+            get => this._idLang;
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
@@ -402,49 +402,49 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity primary key, so the database assigns the value on insert. ToString shows this
         /// id.
         /// </summary>
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDOrder
         {
-            get => this._idoRder;
+            get => this._idOrder;
             set
             {
-                if ((this._idoRder != value))
+                if ((this._idOrder != value))
                 {
                     this.SendPropertyChanging();
-                    this._idoRder = value;
+                    this._idOrder = value;
                     this.SendPropertyChanged("IDOrder");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDShop
         {
-            get => this._idsHop;
+            get => this._idShop;
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        [Column(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDShopGroup
         {
-            get => this._idsHopGroup;
+            get => this._idShopGroup;
             set
             {
-                if ((this._idsHopGroup != value))
+                if ((this._idShopGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHopGroup = value;
+                    this._idShopGroup = value;
                     this.SendPropertyChanged("IDShopGroup");
                 }
             }
@@ -760,17 +760,17 @@ namespace ZALTALOR.Model.Prestashop
         /// The notification name must match the property name exactly, including the upper-case
         /// "WT", and not the field's spelling, because listeners match on this string.
         /// </summary>
-        [Column(Storage = "_totalProductsWt", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalProductsWT", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public decimal TotalProductsWT
         {
-            get => this._totalProductsWt;
+            get => this._totalProductsWT;
             set
             {
-                if ((this._totalProductsWt != value))
+                if ((this._totalProductsWT != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalProductsWt = value;
+                    this._totalProductsWT = value;
                     this.SendPropertyChanged("TotalProductsWT");
                 }
             }

@@ -11,9 +11,9 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsTaxRulesGroupShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idsHop;
+    private uint _idShop;
 
-    private uint _idtAxRulesGroup;
+    private uint _idTaxRulesGroup;
 
     /// <summary>
     /// Both ids are unsigned and start at 0 until set or loaded.
@@ -22,43 +22,43 @@ namespace ZALTALOR.Model.Prestashop
     {
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDShop
     {
       get
       {
-        return _idsHop;
+        return _idShop;
       }
 
       set
       {
-        if (_idsHop != value)
+        if (_idShop != value)
         {
           // Changing fires before the write, Changed after; listeners of the first still read the
           // old id.
           SendPropertyChanging();
-          _idsHop = value;
+          _idShop = value;
           SendPropertyChanged("IDShop");
         }
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idtAxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idTaxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDTaxRulesGroup
     {
       get
       {
-        return _idtAxRulesGroup;
+        return _idTaxRulesGroup;
       }
 
       set
       {
-        if (_idtAxRulesGroup != value)
+        if (_idTaxRulesGroup != value)
         {
           SendPropertyChanging();
-          _idtAxRulesGroup = value;
+          _idTaxRulesGroup = value;
           SendPropertyChanged("IDTaxRulesGroup");
         }
       }

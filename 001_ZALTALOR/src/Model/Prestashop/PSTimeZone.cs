@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsTimezone : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idtImeZone;
+    private uint _idTimeZone;
 
     private string _name;
 
@@ -18,21 +18,21 @@ namespace ZALTALOR.Model.Prestashop
     {
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idtImeZone", Name = "id_timezone", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idTimeZone", Name = "id_timezone", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDTimeZone
     {
       get
       {
-        return _idtImeZone;
+        return _idTimeZone;
       }
 
       set
       {
-        if (_idtImeZone != value)
+        if (_idTimeZone != value)
         {
           SendPropertyChanging();
-          _idtImeZone = value;
+          _idTimeZone = value;
           SendPropertyChanged("IDTimeZone");
         }
       }

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
   {
     private string _domain;
 
-    private int _idlAng;
+    private int _idLang;
 
-    private int _idtRanslation;
+    private int _idTranslation;
 
     private string _key;
 
@@ -50,21 +50,21 @@ namespace ZALTALOR.Model.Prestashop
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idlAng", Name = "id_lang", DbType = "int", CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idLang", Name = "id_lang", DbType = "int", CanBeNull = false)]
     [DebuggerNonUserCode()]
     public int IDLang
     {
       get
       {
-        return _idlAng;
+        return _idLang;
       }
 
       set
       {
-        if (_idlAng != value)
+        if (_idLang != value)
         {
           SendPropertyChanging();
-          _idlAng = value;
+          _idLang = value;
           SendPropertyChanged("IDLang");
         }
       }
@@ -73,21 +73,21 @@ namespace ZALTALOR.Model.Prestashop
     /// <summary>
     /// Identity: the database assigns it and inserts leave it out.
     /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idtRanslation", Name = "id_translation", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idTranslation", Name = "id_translation", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public int IDTranslation
     {
       get
       {
-        return _idtRanslation;
+        return _idTranslation;
       }
 
       set
       {
-        if (_idtRanslation != value)
+        if (_idTranslation != value)
         {
           SendPropertyChanging();
-          _idtRanslation = value;
+          _idTranslation = value;
           SendPropertyChanged("IDTranslation");
         }
       }

@@ -11,9 +11,9 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsWarehouseCarrier : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idcArrier;
+    private uint _idCarrier;
 
-    private uint _idwArehouse;
+    private uint _idWarehouse;
 
     public PsWarehouseCarrier()
     {
@@ -22,42 +22,42 @@ namespace ZALTALOR.Model.Prestashop
     /// <summary>
     /// Changing a key id on a loaded row changes which row a later update or delete targets.
     /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDCarrier
     {
       get
       {
-        return _idcArrier;
+        return _idCarrier;
       }
 
       set
       {
-        if (_idcArrier != value)
+        if (_idCarrier != value)
         {
           // The old value is still visible to Changing listeners; Changed follows the write.
           SendPropertyChanging();
-          _idcArrier = value;
+          _idCarrier = value;
           SendPropertyChanged("IDCarrier");
         }
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwArehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWarehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDWarehouse
     {
       get
       {
-        return _idwArehouse;
+        return _idWarehouse;
       }
 
       set
       {
-        if (_idwArehouse != value)
+        if (_idWarehouse != value)
         {
           SendPropertyChanging();
-          _idwArehouse = value;
+          _idWarehouse = value;
           SendPropertyChanged("IDWarehouse");
         }
       }

@@ -11,13 +11,13 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsWarehouseProductLocation : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idpRoduct;
+    private uint _idProduct;
 
-    private uint _idpRoductAttribute;
+    private uint _idProductAttribute;
 
-    private uint _idwArehouse;
+    private uint _idWarehouse;
 
-    private uint _idwArehouseProductLocation;
+    private uint _idWarehouseProductLocation;
 
     private string _location;
 
@@ -25,23 +25,23 @@ namespace ZALTALOR.Model.Prestashop
     {
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRoduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDProduct
     {
       get
       {
-        return _idpRoduct;
+        return _idProduct;
       }
 
       set
       {
-        if (_idpRoduct != value)
+        if (_idProduct != value)
         {
           // Changing fires before the write, Changed after; listeners of the first read the old
           // id.
           SendPropertyChanging();
-          _idpRoduct = value;
+          _idProduct = value;
           SendPropertyChanged("IDProduct");
         }
       }
@@ -50,41 +50,41 @@ namespace ZALTALOR.Model.Prestashop
     /// <summary>
     /// Not null and unsigned; left unset it is written as 0.
     /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRoductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDProductAttribute
     {
       get
       {
-        return _idpRoductAttribute;
+        return _idProductAttribute;
       }
 
       set
       {
-        if (_idpRoductAttribute != value)
+        if (_idProductAttribute != value)
         {
           SendPropertyChanging();
-          _idpRoductAttribute = value;
+          _idProductAttribute = value;
           SendPropertyChanged("IDProductAttribute");
         }
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwArehouse", Name = "id_warehouse", DbType = "int unsigned", CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWarehouse", Name = "id_warehouse", DbType = "int unsigned", CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDWarehouse
     {
       get
       {
-        return _idwArehouse;
+        return _idWarehouse;
       }
 
       set
       {
-        if (_idwArehouse != value)
+        if (_idWarehouse != value)
         {
           SendPropertyChanging();
-          _idwArehouse = value;
+          _idWarehouse = value;
           SendPropertyChanged("IDWarehouse");
         }
       }
@@ -94,21 +94,21 @@ namespace ZALTALOR.Model.Prestashop
     /// Identity: the database assigns it and inserts leave it out, so a value set before insert is
     /// not stored.
     /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwArehouseProductLocation", Name = "id_warehouse_product_location", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWarehouseProductLocation", Name = "id_warehouse_product_location", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDWarehouseProductLocation
     {
       get
       {
-        return _idwArehouseProductLocation;
+        return _idWarehouseProductLocation;
       }
 
       set
       {
-        if (_idwArehouseProductLocation != value)
+        if (_idWarehouseProductLocation != value)
         {
           SendPropertyChanging();
-          _idwArehouseProductLocation = value;
+          _idWarehouseProductLocation = value;
           SendPropertyChanged("IDWarehouseProductLocation");
         }
       }

@@ -10,9 +10,9 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsWarehouseShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idsHop;
+    private uint _idShop;
 
-    private uint _idwArehouse;
+    private uint _idWarehouse;
 
     public PsWarehouseShop()
     {
@@ -22,42 +22,42 @@ namespace ZALTALOR.Model.Prestashop
     /// Altering a key id on a loaded row makes later updates or deletes target the row with the new
     /// pair.
     /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDShop
     {
       get
       {
-        return _idsHop;
+        return _idShop;
       }
 
       set
       {
-        if (_idsHop != value)
+        if (_idShop != value)
         {
           // Changing fires first, so its listeners still see the old id.
           SendPropertyChanging();
-          _idsHop = value;
+          _idShop = value;
           SendPropertyChanged("IDShop");
         }
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwArehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWarehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDWarehouse
     {
       get
       {
-        return _idwArehouse;
+        return _idWarehouse;
       }
 
       set
       {
-        if (_idwArehouse != value)
+        if (_idWarehouse != value)
         {
           SendPropertyChanging();
-          _idwArehouse = value;
+          _idWarehouse = value;
           SendPropertyChanged("IDWarehouse");
         }
       }

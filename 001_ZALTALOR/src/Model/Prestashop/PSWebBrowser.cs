@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
   [Table]
   public class PsWebBrowser : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idwEbBrowser;
+    private uint _idWebBrowser;
 
     private string _name;
 
@@ -18,21 +18,21 @@ namespace ZALTALOR.Model.Prestashop
     {
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwEbBrowser", Name = "id_web_browser", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWebBrowser", Name = "id_web_browser", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDWebBrowser
     {
       get
       {
-        return _idwEbBrowser;
+        return _idWebBrowser;
       }
 
       set
       {
-        if (_idwEbBrowser != value)
+        if (_idWebBrowser != value)
         {
           SendPropertyChanging();
-          _idwEbBrowser = value;
+          _idWebBrowser = value;
           SendPropertyChanged("IDWebBrowser");
         }
       }

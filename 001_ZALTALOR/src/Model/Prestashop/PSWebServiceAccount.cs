@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 
     private string _description;
 
-    private int _idwEbServiceAccount;
+    private int _idWebServiceAccount;
 
     private sbyte _isModule;
 
@@ -99,21 +99,21 @@ namespace ZALTALOR.Model.Prestashop
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwEbServiceAccount", Name = "id_webservice_account", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWebServiceAccount", Name = "id_webservice_account", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public int IDWebServiceAccount
     {
       get
       {
-        return _idwEbServiceAccount;
+        return _idWebServiceAccount;
       }
 
       set
       {
-        if (_idwEbServiceAccount != value)
+        if (_idWebServiceAccount != value)
         {
           SendPropertyChanging();
-          _idwEbServiceAccount = value;
+          _idWebServiceAccount = value;
           SendPropertyChanged("IDWebServiceAccount");
         }
       }

@@ -36,46 +36,46 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idlAng;
+		private uint _idLang;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idmAil;
+		private uint _idMail;
 
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmAil", Name="id_mail", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMail", Name="id_mail", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDMail
 		{
 			get
 			{
-				return this._idmAil;
+				return this._idMail;
 			}
 			set
 			{
-				if ((this._idmAil != value))
+				if ((this._idMail != value))
 				{
 					this.SendPropertyChanging();
-					this._idmAil = value;
+					this._idMail = value;
 					this.SendPropertyChanged("IDMail");
 				}
 			}

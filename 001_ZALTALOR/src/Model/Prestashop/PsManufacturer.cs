@@ -76,26 +76,26 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idmAnufacturer;
+		private uint _idManufacturer;
 
 		/// <summary>
 		/// Identity key assigned by the database on insert; the Lang and Shop rows must reuse this
 		/// value.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmAnufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idManufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDManufacturer
 		{
 			get
 			{
-				return this._idmAnufacturer;
+				return this._idManufacturer;
 			}
 			set
 			{
-				if ((this._idmAnufacturer != value))
+				if ((this._idManufacturer != value))
 				{
 					this.SendPropertyChanging();
-					this._idmAnufacturer = value;
+					this._idManufacturer = value;
 					this.SendPropertyChanged("IDManufacturer");
 				}
 			}

@@ -35,46 +35,46 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idlAng;
+		private uint _idLang;
 
 		/// <summary>
 		/// Part of a composite key with no identity, so the caller must set both ids before insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idmAnufacturer;
+		private uint _idManufacturer;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmAnufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idManufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDManufacturer
 		{
 			get
 			{
-				return this._idmAnufacturer;
+				return this._idManufacturer;
 			}
 			set
 			{
-				if ((this._idmAnufacturer != value))
+				if ((this._idManufacturer != value))
 				{
 					this.SendPropertyChanging();
-					this._idmAnufacturer = value;
+					this._idManufacturer = value;
 					this.SendPropertyChanged("IDManufacturer");
 				}
 			}

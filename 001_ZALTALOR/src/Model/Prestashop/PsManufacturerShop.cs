@@ -10,45 +10,45 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute]
 	public class PsManufacturerShop : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idmAnufacturer;
+		private uint _idManufacturer;
 		/// <summary>
 		/// Neither id is an identity, so both values come from the caller.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmAnufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idManufacturer", Name="id_manufacturer", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDManufacturer
 		{
 			get
 			{
-				return this._idmAnufacturer;
+				return this._idManufacturer;
 			}
 			set
 			{
-				if ((this._idmAnufacturer != value))
+				if ((this._idManufacturer != value))
 				{
 					this.SendPropertyChanging();
-					this._idmAnufacturer = value;
+					this._idManufacturer = value;
 					this.SendPropertyChanged("IDManufacturer");
 				}
 			}
 		}
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

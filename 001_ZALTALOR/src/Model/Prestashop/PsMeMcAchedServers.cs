@@ -10,24 +10,24 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute]
 	public class PsMeMcAchedServers : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idmEMcAchedServer;
+		private uint _idMeMcAchedServer;
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmEMcAchedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMeMcAchedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDMeMcAchedServer
 		{
 			get
 			{
-				return this._idmEMcAchedServer;
+				return this._idMeMcAchedServer;
 			}
 			set
 			{
-				if ((this._idmEMcAchedServer != value))
+				if ((this._idMeMcAchedServer != value))
 				{
 					this.SendPropertyChanging();
-					this._idmEMcAchedServer = value;
+					this._idMeMcAchedServer = value;
 					this.SendPropertyChanged("IDMeMcAchedServer");
 				}
 			}

@@ -31,116 +31,116 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private System.Nullable<uint> _idcArt;
+		private System.Nullable<uint> _idCart;
 
 		/// <summary>
 		/// Nullable, so a message need not belong to a cart. IDCustomer and IDOrder are NOT NULL,
 		/// so they stay 0 when left unset.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArt", Name="id_cart", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCart", Name="id_cart", DbType="int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<uint> IDCart
 		{
 			get
 			{
-				return this._idcArt;
+				return this._idCart;
 			}
 			set
 			{
-				if ((this._idcArt != value))
+				if ((this._idCart != value))
 				{
 					this.SendPropertyChanging();
-					this._idcArt = value;
+					this._idCart = value;
 					this.SendPropertyChanged("IDCart");
 				}
 			}
 		}
 
-		private uint _idcUstomer;
+		private uint _idCustomer;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcUstomer", Name="id_customer", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCustomer", Name="id_customer", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDCustomer
 		{
 			get
 			{
-				return this._idcUstomer;
+				return this._idCustomer;
 			}
 			set
 			{
-				if ((this._idcUstomer != value))
+				if ((this._idCustomer != value))
 				{
 					this.SendPropertyChanging();
-					this._idcUstomer = value;
+					this._idCustomer = value;
 					this.SendPropertyChanged("IDCustomer");
 				}
 			}
 		}
 
-		private System.Nullable<uint> _ideMployee;
+		private System.Nullable<uint> _idEmployee;
 
 		/// <summary>
 		/// Nullable; null means no employee is recorded on the message.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_ideMployee", Name="id_employee", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idEmployee", Name="id_employee", DbType="int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public System.Nullable<uint> IDEmployee
 		{
 			get
 			{
-				return this._ideMployee;
+				return this._idEmployee;
 			}
 			set
 			{
-				if ((this._ideMployee != value))
+				if ((this._idEmployee != value))
 				{
 					this.SendPropertyChanging();
-					this._ideMployee = value;
+					this._idEmployee = value;
 					this.SendPropertyChanged("IDEmployee");
 				}
 			}
 		}
 
-		private uint _idmEssage;
+		private uint _idMessage;
 
 		/// <summary>
 		/// Identity key assigned by the database on insert; read marks refer to it.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmEssage", Name="id_message", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMessage", Name="id_message", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDMessage
 		{
 			get
 			{
-				return this._idmEssage;
+				return this._idMessage;
 			}
 			set
 			{
-				if ((this._idmEssage != value))
+				if ((this._idMessage != value))
 				{
 					this.SendPropertyChanging();
-					this._idmEssage = value;
+					this._idMessage = value;
 					this.SendPropertyChanged("IDMessage");
 				}
 			}
 		}
 
-		private uint _idoRder;
+		private uint _idOrder;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idoRder", Name="id_order", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idOrder", Name="id_order", DbType="int unsigned", CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDOrder
 		{
 			get
 			{
-				return this._idoRder;
+				return this._idOrder;
 			}
 			set
 			{
-				if ((this._idoRder != value))
+				if ((this._idOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRder = value;
+					this._idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}

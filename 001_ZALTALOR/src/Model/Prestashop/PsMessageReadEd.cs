@@ -34,46 +34,46 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _ideMployee;
+		private uint _idEmployee;
 
 		/// <summary>
 		/// NOT NULL here, unlike in PsMessage, because it is part of the key.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_ideMployee", Name="id_employee", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idEmployee", Name="id_employee", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDEmployee
 		{
 			get
 			{
-				return this._ideMployee;
+				return this._idEmployee;
 			}
 			set
 			{
-				if ((this._ideMployee != value))
+				if ((this._idEmployee != value))
 				{
 					this.SendPropertyChanging();
-					this._ideMployee = value;
+					this._idEmployee = value;
 					this.SendPropertyChanged("IDEmployee");
 				}
 			}
 		}
 
-		private uint _idmEssage;
+		private uint _idMessage;
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmEssage", Name="id_message", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMessage", Name="id_message", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDMessage
 		{
 			get
 			{
-				return this._idmEssage;
+				return this._idMessage;
 			}
 			set
 			{
-				if ((this._idmEssage != value))
+				if ((this._idMessage != value))
 				{
 					this.SendPropertyChanging();
-					this._idmEssage = value;
+					this._idMessage = value;
 					this.SendPropertyChanged("IDMessage");
 				}
 			}

@@ -21,7 +21,7 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key: linq2db leaves identity columns out of inserts, so the database supplies
         /// this value when the row is added.
         /// </summary>
-        private uint _idmEta;
+        private uint _idMeta;
         private string _page;
 
         /// <inheritdoc cref="PropertyChanging" />
@@ -57,17 +57,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_meta.id_meta</c> (Is mandatory: <c>false</c>, Is indentity: <c>true</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmEta", Name = "id_meta", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idMeta", Name = "id_meta", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDMeta
         {
-            get { return _idmEta; }
+            get { return _idMeta; }
             set
             {
-                if (_idmEta != value)
+                if (_idMeta != value)
                 {
                     SendPropertyChanging();
-                    _idmEta = value;
+                    _idMeta = value;
                     SendPropertyChanged("IDMeta");
                 }
             }

@@ -17,16 +17,16 @@ namespace ZALTALOR.Model.Prestashop
         /// for them.
         /// </summary>
         private string _description;
-        private uint _idlAng;
-        private uint _idmEta;
-        private uint _idsHop;
+        private uint _idLang;
+        private uint _idMeta;
+        private uint _idShop;
         private string _keywords;
         private string _title;
         /// <summary>
         /// A new instance holds null here until assigned, but url_rewrite is declared non-nullable,
         /// so it must be set before the row is written.
         /// </summary>
-        private string _urlrEwrite;
+        private string _urlRewrite;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsMetaLang()
@@ -57,21 +57,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_meta_lang.id_lang</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDLang
         {
-            get { return _idlAng; }
+            get { return _idLang; }
             set
             {
                 // This key part raises the same events as a plain field; nothing here prevents
                 // editing it after load, and the object then denotes another page, language and
                 // shop row.
-                if (_idlAng != value)
+                if (_idLang != value)
                 {
                     // Raised before the write so listeners still see the old key.
                     SendPropertyChanging();
-                    _idlAng = value;
+                    _idLang = value;
                     SendPropertyChanged("IDLang");
                 }
             }
@@ -80,18 +80,18 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_meta_lang.id_meta</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmEta", Name = "id_meta", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idMeta", Name = "id_meta", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDMeta
         {
-            get { return _idmEta; }
+            get { return _idMeta; }
             set
             {
                 // Changing id_meta moves these texts to a different ps_meta row.
-                if (_idmEta != value)
+                if (_idMeta != value)
                 {
                     SendPropertyChanging();
-                    _idmEta = value;
+                    _idMeta = value;
                     SendPropertyChanged("IDMeta");
                 }
             }
@@ -100,18 +100,18 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_meta_lang.id_shop</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
-            get { return _idsHop; }
+            get { return _idShop; }
             set
             {
                 // Changing id_shop moves these texts to a different shop's row.
-                if (_idsHop != value)
+                if (_idShop != value)
                 {
                     SendPropertyChanging();
-                    _idsHop = value;
+                    _idShop = value;
                     SendPropertyChanged("IDShop");
                 }
             }
@@ -160,19 +160,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_meta_lang.url_rewrite</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>false</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_urlrEwrite", Name = "url_rewrite", DbType = "varchar(254)", CanBeNull = false)]
+        [Column(Storage = "_urlRewrite", Name = "url_rewrite", DbType = "varchar(254)", CanBeNull = false)]
         [DebuggerNonUserCode]
         public string URLRewrite
         {
-            get { return _urlrEwrite; }
+            get { return _urlRewrite; }
             set
             {
                 // URLRewrite allows up to 254 characters and, unlike the other texts, maps a
                 // non-nullable column.
-                if (_urlrEwrite != value)
+                if (_urlRewrite != value)
                 {
                     SendPropertyChanging();
-                    _urlrEwrite = value;
+                    _urlRewrite = value;
                     SendPropertyChanged("URLRewrite");
                 }
             }

@@ -19,7 +19,7 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity key: linq2db leaves it out of inserts and the database assigns it.
         /// </summary>
-        private uint _idmOdule;
+        private uint _idModule;
         private string _name;
         private string _version;
 
@@ -52,17 +52,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>true</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     // The literal must match the property name; a rename that misses it silently
                     // breaks listeners that filter by name.
                     SendPropertyChanged("IDModule");

@@ -15,8 +15,8 @@ namespace ZALTALOR.Model.Prestashop
         /// Both columns form the key and there are no others, so a row only records that a role and
         /// profile are paired; every edit changes which pair the object denotes.
         /// </summary>
-        private uint _idaUthorizationRole;
-        private uint _idpRofile;
+        private uint _idAuthorizationRole;
+        private uint _idProfile;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleAccess()
@@ -26,19 +26,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_access.id_authorization_role</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idaUthorizationRole", Name = "id_authorization_role", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idAuthorizationRole", Name = "id_authorization_role", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDAuthorizationRole
         {
-            get { return _idaUthorizationRole; }
+            get { return _idAuthorizationRole; }
             set
             {
                 // An equal value raises neither event.
-                if (_idaUthorizationRole != value)
+                if (_idAuthorizationRole != value)
                 {
                     // Raised before the write so listeners can capture the old pair.
                     SendPropertyChanging();
-                    _idaUthorizationRole = value;
+                    _idAuthorizationRole = value;
                     SendPropertyChanged("IDAuthorizationRole");
                 }
             }
@@ -47,18 +47,18 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_access.id_profile</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idpRofile", Name = "id_profile", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idProfile", Name = "id_profile", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDProfile
         {
-            get { return _idpRofile; }
+            get { return _idProfile; }
             set
             {
                 // Editing the profile repoints the whole row, since no non-key column exists.
-                if (_idpRofile != value)
+                if (_idProfile != value)
                 {
                     SendPropertyChanging();
-                    _idpRofile = value;
+                    _idProfile = value;
                     SendPropertyChanged("IDProfile");
                 }
             }

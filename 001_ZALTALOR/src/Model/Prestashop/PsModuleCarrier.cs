@@ -15,13 +15,13 @@ namespace ZALTALOR.Model.Prestashop
         /// The key is id_module, id_reference and id_shop together; changing any of them makes the
         /// object denote another row.
         /// </summary>
-        private uint _idmOdule;
+        private uint _idModule;
         /// <summary>
         /// id_reference is a signed int while the other two key parts are unsigned, so negative
         /// values are representable here but not there.
         /// </summary>
-        private int _idrEference;
-        private uint _idsHop;
+        private int _idReference;
+        private uint _idShop;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleCarrier()
@@ -31,19 +31,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_carrier.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
                 // An equal value raises neither event, so the row is not reported as changed.
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     // Raised before the write so listeners can still read the old key part.
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     SendPropertyChanged("IDModule");
                 }
             }
@@ -52,19 +52,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_carrier.id_reference</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idrEference", Name = "id_reference", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idReference", Name = "id_reference", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDReference
         {
-            get { return _idrEference; }
+            get { return _idReference; }
             set
             {
-                if (_idrEference != value)
+                if (_idReference != value)
                 {
                     // Same before and after order as the other keys, so listeners see a consistent
                     // old and new reference.
                     SendPropertyChanging();
-                    _idrEference = value;
+                    _idReference = value;
                     SendPropertyChanged("IDReference");
                 }
             }
@@ -73,17 +73,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_carrier.id_shop</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
-            get { return _idsHop; }
+            get { return _idShop; }
             set
             {
-                if (_idsHop != value)
+                if (_idShop != value)
                 {
                     SendPropertyChanging();
-                    _idsHop = value;
+                    _idShop = value;
                     SendPropertyChanged("IDShop");
                 }
             }

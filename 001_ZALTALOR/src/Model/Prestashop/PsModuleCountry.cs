@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop
         /// The key is id_country, id_module and id_shop together, all unsigned; changing any of
         /// them makes the object denote another row.
         /// </summary>
-        private uint _idcOuntry;
-        private uint _idmOdule;
-        private uint _idsHop;
+        private uint _idCountry;
+        private uint _idModule;
+        private uint _idShop;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleCountry()
@@ -27,19 +27,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_country.id_country</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCountry
         {
-            get { return _idcOuntry; }
+            get { return _idCountry; }
             set
             {
                 // An equal value raises neither event, so the row is not reported as changed.
-                if (_idcOuntry != value)
+                if (_idCountry != value)
                 {
                     // Raised before the write so listeners can still read the old country.
                     SendPropertyChanging();
-                    _idcOuntry = value;
+                    _idCountry = value;
                     SendPropertyChanged("IDCountry");
                 }
             }
@@ -48,17 +48,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_country.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     // The literal must match the property name; listeners filtering by name depend
                     // on it.
                     SendPropertyChanged("IDModule");
@@ -69,17 +69,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_country.id_shop</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
-            get { return _idsHop; }
+            get { return _idShop; }
             set
             {
-                if (_idsHop != value)
+                if (_idShop != value)
                 {
                     SendPropertyChanging();
-                    _idsHop = value;
+                    _idShop = value;
                     SendPropertyChanged("IDShop");
                 }
             }

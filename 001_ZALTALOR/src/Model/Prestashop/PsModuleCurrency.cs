@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop
         /// The key is id_currency, id_module and id_shop together. id_currency is a signed int
         /// while the other two are unsigned, so it can hold negative values they cannot.
         /// </summary>
-        private int _idcUrrency;
-        private uint _idmOdule;
-        private uint _idsHop;
+        private int _idCurrency;
+        private uint _idModule;
+        private uint _idShop;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleCurrency()
@@ -27,19 +27,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_currency.id_currency</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDCurrency
         {
-            get { return _idcUrrency; }
+            get { return _idCurrency; }
             set
             {
                 // An equal value raises neither event, so the row is not reported as changed.
-                if (_idcUrrency != value)
+                if (_idCurrency != value)
                 {
                     // Raised before the write so listeners can still read the old currency.
                     SendPropertyChanging();
-                    _idcUrrency = value;
+                    _idCurrency = value;
                     SendPropertyChanged("IDCurrency");
                 }
             }
@@ -48,17 +48,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_currency.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     // The literal must match the property name; listeners filtering by name depend
                     // on it.
                     SendPropertyChanged("IDModule");
@@ -69,17 +69,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_currency.id_shop</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
-            get { return _idsHop; }
+            get { return _idShop; }
             set
             {
-                if (_idsHop != value)
+                if (_idShop != value)
                 {
                     SendPropertyChanging();
-                    _idsHop = value;
+                    _idShop = value;
                     SendPropertyChanged("IDShop");
                 }
             }

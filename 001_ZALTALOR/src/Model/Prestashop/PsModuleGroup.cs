@@ -15,9 +15,9 @@ namespace ZALTALOR.Model.Prestashop
         /// The key is id_group, id_module and id_shop together, all unsigned; changing any of them
         /// makes the object denote another row.
         /// </summary>
-        private uint _idgRoup;
-        private uint _idmOdule;
-        private uint _idsHop;
+        private uint _idGroup;
+        private uint _idModule;
+        private uint _idShop;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleGroup()
@@ -27,19 +27,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_group.id_group</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDGroup
         {
-            get { return _idgRoup; }
+            get { return _idGroup; }
             set
             {
                 // An equal value raises neither event, so the row is not reported as changed.
-                if (_idgRoup != value)
+                if (_idGroup != value)
                 {
                     // Raised before the write so listeners can still read the old group.
                     SendPropertyChanging();
-                    _idgRoup = value;
+                    _idGroup = value;
                     SendPropertyChanged("IDGroup");
                 }
             }
@@ -48,17 +48,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_group.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     // The literal must match the property name; listeners filtering by name depend
                     // on it.
                     SendPropertyChanged("IDModule");
@@ -69,17 +69,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_group.id_shop</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
-            get { return _idsHop; }
+            get { return _idShop; }
             set
             {
-                if (_idsHop != value)
+                if (_idShop != value)
                 {
                     SendPropertyChanging();
-                    _idsHop = value;
+                    _idShop = value;
                     SendPropertyChanged("IDShop");
                 }
             }

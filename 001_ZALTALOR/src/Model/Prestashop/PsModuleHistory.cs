@@ -21,12 +21,12 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key: linq2db leaves it out of inserts and the database assigns it.
         /// </summary>
         private int _id;
-        private int _ideMployee;
+        private int _idEmployee;
         /// <summary>
         /// id_module is a signed int here while PsModule.IDModule is uint, so comparing the two
         /// needs a conversion.
         /// </summary>
-        private int _idmOdule;
+        private int _idModule;
 
         /// <inheritdoc cref="PropertyChanging" />
         public PsModuleHistory()
@@ -100,17 +100,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_history.id_employee</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>false</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idEmployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDEmployee
         {
-            get { return _ideMployee; }
+            get { return _idEmployee; }
             set
             {
-                if (_ideMployee != value)
+                if (_idEmployee != value)
                 {
                     SendPropertyChanging();
-                    _ideMployee = value;
+                    _idEmployee = value;
                     SendPropertyChanged("IDEmployee");
                 }
             }
@@ -119,17 +119,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_history.id_module</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>false</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdule", Name = "id_module", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idModule", Name = "id_module", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDModule
         {
-            get { return _idmOdule; }
+            get { return _idModule; }
             set
             {
-                if (_idmOdule != value)
+                if (_idModule != value)
                 {
                     SendPropertyChanging();
-                    _idmOdule = value;
+                    _idModule = value;
                     SendPropertyChanged("IDModule");
                 }
             }

@@ -19,11 +19,11 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Not part of the key in this mapping; only id_module_preference identifies a row.
         /// </summary>
-        private int _ideMployee;
+        private int _idEmployee;
         /// <summary>
         /// Identity key: linq2db leaves it out of inserts and the database assigns it.
         /// </summary>
-        private int _idmOdulePreference;
+        private int _idModulePreference;
         private sbyte? _interest;
         /// <summary>
         /// Module is a plain string, not a numeric id; it starts as null but maps a non-nullable
@@ -61,17 +61,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_preference.id_employee</c> (Is mandatory: <c>false</c>, Is indentity: <c>false</c>, Is key column: <c>false</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idEmployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDEmployee
         {
-            get { return _ideMployee; }
+            get { return _idEmployee; }
             set
             {
-                if (_ideMployee != value)
+                if (_idEmployee != value)
                 {
                     SendPropertyChanging();
-                    _ideMployee = value;
+                    _idEmployee = value;
                     SendPropertyChanged("IDEmployee");
                 }
             }
@@ -80,17 +80,17 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Database field <c>ps_module_preference.id_module_preference</c> (Is mandatory: <c>false</c>, Is indentity: <c>true</c>, Is key column: <c>true</c>, Is nullable: <c>false</c>)
         /// </summary>
-        [Column(Storage = "_idmOdulePreference", Name = "id_module_preference", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idModulePreference", Name = "id_module_preference", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDModulePreference
         {
-            get { return _idmOdulePreference; }
+            get { return _idModulePreference; }
             set
             {
-                if (_idmOdulePreference != value)
+                if (_idModulePreference != value)
                 {
                     SendPropertyChanging();
-                    _idmOdulePreference = value;
+                    _idModulePreference = value;
                     SendPropertyChanged("IDModulePreference");
                 }
             }

@@ -14,8 +14,8 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsModuleShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
 	{
 		private sbyte _enableDevice;
-		private uint _idmOdule;
-		private uint _idsHop;
+		private uint _idModule;
+		private uint _idShop;
 
 		public PsModuleShop()
 		{
@@ -39,33 +39,33 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idmOdule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idModule", Name = "id_module", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDModule
 		{
-			get { return _idmOdule; }
+			get { return _idModule; }
 			set
 			{
-				if (_idmOdule != value)
+				if (_idModule != value)
 				{
 					this.SendPropertyChanging();
-					_idmOdule = value;
+					_idModule = value;
 					this.SendPropertyChanged("IDModule");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDShop
 		{
-			get { return _idsHop; }
+			get { return _idShop; }
 			set
 			{
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					this.SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

@@ -18,47 +18,47 @@ namespace ZALTALOR.Model.Prestashop
         /// listeners cannot tell which property is about to change.
         /// </summary>
         private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-        private int _idoLeApRomo;
-        private int _idsHop;
+        private int _idOleAPromo;
+        private int _idShop;
 
         public PsOleaPromoShop()
         {
         }
 
-        [Column(Storage = "_idoLeApRomo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idOleAPromo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDOleAPromo
         {
             get
             {
-                return this._idoLeApRomo;
+                return this._idOleAPromo;
             }
             set
             {
                 // Assigning the current value raises no events.
-                if ((this._idoLeApRomo != value))
+                if ((this._idOleAPromo != value))
                 {
                     this.SendPropertyChanging();
-                    this._idoLeApRomo = value;
+                    this._idOleAPromo = value;
                     this.SendPropertyChanged("IDOleAPromo");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public int IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }

@@ -9,7 +9,7 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute()]
 	public class PsOperatingSystem : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
 	{
-		private uint _idoPeratingSystem;
+		private uint _idOperatingSystem;
 		private string _name;
 
 		public PsOperatingSystem()
@@ -20,17 +20,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is an identity key assigned by the database on insert. linq2db leaves identity
 		/// columns out of inserts, so a value set here beforehand is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoPeratingSystem", Name = "id_operating_system", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOperatingSystem", Name = "id_operating_system", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDOperatingSystem
 		{
-			get { return _idoPeratingSystem; }
+			get { return _idOperatingSystem; }
 			set
 			{
-				if (_idoPeratingSystem != value)
+				if (_idOperatingSystem != value)
 				{
 					this.SendPropertyChanging();
-					_idoPeratingSystem = value;
+					_idOperatingSystem = value;
 					this.SendPropertyChanged("IDOperatingSystem");
 				}
 			}

@@ -15,10 +15,10 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsOrderCarrier : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
 	{
 		private System.DateTime _dateAdd;
-		private uint _idcArrier;
-		private uint _idoRder;
-		private int _idoRderCarrier;
-		private uint? _idoRderInvoice;
+		private uint _idCarrier;
+		private uint _idOrder;
+		private int _idOrderCarrier;
+		private uint? _idOrderInvoice;
 		private decimal? _shippingCostTaxExCl;
 		private decimal? _shippingCostTaxInCl;
 		private string _trackingNumber;
@@ -48,33 +48,33 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDCarrier
 		{
-			get { return _idcArrier; }
+			get { return _idCarrier; }
 			set
 			{
-				if (_idcArrier != value)
+				if (_idCarrier != value)
 				{
 					this.SendPropertyChanging();
-					_idcArrier = value;
+					_idCarrier = value;
 					this.SendPropertyChanged("IDCarrier");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDOrder
 		{
-			get { return _idoRder; }
+			get { return _idOrder; }
 			set
 			{
-				if (_idoRder != value)
+				if (_idOrder != value)
 				{
 					this.SendPropertyChanging();
-					_idoRder = value;
+					_idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -84,17 +84,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// This key is a signed int, unlike the unsigned ids beside it. The database generates it
 		/// as an identity, and it is left out of inserts.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderCarrier", Name = "id_order_carrier", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrderCarrier", Name = "id_order_carrier", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public int IDOrderCarrier
 		{
-			get { return _idoRderCarrier; }
+			get { return _idOrderCarrier; }
 			set
 			{
-				if (_idoRderCarrier != value)
+				if (_idOrderCarrier != value)
 				{
 					this.SendPropertyChanging();
-					_idoRderCarrier = value;
+					_idOrderCarrier = value;
 					this.SendPropertyChanged("IDOrderCarrier");
 				}
 			}
@@ -103,17 +103,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The comparison is lifted, so null and 0 differ. Setting 0 over null raises both events.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrderInvoice", Name = "id_order_invoice", DbType = "int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint? IDOrderInvoice
 		{
-			get { return _idoRderInvoice; }
+			get { return _idOrderInvoice; }
 			set
 			{
-				if (_idoRderInvoice != value)
+				if (_idOrderInvoice != value)
 				{
 					this.SendPropertyChanging();
-					_idoRderInvoice = value;
+					_idOrderInvoice = value;
 					this.SendPropertyChanged("IDOrderInvoice");
 				}
 			}

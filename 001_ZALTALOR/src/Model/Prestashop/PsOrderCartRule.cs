@@ -14,10 +14,10 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsOrderCartRule : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
 	{
 		private sbyte _freeShipping;
-		private uint _idcArtRule;
-		private uint _idoRder;
-		private uint _idoRderCartRule;
-		private uint? _idoRderInvoice;
+		private uint _idCartRule;
+		private uint _idOrder;
+		private uint _idOrderCartRule;
+		private uint? _idOrderInvoice;
 		private string _name;
 		private decimal _value;
 		private decimal _valueTaxExCl;
@@ -46,33 +46,33 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idcArtRule", Name = "id_cart_rule", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idCartRule", Name = "id_cart_rule", DbType = "int unsigned", CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDCartRule
 		{
-			get { return _idcArtRule; }
+			get { return _idCartRule; }
 			set
 			{
-				if (_idcArtRule != value)
+				if (_idCartRule != value)
 				{
 					this.SendPropertyChanging();
-					_idcArtRule = value;
+					_idCartRule = value;
 					this.SendPropertyChanged("IDCartRule");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDOrder
 		{
-			get { return _idoRder; }
+			get { return _idOrder; }
 			set
 			{
-				if (_idoRder != value)
+				if (_idOrder != value)
 				{
 					this.SendPropertyChanging();
-					_idoRder = value;
+					_idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -82,17 +82,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is an identity key assigned by the database on insert. Unlike the key of
 		/// PsOrderCarrier, it is unsigned.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderCartRule", Name = "id_order_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrderCartRule", Name = "id_order_cart_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint IDOrderCartRule
 		{
-			get { return _idoRderCartRule; }
+			get { return _idOrderCartRule; }
 			set
 			{
-				if (_idoRderCartRule != value)
+				if (_idOrderCartRule != value)
 				{
 					this.SendPropertyChanging();
-					_idoRderCartRule = value;
+					_idOrderCartRule = value;
 					this.SendPropertyChanged("IDOrderCartRule");
 				}
 			}
@@ -101,17 +101,17 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// null and 0 are different values here, so moving between them raises both events.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idOrderInvoice", Name = "id_order_invoice", DbType = "int unsigned")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		public uint? IDOrderInvoice
 		{
-			get { return _idoRderInvoice; }
+			get { return _idOrderInvoice; }
 			set
 			{
-				if (_idoRderInvoice != value)
+				if (_idOrderInvoice != value)
 				{
 					this.SendPropertyChanging();
-					_idoRderInvoice = value;
+					_idOrderInvoice = value;
 					this.SendPropertyChanged("IDOrderInvoice");
 				}
 			}

@@ -27,27 +27,27 @@ namespace ZALTALOR.Model.Prestashop
 		#region Identity
 
 		/// <summary>
-		/// Storage names the backing field, so linq2db reads and writes _idoRderDetail directly and
+		/// Storage names the backing field, so linq2db reads and writes _idOrderDetail directly and
 		/// rows it loads raise no change events. Being an identity key, the database assigns this
 		/// value on insert.
 		/// </summary>
-		[Column("id_order_detail", DbType="int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull=false, Storage="_idoRderDetail")]
+		[Column("id_order_detail", DbType="int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull=false, Storage="_idOrderDetail")]
 		[DebuggerNonUserCode]
 		public uint IDOrderDetail
 		{
 			get 
 			{ 
-				return _idoRderDetail;
+				return _idOrderDetail;
 			}
 			set 
 			{				
 				// Assigning an equal value raises no events. Changing fires before the field is
 				// written, so listeners still see the old value.
-				if (_idoRderDetail != value)
+				if (_idOrderDetail != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRderDetail = value;
+					_idOrderDetail = value;
 					SendPropertyChanged("IDOrderDetail");
 				}
 			}
@@ -125,21 +125,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("download_nb", DbType="int unsigned", Storage="_downloadNb")]
+		[Column("download_nb", DbType="int unsigned", Storage="_downloadNB")]
 		[DebuggerNonUserCode]
 		public uint? DownloadNB
 		{
 			get 
 			{ 
-				return _downloadNb;
+				return _downloadNB;
 			}
 			set 
 			{				
-				if (_downloadNb != value)
+				if (_downloadNB != value)
 				{ 
 					SendPropertyChanging();
 
-					_downloadNb = value;
+					_downloadNB = value;
 					SendPropertyChanged("DownloadNB");
 				}
 			}
@@ -215,41 +215,41 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("id_customization", DbType="int unsigned", Storage="_idcUstomization")]
+		[Column("id_customization", DbType="int unsigned", Storage="_idCustomization")]
 		[DebuggerNonUserCode]
 		public uint? IDCustomization
 		{
 			get 
 			{ 
-				return _idcUstomization;
+				return _idCustomization;
 			}
 			set 
 			{				
-				if (_idcUstomization != value)
+				if (_idCustomization != value)
 				{ 
 					SendPropertyChanging();
 
-					_idcUstomization = value;
+					_idCustomization = value;
 					SendPropertyChanged("IDCustomization");
 				}
 			}
 		}
 
-		[Column("id_order", DbType="int unsigned", CanBeNull=false, Storage="_idoRder")]
+		[Column("id_order", DbType="int unsigned", CanBeNull=false, Storage="_idOrder")]
 		[DebuggerNonUserCode]
 		public uint IDOrder
 		{
 			get 
 			{ 
-				return _idoRder;
+				return _idOrder;
 			}
 			set 
 			{				
-				if (_idoRder != value)
+				if (_idOrder != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRder = value;
+					_idOrder = value;
 					SendPropertyChanged("IDOrder");
 				}
 			}
@@ -259,81 +259,81 @@ namespace ZALTALOR.Model.Prestashop
 		/// Unlike the other ids this column is a signed, nullable int, so it maps to int? rather
 		/// than uint?.
 		/// </summary>
-		[Column("id_order_invoice", DbType="int", Storage="_idoRderInvoice")]
+		[Column("id_order_invoice", DbType="int", Storage="_idOrderInvoice")]
 		[DebuggerNonUserCode]
 		public int? IDOrderInvoice
 		{
 			get 
 			{ 
-				return _idoRderInvoice;
+				return _idOrderInvoice;
 			}
 			set 
 			{				
-				if (_idoRderInvoice != value)
+				if (_idOrderInvoice != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRderInvoice = value;
+					_idOrderInvoice = value;
 					SendPropertyChanged("IDOrderInvoice");
 				}
 			}
 		}
 
-		[Column("id_shop", DbType="int unsigned", CanBeNull=false, Storage="_idsHop")]
+		[Column("id_shop", DbType="int unsigned", CanBeNull=false, Storage="_idShop")]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get 
 			{ 
-				return _idsHop;
+				return _idShop;
 			}
 			set 
 			{				
-				if (_idsHop != value)
+				if (_idShop != value)
 				{ 
 					SendPropertyChanging();
 
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column("id_tax_rules_group", DbType="int unsigned", Storage="_idtAxRulesGroup")]
+		[Column("id_tax_rules_group", DbType="int unsigned", Storage="_idTaxRulesGroup")]
 		[DebuggerNonUserCode]
 		public uint? IDTaxRulesGroup
 		{
 			get 
 			{ 
-				return _idtAxRulesGroup;
+				return _idTaxRulesGroup;
 			}
 			set 
 			{				
-				if (_idtAxRulesGroup != value)
+				if (_idTaxRulesGroup != value)
 				{ 
 					SendPropertyChanging();
 
-					_idtAxRulesGroup = value;
+					_idTaxRulesGroup = value;
 					SendPropertyChanged("IDTaxRulesGroup");
 				}
 			}
 		}
 
-		[Column("id_warehouse", DbType="int unsigned", Storage="_idwArehouse")]
+		[Column("id_warehouse", DbType="int unsigned", Storage="_idWarehouse")]
 		[DebuggerNonUserCode]
 		public uint? IDWarehouse
 		{
 			get 
 			{ 
-				return _idwArehouse;
+				return _idWarehouse;
 			}
 			set 
 			{				
-				if (_idwArehouse != value)
+				if (_idWarehouse != value)
 				{ 
 					SendPropertyChanging();
 
-					_idwArehouse = value;
+					_idWarehouse = value;
 					SendPropertyChanged("IDWarehouse");
 				}
 			}
@@ -402,21 +402,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The database enforces the 13-character limit. The setter accepts any length.
 		/// </summary>
-		[Column("product_ean13", DbType="varchar(13)", Storage="_productEaN13")]
+		[Column("product_ean13", DbType="varchar(13)", Storage="_productEAn13")]
 		[DebuggerNonUserCode]
 		public string ProductEAn13
 		{
 			get 
 			{ 
-				return _productEaN13;
+				return _productEAn13;
 			}
 			set 
 			{				
-				if (_productEaN13 != value)
+				if (_productEAn13 != value)
 				{ 
 					SendPropertyChanging();
 
-					_productEaN13 = value;
+					_productEAn13 = value;
 					SendPropertyChanged("ProductEAn13");
 				}
 			}
@@ -1016,21 +1016,21 @@ namespace ZALTALOR.Model.Prestashop
 		private sbyte _discountQuantityApplied;
         private DateTime? _downloadDeadline;
         private string _downloadHash;
-        private uint? _downloadNb;
+        private uint? _downloadNB;
         private decimal _ecOtAx;
         private decimal _ecOtAxTaxRate;
         private decimal _groupReduction;
-        private uint? _idcUstomization;
-        private uint _idoRder;
-        private uint _idoRderDetail;
-        private int? _idoRderInvoice;
-        private uint _idsHop;
-        private uint? _idtAxRulesGroup;
-        private uint? _idwArehouse;
+        private uint? _idCustomization;
+        private uint _idOrder;
+        private uint _idOrderDetail;
+        private int? _idOrderInvoice;
+        private uint _idShop;
+        private uint? _idTaxRulesGroup;
+        private uint? _idWarehouse;
         private decimal _originalProductPrice;
         private decimal _originalWholesalePrice;
         private uint? _productAttributeID;
-        private string _productEaN13;
+        private string _productEAn13;
         private uint _productID;
         private string _productIsbn;
         private string _productName;

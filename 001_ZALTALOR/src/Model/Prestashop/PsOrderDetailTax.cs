@@ -28,37 +28,37 @@ namespace ZALTALOR.Model.Prestashop
 		/// Signed int here, while PsOrderDetail.IDOrderDetail is uint. Joining the two needs a
 		/// conversion, and ids above int.MaxValue (2147483647) do not fit.
 		/// </summary>
-		[Column("id_order_detail", DbType="int", CanBeNull=false, Storage="_idoRderDetail")]
+		[Column("id_order_detail", DbType="int", CanBeNull=false, Storage="_idOrderDetail")]
 		[DebuggerNonUserCode]
 		public int IDOrderDetail
 		{
 			get
 			{
-				return _idoRderDetail;
+				return _idOrderDetail;
 			}
 			set
 			{
 				// This class raises no change events, so bound views are not notified of edits.
-				if (_idoRderDetail != value) {
+				if (_idOrderDetail != value) {
 
-					_idoRderDetail = value;
+					_idOrderDetail = value;
 				}
 			}
 		}
 
-		[Column("id_tax", DbType="int", CanBeNull=false, Storage="_idtAx")]
+		[Column("id_tax", DbType="int", CanBeNull=false, Storage="_idTax")]
 		[DebuggerNonUserCode]
 		public int IDTax
 		{
 			get
 			{
-				return _idtAx;
+				return _idTax;
 			}
 			set
 			{
-				if (_idtAx != value) {
+				if (_idTax != value) {
 
-					_idtAx = value;
+					_idTax = value;
 				}
 			}
 		}
@@ -104,8 +104,8 @@ namespace ZALTALOR.Model.Prestashop
 
 		#region Backing Fields
 
-		private int _idoRderDetail;
-		private int _idtAx;
+		private int _idOrderDetail;
+		private int _idTax;
 		private decimal _totalAmount;
 		private decimal _unitAmount;
 

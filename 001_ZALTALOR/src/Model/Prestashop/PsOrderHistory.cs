@@ -12,10 +12,10 @@ namespace ZALTALOR.Model.Prestashop
 		/// and PropertyChanged after it. It raises neither when the new value equals the old one.
 		/// </summary>
 		private System.DateTime _dateAdd;
-		private uint _ideMployee;
-		private uint _idoRder;
-		private uint _idoRderHistory;
-		private uint _idoRderState;
+		private uint _idEmployee;
+		private uint _idOrder;
+		private uint _idOrderHistory;
+		private uint _idOrderState;
 
 		public PsOrderHistory()
 		{
@@ -46,41 +46,41 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idEmployee", Name = "id_employee", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDEmployee
 		{
 			get
 			{
-				return this._ideMployee;
+				return this._idEmployee;
 			}
 
 			set
 			{
-				if ((this._ideMployee != value))
+				if ((this._idEmployee != value))
 				{
 					this.SendPropertyChanging();
-					this._ideMployee = value;
+					this._idEmployee = value;
 					this.SendPropertyChanged("IDEmployee");
 				}
 			}
 		}
 
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrder
 		{
 			get
 			{
-				return this._idoRder;
+				return this._idOrder;
 			}
 
 			set
 			{
-				if ((this._idoRder != value))
+				if ((this._idOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRder = value;
+					this._idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -90,41 +90,41 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key. linq2db leaves identity columns out of inserts, so the database picks this
         /// id.
         /// </summary>
-        [Column(Storage = "_idoRderHistory", Name = "id_order_history", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderHistory", Name = "id_order_history", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderHistory
 		{
 			get
 			{
-				return this._idoRderHistory;
+				return this._idOrderHistory;
 			}
 
 			set
 			{
-				if ((this._idoRderHistory != value))
+				if ((this._idOrderHistory != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderHistory = value;
+					this._idOrderHistory = value;
 					this.SendPropertyChanged("IDOrderHistory");
 				}
 			}
 		}
 
-        [Column(Storage = "_idoRderState", Name = "id_order_state", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idOrderState", Name = "id_order_state", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderState
 		{
 			get
 			{
-				return this._idoRderState;
+				return this._idOrderState;
 			}
 
 			set
 			{
-				if ((this._idoRderState != value))
+				if ((this._idOrderState != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderState = value;
+					this._idOrderState = value;
 					this.SendPropertyChanged("IDOrderState");
 				}
 			}

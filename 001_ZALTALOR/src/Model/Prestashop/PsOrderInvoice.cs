@@ -18,8 +18,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private System.Nullable<System.DateTime> _deliveryDate;
 		private int _deliveryNumber;
-		private int _idoRder;
-		private uint _idoRderInvoice;
+		private int _idOrder;
+		private uint _idOrderInvoice;
 		private string _note;
 		private int _number;
 		private uint _shippingTaxComputationMethod;
@@ -29,7 +29,7 @@ namespace ZALTALOR.Model.Prestashop
 		private decimal _totalPaidTaxExCl;
 		private decimal _totalPaidTaxInCl;
 		private decimal _totalProducts;
-		private decimal _totalProductsWt;
+		private decimal _totalProductsWT;
 		private decimal _totalShippingTaxExCl;
 		private decimal _totalShippingTaxInCl;
 		private decimal _totalWrappingTaxExCl;
@@ -107,20 +107,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Mapped as signed int here, while PsOrderHistory and PsOrderInvoicePayment map id_order
         /// as uint. A query comparing them needs a conversion.
         /// </summary>
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public int IDOrder
 		{
 			get
 			{
-				return this._idoRder;
+				return this._idOrder;
 			}
 			set
 			{
-				if ((this._idoRder != value))
+				if ((this._idOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRder = value;
+					this._idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -129,20 +129,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity key. linq2db leaves it out of inserts and the database assigns it.
         /// </summary>
-        [Column(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderInvoice
 		{
 			get
 			{
-				return this._idoRderInvoice;
+				return this._idOrderInvoice;
 			}
 			set
 			{
-				if ((this._idoRderInvoice != value))
+				if ((this._idOrderInvoice != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderInvoice = value;
+					this._idOrderInvoice = value;
 					this.SendPropertyChanged("IDOrderInvoice");
 				}
 			}
@@ -333,20 +333,20 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-        [Column(Storage = "_totalProductsWt", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalProductsWT", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public decimal TotalProductsWT
 		{
 			get
 			{
-				return this._totalProductsWt;
+				return this._totalProductsWT;
 			}
 			set
 			{
-				if ((this._totalProductsWt != value))
+				if ((this._totalProductsWT != value))
 				{
 					this.SendPropertyChanging();
-					this._totalProductsWt = value;
+					this._totalProductsWT = value;
 					this.SendPropertyChanged("TotalProductsWT");
 				}
 			}

@@ -14,29 +14,29 @@ namespace ZALTALOR.Model.Prestashop
 		/// and IDOrder is outside it. So a given invoice and payment pair can appear only once,
 		/// whatever order it carries.
 		/// </summary>
-		private uint _idoRder;
-		private uint _idoRderInvoice;
-		private uint _idoRderPayment;
+		private uint _idOrder;
+		private uint _idOrderInvoice;
+		private uint _idOrderPayment;
 
 		public PsOrderInvoicePayment()
 		{
 			OnCreated();
 		}
 
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrder
 		{
 			get
 			{
-				return this._idoRder;
+				return this._idOrder;
 			}
 			set
 			{
-				if ((this._idoRder != value))
+				if ((this._idOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRder = value;
+					this._idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -45,20 +45,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Neither key part is an identity, so both must be set before an insert.
         /// </summary>
-        [Column(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderInvoice
 		{
 			get
 			{
-				return this._idoRderInvoice;
+				return this._idOrderInvoice;
 			}
 			set
 			{
-				if ((this._idoRderInvoice != value))
+				if ((this._idOrderInvoice != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderInvoice = value;
+					this._idOrderInvoice = value;
 					this.SendPropertyChanged("IDOrderInvoice");
 				}
 			}
@@ -68,20 +68,20 @@ namespace ZALTALOR.Model.Prestashop
         /// uint here, while PsOrderPayment.IDOrderPayment is int. Joining the two needs a
         /// conversion.
         /// </summary>
-        [Column(Storage = "_idoRderPayment", Name = "id_order_payment", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderPayment", Name = "id_order_payment", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderPayment
 		{
 			get
 			{
-				return this._idoRderPayment;
+				return this._idOrderPayment;
 			}
 			set
 			{
-				if ((this._idoRderPayment != value))
+				if ((this._idOrderPayment != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderPayment = value;
+					this._idOrderPayment = value;
 					this.SendPropertyChanged("IDOrderPayment");
 				}
 			}

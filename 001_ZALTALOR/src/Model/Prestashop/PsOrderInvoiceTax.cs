@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// marked as a key.
 		/// </summary>
 		private decimal _amount;
-		private int _idoRderInvoice;
-		private int _idtAx;
+		private int _idOrderInvoice;
+		private int _idTax;
 		private string _type;
 		
 		public PsOrderInvoiceTax()
@@ -42,36 +42,36 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-		[Column(Storage="_idoRderInvoice", Name="id_order_invoice", DbType="int", CanBeNull=false)]
+		[Column(Storage="_idOrderInvoice", Name="id_order_invoice", DbType="int", CanBeNull=false)]
         [DebuggerNonUserCode()]
 		public int IDOrderInvoice
 		{
 			get
 			{
-				return this._idoRderInvoice;
+				return this._idOrderInvoice;
 			}
 			set
 			{
-				if ((this._idoRderInvoice != value))
+				if ((this._idOrderInvoice != value))
 				{
-					this._idoRderInvoice = value;
+					this._idOrderInvoice = value;
 				}
 			}
 		}
 		
-		[Column(Storage="_idtAx", Name="id_tax", DbType="int", CanBeNull=false)]
+		[Column(Storage="_idTax", Name="id_tax", DbType="int", CanBeNull=false)]
         [DebuggerNonUserCode()]
 		public int IDTax
 		{
 			get
 			{
-				return this._idtAx;
+				return this._idTax;
 			}
 			set
 			{
-				if ((this._idtAx != value))
+				if ((this._idTax != value))
 				{
-					this._idtAx = value;
+					this._idTax = value;
 				}
 			}
 		}

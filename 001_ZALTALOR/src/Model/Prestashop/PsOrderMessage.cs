@@ -13,7 +13,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// that share IDOrderMessage.
 		/// </summary>
 		private System.DateTime _dateAdd;
-		private uint _idoRderMessage;
+		private uint _idOrderMessage;
 
 		public PsOrderMessage()
 		{
@@ -43,20 +43,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key assigned by the database on insert. Its value is what PsOrderMessageLang
         /// rows refer to.
         /// </summary>
-        [Column(Storage = "_idoRderMessage", Name = "id_order_message", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderMessage", Name = "id_order_message", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderMessage
 		{
 			get
 			{
-				return this._idoRderMessage;
+				return this._idOrderMessage;
 			}
 			set
 			{
-				if ((this._idoRderMessage != value))
+				if ((this._idOrderMessage != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderMessage = value;
+					this._idOrderMessage = value;
 					this.SendPropertyChanged("IDOrderMessage");
 				}
 			}

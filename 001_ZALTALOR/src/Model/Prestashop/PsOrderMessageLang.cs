@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// One translation of an order message. The key is the pair (IDLang, IDOrderMessage), so a
 		/// message has at most one row per language.
 		/// </summary>
-		private uint _idlAng;
-		private uint _idoRderMessage;
+		private uint _idLang;
+		private uint _idOrderMessage;
 		private string _message;
 		private string _name;
 
@@ -22,20 +22,20 @@ namespace ZALTALOR.Model.Prestashop
 			OnCreated();
 		}
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
@@ -45,20 +45,20 @@ namespace ZALTALOR.Model.Prestashop
         /// uint, matching PsOrderMessage.IDOrderMessage. Not an identity, so set it from an
         /// existing message before an insert.
         /// </summary>
-        [Column(Storage = "_idoRderMessage", Name = "id_order_message", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderMessage", Name = "id_order_message", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderMessage
 		{
 			get
 			{
-				return this._idoRderMessage;
+				return this._idOrderMessage;
 			}
 			set
 			{
-				if ((this._idoRderMessage != value))
+				if ((this._idOrderMessage != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderMessage = value;
+					this._idOrderMessage = value;
 					this.SendPropertyChanged("IDOrderMessage");
 				}
 			}

@@ -19,8 +19,8 @@ namespace ZALTALOR.Model.Prestashop
 		private string _cardNumber;
 		private decimal _conversionRate;
 		private System.DateTime _dateAdd;
-		private uint _idcUrrency;
-		private int _idoRderPayment;
+		private uint _idCurrency;
+		private int _idOrderPayment;
 		private string _orderReference;
 		private string _paymentMethod;
 		private string _transactionID;
@@ -177,20 +177,20 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-        [Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDCurrency
 		{
 			get
 			{
-				return this._idcUrrency;
+				return this._idCurrency;
 			}
 			set
 			{
-				if ((this._idcUrrency != value))
+				if ((this._idCurrency != value))
 				{
 					this.SendPropertyChanging();
-					this._idcUrrency = value;
+					this._idCurrency = value;
 					this.SendPropertyChanged("IDCurrency");
 				}
 			}
@@ -200,20 +200,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Signed int identity, unlike the uint payment id in PsOrderInvoicePayment. The database
         /// assigns it on insert.
         /// </summary>
-        [Column(Storage = "_idoRderPayment", Name = "id_order_payment", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderPayment", Name = "id_order_payment", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public int IDOrderPayment
 		{
 			get
 			{
-				return this._idoRderPayment;
+				return this._idOrderPayment;
 			}
 			set
 			{
-				if ((this._idoRderPayment != value))
+				if ((this._idOrderPayment != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderPayment = value;
+					this._idOrderPayment = value;
 					this.SendPropertyChanged("IDOrderPayment");
 				}
 			}

@@ -12,9 +12,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private System.DateTime _dateAdd ;
 		private System.DateTime _dateUpd ;
-		private uint _idcUstomer ;
-		private uint _idoRder ;
-		private uint _idoRderReturn ;
+		private uint _idCustomer ;
+		private uint _idOrder ;
+		private uint _idOrderReturn ;
 		private string _question ;
 		private byte _state ;
 
@@ -64,35 +64,35 @@ namespace ZALTALOR.Model.Prestashop
 				}
 			}
 		}
-		[Column (Storage = "_idcUstomer" , Name = "id_customer" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idCustomer" , Name = "id_customer" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDCustomer
 		{
-			get { return this._idcUstomer ; }
+			get { return this._idCustomer ; }
 			set
 			{
-				if ( this._idcUstomer != value )
+				if ( this._idCustomer != value )
 				{
 					this.OnIDCustomerChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idcUstomer = value ;
+					this._idCustomer = value ;
 					this.SendPropertyChanged ( "IDCustomer" ) ;
 					this.OnIDCustomerChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idoRder" , Name = "id_order" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idOrder" , Name = "id_order" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrder
 		{
-			get { return this._idoRder ; }
+			get { return this._idOrder ; }
 			set
 			{
-				if ( this._idoRder != value )
+				if ( this._idOrder != value )
 				{
 					this.OnIDOrderChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRder = value ;
+					this._idOrder = value ;
 					this.SendPropertyChanged ( "IDOrder" ) ;
 					this.OnIDOrderChanged () ;
 				}
@@ -102,18 +102,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Identity key, so the database assigns it on insert; 0 on a new instance is not a stored
 		/// key.
 		/// </summary>
-		[Column (Storage = "_idoRderReturn" , Name = "id_order_return" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderReturn" , Name = "id_order_return" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderReturn
 		{
-			get { return this._idoRderReturn ; }
+			get { return this._idOrderReturn ; }
 			set
 			{
-				if ( this._idoRderReturn != value )
+				if ( this._idOrderReturn != value )
 				{
 					this.OnIDOrderReturnChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderReturn = value ;
+					this._idOrderReturn = value ;
 					this.SendPropertyChanged ( "IDOrderReturn" ) ;
 					this.OnIDOrderReturnChanged () ;
 				}

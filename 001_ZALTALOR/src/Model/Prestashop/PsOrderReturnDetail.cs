@@ -10,9 +10,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// customization. The same order detail can appear twice in one return only with different
 		/// customization ids.
 		/// </summary>
-		private uint _idcUstomization ;
-		private uint _idoRderDetail ;
-		private uint _idoRderReturn ;
+		private uint _idCustomization ;
+		private uint _idOrderDetail ;
+		private uint _idOrderReturn ;
 		private uint _productQuantity ;
 
 		public PsOrderReturnDetail ()
@@ -24,55 +24,55 @@ namespace ZALTALOR.Model.Prestashop
 		/// Part of the composite key. Changing it on a loaded object changes which row an update by
 		/// key refers to.
 		/// </summary>
-		[Column (Storage = "_idcUstomization" , Name = "id_customization" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
+		[Column (Storage = "_idCustomization" , Name = "id_customization" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDCustomization
 		{
-			get { return this._idcUstomization ; }
+			get { return this._idCustomization ; }
 			set
 			{
 				// An unchanged value raises nothing. A change runs the before hook,
 				// PropertyChanging, the assignment, PropertyChanged and the after hook, in that
 				// order.
-				if ( this._idcUstomization != value )
+				if ( this._idCustomization != value )
 				{
 					this.OnIDCustomizationChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idcUstomization = value ;
+					this._idCustomization = value ;
 					this.SendPropertyChanged ( "IDCustomization" ) ;
 					this.OnIDCustomizationChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idoRderDetail" , Name = "id_order_detail" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderDetail" , Name = "id_order_detail" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderDetail
 		{
-			get { return this._idoRderDetail ; }
+			get { return this._idOrderDetail ; }
 			set
 			{
-				if ( this._idoRderDetail != value )
+				if ( this._idOrderDetail != value )
 				{
 					this.OnIDOrderDetailChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderDetail = value ;
+					this._idOrderDetail = value ;
 					this.SendPropertyChanged ( "IDOrderDetail" ) ;
 					this.OnIDOrderDetailChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idoRderReturn" , Name = "id_order_return" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderReturn" , Name = "id_order_return" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderReturn
 		{
-			get { return this._idoRderReturn ; }
+			get { return this._idOrderReturn ; }
 			set
 			{
-				if ( this._idoRderReturn != value )
+				if ( this._idOrderReturn != value )
 				{
 					this.OnIDOrderReturnChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderReturn = value ;
+					this._idOrderReturn = value ;
 					this.SendPropertyChanged ( "IDOrderReturn" ) ;
 					this.OnIDOrderReturnChanged () ;
 				}

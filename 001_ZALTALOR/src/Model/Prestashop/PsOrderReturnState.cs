@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// same id_order_return_state.
 		/// </summary>
 		private string _color ;
-		private uint _idoRderReturnState ;
+		private uint _idOrderReturnState ;
 
 		public PsOrderReturnState ()
 		{
@@ -41,18 +41,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Identity key, assigned by the database on insert.
 		/// </summary>
-		[Column (Storage = "_idoRderReturnState" , Name = "id_order_return_state" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderReturnState" , Name = "id_order_return_state" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderReturnState
 		{
-			get { return this._idoRderReturnState ; }
+			get { return this._idOrderReturnState ; }
 			set
 			{
-				if ( this._idoRderReturnState != value )
+				if ( this._idOrderReturnState != value )
 				{
 					this.OnIDOrderReturnStateChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderReturnState = value ;
+					this._idOrderReturnState = value ;
 					this.SendPropertyChanged ( "IDOrderReturnState" ) ;
 					this.OnIDOrderReturnStateChanged () ;
 				}

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
 		private decimal _conversionRate ;
 		private System.DateTime _dateAdd ;
 		private System.DateTime _dateUpd ;
-		private uint _idcUstomer ;
-		private uint _idoRder ;
-		private uint _idoRderSlip ;
+		private uint _idCustomer ;
+		private uint _idOrder ;
+		private uint _idOrderSlip ;
 		private byte _orderSlipType ;
 		private sbyte _partial ;
 		private byte _shippingCost ;
@@ -108,35 +108,35 @@ namespace ZALTALOR.Model.Prestashop
 				}
 			}
 		}
-		[Column (Storage = "_idcUstomer" , Name = "id_customer" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idCustomer" , Name = "id_customer" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDCustomer
 		{
-			get { return this._idcUstomer ; }
+			get { return this._idCustomer ; }
 			set
 			{
-				if ( this._idcUstomer != value )
+				if ( this._idCustomer != value )
 				{
 					this.OnIDCustomerChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idcUstomer = value ;
+					this._idCustomer = value ;
 					this.SendPropertyChanged ( "IDCustomer" ) ;
 					this.OnIDCustomerChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idoRder" , Name = "id_order" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idOrder" , Name = "id_order" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrder
 		{
-			get { return this._idoRder ; }
+			get { return this._idOrder ; }
 			set
 			{
-				if ( this._idoRder != value )
+				if ( this._idOrder != value )
 				{
 					this.OnIDOrderChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRder = value ;
+					this._idOrder = value ;
 					this.SendPropertyChanged ( "IDOrder" ) ;
 					this.OnIDOrderChanged () ;
 				}
@@ -146,18 +146,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Identity key, assigned by the database on insert; 0 on a new instance is not a stored
 		/// key.
 		/// </summary>
-		[Column (Storage = "_idoRderSlip" , Name = "id_order_slip" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderSlip" , Name = "id_order_slip" , DbType = "int unsigned" , IsPrimaryKey = true , IsIdentity = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderSlip
 		{
-			get { return this._idoRderSlip ; }
+			get { return this._idOrderSlip ; }
 			set
 			{
-				if ( this._idoRderSlip != value )
+				if ( this._idOrderSlip != value )
 				{
 					this.OnIDOrderSlipChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderSlip = value ;
+					this._idOrderSlip = value ;
 					this.SendPropertyChanged ( "IDOrderSlip" ) ;
 					this.OnIDOrderSlipChanged () ;
 				}

@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private System.Nullable < decimal > _amountTaxExCl ;
 		private System.Nullable < decimal > _amountTaxInCl ;
-		private uint _idoRderDetail ;
-		private uint _idoRderSlip ;
+		private uint _idOrderDetail ;
+		private uint _idOrderSlip ;
 		private uint _productQuantity ;
 		private System.Nullable < decimal > _totalPriceTaxExCl ;
 		private System.Nullable < decimal > _totalPriceTaxInCl ;
@@ -68,35 +68,35 @@ namespace ZALTALOR.Model.Prestashop
 		/// Part of the composite key with IDOrderSlip. Changing it on a loaded object changes which
 		/// row an update by key refers to.
 		/// </summary>
-		[Column (Storage = "_idoRderDetail" , Name = "id_order_detail" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderDetail" , Name = "id_order_detail" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderDetail
 		{
-			get { return this._idoRderDetail ; }
+			get { return this._idOrderDetail ; }
 			set
 			{
-				if ( this._idoRderDetail != value )
+				if ( this._idOrderDetail != value )
 				{
 					this.OnIDOrderDetailChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderDetail = value ;
+					this._idOrderDetail = value ;
 					this.SendPropertyChanged ( "IDOrderDetail" ) ;
 					this.OnIDOrderDetailChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idoRderSlip" , Name = "id_order_slip" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
+		[Column (Storage = "_idOrderSlip" , Name = "id_order_slip" , DbType = "int unsigned" , IsPrimaryKey = true , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderSlip
 		{
-			get { return this._idoRderSlip ; }
+			get { return this._idOrderSlip ; }
 			set
 			{
-				if ( this._idoRderSlip != value )
+				if ( this._idOrderSlip != value )
 				{
 					this.OnIDOrderSlipChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._idoRderSlip = value ;
+					this._idOrderSlip = value ;
 					this.SendPropertyChanged ( "IDOrderSlip" ) ;
 					this.OnIDOrderSlipChanged () ;
 				}

@@ -9,8 +9,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// Tax share of a slip line. Unlike the other classes, it implements neither change
 		/// interface. Its setters only call the hooks, and it declares no events.
 		/// </summary>
-		private uint _idoRderSlipDetail ;
-		private uint _idtAx ;
+		private uint _idOrderSlipDetail ;
+		private uint _idTax ;
 		private decimal _totalAmount ;
 		private decimal _unitAmount ;
 
@@ -23,33 +23,33 @@ namespace ZALTALOR.Model.Prestashop
 		/// No column is marked as key, so rows are told apart only by their values. Nothing here
 		/// prevents two rows with the same detail and tax.
 		/// </summary>
-		[Column (Storage = "_idoRderSlipDetail" , Name = "id_order_slip_detail" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idOrderSlipDetail" , Name = "id_order_slip_detail" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDOrderSlipDetail
 		{
-			get { return this._idoRderSlipDetail ; }
+			get { return this._idOrderSlipDetail ; }
 			set
 			{
 				// Equal values still return early, so the hooks run only on a real change.
-				if ( this._idoRderSlipDetail != value )
+				if ( this._idOrderSlipDetail != value )
 				{
 					this.OnIDOrderSlipDetailChanging ( value ) ;
-					this._idoRderSlipDetail = value ;
+					this._idOrderSlipDetail = value ;
 					this.OnIDOrderSlipDetailChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_idtAx" , Name = "id_tax" , DbType = "int unsigned" , CanBeNull = false )]
+		[Column (Storage = "_idTax" , Name = "id_tax" , DbType = "int unsigned" , CanBeNull = false )]
 		[System.Diagnostics.DebuggerNonUserCode ]
 		public uint IDTax
 		{
-			get { return this._idtAx ; }
+			get { return this._idTax ; }
 			set
 			{
-				if ( this._idtAx != value )
+				if ( this._idTax != value )
 				{
 					this.OnIDTaxChanging ( value ) ;
-					this._idtAx = value ;
+					this._idTax = value ;
 					this.OnIDTaxChanged () ;
 				}
 			}

@@ -29,7 +29,7 @@ namespace ZALTALOR.Model.Prestashop
 
 		private byte _hidden;
 
-		private uint _idoRderState;
+		private uint _idOrderState;
 
 		/// <summary>
 		/// Nullable because the invoice column allows null. Null and 0 are different values, so
@@ -46,9 +46,9 @@ namespace ZALTALOR.Model.Prestashop
 
 		private byte _paid;
 
-		private byte _pdFDelivery;
+		private byte _pDfDelivery;
 
-		private byte _pdFInvoice;
+		private byte _pDfInvoice;
 
 		private byte _sendEmail;
 
@@ -150,20 +150,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// Identity key: the database generates it on insert, and linq2db leaves identity columns
 		/// out of the insert statement.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idoRderState", Name="id_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idOrderState", Name="id_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDOrderState
 		{
 			get
 			{
-				return this._idoRderState;
+				return this._idOrderState;
 			}
 			set
 			{
-				if ((this._idoRderState != value))
+				if ((this._idOrderState != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderState = value;
+					this._idOrderState = value;
 					this.SendPropertyChanged("IDOrderState");
 				}
 			}
@@ -245,39 +245,39 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pdFDelivery", Name="pdf_delivery", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pDfDelivery", Name="pdf_delivery", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public byte PDfDelivery
 		{
 			get
 			{
-				return this._pdFDelivery;
+				return this._pDfDelivery;
 			}
 			set
 			{
-				if ((this._pdFDelivery != value))
+				if ((this._pDfDelivery != value))
 				{
 					this.SendPropertyChanging();
-					this._pdFDelivery = value;
+					this._pDfDelivery = value;
 					this.SendPropertyChanged("PDfDelivery");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pdFInvoice", Name="pdf_invoice", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pDfInvoice", Name="pdf_invoice", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public byte PDfInvoice
 		{
 			get
 			{
-				return this._pdFInvoice;
+				return this._pDfInvoice;
 			}
 			set
 			{
-				if ((this._pdFInvoice != value))
+				if ((this._pDfInvoice != value))
 				{
 					this.SendPropertyChanging();
-					this._pdFInvoice = value;
+					this._pDfInvoice = value;
 					this.SendPropertyChanged("PDfInvoice");
 				}
 			}

@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsPack : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 
-		private uint _idpRoductAttributeItem;
+		private uint _idProductAttributeItem;
 
-		private uint _idpRoductItem;
+		private uint _idProductItem;
 
-		private uint _idpRoductPack;
+		private uint _idProductPack;
 
 		private uint _quantity;
 
@@ -32,58 +32,58 @@ namespace ZALTALOR.Model.Prestashop
 		/// The key spans all three id columns, so an item combination can appear in a given pack
 		/// only once; more of it means a higher Quantity.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttributeItem", Name="id_product_attribute_item", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductAttributeItem", Name="id_product_attribute_item", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttributeItem
 		{
 			get
 			{
-				return this._idpRoductAttributeItem;
+				return this._idProductAttributeItem;
 			}
 			set
 			{
-				if ((this._idpRoductAttributeItem != value))
+				if ((this._idProductAttributeItem != value))
 				{
 					this.SendPropertyChanging();
-					this._idpRoductAttributeItem = value;
+					this._idProductAttributeItem = value;
 					this.SendPropertyChanged("IDProductAttributeItem");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductItem", Name="id_product_item", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductItem", Name="id_product_item", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductItem
 		{
 			get
 			{
-				return this._idpRoductItem;
+				return this._idProductItem;
 			}
 			set
 			{
-				if ((this._idpRoductItem != value))
+				if ((this._idProductItem != value))
 				{
 					this.SendPropertyChanging();
-					this._idpRoductItem = value;
+					this._idProductItem = value;
 					this.SendPropertyChanged("IDProductItem");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductPack", Name="id_product_pack", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductPack", Name="id_product_pack", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductPack
 		{
 			get
 			{
-				return this._idpRoductPack;
+				return this._idProductPack;
 			}
 			set
 			{
-				if ((this._idpRoductPack != value))
+				if ((this._idProductPack != value))
 				{
 					this.SendPropertyChanging();
-					this._idpRoductPack = value;
+					this._idProductPack = value;
 					this.SendPropertyChanged("IDProductPack");
 				}
 			}

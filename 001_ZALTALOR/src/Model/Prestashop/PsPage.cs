@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsPage : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 
-		private uint? _idoBject;
+		private uint? _idObject;
 
-		private uint _idpAge;
+		private uint _idPage;
 
-		private uint _idpAgeType;
+		private uint _idPageType;
 
 		public PsPage()
 		{
@@ -30,39 +30,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// Nullable: a page with no object keeps null here, and moving between null and 0 counts as
 		/// a change.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idoBject", Name="id_object", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idObject", Name="id_object", DbType="int unsigned")]
 		[DebuggerNonUserCode()]
 		public uint? IDObject
 		{
 			get
 			{
-				return this._idoBject;
+				return this._idObject;
 			}
 			set
 			{
-				if ((this._idoBject != value))
+				if ((this._idObject != value))
 				{
 					this.SendPropertyChanging();
-					this._idoBject = value;
+					this._idObject = value;
 					this.SendPropertyChanged("IDObject");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpAge", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPage", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDPage
 		{
 			get
 			{
-				return this._idpAge;
+				return this._idPage;
 			}
 			set
 			{
-				if ((this._idpAge != value))
+				if ((this._idPage != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAge = value;
+					this._idPage = value;
 					this.SendPropertyChanged("IDPage");
 				}
 			}
@@ -71,20 +71,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Holds a PsPageType.IDPageType value; nothing here checks that such a row exists.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpAgeType", Name="id_page_type", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPageType", Name="id_page_type", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDPageType
 		{
 			get
 			{
-				return this._idpAgeType;
+				return this._idPageType;
 			}
 			set
 			{
-				if ((this._idpAgeType != value))
+				if ((this._idPageType != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAgeType = value;
+					this._idPageType = value;
 					this.SendPropertyChanged("IDPageType");
 				}
 			}

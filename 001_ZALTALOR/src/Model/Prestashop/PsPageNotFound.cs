@@ -22,13 +22,13 @@ namespace ZALTALOR.Model.Prestashop
 		/// Mapped as not null, yet a new object holds null here until set. Both strings are capped
 		/// at 256 characters by their columns, and this class does not check the length.
 		/// </summary>
-		private string _httprEferEr;
+		private string _httpReferER;
 
-		private uint _idpAgeNotFound;
+		private uint _idPageNotFound;
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		private uint _idsHopGroup;
+		private uint _idShopGroup;
 
 		private string _requestUri;
 
@@ -59,39 +59,39 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_httprEferEr", Name="http_referer", DbType="varchar(256)", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_httpReferER", Name="http_referer", DbType="varchar(256)", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public string HTTPReferER
 		{
 			get
 			{
-				return this._httprEferEr;
+				return this._httpReferER;
 			}
 			set
 			{
-				if ((this._httprEferEr != value))
+				if ((this._httpReferER != value))
 				{
 					this.SendPropertyChanging();
-					this._httprEferEr = value;
+					this._httpReferER = value;
 					this.SendPropertyChanged("HTTPReferER");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpAgeNotFound", Name="id_pagenotfound", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPageNotFound", Name="id_pagenotfound", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDPageNotFound
 		{
 			get
 			{
-				return this._idpAgeNotFound;
+				return this._idPageNotFound;
 			}
 			set
 			{
-				if ((this._idpAgeNotFound != value))
+				if ((this._idPageNotFound != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAgeNotFound = value;
+					this._idPageNotFound = value;
 					this.SendPropertyChanged("IDPageNotFound");
 				}
 			}
@@ -101,39 +101,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// IDShop and IDShopGroup are separate columns; nothing here keeps them consistent with
 		/// each other.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return this._idsHopGroup;
+				return this._idShopGroup;
 			}
 			set
 			{
-				if ((this._idsHopGroup != value))
+				if ((this._idShopGroup != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHopGroup = value;
+					this._idShopGroup = value;
 					this.SendPropertyChanged("IDShopGroup");
 				}
 			}

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsPageType : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 
-		private uint _idpAgeType;
+		private uint _idPageType;
 
 		private string _name;
 
@@ -24,20 +24,20 @@ namespace ZALTALOR.Model.Prestashop
 		{
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpAgeType", Name="id_page_type", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPageType", Name="id_page_type", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDPageType
 		{
 			get
 			{
-				return this._idpAgeType;
+				return this._idPageType;
 			}
 			set
 			{
-				if ((this._idpAgeType != value))
+				if ((this._idPageType != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAgeType = value;
+					this._idPageType = value;
 					this.SendPropertyChanged("IDPageType");
 				}
 			}

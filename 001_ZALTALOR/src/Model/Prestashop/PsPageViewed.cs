@@ -18,13 +18,13 @@ namespace ZALTALOR.Model.Prestashop
 
 		private uint _counter;
 
-		private uint _iddAteRange;
+		private uint _idDateRange;
 
-		private uint _idpAge;
+		private uint _idPage;
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		private uint _idsHopGroup;
+		private uint _idShopGroup;
 
 		public PsPageViewed()
 		{
@@ -57,77 +57,77 @@ namespace ZALTALOR.Model.Prestashop
 		/// The key is date range, page and shop. Shop group is not part of it, so two rows
 		/// differing only in group would collide.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_iddAteRange", Name="id_date_range", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idDateRange", Name="id_date_range", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDDateRange
 		{
 			get
 			{
-				return this._iddAteRange;
+				return this._idDateRange;
 			}
 			set
 			{
-				if ((this._iddAteRange != value))
+				if ((this._idDateRange != value))
 				{
 					this.SendPropertyChanging();
-					this._iddAteRange = value;
+					this._idDateRange = value;
 					this.SendPropertyChanged("IDDateRange");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpAge", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPage", Name="id_page", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDPage
 		{
 			get
 			{
-				return this._idpAge;
+				return this._idPage;
 			}
 			set
 			{
-				if ((this._idpAge != value))
+				if ((this._idPage != value))
 				{
 					this.SendPropertyChanging();
-					this._idpAge = value;
+					this._idPage = value;
 					this.SendPropertyChanged("IDPage");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return this._idsHopGroup;
+				return this._idShopGroup;
 			}
 			set
 			{
-				if ((this._idsHopGroup != value))
+				if ((this._idShopGroup != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHopGroup = value;
+					this._idShopGroup = value;
 					this.SendPropertyChanged("IDShopGroup");
 				}
 			}

@@ -46,16 +46,16 @@ namespace ZALTALOR.Model.Prestashop
         private System.DateTime _dateAdd;
         private System.DateTime _dateUpd;
         private decimal _depth;
-        private string _eaN13;
+        private string _eAn13;
         private decimal _ecOtAx;
         private decimal _height;
-        private System.Nullable<uint> _idcAtegoryDefault;
-        private System.Nullable<uint> _idmAnufacturer;
-        private uint _idpRoduct;
-        private uint _idsHopDefault;
-        private System.Nullable<uint> _idsUpplier;
-        private uint _idtAxRulesGroup;
-        private uint _idtYpeRedirected;
+        private System.Nullable<uint> _idCategoryDefault;
+        private System.Nullable<uint> _idManufacturer;
+        private uint _idProduct;
+        private uint _idShopDefault;
+        private System.Nullable<uint> _idSupplier;
+        private uint _idTaxRulesGroup;
+        private uint _idTypeRedirected;
         private sbyte _indexed;
         private string _isbn;
         private string _mpn;
@@ -444,20 +444,20 @@ namespace ZALTALOR.Model.Prestashop
         /// String inequality compares by value, so null and an empty string count as different and
         /// swapping one for the other raises both events.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_eaN13", Name = "ean13", DbType = "varchar(13)")]
+        [LinqToDB.Mapping.Column(Storage = "_eAn13", Name = "ean13", DbType = "varchar(13)")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string EAn13
         {
             get
             {
-                return this._eaN13;
+                return this._eAn13;
             }
             set
             {
-                if ((this._eaN13 != value))
+                if ((this._eAn13 != value))
                 {
                     this.SendPropertyChanging();
-                    this._eaN13 = value;
+                    this._eAn13 = value;
                     this.SendPropertyChanged("EAn13");
                 }
             }
@@ -504,39 +504,39 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idcAtegoryDefault", Name = "id_category_default", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idCategoryDefault", Name = "id_category_default", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDCategoryDefault
         {
             get
             {
-                return this._idcAtegoryDefault;
+                return this._idCategoryDefault;
             }
             set
             {
-                if ((this._idcAtegoryDefault != value))
+                if ((this._idCategoryDefault != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcAtegoryDefault = value;
+                    this._idCategoryDefault = value;
                     this.SendPropertyChanged("IDCategoryDefault");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idmAnufacturer", Name = "id_manufacturer", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idManufacturer", Name = "id_manufacturer", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDManufacturer
         {
             get
             {
-                return this._idmAnufacturer;
+                return this._idManufacturer;
             }
             set
             {
-                if ((this._idmAnufacturer != value))
+                if ((this._idManufacturer != value))
                 {
                     this.SendPropertyChanging();
-                    this._idmAnufacturer = value;
+                    this._idManufacturer = value;
                     this.SendPropertyChanged("IDManufacturer");
                 }
             }
@@ -546,58 +546,58 @@ namespace ZALTALOR.Model.Prestashop
         /// Primary key and identity. The database assigns the value on insert, and linq2db uses it
         /// to find the row on update and delete. Name casts it to int to query the language rows.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idpRoduct", Name = "id_product", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idProduct", Name = "id_product", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IdProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((this._idpRoduct != value))
+                if ((this._idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IdProduct");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsHopDefault", Name = "id_shop_default", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idShopDefault", Name = "id_shop_default", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDShopDefault
         {
             get
             {
-                return this._idsHopDefault;
+                return this._idShopDefault;
             }
             set
             {
-                if ((this._idsHopDefault != value))
+                if ((this._idShopDefault != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHopDefault = value;
+                    this._idShopDefault = value;
                     this.SendPropertyChanged("IDShopDefault");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsUpplier", Name = "id_supplier", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idSupplier", Name = "id_supplier", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((this._idsUpplier != value))
+                if ((this._idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged("IDSupplier");
                 }
             }
@@ -606,20 +606,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Non-nullable, so an unset record carries 0 here rather than null.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idtAxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idTaxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDTaxRulesGroup
         {
             get
             {
-                return this._idtAxRulesGroup;
+                return this._idTaxRulesGroup;
             }
             set
             {
-                if ((this._idtAxRulesGroup != value))
+                if ((this._idTaxRulesGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAxRulesGroup = value;
+                    this._idTaxRulesGroup = value;
                     this.SendPropertyChanged("IDTaxRulesGroup");
                 }
             }
@@ -628,20 +628,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Same column name as Product_Redirection.id_type_redirected.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idtYpeRedirected", Name = "id_type_redirected", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idTypeRedirected", Name = "id_type_redirected", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDTypeRedirected
         {
             get
             {
-                return this._idtYpeRedirected;
+                return this._idTypeRedirected;
             }
             set
             {
-                if ((this._idtYpeRedirected != value))
+                if ((this._idTypeRedirected != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtYpeRedirected = value;
+                    this._idTypeRedirected = value;
                     this.SendPropertyChanged("IDTypeRedirected");
                 }
             }

@@ -16,47 +16,47 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsProductAttachment : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 
-		private uint _idaTtachment;
+		private uint _idAttachment;
 
-		private uint _idpRoduct;
+		private uint _idProduct;
 
 		public PsProductAttachment()
 		{
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtachment", Name="id_attachment", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttachment", Name="id_attachment", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDAttachment
 		{
 			get
 			{
-				return this._idaTtachment;
+				return this._idAttachment;
 			}
 			set
 			{
-				if ((this._idaTtachment != value))
+				if ((this._idAttachment != value))
 				{
 					this.SendPropertyChanging();
-					this._idaTtachment = value;
+					this._idAttachment = value;
 					this.SendPropertyChanged("IDAttachment");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
 					this.SendPropertyChanged("IDProduct");
 				}
 			}

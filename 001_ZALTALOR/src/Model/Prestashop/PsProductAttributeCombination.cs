@@ -16,9 +16,9 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsProductAttributeCombination : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 
-		private uint _idaTtribute;
+		private uint _idAttribute;
 
-		private uint _idpRoductAttribute;
+		private uint _idProductAttribute;
 
 		public PsProductAttributeCombination()
 		{
@@ -28,39 +28,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// Both ids form the key, so an attribute can be attached to a given combination only once,
 		/// and a row carries no data beyond the link.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idaTtribute", Name="id_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idAttribute", Name="id_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDAttribute
 		{
 			get
 			{
-				return this._idaTtribute;
+				return this._idAttribute;
 			}
 			set
 			{
-				if ((this._idaTtribute != value))
+				if ((this._idAttribute != value))
 				{
 					this.SendPropertyChanging();
-					this._idaTtribute = value;
+					this._idAttribute = value;
 					this.SendPropertyChanged("IDAttribute");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return this._idpRoductAttribute;
+				return this._idProductAttribute;
 			}
 			set
 			{
-				if ((this._idpRoductAttribute != value))
+				if ((this._idProductAttribute != value))
 				{
 					this.SendPropertyChanging();
-					this._idpRoductAttribute = value;
+					this._idProductAttribute = value;
 					this.SendPropertyChanged("IDProductAttribute");
 				}
 			}

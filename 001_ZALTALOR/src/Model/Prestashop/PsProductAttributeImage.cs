@@ -17,9 +17,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private uint _idiMage;
+		private uint _idImage;
 		
-		private uint _idpRoductAttribute;
+		private uint _idProductAttribute;
 		public PsProductAttributeImage()
 		{
 			OnCreated();
@@ -29,43 +29,43 @@ namespace ZALTALOR.Model.Prestashop
 		/// Together with IDProductAttribute this forms the key, so each row links one image to one
 		/// product variant. Changing either value makes the object refer to a different row.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idiMage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idImage", Name="id_image", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDImage
 		{
 			get
 			{
-				return this._idiMage;
+				return this._idImage;
 			}
 			set
 			{
 				// Assigning the value already held raises no events and calls no hooks.
-				if ((this._idiMage != value))
+				if ((this._idImage != value))
 				{
 					this.OnIDImageChanging(value);
                     this.SendPropertyChanging();
-					this._idiMage = value;
+					this._idImage = value;
                     this.SendPropertyChanged("IDImage");
 					this.OnIDImageChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return this._idpRoductAttribute;
+				return this._idProductAttribute;
 			}
 			set
 			{
-				if ((this._idpRoductAttribute != value))
+				if ((this._idProductAttribute != value))
 				{
 					this.OnIDProductAttributeChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoductAttribute = value;
+					this._idProductAttribute = value;
                     this.SendPropertyChanged("IDProductAttribute");
 					this.OnIDProductAttributeChanged();
 				}

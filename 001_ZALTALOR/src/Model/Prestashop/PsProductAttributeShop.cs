@@ -23,11 +23,11 @@ namespace ZALTALOR.Model.Prestashop
 		
 		private decimal _ecOtAx;
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
-		private uint _idpRoductAttribute;
+		private uint _idProductAttribute;
 		
-		private uint _idsHop;
+		private uint _idShop;
 		
 		private uint _minimalQuantity;
 		
@@ -121,21 +121,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// id_product is not part of the key here. A row is identified by variant and shop only.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}
@@ -145,42 +145,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// With IDShop this forms the key, so there is one row per variant per shop.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return this._idpRoductAttribute;
+				return this._idProductAttribute;
 			}
 			set
 			{
-				if ((this._idpRoductAttribute != value))
+				if ((this._idProductAttribute != value))
 				{
 					this.OnIDProductAttributeChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoductAttribute = value;
+					this._idProductAttribute = value;
                     this.SendPropertyChanged("IDProductAttribute");
 					this.OnIDProductAttributeChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.OnIDShopChanging(value);
                     this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
                     this.SendPropertyChanged("IDShop");
 					this.OnIDShopChanged();
 				}

@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private uint _idcArrierReference;
+		private uint _idCarrierReference;
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
-		private uint _idsHop;
+		private uint _idShop;
 		public PsProductCarrier()
 		{
 			OnCreated();
@@ -30,65 +30,65 @@ namespace ZALTALOR.Model.Prestashop
 		/// All three columns form the key, so a product has one row per carrier reference per shop.
 		/// A repeated triple is the same row.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcArrierReference", Name="id_carrier_reference", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCarrierReference", Name="id_carrier_reference", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDCarrierReference
 		{
 			get
 			{
-				return this._idcArrierReference;
+				return this._idCarrierReference;
 			}
 			set
 			{
 				// Setting the current value raises nothing. Only a real change notifies listeners
 				// and calls the hooks.
-				if ((this._idcArrierReference != value))
+				if ((this._idCarrierReference != value))
 				{
 					this.OnIDCarrierReferenceChanging(value);
                     this.SendPropertyChanging();
-					this._idcArrierReference = value;
+					this._idCarrierReference = value;
                     this.SendPropertyChanged("IDCarrierReference");
 					this.OnIDCarrierReferenceChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.OnIDShopChanging(value);
                     this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
                     this.SendPropertyChanged("IDShop");
 					this.OnIDShopChanged();
 				}

@@ -16,11 +16,11 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _idcOuntry;
+		private int _idCountry;
 		
-		private int _idpRoduct;
+		private int _idProduct;
 		
-		private int _idtAx;
+		private int _idTax;
 		public PsProductCountryTax()
 		{
 			OnCreated();
@@ -31,42 +31,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// These ids are signed int, unlike the uint ids of the other tables here, so values above
 		/// int.MaxValue cannot be held.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcOuntry", Name="id_country", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCountry", Name="id_country", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public int IDCountry
 		{
 			get
 			{
-				return this._idcOuntry;
+				return this._idCountry;
 			}
 			set
 			{
-				if ((this._idcOuntry != value))
+				if ((this._idCountry != value))
 				{
 					this.OnIDCountryChanging(value);
                     this.SendPropertyChanging();
-					this._idcOuntry = value;
+					this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
 					this.OnIDCountryChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public int IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}
@@ -77,21 +77,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// id_tax is outside the key. Changing it alters the tax of the same country and product
 		/// row rather than adding another row.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idtAx", Name="id_tax", DbType="int", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idTax", Name="id_tax", DbType="int", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public int IDTax
 		{
 			get
 			{
-				return this._idtAx;
+				return this._idTax;
 			}
 			set
 			{
-				if ((this._idtAx != value))
+				if ((this._idTax != value))
 				{
 					this.OnIDTaxChanging(value);
                     this.SendPropertyChanging();
-					this._idtAx = value;
+					this._idTax = value;
                     this.SendPropertyChanged("IDTax");
 					this.OnIDTaxChanged();
 				}

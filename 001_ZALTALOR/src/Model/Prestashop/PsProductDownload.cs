@@ -26,15 +26,15 @@ namespace ZALTALOR.Model.Prestashop
 		
 		private string _filename;
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
-		private uint _idpRoductDownload;
+		private uint _idProductDownload;
 		
 		private byte _isShareable;
 		
-		private System.Nullable<uint> _nbdAysAccessible;
+		private System.Nullable<uint> _nbDaysAccessible;
 		
-		private System.Nullable<uint> _nbdOwnloadAble;
+		private System.Nullable<uint> _nbDownloadAble;
 		public PsProductDownload()
 		{
 			OnCreated();
@@ -163,21 +163,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// id_product is outside the key, so this mapping allows several download rows for one
 		/// product.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}
@@ -188,21 +188,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// linq2db leaves identity columns out of inserts. The key comes from the database, and any
 		/// value set here before an insert is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductDownload", Name="id_product_download", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false, IsIdentity=true)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductDownload", Name="id_product_download", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false, IsIdentity=true)]
 		[DebuggerNonUserCode()]
 		public uint IDProductDownload
 		{
 			get
 			{
-				return this._idpRoductDownload;
+				return this._idProductDownload;
 			}
 			set
 			{
-				if ((this._idpRoductDownload != value))
+				if ((this._idProductDownload != value))
 				{
 					this.OnIDProductDownloadChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoductDownload = value;
+					this._idProductDownload = value;
                     this.SendPropertyChanged("IDProductDownload");
 					this.OnIDProductDownloadChanged();
 				}
@@ -233,42 +233,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// A nullable uint keeps null apart from 0, and switching between them raises both events.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbdAysAccessible", Name="nb_days_accessible", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbDaysAccessible", Name="nb_days_accessible", DbType="int unsigned")]
 		[DebuggerNonUserCode()]
 		public System.Nullable<uint> NBDaysAccessible
 		{
 			get
 			{
-				return this._nbdAysAccessible;
+				return this._nbDaysAccessible;
 			}
 			set
 			{
-				if ((this._nbdAysAccessible != value))
+				if ((this._nbDaysAccessible != value))
 				{
 					this.OnNBDaysAccessibleChanging(value);
                     this.SendPropertyChanging();
-					this._nbdAysAccessible = value;
+					this._nbDaysAccessible = value;
                     this.SendPropertyChanged("NBDaysAccessible");
 					this.OnNBDaysAccessibleChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbdOwnloadAble", Name="nb_downloadable", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbDownloadAble", Name="nb_downloadable", DbType="int unsigned")]
 		[DebuggerNonUserCode()]
 		public System.Nullable<uint> NBDownloadAble
 		{
 			get
 			{
-				return this._nbdOwnloadAble;
+				return this._nbDownloadAble;
 			}
 			set
 			{
-				if ((this._nbdOwnloadAble != value))
+				if ((this._nbDownloadAble != value))
 				{
 					this.OnNBDownloadAbleChanging(value);
                     this.SendPropertyChanging();
-					this._nbdOwnloadAble = value;
+					this._nbDownloadAble = value;
                     this.SendPropertyChanged("NBDownloadAble");
 					this.OnNBDownloadAbleChanged();
 				}

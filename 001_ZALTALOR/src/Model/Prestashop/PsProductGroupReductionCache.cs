@@ -16,9 +16,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private uint _idgRoup;
+		private uint _idGroup;
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
 		private decimal _reduction;
 		public PsProductGroupReductionCache()
@@ -30,42 +30,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// With IDProduct this forms the key, so there is one cached reduction per group per
 		/// product.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idgRoup", Name="id_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idGroup", Name="id_group", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDGroup
 		{
 			get
 			{
-				return this._idgRoup;
+				return this._idGroup;
 			}
 			set
 			{
-				if ((this._idgRoup != value))
+				if ((this._idGroup != value))
 				{
 					this.OnIDGroupChanging(value);
                     this.SendPropertyChanging();
-					this._idgRoup = value;
+					this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
 					this.OnIDGroupChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}

@@ -28,11 +28,11 @@ namespace ZALTALOR.Model.Prestashop
 		
 		private string _descriptionShort;
 		
-		private uint _idlAng;
+		private uint _idLang;
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 		
-		private uint _idsHop;
+		private uint _idShop;
 		
 		private string _linkRewrite;
 		
@@ -185,63 +185,63 @@ namespace ZALTALOR.Model.Prestashop
 		/// product, per language, per shop. Changing any of them makes the object refer to another
 		/// row.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.OnIDLangChanging(value);
                     this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
                     this.SendPropertyChanged("IDLang");
 					this.OnIDLangChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIDProductChanging(value);
                     this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
 					this.OnIDProductChanged();
 				}
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.OnIDShopChanging(value);
                     this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
                     this.SendPropertyChanged("IDShop");
 					this.OnIDShopChanged();
 				}

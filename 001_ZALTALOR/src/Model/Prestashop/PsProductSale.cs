@@ -48,9 +48,9 @@ namespace ZALTALOR.Model.Prestashop
         /// loading rows raises no change events.
         /// </summary>
         private DateTime? _dateUpd;
-        private uint _idpRoduct;
+        private uint _idProduct;
         private uint _quantity;
-        private uint _saleNbr;
+        private uint _saleNBR;
 
         /// <summary>
         /// The column type is date, so the time of day is dropped: a value at 14:30 reads back as
@@ -78,19 +78,19 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((_idpRoduct != value))
+                if ((_idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
@@ -114,19 +114,19 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage="_saleNbr", Name="sale_nbr", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_saleNBR", Name="sale_nbr", DbType="int unsigned", CanBeNull=false)]
         public uint SaleNBR
         {
             get
             {
-                return this._saleNbr;
+                return this._saleNBR;
             }
             set
             {
-                if ((_saleNbr != value))
+                if ((_saleNBR != value))
                 {
                     this.SendPropertyChanging();
-                    this._saleNbr = value;
+                    this._saleNBR = value;
                     this.SendPropertyChanged("SaleNBR");
                 }
             }

@@ -53,11 +53,11 @@ namespace ZALTALOR.Model.Prestashop
         private DateTime _dateAdd;
         private DateTime _dateUpd;
         private decimal _ecOtAx;
-        private uint? _idcAtegoryDefault;
-        private uint _idpRoduct;
-        private uint _idsHop;
-        private uint _idtAxRulesGroup;
-        private uint _idtYpeRedirected;
+        private uint? _idCategoryDefault;
+        private uint _idProduct;
+        private uint _idShop;
+        private uint _idTaxRulesGroup;
+        private uint _idTypeRedirected;
         private sbyte _indexed;
         private uint _minimalQuantity;
         private byte _onlineOnly;
@@ -291,19 +291,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Nullable. Null means no default category; 0 is a separate value.
         /// </summary>
-        [Column(Storage="_idcAtegoryDefault", Name="id_category_default", DbType="int unsigned")]
+        [Column(Storage="_idCategoryDefault", Name="id_category_default", DbType="int unsigned")]
         public uint? IDCategoryDefault
         {
             get
             {
-                return this._idcAtegoryDefault;
+                return this._idCategoryDefault;
             }
             set
             {
-                if ((_idcAtegoryDefault != value))
+                if ((_idCategoryDefault != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcAtegoryDefault = value;
+                    this._idCategoryDefault = value;
                     this.SendPropertyChanged("IDCategoryDefault");
                 }
             }
@@ -313,19 +313,19 @@ namespace ZALTALOR.Model.Prestashop
         /// First half of the composite key. Changing it on a loaded row points updates at a
         /// different product's row.
         /// </summary>
-        [Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((_idpRoduct != value))
+                if ((_idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
@@ -334,55 +334,55 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Second half of the composite key. Both halves are needed to address a single row.
         /// </summary>
-        [Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((_idsHop != value))
+                if ((_idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        [Column(Storage="_idtAxRulesGroup", Name="id_tax_rules_group", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idTaxRulesGroup", Name="id_tax_rules_group", DbType="int unsigned", CanBeNull=false)]
         public uint IDTaxRulesGroup
         {
             get
             {
-                return this._idtAxRulesGroup;
+                return this._idTaxRulesGroup;
             }
             set
             {
-                if ((_idtAxRulesGroup != value))
+                if ((_idTaxRulesGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAxRulesGroup = value;
+                    this._idTaxRulesGroup = value;
                     this.SendPropertyChanged("IDTaxRulesGroup");
                 }
             }
         }
 
-        [Column(Storage="_idtYpeRedirected", Name="id_type_redirected", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idTypeRedirected", Name="id_type_redirected", DbType="int unsigned", CanBeNull=false)]
         public uint IDTypeRedirected
         {
             get
             {
-                return this._idtYpeRedirected;
+                return this._idTypeRedirected;
             }
             set
             {
-                if ((_idtYpeRedirected != value))
+                if ((_idTypeRedirected != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtYpeRedirected = value;
+                    this._idTypeRedirected = value;
                     this.SendPropertyChanged("IDTypeRedirected");
                 }
             }

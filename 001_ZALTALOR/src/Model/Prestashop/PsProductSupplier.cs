@@ -42,45 +42,45 @@ namespace ZALTALOR.Model.Prestashop
         static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
 
         #endregion
-        private uint _idcUrrency;
-        private uint _idpRoduct;
-        private uint _idpRoductAttribute;
-        private uint _idpRoductSupplier;
-        private uint _idsUpplier;
+        private uint _idCurrency;
+        private uint _idProduct;
+        private uint _idProductAttribute;
+        private uint _idProductSupplier;
+        private uint _idSupplier;
         private decimal _productSupplierPriceTe;
         private string _productSupplierReference;
 
-        [Column(Storage="_idcUrrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idCurrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
         public uint IDCurrency
         {
             get
             {
-                return this._idcUrrency;
+                return this._idCurrency;
             }
             set
             {
-                if ((_idcUrrency != value))
+                if ((_idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }
         }
 
-        [Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((_idpRoduct != value))
+                if ((_idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
@@ -90,19 +90,19 @@ namespace ZALTALOR.Model.Prestashop
         /// Not nullable, so every row carries an attribute id. A new instance holds 0 until it is
         /// set.
         /// </summary>
-        [Column(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
         public uint IDProductAttribute
         {
             get
             {
-                return this._idpRoductAttribute;
+                return this._idProductAttribute;
             }
             set
             {
-                if ((_idpRoductAttribute != value))
+                if ((_idProductAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoductAttribute = value;
+                    this._idProductAttribute = value;
                     this.SendPropertyChanged("IDProductAttribute");
                 }
             }
@@ -112,37 +112,37 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity column: linq2db leaves it out of inserts and the database assigns it. A value
         /// set before insert is not written. InsertWithIdentity returns the new id.
         /// </summary>
-        [Column(Storage="_idpRoductSupplier", Name="id_product_supplier", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [Column(Storage="_idProductSupplier", Name="id_product_supplier", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         public uint IDProductSupplier
         {
             get
             {
-                return this._idpRoductSupplier;
+                return this._idProductSupplier;
             }
             set
             {
-                if ((_idpRoductSupplier != value))
+                if ((_idProductSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoductSupplier = value;
+                    this._idProductSupplier = value;
                     this.SendPropertyChanged("IDProductSupplier");
                 }
             }
         }
 
-        [Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idSupplier", Name="id_supplier", DbType="int unsigned", CanBeNull=false)]
         public uint IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((_idsUpplier != value))
+                if ((_idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged("IDSupplier");
                 }
             }

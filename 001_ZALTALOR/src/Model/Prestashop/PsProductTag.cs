@@ -40,44 +40,44 @@ namespace ZALTALOR.Model.Prestashop
         static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
 
         #endregion
-        private uint _idlAng;
-        private uint _idpRoduct;
-        private uint _idtAg;
+        private uint _idLang;
+        private uint _idProduct;
+        private uint _idTag;
 
         /// <summary>
         /// Not part of the key. Changing it updates the row found by product and tag.
         /// </summary>
-        [Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
+        [Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((_idlAng != value))
+                if ((_idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
         }
 
-        [Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((_idpRoduct != value))
+                if ((_idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
@@ -86,19 +86,19 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Second half of the composite key. Both ids are needed to address one row.
         /// </summary>
-        [Column(Storage="_idtAg", Name="id_tag", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idTag", Name="id_tag", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDTag
         {
             get
             {
-                return this._idtAg;
+                return this._idTag;
             }
             set
             {
-                if ((_idtAg != value))
+                if ((_idTag != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAg = value;
+                    this._idTag = value;
                     this.SendPropertyChanged("IDTag");
                 }
             }

@@ -40,25 +40,25 @@ namespace ZALTALOR.Model.Prestashop
         static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
 
         #endregion
-        private uint _idpRofile;
+        private uint _idProfile;
 
         /// <summary>
         /// Identity column: the database assigns it on insert, and any value set beforehand is not
         /// written. Use InsertWithIdentity to get it back.
         /// </summary>
-        [Column(Storage="_idpRofile", Name="id_profile", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [Column(Storage="_idProfile", Name="id_profile", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         public uint IDProfile
         {
             get
             {
-                return this._idpRofile;
+                return this._idProfile;
             }
             set
             {
-                if ((_idpRofile != value))
+                if ((_idProfile != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRofile = value;
+                    this._idProfile = value;
                     this.SendPropertyChanged("IDProfile");
                 }
             }

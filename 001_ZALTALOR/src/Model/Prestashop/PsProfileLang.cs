@@ -40,45 +40,45 @@ namespace ZALTALOR.Model.Prestashop
         static readonly PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs("");
 
         #endregion
-        private uint _idlAng;
-        private uint _idpRofile;
+        private uint _idLang;
+        private uint _idProfile;
         private string _name;
 
         /// <summary>
         /// Part of the composite key. Changing it on a loaded row makes updates target another
         /// language's row.
         /// </summary>
-        [Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((_idlAng != value))
+                if ((_idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
         }
 
-        [Column(Storage="_idpRofile", Name="id_profile", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idProfile", Name="id_profile", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         public uint IDProfile
         {
             get
             {
-                return this._idpRofile;
+                return this._idProfile;
             }
             set
             {
-                if ((_idpRofile != value))
+                if ((_idProfile != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRofile = value;
+                    this._idProfile = value;
                     this.SendPropertyChanged("IDProfile");
                 }
             }

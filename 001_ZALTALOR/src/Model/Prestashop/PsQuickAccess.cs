@@ -10,7 +10,7 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsQuickAccess : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idqUickAccess;
+		private uint _idQuickAccess;
 		private string _link;
 		private sbyte _newWindow;
 
@@ -18,19 +18,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is an identity key that the database fills on insert. Storage must keep naming the
 		/// backing field exactly, so a field rename means editing this string too.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idqUickAccess", Name="id_quick_access", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idQuickAccess", Name="id_quick_access", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDQuickAccess
 		{
 			get
 			{
-				return _idqUickAccess;
+				return _idQuickAccess;
 			}
 			set
 			{
-				if ((_idqUickAccess != value))
+				if ((_idQuickAccess != value))
 				{
 					SendPropertyChanging();
-					_idqUickAccess = value;
+					_idQuickAccess = value;
 					SendPropertyChanged("IDQuickAccess");
 				}
 			}

@@ -10,41 +10,41 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsQuickAccessLang : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idlAng;
-		private uint _idqUickAccess;
+		private uint _idLang;
+		private uint _idQuickAccess;
 		private string _name;
 
-		[global::LinqToDB.Mapping.Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-				if ((_idlAng != value))
+				if ((_idLang != value))
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idqUickAccess", Name="id_quick_access", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idQuickAccess", Name="id_quick_access", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDQuickAccess
 		{
 			get
 			{
-				return _idqUickAccess;
+				return _idQuickAccess;
 			}
 			set
 			{
-				if ((_idqUickAccess != value))
+				if ((_idQuickAccess != value))
 				{
 					SendPropertyChanging();
-					_idqUickAccess = value;
+					_idQuickAccess = value;
 					SendPropertyChanged("IDQuickAccess");
 				}
 			}

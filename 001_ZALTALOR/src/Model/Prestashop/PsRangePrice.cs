@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private decimal _delimiter1;
 		private decimal _delimiter2;
-		private uint _idcArrier;
-		private uint _idrAngePrice;
+		private uint _idCarrier;
+		private uint _idRangePrice;
 
 		/// <summary>
 		/// decimal(20,6) keeps six places after the point, so 49.99 is stored as 49.990000. At most
@@ -59,19 +59,19 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDCarrier
 		{
 			get
 			{
-				return _idcArrier;
+				return _idCarrier;
 			}
 			set
 			{
-				if ((_idcArrier != value))
+				if ((_idCarrier != value))
 				{
 					SendPropertyChanging();
-					_idcArrier = value;
+					_idCarrier = value;
 					SendPropertyChanged("IDCarrier");
 				}
 			}
@@ -80,19 +80,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// This is an identity key, filled by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idrAngePrice", Name="id_range_price", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRangePrice", Name="id_range_price", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDRangePrice
 		{
 			get
 			{
-				return _idrAngePrice;
+				return _idRangePrice;
 			}
 			set
 			{
-				if ((_idrAngePrice != value))
+				if ((_idRangePrice != value))
 				{
 					SendPropertyChanging();
-					_idrAngePrice = value;
+					_idRangePrice = value;
 					SendPropertyChanged("IDRangePrice");
 				}
 			}

@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private decimal _delimiter1;
 		private decimal _delimiter2;
-		private uint _idcArrier;
-		private uint _idrAngeWeight;
+		private uint _idCarrier;
+		private uint _idRangeWeight;
 
 		/// <summary>
 		/// decimal(20,6): a bound of 2.5 is stored as 2.500000. It holds six decimals and at most
@@ -63,37 +63,37 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// id_carrier is a plain column; only IDRangeWeight identifies a row.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idcArrier", Name="id_carrier", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idCarrier", Name="id_carrier", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDCarrier
 		{
 			get
 			{
-				return _idcArrier;
+				return _idCarrier;
 			}
 			set
 			{
-				if ((_idcArrier != value))
+				if ((_idCarrier != value))
 				{
 					SendPropertyChanging();
-					_idcArrier = value;
+					_idCarrier = value;
 					SendPropertyChanged("IDCarrier");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idrAngeWeight", Name="id_range_weight", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRangeWeight", Name="id_range_weight", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDRangeWeight
 		{
 			get
 			{
-				return _idrAngeWeight;
+				return _idRangeWeight;
 			}
 			set
 			{
-				if ((_idrAngeWeight != value))
+				if ((_idRangeWeight != value))
 				{
 					SendPropertyChanging();
-					_idrAngeWeight = value;
+					_idRangeWeight = value;
 					SendPropertyChanged("IDRangeWeight");
 				}
 			}

@@ -11,8 +11,8 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsReassurance : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private string _fileName;
-		private uint _idrEassurance;
-		private uint _idsHop;
+		private uint _idReassurance;
+		private uint _idShop;
 
 		/// <summary>
 		/// varchar(100), non-null column. A new instance starts with a null field, so assign it
@@ -37,19 +37,19 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idrEassurance", Name="id_reassurance", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idReassurance", Name="id_reassurance", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDReassurance
 		{
 			get
 			{
-				return _idrEassurance;
+				return _idReassurance;
 			}
 			set
 			{
-				if ((_idrEassurance != value))
+				if ((_idReassurance != value))
 				{
 					SendPropertyChanging();
-					_idrEassurance = value;
+					_idReassurance = value;
 					SendPropertyChanged("IDReassurance");
 				}
 			}
@@ -58,19 +58,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// This is not part of the key; only IDReassurance identifies a row.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}

@@ -10,41 +10,41 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsReassuranceLang : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idlAng;
-		private uint _idrEassurance;
+		private uint _idLang;
+		private uint _idReassurance;
 		private string _text;
 
-		[global::LinqToDB.Mapping.Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-				if ((_idlAng != value))
+				if ((_idLang != value))
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idrEassurance", Name="id_reassurance", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idReassurance", Name="id_reassurance", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDReassurance
 		{
 			get
 			{
-				return _idrEassurance;
+				return _idReassurance;
 			}
 			set
 			{
-				if ((_idrEassurance != value))
+				if ((_idReassurance != value))
 				{
 					SendPropertyChanging();
-					_idrEassurance = value;
+					_idReassurance = value;
 					SendPropertyChanged("IDReassurance");
 				}
 			}

@@ -10,26 +10,26 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsRequestSQL : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private int _idrEquestSql;
+		private int _idRequestSQL;
 		private string _name;
 		private string _sql;
 
 		/// <summary>
 		/// This is an identity key that the database fills on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idrEquestSql", Name="id_request_sql", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRequestSQL", Name="id_request_sql", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public int IDRequestSQL
 		{
 			get
 			{
-				return _idrEquestSql;
+				return _idRequestSQL;
 			}
 			set
 			{
-				if ((_idrEquestSql != value))
+				if ((_idRequestSQL != value))
 				{
 					SendPropertyChanging();
-					_idrEquestSql = value;
+					_idRequestSQL = value;
 					SendPropertyChanged("IDRequestSQL");
 				}
 			}

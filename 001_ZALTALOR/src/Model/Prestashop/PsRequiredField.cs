@@ -11,7 +11,7 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsRequiredField : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private string _fieldName;
-		private int _idrEquiredField;
+		private int _idRequiredField;
 		private string _objectName;
 
 		/// <summary>
@@ -36,19 +36,19 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idrEquiredField", Name="id_required_field", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRequiredField", Name="id_required_field", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public int IDRequiredField
 		{
 			get
 			{
-				return _idrEquiredField;
+				return _idRequiredField;
 			}
 			set
 			{
-				if ((_idrEquiredField != value))
+				if ((_idRequiredField != value))
 				{
 					SendPropertyChanging();
-					_idrEquiredField = value;
+					_idRequiredField = value;
 					SendPropertyChanged("IDRequiredField");
 				}
 			}

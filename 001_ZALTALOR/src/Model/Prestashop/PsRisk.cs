@@ -11,7 +11,7 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsRisk : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private string _color;
-		private uint _idrIsk;
+		private uint _idRisk;
 		private sbyte _percent;
 
 		/// <summary>
@@ -38,19 +38,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// This is an identity key, filled by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idrIsk", Name="id_risk", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRisk", Name="id_risk", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDRisk
 		{
 			get
 			{
-				return _idrIsk;
+				return _idRisk;
 			}
 			set
 			{
-				if ((_idrIsk != value))
+				if ((_idRisk != value))
 				{
 					SendPropertyChanging();
-					_idrIsk = value;
+					_idRisk = value;
 					SendPropertyChanged("IDRisk");
 				}
 			}

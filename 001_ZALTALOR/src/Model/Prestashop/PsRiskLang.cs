@@ -10,41 +10,41 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsRiskLang : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idlAng;
-		private uint _idrIsk;
+		private uint _idLang;
+		private uint _idRisk;
 		private string _name;
 
-		[global::LinqToDB.Mapping.Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-				if ((_idlAng != value))
+				if ((_idLang != value))
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idrIsk", Name="id_risk", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idRisk", Name="id_risk", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDRisk
 		{
 			get
 			{
-				return _idrIsk;
+				return _idRisk;
 			}
 			set
 			{
-				if ((_idrIsk != value))
+				if ((_idRisk != value))
 				{
 					SendPropertyChanging();
-					_idrIsk = value;
+					_idRisk = value;
 					SendPropertyChanged("IDRisk");
 				}
 			}

@@ -11,7 +11,7 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsSearchEngine : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private string _geTvaR;
-		private uint _idsEarchEngine;
+		private uint _idSearchEngine;
 		private string _server;
 
 		/// <summary>
@@ -39,19 +39,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// This is an identity key, filled by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idsEarchEngine", Name="id_search_engine", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idSearchEngine", Name="id_search_engine", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDSearchEngine
 		{
 			get
 			{
-				return _idsEarchEngine;
+				return _idSearchEngine;
 			}
 			set
 			{
-				if ((_idsEarchEngine != value))
+				if ((_idSearchEngine != value))
 				{
 					SendPropertyChanging();
-					_idsEarchEngine = value;
+					_idSearchEngine = value;
 					SendPropertyChanged("IDSearchEngine");
 				}
 			}

@@ -10,41 +10,41 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsSearchIndex : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idpRoduct;
-		private uint _idwOrd;
+		private uint _idProduct;
+		private uint _idWord;
 		private ushort _weight;
 
-		[global::LinqToDB.Mapping.Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDProduct
 		{
 			get
 			{
-				return _idpRoduct;
+				return _idProduct;
 			}
 			set
 			{
-				if ((_idpRoduct != value))
+				if ((_idProduct != value))
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.Column(Storage="_idwOrd", Name="id_word", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idWord", Name="id_word", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDWord
 		{
 			get
 			{
-				return _idwOrd;
+				return _idWord;
 			}
 			set
 			{
-				if ((_idwOrd != value))
+				if ((_idWord != value))
 				{
 					SendPropertyChanging();
-					_idwOrd = value;
+					_idWord = value;
 					SendPropertyChanged("IDWord");
 				}
 			}

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute]
 	public class PsSearchWord: INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idlAng;
-		private uint _idsHop;
-		private uint _idwOrd;
+		private uint _idLang;
+		private uint _idShop;
+		private uint _idWord;
 		private string _word;
 		public PsSearchWord()
 		{
@@ -24,38 +24,38 @@ namespace ZALTALOR.Model.Prestashop
 		/// Storage names the field that linq2db fills directly when loading rows. This skips the
 		/// setter and its events, and the string must match the field name exactly.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-				if ((_idlAng != value))
+				if ((_idLang != value))
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
 		}
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -64,20 +64,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is an identity key: the database assigns it on insert, so a value set here before
 		/// inserting is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwOrd", Name = "id_word", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWord", Name = "id_word", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDWord
 		{
 			get
 			{
-				return _idwOrd;
+				return _idWord;
 			}
 			set
 			{
-				if ((_idwOrd != value))
+				if ((_idWord != value))
 				{
 					SendPropertyChanging();
-					_idwOrd = value;
+					_idWord = value;
 					SendPropertyChanged("IDWord");
 				}
 			}

@@ -14,9 +14,9 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsSekeyword: INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private DateTime _dateAdd;
-		private uint _idsekEyword;
-		private uint _idsHop;
-		private uint _idsHopGroup;
+		private uint _idseKeyword;
+		private uint _idShop;
+		private uint _idShopGroup;
 		private string _keyword;
 		public PsSekeyword()
 		{
@@ -47,56 +47,56 @@ namespace ZALTALOR.Model.Prestashop
 		/// This key has no IsIdentity, so the caller must set it before inserting, and linq2db
 		/// writes it as given.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsekEyword", Name = "id_sekeyword", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idseKeyword", Name = "id_sekeyword", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSEKeyword
 		{
 			get
 			{
-				return _idsekEyword;
+				return _idseKeyword;
 			}
 			set
 			{
-				if ((_idsekEyword != value))
+				if ((_idseKeyword != value))
 				{
 					SendPropertyChanging();
-					_idsekEyword = value;
+					_idseKeyword = value;
 					SendPropertyChanged("IDSEKeyword");
 				}
 			}
 		}
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set
 			{
-				if ((_idsHopGroup != value))
+				if ((_idShopGroup != value))
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}

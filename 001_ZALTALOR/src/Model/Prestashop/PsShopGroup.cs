@@ -18,7 +18,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private sbyte _active;
 		private sbyte _deleted;
-		private int _idsHopGroup;
+		private int _idShopGroup;
 		private string _name;
 		private sbyte _shareCustomer;
 		private sbyte _shareOrder;
@@ -66,20 +66,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is a signed int and an identity, so the database assigns it on insert. PsSekeyword
 		/// maps id_shop_group as uint, so comparing the two needs a conversion.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public int IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set
 			{
-				if ((_idsHopGroup != value))
+				if ((_idShopGroup != value))
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}

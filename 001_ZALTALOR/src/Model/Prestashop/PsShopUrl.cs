@@ -23,8 +23,8 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private string _domain;
 		private string _domainSsL;
-		private uint _idsHop;
-		private uint _idsHopUrl;
+		private uint _idShop;
+		private uint _idShopURL;
 		private sbyte _main;
 		private string _physicalUri;
 		private string _virtualUri;
@@ -89,20 +89,20 @@ namespace ZALTALOR.Model.Prestashop
 				}
 			}
 		}
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -111,20 +111,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is an identity key: the database assigns it on insert, so a value set beforehand is
 		/// not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHopUrl", Name = "id_shop_url", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShopURL", Name = "id_shop_url", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopURL
 		{
 			get
 			{
-				return _idsHopUrl;
+				return _idShopURL;
 			}
 			set
 			{
-				if ((_idsHopUrl != value))
+				if ((_idShopURL != value))
 				{
 					SendPropertyChanging();
-					_idsHopUrl = value;
+					_idShopURL = value;
 					SendPropertyChanged("IDShopURL");
 				}
 			}

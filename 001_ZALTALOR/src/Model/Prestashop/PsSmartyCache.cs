@@ -15,7 +15,7 @@ namespace ZALTALOR.Model.Prestashop
 	{
 		private string _cacheID;
 		private string _content;
-		private string _idsMartyCache;
+		private string _idSmartyCache;
 		private DateTime _modified;
 		private string _name;
 		public PsSmartyCache()
@@ -68,20 +68,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This primary key is supplied by the caller, not generated. It holds 40 characters and is
 		/// null in a new instance until set.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsMartyCache", Name = "id_smarty_cache", DbType = "char(40)", IsPrimaryKey = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idSmartyCache", Name = "id_smarty_cache", DbType = "char(40)", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public string IDSmartyCache
 		{
 			get
 			{
-				return _idsMartyCache;
+				return _idSmartyCache;
 			}
 			set
 			{
-				if ((_idsMartyCache != value))
+				if ((_idSmartyCache != value))
 				{
 					SendPropertyChanging();
-					_idsMartyCache = value;
+					_idSmartyCache = value;
 					SendPropertyChanged("IDSmartyCache");
 				}
 			}

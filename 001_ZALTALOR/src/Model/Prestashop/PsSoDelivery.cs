@@ -18,20 +18,20 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public uint IDCart { get { return _id_cart; } set { if (_id_cart != value) { SendPropertyChanging(); _id_cart = value; SendPropertyChanged(@"IDCart"); } } }
 
-        private string _libelle;
-        [Column(Name = @"libelle", Storage = "_libelle", DbType = @"varchar(255)", CanBeNull = true)]
+        private string _liBelle;
+        [Column(Name = @"libelle", Storage = "_liBelle", DbType = @"varchar(255)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string LiBelle { get { return _libelle; } set { if (_libelle != value) { SendPropertyChanging(); _libelle = value; SendPropertyChanged(@"LiBelle"); } } }
+        public string LiBelle { get { return _liBelle; } set { if (_liBelle != value) { SendPropertyChanging(); _liBelle = value; SendPropertyChanged(@"LiBelle"); } } }
 
-        private string _firstname;
-        [Column(Name = @"firstname", Storage = "_firstname", DbType = @"varchar(255)", CanBeNull = true)]
+        private string _firstName;
+        [Column(Name = @"firstname", Storage = "_firstName", DbType = @"varchar(255)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string FirstName { get { return _firstname; } set { if (_firstname != value) { SendPropertyChanging(); _firstname = value; SendPropertyChanged(@"FirstName"); } } }
+        public string FirstName { get { return _firstName; } set { if (_firstName != value) { SendPropertyChanging(); _firstName = value; SendPropertyChanged(@"FirstName"); } } }
 
-        private string _lastname;
-        [Column(Name = @"lastname", Storage = "_lastname", DbType = @"varchar(255)", CanBeNull = true)]
+        private string _lastName;
+        [Column(Name = @"lastname", Storage = "_lastName", DbType = @"varchar(255)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string LastName { get { return _lastname; } set { if (_lastname != value) { SendPropertyChanging(); _lastname = value; SendPropertyChanged(@"LastName"); } } }
+        public string LastName { get { return _lastName; } set { if (_lastName != value) { SendPropertyChanging(); _lastName = value; SendPropertyChanged(@"LastName"); } } }
 
         private string _company;
         [Column(Name = @"company", Storage = "_company", DbType = @"varchar(255)", CanBeNull = true)]

@@ -115,257 +115,257 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-		private uint _idcArt;
+		private uint _idCart;
 
-		[Column(Storage="_idcArt", Name="id_cart", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idCart", Name="id_cart", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDCart
 		{
 			get
 			{
-				return this._idcArt;
+				return this._idCart;
 			}
 			set
 			{
-				if ((this._idcArt != value))
+				if ((this._idCart != value))
 				{
 					this.OnIDCartChanging(value);
 					this.SendPropertyChanging();
-					this._idcArt = value;
+					this._idCart = value;
 					this.SendPropertyChanged("IDCart");
 					this.OnIDCartChanged();
 				}
 			}
 		}
 		
-		private uint _idcOuntry;
+		private uint _idCountry;
 
-		[Column(Storage="_idcOuntry", Name="id_country", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idCountry", Name="id_country", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDCountry
 		{
 			get
 			{
-				return this._idcOuntry;
+				return this._idCountry;
 			}
 			set
 			{
-				if ((this._idcOuntry != value))
+				if ((this._idCountry != value))
 				{
 					this.OnIDCountryChanging(value);
 					this.SendPropertyChanging();
-					this._idcOuntry = value;
+					this._idCountry = value;
 					this.SendPropertyChanged("IDCountry");
 					this.OnIDCountryChanged();
 				}
 			}
 		}
 		
-		private uint _idcUrrency;
+		private uint _idCurrency;
 
-		[Column(Storage="_idcUrrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idCurrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDCurrency
 		{
 			get
 			{
-				return this._idcUrrency;
+				return this._idCurrency;
 			}
 			set
 			{
-				if ((this._idcUrrency != value))
+				if ((this._idCurrency != value))
 				{
 					this.OnIDCurrencyChanging(value);
 					this.SendPropertyChanging();
-					this._idcUrrency = value;
+					this._idCurrency = value;
 					this.SendPropertyChanged("IDCurrency");
 					this.OnIDCurrencyChanged();
 				}
 			}
 		}
 		
-		private uint _idcUstomer;
+		private uint _idCustomer;
 
-		[Column(Storage="_idcUstomer", Name="id_customer", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idCustomer", Name="id_customer", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDCustomer
 		{
 			get
 			{
-				return this._idcUstomer;
+				return this._idCustomer;
 			}
 			set
 			{
-				if ((this._idcUstomer != value))
+				if ((this._idCustomer != value))
 				{
 					this.OnIDCustomerChanging(value);
 					this.SendPropertyChanging();
-					this._idcUstomer = value;
+					this._idCustomer = value;
 					this.SendPropertyChanged("IDCustomer");
 					this.OnIDCustomerChanged();
 				}
 			}
 		}
 		
-		private uint _idgRoup;
+		private uint _idGroup;
 
-		[Column(Storage="_idgRoup", Name="id_group", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idGroup", Name="id_group", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDGroup
 		{
 			get
 			{
-				return this._idgRoup;
+				return this._idGroup;
 			}
 			set
 			{
-				if ((this._idgRoup != value))
+				if ((this._idGroup != value))
 				{
 					this.OnIDGroupChanging(value);
 					this.SendPropertyChanging();
-					this._idgRoup = value;
+					this._idGroup = value;
 					this.SendPropertyChanged("IDGroup");
 					this.OnIDGroupChanged();
 				}
 			}
 		}
 		
-		private uint _idpRoduct;
+		private uint _idProduct;
 
-		[Column(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IdProduct
 		{
 			get
 			{
-				return this._idpRoduct;
+				return this._idProduct;
 			}
 			set
 			{
-				if ((this._idpRoduct != value))
+				if ((this._idProduct != value))
 				{
 					this.OnIdProductChanging(value);
 					this.SendPropertyChanging();
-					this._idpRoduct = value;
+					this._idProduct = value;
 					this.SendPropertyChanged("IdProduct");
 					this.OnIdProductChanged();
 				}
 			}
 		}
 		
-		private uint _idpRoductAttribute;
+		private uint _idProductAttribute;
 
-		[Column(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return this._idpRoductAttribute;
+				return this._idProductAttribute;
 			}
 			set
 			{
-				if ((this._idpRoductAttribute != value))
+				if ((this._idProductAttribute != value))
 				{
 					this.OnIDProductAttributeChanging(value);
 					this.SendPropertyChanging();
-					this._idpRoductAttribute = value;
+					this._idProductAttribute = value;
 					this.SendPropertyChanged("IDProductAttribute");
 					this.OnIDProductAttributeChanged();
 				}
 			}
 		}
 		
-		private uint _idsHop;
+		private uint _idShop;
 
-		[Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idShop", Name="id_shop", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.OnIDShopChanging(value);
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 					this.OnIDShopChanged();
 				}
 			}
 		}
 		
-		private uint _idsHopGroup;
+		private uint _idShopGroup;
 
-		[Column(Storage="_idsHopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idShopGroup", Name="id_shop_group", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return this._idsHopGroup;
+				return this._idShopGroup;
 			}
 			set
 			{
-				if ((this._idsHopGroup != value))
+				if ((this._idShopGroup != value))
 				{
 					this.OnIDShopGroupChanging(value);
 					this.SendPropertyChanging();
-					this._idsHopGroup = value;
+					this._idShopGroup = value;
 					this.SendPropertyChanged("IDShopGroup");
 					this.OnIDShopGroupChanged();
 				}
 			}
 		}
 		
-		private uint _idsPecificPrice;
+		private uint _idSpecificPrice;
 
 		/// <summary>
 		/// Identity primary key, so the database assigns the value on insert; on a new record it
 		/// stays 0 until then.
 		/// </summary>
-		[Column(Storage="_idsPecificPrice", Name="id_specific_price", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column(Storage="_idSpecificPrice", Name="id_specific_price", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPrice
 		{
 			get
 			{
-				return this._idsPecificPrice;
+				return this._idSpecificPrice;
 			}
 			set
 			{
-				if ((this._idsPecificPrice != value))
+				if ((this._idSpecificPrice != value))
 				{
 					this.OnIDSpecificPriceChanging(value);
 					this.SendPropertyChanging();
-					this._idsPecificPrice = value;
+					this._idSpecificPrice = value;
 					this.SendPropertyChanged("IDSpecificPrice");
 					this.OnIDSpecificPriceChanged();
 				}
 			}
 		}
 		
-		private uint _idsPecificPriceRule;
+		private uint _idSpecificPriceRule;
 
-		[Column(Storage="_idsPecificPriceRule", Name="id_specific_price_rule", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idSpecificPriceRule", Name="id_specific_price_rule", DbType="int unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRule
 		{
 			get
 			{
-				return this._idsPecificPriceRule;
+				return this._idSpecificPriceRule;
 			}
 			set
 			{
-				if ((this._idsPecificPriceRule != value))
+				if ((this._idSpecificPriceRule != value))
 				{
 					this.OnIDSpecificPriceRuleChanging(value);
 					this.SendPropertyChanging();
-					this._idsPecificPriceRule = value;
+					this._idSpecificPriceRule = value;
 					this.SendPropertyChanged("IDSpecificPriceRule");
 					this.OnIDSpecificPriceRuleChanged();
 				}

@@ -12,8 +12,8 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute]
 	public class PsSpecificPricePriority: INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private int _idpRoduct;
-		private int _idsPecificPricePriority;
+		private int _idProduct;
+		private int _idSpecificPricePriority;
 		private string _priority;
 		public PsSpecificPricePriority()
 		{
@@ -22,20 +22,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This is the caller-supplied part of the composite key. Changing it on a loaded instance
 		/// retargets later updates.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idpRoduct", Name = "id_product", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idProduct", Name = "id_product", DbType = "int", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public int IDProduct
 		{
 			get
 			{
-				return _idpRoduct;
+				return _idProduct;
 			}
 			set
 			{
-				if ((_idpRoduct != value))
+				if ((_idProduct != value))
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
@@ -44,20 +44,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// This identity part of the key is assigned by the database on insert, so only IDProduct
 		/// needs to be set beforehand. Updates match on both.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsPecificPricePriority", Name = "id_specific_price_priority", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idSpecificPricePriority", Name = "id_specific_price_priority", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public int IDSpecificPricePriority
 		{
 			get
 			{
-				return _idsPecificPricePriority;
+				return _idSpecificPricePriority;
 			}
 			set
 			{
-				if ((_idsPecificPricePriority != value))
+				if ((_idSpecificPricePriority != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPricePriority = value;
+					_idSpecificPricePriority = value;
 					SendPropertyChanged("IDSpecificPricePriority");
 				}
 			}

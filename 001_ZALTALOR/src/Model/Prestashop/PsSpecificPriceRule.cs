@@ -15,11 +15,11 @@ namespace ZALTALOR.Model.Prestashop
 	{
         private DateTime _from;
         private uint _fromQuantity;
-        private uint _idcOuntry;
-        private uint _idcUrrency;
-        private uint _idgRoup;
-        private uint _idsHop;
-        private uint _idsPecificPriceRule;
+        private uint _idCountry;
+        private uint _idCurrency;
+        private uint _idGroup;
+        private uint _idShop;
+        private uint _idSpecificPriceRule;
         private string _name;
         private decimal? _price;
         private decimal _reduction;
@@ -78,77 +78,77 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDCountry
 		{
 			get
 			{
-				return _idcOuntry;
+				return _idCountry;
 			}
 			set
 			{
-				if ((_idcOuntry != value))
+				if ((_idCountry != value))
 				{
 					SendPropertyChanging();
-					_idcOuntry = value;
+					_idCountry = value;
 					SendPropertyChanged("IDCountry");
 				}
 			}
 		}
 
-		[Column(Storage = "_idcUrrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idCurrency", Name = "id_currency", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDCurrency
 		{
 			get
 			{
-				return _idcUrrency;
+				return _idCurrency;
 			}
 			set
 			{
-				if ((_idcUrrency != value))
+				if ((_idCurrency != value))
 				{
 					SendPropertyChanging();
-					_idcUrrency = value;
+					_idCurrency = value;
 					SendPropertyChanged("IDCurrency");
 				}
 			}
 		}
 
-		[Column(Storage = "_idgRoup", Name = "id_group", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idGroup", Name = "id_group", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDGroup
 		{
 			get
 			{
-				return _idgRoup;
+				return _idGroup;
 			}
 			set
 			{
-				if ((_idgRoup != value))
+				if ((_idGroup != value))
 				{
 					SendPropertyChanging();
-					_idgRoup = value;
+					_idGroup = value;
 					SendPropertyChanged("IDGroup");
 				}
 			}
 		}
 
-		[Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -157,20 +157,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// IsIdentity: the database assigns this key on insert.
 		/// </summary>
-		[Column(Storage = "_idsPecificPriceRule", Name = "id_specific_price_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idSpecificPriceRule", Name = "id_specific_price_rule", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRule
 		{
 			get
 			{
-				return _idsPecificPriceRule;
+				return _idSpecificPriceRule;
 			}
 			set
 			{
-				if ((_idsPecificPriceRule != value))
+				if ((_idSpecificPriceRule != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPriceRule = value;
+					_idSpecificPriceRule = value;
 					SendPropertyChanged("IDSpecificPriceRule");
 				}
 			}

@@ -13,8 +13,8 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsSpecificPriceRuleCondition : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idsPecificPriceRuleCondition;
-        private uint _idsPecificPriceRuleConditionGroup;
+        private uint _idSpecificPriceRuleCondition;
+        private uint _idSpecificPriceRuleConditionGroup;
         private string _type;
         private string _value;
 
@@ -23,39 +23,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// IsIdentity: the database assigns this key on insert.
 		/// </summary>
-		[Column(Storage = "_idsPecificPriceRuleCondition", Name = "id_specific_price_rule_condition", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idSpecificPriceRuleCondition", Name = "id_specific_price_rule_condition", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRuleCondition
 		{
 			get
 			{
-				return _idsPecificPriceRuleCondition;
+				return _idSpecificPriceRuleCondition;
 			}
 			set
 			{
-				if ((_idsPecificPriceRuleCondition != value))
+				if ((_idSpecificPriceRuleCondition != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPriceRuleCondition = value;
+					_idSpecificPriceRuleCondition = value;
 					SendPropertyChanged("IDSpecificPriceRuleCondition");
 				}
 			}
 		}
 
-		[Column(Storage = "_idsPecificPriceRuleConditionGroup", Name = "id_specific_price_rule_condition_group", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idSpecificPriceRuleConditionGroup", Name = "id_specific_price_rule_condition_group", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRuleConditionGroup
 		{
 			get
 			{
-				return _idsPecificPriceRuleConditionGroup;
+				return _idSpecificPriceRuleConditionGroup;
 			}
 			set
 			{
-				if ((_idsPecificPriceRuleConditionGroup != value))
+				if ((_idSpecificPriceRuleConditionGroup != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPriceRuleConditionGroup = value;
+					_idSpecificPriceRuleConditionGroup = value;
 					SendPropertyChanged("IDSpecificPriceRuleConditionGroup");
 				}
 			}

@@ -13,25 +13,25 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsSpecificPriceRuleConditionGroup : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idsPecificPriceRule;
-        private uint _idsPecificPriceRuleConditionGroup;
+        private uint _idSpecificPriceRule;
+        private uint _idSpecificPriceRuleConditionGroup;
 
         public PsSpecificPriceRuleConditionGroup() { }
 
-		[Column(Storage = "_idsPecificPriceRule", Name = "id_specific_price_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[Column(Storage = "_idSpecificPriceRule", Name = "id_specific_price_rule", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRule
 		{
 			get
 			{
-				return _idsPecificPriceRule;
+				return _idSpecificPriceRule;
 			}
 			set
 			{
-				if ((_idsPecificPriceRule != value))
+				if ((_idSpecificPriceRule != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPriceRule = value;
+					_idSpecificPriceRule = value;
 					SendPropertyChanged("IDSpecificPriceRule");
 				}
 			}
@@ -41,20 +41,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// Only this half of the key is an identity. The database fills it on insert, while
 		/// IDSpecificPriceRule is inserted as set.
 		/// </summary>
-		[Column(Storage = "_idsPecificPriceRuleConditionGroup", Name = "id_specific_price_rule_condition_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idSpecificPriceRuleConditionGroup", Name = "id_specific_price_rule_condition_group", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDSpecificPriceRuleConditionGroup
 		{
 			get
 			{
-				return _idsPecificPriceRuleConditionGroup;
+				return _idSpecificPriceRuleConditionGroup;
 			}
 			set
 			{
-				if ((_idsPecificPriceRuleConditionGroup != value))
+				if ((_idSpecificPriceRuleConditionGroup != value))
 				{
 					SendPropertyChanging();
-					_idsPecificPriceRuleConditionGroup = value;
+					_idSpecificPriceRuleConditionGroup = value;
 					SendPropertyChanged("IDSpecificPriceRuleConditionGroup");
 				}
 			}

@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsState : INotifyPropertyChanging, INotifyPropertyChanged
 	{
         private sbyte _active;
-        private uint _idcOuntry;
-        private uint _idsTate;
-        private uint _idzOne;
+        private uint _idCountry;
+        private uint _idState;
+        private uint _idZone;
         private string _isoCode;
         private string _name;
         private short _taxBehavior;
@@ -44,20 +44,20 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDCountry
 		{
 			get
 			{
-				return _idcOuntry;
+				return _idCountry;
 			}
 			set
 			{
-				if ((_idcOuntry != value))
+				if ((_idCountry != value))
 				{
 					SendPropertyChanging();
-					_idcOuntry = value;
+					_idCountry = value;
 					SendPropertyChanged("IDCountry");
 				}
 			}
@@ -66,39 +66,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// IsIdentity: the database assigns this key on insert.
 		/// </summary>
-		[Column(Storage = "_idsTate", Name = "id_state", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idState", Name = "id_state", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDState
 		{
 			get
 			{
-				return _idsTate;
+				return _idState;
 			}
 			set
 			{
-				if ((_idsTate != value))
+				if ((_idState != value))
 				{
 					SendPropertyChanging();
-					_idsTate = value;
+					_idState = value;
 					SendPropertyChanged("IDState");
 				}
 			}
 		}
 
-		[Column(Storage = "_idzOne", Name = "id_zone", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idZone", Name = "id_zone", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDZone
 		{
 			get
 			{
-				return _idzOne;
+				return _idZone;
 			}
 			set
 			{
-				if ((_idzOne != value))
+				if ((_idZone != value))
 				{
 					SendPropertyChanging();
-					_idzOne = value;
+					_idZone = value;
 					SendPropertyChanged("IDZone");
 				}
 			}

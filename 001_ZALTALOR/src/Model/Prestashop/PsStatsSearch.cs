@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
 	public class PsStatsSearch : INotifyPropertyChanging, INotifyPropertyChanged
     {
         private DateTime _dateAdd;
-        private uint _idsHop;
-        private uint _idsHopGroup;
-        private uint _idsTatsSearch;
+        private uint _idShop;
+        private uint _idShopGroup;
+        private uint _idStatsSearch;
         private string _keywords;
         private int _results;
 
@@ -44,39 +44,39 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-				if ((_idsHop != value))
+				if ((_idShop != value))
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDShopGroup
 		{
 			get
 			{
-				return _idsHopGroup;
+				return _idShopGroup;
 			}
 			set
 			{
-				if ((_idsHopGroup != value))
+				if ((_idShopGroup != value))
 				{
 					SendPropertyChanging();
-					_idsHopGroup = value;
+					_idShopGroup = value;
 					SendPropertyChanged("IDShopGroup");
 				}
 			}
@@ -85,20 +85,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// IsIdentity: the database assigns this key on insert.
 		/// </summary>
-		[Column(Storage = "_idsTatsSearch", Name = "id_statssearch", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idStatsSearch", Name = "id_statssearch", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDStatsSearch
 		{
 			get
 			{
-				return _idsTatsSearch;
+				return _idStatsSearch;
 			}
 			set
 			{
-				if ((_idsTatsSearch != value))
+				if ((_idStatsSearch != value))
 				{
 					SendPropertyChanging();
-					_idsTatsSearch = value;
+					_idStatsSearch = value;
 					SendPropertyChanged("IDStatsSearch");
 				}
 			}

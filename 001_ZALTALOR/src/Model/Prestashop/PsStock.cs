@@ -12,11 +12,11 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsStock : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-        private string _eaN13;
-        private uint _idpRoduct;
-        private uint _idpRoductAttribute;
-        private uint _idsTock;
-        private uint _idwArehouse;
+        private string _eAn13;
+        private uint _idProduct;
+        private uint _idProductAttribute;
+        private uint _idStock;
+        private uint _idWarehouse;
         private string _isbn;
         private uint _physicalQuantity;
         private decimal? _priceTe;
@@ -30,39 +30,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// This column holds at most 13 characters and may be NULL, as may isbn and upc. Reference
 		/// is declared not null.
 		/// </summary>
-		[Column(Storage = "_eaN13", Name = "ean13", DbType = "varchar(13)")]
+		[Column(Storage = "_eAn13", Name = "ean13", DbType = "varchar(13)")]
 		[DebuggerNonUserCode()]
 		public string EAn13
 		{
 			get
 			{
-				return _eaN13;
+				return _eAn13;
 			}
 			set
 			{
-				if ((_eaN13 != value))
+				if ((_eAn13 != value))
 				{
 					SendPropertyChanging();
-					_eaN13 = value;
+					_eAn13 = value;
 					SendPropertyChanged("EAn13");
 				}
 			}
 		}
 
-		[Column(Storage = "_idpRoduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idProduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDProduct
 		{
 			get
 			{
-				return _idpRoduct;
+				return _idProduct;
 			}
 			set
 			{
-				if ((_idpRoduct != value))
+				if ((_idProduct != value))
 				{
 					SendPropertyChanging();
-					_idpRoduct = value;
+					_idProduct = value;
 					SendPropertyChanged("IDProduct");
 				}
 			}
@@ -72,20 +72,20 @@ namespace ZALTALOR.Model.Prestashop
 		/// A stock row is placed by product, product attribute and warehouse ids. No uniqueness
 		/// over that triple is declared here.
 		/// </summary>
-		[Column(Storage = "_idpRoductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idProductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDProductAttribute
 		{
 			get
 			{
-				return _idpRoductAttribute;
+				return _idProductAttribute;
 			}
 			set
 			{
-				if ((_idpRoductAttribute != value))
+				if ((_idProductAttribute != value))
 				{
 					SendPropertyChanging();
-					_idpRoductAttribute = value;
+					_idProductAttribute = value;
 					SendPropertyChanged("IDProductAttribute");
 				}
 			}
@@ -94,39 +94,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// IsIdentity: the database assigns this key on insert.
 		/// </summary>
-		[Column(Storage = "_idsTock", Name = "id_stock", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+		[Column(Storage = "_idStock", Name = "id_stock", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDStock
 		{
 			get
 			{
-				return _idsTock;
+				return _idStock;
 			}
 			set
 			{
-				if ((_idsTock != value))
+				if ((_idStock != value))
 				{
 					SendPropertyChanging();
-					_idsTock = value;
+					_idStock = value;
 					SendPropertyChanged("IDStock");
 				}
 			}
 		}
 
-		[Column(Storage = "_idwArehouse", Name = "id_warehouse", DbType = "int unsigned", CanBeNull = false)]
+		[Column(Storage = "_idWarehouse", Name = "id_warehouse", DbType = "int unsigned", CanBeNull = false)]
 		[DebuggerNonUserCode()]
 		public uint IDWarehouse
 		{
 			get
 			{
-				return _idwArehouse;
+				return _idWarehouse;
 			}
 			set
 			{
-				if ((_idwArehouse != value))
+				if ((_idWarehouse != value))
 				{
 					SendPropertyChanging();
-					_idwArehouse = value;
+					_idWarehouse = value;
 					SendPropertyChanged("IDWarehouse");
 				}
 			}

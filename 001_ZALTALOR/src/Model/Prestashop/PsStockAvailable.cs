@@ -16,15 +16,15 @@ namespace ZALTALOR.Model.Prestashop
 
         private byte _dependsOnStock;
 
-        private uint _idpRoduct;
+        private uint _idProduct;
 
-        private uint _idpRoductAttribute;
+        private uint _idProductAttribute;
 
-        private uint _idsHop;
+        private uint _idShop;
 
-        private uint _idsHopGroup;
+        private uint _idShopGroup;
 
-        private uint _idsTockAvailable;
+        private uint _idStockAvailable;
 
         private byte _outOfStock;
 
@@ -69,77 +69,77 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// int unsigned maps to uint, so ids above int.MaxValue, up to 4294967295, still fit.
         /// </summary>
-        [Column(Storage = "_idpRoduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idProduct", Name = "id_product", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((this._idpRoduct != value))
+                if ((this._idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
         }
 
-        [Column(Storage = "_idpRoductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idProductAttribute", Name = "id_product_attribute", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDProductAttribute
         {
             get
             {
-                return this._idpRoductAttribute;
+                return this._idProductAttribute;
             }
             set
             {
-                if ((this._idpRoductAttribute != value))
+                if ((this._idProductAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoductAttribute = value;
+                    this._idProductAttribute = value;
                     this.SendPropertyChanged("IDProductAttribute");
                 }
             }
         }
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        [Column(Storage = "_idsHopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idShopGroup", Name = "id_shop_group", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDShopGroup
         {
             get
             {
-                return this._idsHopGroup;
+                return this._idShopGroup;
             }
             set
             {
-                if ((this._idsHopGroup != value))
+                if ((this._idShopGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHopGroup = value;
+                    this._idShopGroup = value;
                     this.SendPropertyChanged("IDShopGroup");
                 }
             }
@@ -149,20 +149,20 @@ namespace ZALTALOR.Model.Prestashop
         /// The database assigns this identity key on insert. A newly constructed object holds 0
         /// until the key is set.
         /// </summary>
-        [Column(Storage = "_idsTockAvailable", Name = "id_stock_available", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idStockAvailable", Name = "id_stock_available", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDStockAvailable
         {
             get
             {
-                return this._idsTockAvailable;
+                return this._idStockAvailable;
             }
             set
             {
-                if ((this._idsTockAvailable != value))
+                if ((this._idStockAvailable != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTockAvailable = value;
+                    this._idStockAvailable = value;
                     this.SendPropertyChanged("IDStockAvailable");
                 }
             }

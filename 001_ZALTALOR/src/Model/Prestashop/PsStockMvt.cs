@@ -21,17 +21,17 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _employeeLastName;
 
-        private int _ideMployee;
+        private int _idEmployee;
 
-        private Nullable<int> _idoRder;
+        private Nullable<int> _idOrder;
 
-        private int _idsTock;
+        private int _idStock;
 
-        private long _idsTockMvt;
+        private long _idStockMVT;
 
-        private int _idsTockMvtrEason;
+        private int _idStockMVTReason;
 
-        private Nullable<int> _idsUpplyOrder;
+        private Nullable<int> _idSupplyOrder;
 
         private Nullable<decimal> _lastWa;
 
@@ -39,7 +39,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private Nullable<decimal> _priceTe;
 
-        private Nullable<long> _referEr;
+        private Nullable<long> _referER;
 
         private short _sign;
 
@@ -139,20 +139,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_ideMployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idEmployee", Name = "id_employee", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDEmployee
         {
             get
             {
-                return this._ideMployee;
+                return this._idEmployee;
             }
             set
             {
-                if ((this._ideMployee != value))
+                if ((this._idEmployee != value))
                 {
                     this.SendPropertyChanging();
-                    this._ideMployee = value;
+                    this._idEmployee = value;
                     this.SendPropertyChanged("IDEmployee");
                 }
             }
@@ -161,39 +161,39 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Null when the column is NULL. 0 is a distinct value and counts as a change from null.
         /// </summary>
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int")]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int")]
         [DebuggerNonUserCode]
         public Nullable<int> IDOrder
         {
             get
             {
-                return this._idoRder;
+                return this._idOrder;
             }
             set
             {
-                if ((this._idoRder != value))
+                if ((this._idOrder != value))
                 {
                     this.SendPropertyChanging();
-                    this._idoRder = value;
+                    this._idOrder = value;
                     this.SendPropertyChanged("IDOrder");
                 }
             }
         }
 
-        [Column(Storage = "_idsTock", Name = "id_stock", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idStock", Name = "id_stock", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDStock
         {
             get
             {
-                return this._idsTock;
+                return this._idStock;
             }
             set
             {
-                if ((this._idsTock != value))
+                if ((this._idStock != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTock = value;
+                    this._idStock = value;
                     this.SendPropertyChanged("IDStock");
                 }
             }
@@ -203,20 +203,20 @@ namespace ZALTALOR.Model.Prestashop
         /// bigint(20) maps to long, the only 64-bit key among these records. The database assigns
         /// it on insert.
         /// </summary>
-        [Column(Storage = "_idsTockMvt", Name = "id_stock_mvt", DbType = "bigint(20)", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idStockMVT", Name = "id_stock_mvt", DbType = "bigint(20)", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public long IDStockMVT
         {
             get
             {
-                return this._idsTockMvt;
+                return this._idStockMVT;
             }
             set
             {
-                if ((this._idsTockMvt != value))
+                if ((this._idStockMVT != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTockMvt = value;
+                    this._idStockMVT = value;
                     this.SendPropertyChanged("IDStockMVT");
                 }
             }
@@ -226,39 +226,39 @@ namespace ZALTALOR.Model.Prestashop
         /// This is typed int, while PsStockMvtReason's key is uint, so a join between the two must
         /// convert one side.
         /// </summary>
-        [Column(Storage = "_idsTockMvtrEason", Name = "id_stock_mvt_reason", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idStockMVTReason", Name = "id_stock_mvt_reason", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode]
         public int IDStockMVTReason
         {
             get
             {
-                return this._idsTockMvtrEason;
+                return this._idStockMVTReason;
             }
             set
             {
-                if ((this._idsTockMvtrEason != value))
+                if ((this._idStockMVTReason != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTockMvtrEason = value;
+                    this._idStockMVTReason = value;
                     this.SendPropertyChanged("IDStockMVTReason");
                 }
             }
         }
 
-        [Column(Storage = "_idsUpplyOrder", Name = "id_supply_order", DbType = "int")]
+        [Column(Storage = "_idSupplyOrder", Name = "id_supply_order", DbType = "int")]
         [DebuggerNonUserCode]
         public Nullable<int> IDSupplyOrder
         {
             get
             {
-                return this._idsUpplyOrder;
+                return this._idSupplyOrder;
             }
             set
             {
-                if ((this._idsUpplyOrder != value))
+                if ((this._idSupplyOrder != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrder = value;
+                    this._idSupplyOrder = value;
                     this.SendPropertyChanged("IDSupplyOrder");
                 }
             }
@@ -324,20 +324,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// A nullable bigint, so it maps to long? and null compares equal to null.
         /// </summary>
-        [Column(Storage = "_referEr", Name = "referer", DbType = "bigint(20)")]
+        [Column(Storage = "_referER", Name = "referer", DbType = "bigint(20)")]
         [DebuggerNonUserCode]
         public Nullable<long> ReferER
         {
             get
             {
-                return this._referEr;
+                return this._referER;
             }
             set
             {
-                if ((this._referEr != value))
+                if ((this._referER != value))
                 {
                     this.SendPropertyChanging();
-                    this._referEr = value;
+                    this._referER = value;
                     this.SendPropertyChanged("ReferER");
                 }
             }

@@ -19,7 +19,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private byte _deleted;
 
-        private uint _idsTockMvtrEason;
+        private uint _idStockMVTReason;
 
         private sbyte _sign;
 
@@ -95,20 +95,20 @@ namespace ZALTALOR.Model.Prestashop
         /// The database assigns this identity key on insert. It is uint here, whereas PsStockMvt
         /// refers to it as int.
         /// </summary>
-        [Column(Storage = "_idsTockMvtrEason", Name = "id_stock_mvt_reason", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idStockMVTReason", Name = "id_stock_mvt_reason", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDStockMVTReason
         {
             get
             {
-                return this._idsTockMvtrEason;
+                return this._idStockMVTReason;
             }
             set
             {
-                if ((this._idsTockMvtrEason != value))
+                if ((this._idStockMVTReason != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTockMvtrEason = value;
+                    this._idStockMVTReason = value;
                     this.SendPropertyChanged("IDStockMVTReason");
                 }
             }

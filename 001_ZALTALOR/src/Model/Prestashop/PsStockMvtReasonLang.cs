@@ -13,9 +13,9 @@ namespace ZALTALOR.Model.Prestashop
     public class PsStockMvtReasonLang : INotifyPropertyChanging, INotifyPropertyChanged
     {
 
-        private uint _idlAng;
+        private uint _idLang;
 
-        private uint _idsTockMvtrEason;
+        private uint _idStockMVTReason;
 
         private string _name;
 
@@ -27,39 +27,39 @@ namespace ZALTALOR.Model.Prestashop
         /// This forms a composite key with IDStockMVTReason. The primary key rejects a second row
         /// with the same pair.
         /// </summary>
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
         }
 
-        [Column(Storage = "_idsTockMvtrEason", Name = "id_stock_mvt_reason", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idStockMVTReason", Name = "id_stock_mvt_reason", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDStockMVTReason
         {
             get
             {
-                return this._idsTockMvtrEason;
+                return this._idStockMVTReason;
             }
             set
             {
-                if ((this._idsTockMvtrEason != value))
+                if ((this._idStockMVTReason != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTockMvtrEason = value;
+                    this._idStockMVTReason = value;
                     this.SendPropertyChanged("IDStockMVTReason");
                 }
             }

@@ -32,11 +32,11 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _hours;
 
-        private uint _idcOuntry;
+        private uint _idCountry;
 
-        private Nullable<uint> _idsTate;
+        private Nullable<uint> _idState;
 
-        private uint _idsTore;
+        private uint _idStore;
 
         private Nullable<decimal> _latitude;
 
@@ -247,20 +247,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDCountry
         {
             get
             {
-                return this._idcOuntry;
+                return this._idCountry;
             }
             set
             {
-                if ((this._idcOuntry != value))
+                if ((this._idCountry != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOuntry = value;
+                    this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
                 }
             }
@@ -269,20 +269,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Nullable, so null and 0 are distinct values, and moving between them counts as a change.
         /// </summary>
-        [Column(Storage = "_idsTate", Name = "id_state", DbType = "int unsigned")]
+        [Column(Storage = "_idState", Name = "id_state", DbType = "int unsigned")]
         [DebuggerNonUserCode]
         public Nullable<uint> IDState
         {
             get
             {
-                return this._idsTate;
+                return this._idState;
             }
             set
             {
-                if ((this._idsTate != value))
+                if ((this._idState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTate = value;
+                    this._idState = value;
                     this.SendPropertyChanged("IDState");
                 }
             }
@@ -292,20 +292,20 @@ namespace ZALTALOR.Model.Prestashop
         /// The database assigns this identity key on insert. A new object holds 0 until the key is
         /// set.
         /// </summary>
-        [Column(Storage = "_idsTore", Name = "id_store", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idStore", Name = "id_store", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode]
         public uint IDStore
         {
             get
             {
-                return this._idsTore;
+                return this._idStore;
             }
             set
             {
-                if ((this._idsTore != value))
+                if ((this._idStore != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTore = value;
+                    this._idStore = value;
                     this.SendPropertyChanged("IDStore");
                 }
             }

@@ -19,9 +19,9 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 
-		private uint _idsHop;
+		private uint _idShop;
 
-		private uint _idsTore;
+		private uint _idStore;
 
 		/// <summary>
 		/// Sets nothing, so both keys start at 0 until assigned.
@@ -30,40 +30,40 @@ namespace ZALTALOR.Model.Prestashop
 		{
 		}
 
-		[Column(Name = "id_shop", Storage = "_idsHop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[Column(Name = "id_shop", Storage = "_idShop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
 				// The same value means no write and no events.
-				if (_idsHop != value)
+				if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column(Name = "id_store", Storage = "_idsTore", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+		[Column(Name = "id_store", Storage = "_idStore", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
 		[DebuggerNonUserCode]
 		public uint IDStore
 		{
 			get
 			{
-				return _idsTore;
+				return _idStore;
 			}
 			set
 			{
-				if (_idsTore != value)
+				if (_idStore != value)
 				{
 					SendPropertyChanging();
-					_idsTore = value;
+					_idStore = value;
 					SendPropertyChanged("IDStore");
 				}
 			}

@@ -24,7 +24,7 @@ namespace ZALTALOR.Model.Prestashop
         private sbyte    _active;
         private DateTime _dateAdd;
         private DateTime _dateUpd;
-        private uint     _idsUpplier;
+        private uint     _idSupplier;
         private string   _name;
 
         #region Colonnes de la table
@@ -96,20 +96,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity column: the database assigns the value, and LINQ to DB leaves it out of
         /// inserts.
         /// </summary>
-        [Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [Column(Storage="_idSupplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((this._idsUpplier != value))
+                if ((this._idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged ("IDSupplier");
                 }
             }

@@ -22,8 +22,8 @@ namespace ZALTALOR.Model.Prestashop
         private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs (String.Empty);
 				
         private string _description;
-        private uint   _idlAng;
-        private uint   _idsUpplier;
+        private uint   _idLang;
+        private uint   _idSupplier;
         private string _metaDescription;
         private string _metaTitle;
 
@@ -57,39 +57,39 @@ namespace ZALTALOR.Model.Prestashop
         /// Key column without IsIdentity: the caller must set it before inserting, as with
         /// IDSupplier.
         /// </summary>
-        [Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged ("IDLang");
                 }
             }
         }
 
-        [Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idSupplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((this._idsUpplier != value))
+                if ((this._idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged ("IDSupplier");
                 }
             }

@@ -21,49 +21,49 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs (String.Empty);
 				
-        private uint _idsHop;
-        private uint _idsUpplier;
+        private uint _idShop;
+        private uint _idSupplier;
 
         #region Colonnes de la table
 
         /// <summary>
         /// Not an identity column, so the value must be set before inserting.
         /// </summary>
-        [Column(Storage="_idsHop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idShop", Name="id_shop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
                 // An equal value raises nothing; otherwise PropertyChanging comes before the write
                 // and PropertyChanged after.
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged ("IDShop");
                 }
             }
         }
 
-        [Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+        [Column(Storage="_idSupplier", Name="id_supplier", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
         [DebuggerNonUserCode()]
         public uint IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((this._idsUpplier != value))
+                if ((this._idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged ("IDSupplier");
                 }
             }

@@ -28,19 +28,19 @@ namespace ZALTALOR.Model.Prestashop
 		private DateTime _dateUpd;
 		private System.Nullable<decimal> _discountRate;
 		private System.Nullable<decimal> _discountValueTe;
-		private uint _idcUrrency;
-		private uint _idlAng;
-		private uint _idrEfCurrency;
-		private uint _idsUpplier;
-		private uint _idsUpplyOrder;
-		private uint _idsUpplyOrderState;
-		private uint _idwArehouse;
+		private uint _idCurrency;
+		private uint _idLang;
+		private uint _idRefCurrency;
+		private uint _idSupplier;
+		private uint _idSupplyOrder;
+		private uint _idSupplyOrderState;
+		private uint _idWarehouse;
 		private System.Nullable<sbyte> _isTemplate;
 		private string _reference;
 		private string _supplierName;
 		private System.Nullable<decimal> _totalTax;
 		private System.Nullable<decimal> _totalTe;
-		private System.Nullable<decimal> _totalTi;
+		private System.Nullable<decimal> _totalTI;
 		private System.Nullable<decimal> _totalWithDiscountTe;
 
 		#region Attributs
@@ -156,133 +156,133 @@ namespace ZALTALOR.Model.Prestashop
 		/// IDCurrency and IDRefCurrency are separate columns; setting one never updates the other.
 		/// </summary>
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idcUrrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idCurrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
 		public uint IDCurrency
 		{
 			get
 			{
-				return this._idcUrrency;
+				return this._idCurrency;
 			}
 			set
 			{
-				if ((this._idcUrrency != value))
+				if ((this._idCurrency != value))
 				{
 					this.SendPropertyChanging();
-					this._idcUrrency = value;
+					this._idCurrency = value;
 					this.SendPropertyChanged("IDCurrency");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idlAng", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idLang", Name="id_lang", DbType="int unsigned", CanBeNull=false)]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idrEfCurrency", Name="id_ref_currency", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idRefCurrency", Name="id_ref_currency", DbType="int unsigned", CanBeNull=false)]
 		public uint IDRefCurrency
 		{
 			get
 			{
-				return this._idrEfCurrency;
+				return this._idRefCurrency;
 			}
 			set
 			{
-				if ((this._idrEfCurrency != value))
+				if ((this._idRefCurrency != value))
 				{
 					this.SendPropertyChanging();
-					this._idrEfCurrency = value;
+					this._idRefCurrency = value;
 					this.SendPropertyChanged("IDRefCurrency");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idsUpplier", Name="id_supplier", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idSupplier", Name="id_supplier", DbType="int unsigned", CanBeNull=false)]
 		public uint IDSupplier
 		{
 			get
 			{
-				return this._idsUpplier;
+				return this._idSupplier;
 			}
 			set
 			{
-				if ((this._idsUpplier != value))
+				if ((this._idSupplier != value))
 				{
 					this.SendPropertyChanging();
-					this._idsUpplier = value;
+					this._idSupplier = value;
 					this.SendPropertyChanged("IDSupplier");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idsUpplyOrder", Name="id_supply_order", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column(Storage="_idSupplyOrder", Name="id_supply_order", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		public uint IDSupplyOrder
 		{
 			get
 			{
-				return this._idsUpplyOrder;
+				return this._idSupplyOrder;
 			}
 			set
 			{
-				if ((this._idsUpplyOrder != value))
+				if ((this._idSupplyOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idsUpplyOrder = value;
+					this._idSupplyOrder = value;
 					this.SendPropertyChanged("IDSupplyOrder");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idsUpplyOrderState", Name="id_supply_order_state", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idSupplyOrderState", Name="id_supply_order_state", DbType="int unsigned", CanBeNull=false)]
 		public uint IDSupplyOrderState
 		{
 			get
 			{
-				return this._idsUpplyOrderState;
+				return this._idSupplyOrderState;
 			}
 			set
 			{
-				if ((this._idsUpplyOrderState != value))
+				if ((this._idSupplyOrderState != value))
 				{
 					this.SendPropertyChanging();
-					this._idsUpplyOrderState = value;
+					this._idSupplyOrderState = value;
 					this.SendPropertyChanged("IDSupplyOrderState");
 				}
 			}
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_idwArehouse", Name="id_warehouse", DbType="int unsigned", CanBeNull=false)]
+		[Column(Storage="_idWarehouse", Name="id_warehouse", DbType="int unsigned", CanBeNull=false)]
 		public uint IDWarehouse
 		{
 			get
 			{
-				return this._idwArehouse;
+				return this._idWarehouse;
 			}
 			set
 			{
-				if ((this._idwArehouse != value))
+				if ((this._idWarehouse != value))
 				{
 					this.SendPropertyChanging();
-					this._idwArehouse = value;
+					this._idWarehouse = value;
 					this.SendPropertyChanged("IDWarehouse");
 				}
 			}
@@ -395,19 +395,19 @@ namespace ZALTALOR.Model.Prestashop
 		}
 		
 		[DebuggerNonUserCode()]
-		[Column(Storage="_totalTi", Name="total_ti", DbType="decimal(20,6)")]
+		[Column(Storage="_totalTI", Name="total_ti", DbType="decimal(20,6)")]
 		public System.Nullable<decimal> TotalTI
 		{
 			get
 			{
-				return _totalTi;
+				return _totalTI;
 			}
 			set
 			{
-				if ((this._totalTi != value))
+				if ((this._totalTI != value))
 				{
 					this.SendPropertyChanging();
-					this._totalTi = value;
+					this._totalTI = value;
 					// The event name matches the property name TotalTI, not the field, so bindings
 					// on TotalTI are notified.
 					this.SendPropertyChanged("TotalTI");

@@ -22,19 +22,19 @@ namespace ZALTALOR.Model.Prestashop
         
         private System.Nullable<decimal> _discountValueTe;
         
-        private string _eaN13;
+        private string _eAn13;
         
         private System.Nullable<decimal> _exchangeRate;
         
-        private uint _idcUrrency;
+        private uint _idCurrency;
         
-        private uint _idpRoduct;
+        private uint _idProduct;
         
-        private uint _idpRoductAttribute;
+        private uint _idProductAttribute;
         
-        private uint _idsUpplyOrder;
+        private uint _idSupplyOrder;
         
-        private uint _idsUpplyOrderDetail;
+        private uint _idSupplyOrderDetail;
         
         private string _isbn;
         
@@ -42,7 +42,7 @@ namespace ZALTALOR.Model.Prestashop
         
         private System.Nullable<decimal> _priceTe;
         
-        private System.Nullable<decimal> _priceTi;
+        private System.Nullable<decimal> _priceTI;
         
         private System.Nullable<decimal> _priceWithDiscountTe;
         
@@ -132,22 +132,22 @@ namespace ZALTALOR.Model.Prestashop
         /// varchar(13) limits the stored length, but the setter does not check it, so a longer
         /// string reaches the database as is.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_eaN13", Name="ean13", DbType="varchar(13)")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_eAn13", Name="ean13", DbType="varchar(13)")]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public string EAn13
         {
             get
             {
-                return this._eaN13;
+                return this._eAn13;
             }
             set
             {
                 // String inequality is ordinal and case-sensitive, so "abc" to "ABC" counts as a
                 // change, and so does null to an empty string.
-                if ((this._eaN13 != value))
+                if ((this._eAn13 != value))
                 {
                     this.SendPropertyChanging();
-                    this._eaN13 = value;
+                    this._eAn13 = value;
                     // The event name follows the property spelling "EAn13", not the column name
                     // "ean13".
                     this.SendPropertyChanged("EAn13");
@@ -178,77 +178,77 @@ namespace ZALTALOR.Model.Prestashop
         /// uint mirrors int unsigned, so negative ids cannot be represented. A new instance holds 0
         /// until this is assigned.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idcUrrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idCurrency", Name="id_currency", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDCurrency
         {
             get
             {
-                return this._idcUrrency;
+                return this._idCurrency;
             }
             set
             {
-                if ((this._idcUrrency != value))
+                if ((this._idCurrency != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcUrrency = value;
+                    this._idCurrency = value;
                     this.SendPropertyChanged("IDCurrency");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProduct", Name="id_product", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((this._idpRoduct != value))
+                if ((this._idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IDProduct");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpRoductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idProductAttribute", Name="id_product_attribute", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDProductAttribute
         {
             get
             {
-                return this._idpRoductAttribute;
+                return this._idProductAttribute;
             }
             set
             {
-                if ((this._idpRoductAttribute != value))
+                if ((this._idProductAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoductAttribute = value;
+                    this._idProductAttribute = value;
                     this.SendPropertyChanged("IDProductAttribute");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrder", Name="id_supply_order", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrder", Name="id_supply_order", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrder
         {
             get
             {
-                return this._idsUpplyOrder;
+                return this._idSupplyOrder;
             }
             set
             {
-                if ((this._idsUpplyOrder != value))
+                if ((this._idSupplyOrder != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrder = value;
+                    this._idSupplyOrder = value;
                     this.SendPropertyChanged("IDSupplyOrder");
                 }
             }
@@ -259,20 +259,20 @@ namespace ZALTALOR.Model.Prestashop
         /// out of the insert statement. The value held here matters when a row is updated or
         /// deleted by key.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderDetail", Name="id_supply_order_detail", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderDetail", Name="id_supply_order_detail", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderDetail
         {
             get
             {
-                return this._idsUpplyOrderDetail;
+                return this._idSupplyOrderDetail;
             }
             set
             {
-                if ((this._idsUpplyOrderDetail != value))
+                if ((this._idSupplyOrderDetail != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderDetail = value;
+                    this._idSupplyOrderDetail = value;
                     this.SendPropertyChanged("IDSupplyOrderDetail");
                 }
             }
@@ -340,20 +340,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_priceTi", Name="price_ti", DbType="decimal(20,6)")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_priceTI", Name="price_ti", DbType="decimal(20,6)")]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public System.Nullable<decimal> PriceTI
         {
             get
             {
-                return this._priceTi;
+                return this._priceTI;
             }
             set
             {
-                if ((this._priceTi != value))
+                if ((this._priceTI != value))
                 {
                     this.SendPropertyChanging();
-                    this._priceTi = value;
+                    this._priceTI = value;
                     // The event name keeps the property's capitalisation, "PriceTI", not
                     // "PriceTi".
                     this.SendPropertyChanged("PriceTI");

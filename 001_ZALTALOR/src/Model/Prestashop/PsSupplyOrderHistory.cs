@@ -23,13 +23,13 @@ namespace ZALTALOR.Model.Prestashop
         
         private string _employeeLastName;
         
-        private uint _ideMployee;
+        private uint _idEmployee;
         
-        private uint _idsTate;
+        private uint _idState;
         
-        private uint _idsUpplyOrder;
+        private uint _idSupplyOrder;
         
-        private uint _idsUpplyOrderHistory;
+        private uint _idSupplyOrderHistory;
 
         /// <summary>
         /// linq2db needs this parameterless constructor to build instances from rows.
@@ -103,20 +103,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_ideMployee", Name="id_employee", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idEmployee", Name="id_employee", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDEmployee
         {
             get
             {
-                return this._ideMployee;
+                return this._idEmployee;
             }
             set
             {
-                if ((this._ideMployee != value))
+                if ((this._idEmployee != value))
                 {
                     this.SendPropertyChanging();
-                    this._ideMployee = value;
+                    this._idEmployee = value;
                     this.SendPropertyChanged("IDEmployee");
                 }
             }
@@ -126,39 +126,39 @@ namespace ZALTALOR.Model.Prestashop
         /// This column is named id_state, not id_supply_order_state as in the receipt history and
         /// state tables, so joins on state must use this name.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsTate", Name="id_state", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idState", Name="id_state", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDState
         {
             get
             {
-                return this._idsTate;
+                return this._idState;
             }
             set
             {
-                if ((this._idsTate != value))
+                if ((this._idState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsTate = value;
+                    this._idState = value;
                     this.SendPropertyChanged("IDState");
                 }
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrder", Name="id_supply_order", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrder", Name="id_supply_order", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrder
         {
             get
             {
-                return this._idsUpplyOrder;
+                return this._idSupplyOrder;
             }
             set
             {
-                if ((this._idsUpplyOrder != value))
+                if ((this._idSupplyOrder != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrder = value;
+                    this._idSupplyOrder = value;
                     this.SendPropertyChanged("IDSupplyOrder");
                 }
             }
@@ -168,20 +168,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This is an identity key that the database assigns on insert. linq2db omits it from the
         /// insert and uses it to target updates and deletes.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderHistory", Name="id_supply_order_history", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderHistory", Name="id_supply_order_history", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderHistory
         {
             get
             {
-                return this._idsUpplyOrderHistory;
+                return this._idSupplyOrderHistory;
             }
             set
             {
-                if ((this._idsUpplyOrderHistory != value))
+                if ((this._idSupplyOrderHistory != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderHistory = value;
+                    this._idSupplyOrderHistory = value;
                     this.SendPropertyChanged("IDSupplyOrderHistory");
                 }
             }

@@ -23,13 +23,13 @@ namespace ZALTALOR.Model.Prestashop
         
         private string _employeeLastName;
         
-        private uint _ideMployee;
+        private uint _idEmployee;
         
-        private uint _idsUpplyOrderDetail;
+        private uint _idSupplyOrderDetail;
         
-        private uint _idsUpplyOrderReceiptHistory;
+        private uint _idSupplyOrderReceiptHistory;
         
-        private uint _idsUpplyOrderState;
+        private uint _idSupplyOrderState;
         
         private uint _quantity;
 
@@ -106,20 +106,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_ideMployee", Name="id_employee", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idEmployee", Name="id_employee", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDEmployee
         {
             get
             {
-                return this._ideMployee;
+                return this._idEmployee;
             }
             set
             {
-                if ((this._ideMployee != value))
+                if ((this._idEmployee != value))
                 {
                     this.SendPropertyChanging();
-                    this._ideMployee = value;
+                    this._idEmployee = value;
                     this.SendPropertyChanged("IDEmployee");
                 }
             }
@@ -129,20 +129,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This column shares its name with the key of PsSupplyOrderDetail, but nothing in this
         /// class enforces that the referenced line exists.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderDetail", Name="id_supply_order_detail", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderDetail", Name="id_supply_order_detail", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderDetail
         {
             get
             {
-                return this._idsUpplyOrderDetail;
+                return this._idSupplyOrderDetail;
             }
             set
             {
-                if ((this._idsUpplyOrderDetail != value))
+                if ((this._idSupplyOrderDetail != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderDetail = value;
+                    this._idSupplyOrderDetail = value;
                     this.SendPropertyChanged("IDSupplyOrderDetail");
                 }
             }
@@ -152,20 +152,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This is an identity key assigned by the database on insert and left out of the insert
         /// statement by linq2db.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderReceiptHistory", Name="id_supply_order_receipt_history", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderReceiptHistory", Name="id_supply_order_receipt_history", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderReceiptHistory
         {
             get
             {
-                return this._idsUpplyOrderReceiptHistory;
+                return this._idSupplyOrderReceiptHistory;
             }
             set
             {
-                if ((this._idsUpplyOrderReceiptHistory != value))
+                if ((this._idSupplyOrderReceiptHistory != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderReceiptHistory = value;
+                    this._idSupplyOrderReceiptHistory = value;
                     this.SendPropertyChanged("IDSupplyOrderReceiptHistory");
                 }
             }
@@ -175,20 +175,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Here the state column is id_supply_order_state, while PsSupplyOrderHistory names its
         /// state column id_state.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderState", Name="id_supply_order_state", DbType="int unsigned", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderState", Name="id_supply_order_state", DbType="int unsigned", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderState
         {
             get
             {
-                return this._idsUpplyOrderState;
+                return this._idSupplyOrderState;
             }
             set
             {
-                if ((this._idsUpplyOrderState != value))
+                if ((this._idSupplyOrderState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderState = value;
+                    this._idSupplyOrderState = value;
                     this.SendPropertyChanged("IDSupplyOrderState");
                 }
             }

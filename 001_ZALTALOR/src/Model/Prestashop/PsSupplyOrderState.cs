@@ -25,7 +25,7 @@ namespace ZALTALOR.Model.Prestashop
         
         private sbyte _enclosed;
         
-        private uint _idsUpplyOrderState;
+        private uint _idSupplyOrderState;
         
         private sbyte _pendingReceipt;
         
@@ -125,20 +125,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This is an identity key assigned by the database on insert. Other records refer to it by
         /// number only, through IDSupplyOrderState in receipt history and IDState in order history.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderState", Name="id_supply_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderState", Name="id_supply_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderState
         {
             get
             {
-                return this._idsUpplyOrderState;
+                return this._idSupplyOrderState;
             }
             set
             {
-                if ((this._idsUpplyOrderState != value))
+                if ((this._idSupplyOrderState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderState = value;
+                    this._idSupplyOrderState = value;
                     this.SendPropertyChanged("IDSupplyOrderState");
                 }
             }

@@ -19,24 +19,24 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDLang
 
-		uint _idlAng;
+		uint _idLang;
 		
-		[Column("id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
                 // Assigning the current value raises no events. PropertyChanging fires before the
                 // field is written, so handlers still read the old value.
-                if (_idlAng != value)
+                if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -46,22 +46,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDSupplyOrderState
 
-		uint _idsUpplyOrderState;
+		uint _idSupplyOrderState;
 		
-		[Column("id_supply_order_state", Storage="_idsUpplyOrderState", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_supply_order_state", Storage="_idSupplyOrderState", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDSupplyOrderState
 		{
 			get
 			{
-				return _idsUpplyOrderState;
+				return _idSupplyOrderState;
 			}
 			set
 			{
-                if (_idsUpplyOrderState != value)
+                if (_idSupplyOrderState != value)
 				{
 					SendPropertyChanging();
-					_idsUpplyOrderState = value;
+					_idSupplyOrderState = value;
 					SendPropertyChanged("IDSupplyOrderState");
 				}
 			}

@@ -127,22 +127,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDParent
 
-		int _idpArent;
+		int _idParent;
 		
-		[Column("id_parent", Storage="_idpArent", DbType="int", CanBeNull=false)]
+		[Column("id_parent", Storage="_idParent", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDParent
 		{
 			get
 			{
-				return _idpArent;
+				return _idParent;
 			}
 			set
 			{
-                if (_idpArent != value)
+                if (_idParent != value)
 				{
 					SendPropertyChanging();
-					_idpArent = value;
+					_idParent = value;
 					SendPropertyChanged("IDParent");
 				}
 			}
@@ -152,22 +152,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTab
 
-		int _idtAb;
+		int _idTab;
 		
-		[Column("id_tab", Storage="_idtAb", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column("id_tab", Storage="_idTab", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTab
 		{
 			get
 			{
-				return _idtAb;
+				return _idTab;
 			}
 			set
 			{
-                if (_idtAb != value)
+                if (_idTab != value)
 				{
 					SendPropertyChanging();
-					_idtAb = value;
+					_idTab = value;
 					SendPropertyChanged("IDTab");
 				}
 			}

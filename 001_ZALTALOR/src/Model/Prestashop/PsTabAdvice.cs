@@ -20,23 +20,23 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDAdvice
 
-		int _idaDvice;
+		int _idAdvice;
 		
-		[Column("id_advice", Storage="_idaDvice", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_advice", Storage="_idAdvice", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDAdvice
 		{
 			get
 			{
-				return _idaDvice;
+				return _idAdvice;
 			}
 			set
 			{
                 // No events when the value is unchanged. Changing fires before the write.
-                if (_idaDvice != value)
+                if (_idAdvice != value)
 				{
 					SendPropertyChanging();
-					_idaDvice = value;
+					_idAdvice = value;
 					SendPropertyChanged("IDAdvice");
 				}
 			}
@@ -46,22 +46,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTab
 
-		int _idtAb;
+		int _idTab;
 		
-		[Column("id_tab", Storage="_idtAb", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_tab", Storage="_idTab", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTab
 		{
 			get
 			{
-				return _idtAb;
+				return _idTab;
 			}
 			set
 			{
-                if (_idtAb != value)
+                if (_idTab != value)
 				{
 					SendPropertyChanging();
-					_idtAb = value;
+					_idTab = value;
 					SendPropertyChanged("IDTab");
 				}
 			}

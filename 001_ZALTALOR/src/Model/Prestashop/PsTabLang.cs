@@ -20,22 +20,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDLang
 
-		int _idlAng;
+		int _idLang;
 		
-		[Column("id_lang", Storage="_idlAng", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-                if (_idlAng != value)
+                if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -45,22 +45,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTab
 
-		int _idtAb;
+		int _idTab;
 		
-		[Column("id_tab", Storage="_idtAb", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_tab", Storage="_idTab", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTab
 		{
 			get
 			{
-				return _idtAb;
+				return _idTab;
 			}
 			set
 			{
-                if (_idtAb != value)
+                if (_idTab != value)
 				{
 					SendPropertyChanging();
-					_idtAb = value;
+					_idTab = value;
 					SendPropertyChanged("IDTab");
 				}
 			}

@@ -20,26 +20,26 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDEmployee
 
-		int _ideMployee;
+		int _idEmployee;
 		
 		/// <summary>
 		/// Plain column, not part of the key. Changing it and then updating rewrites the row found
 		/// by IDTabModulePreference.
 		/// </summary>
-		[Column("id_employee", Storage="_ideMployee", DbType="int", CanBeNull=false)]
+		[Column("id_employee", Storage="_idEmployee", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDEmployee
 		{
 			get
 			{
-				return _ideMployee;
+				return _idEmployee;
 			}
 			set
 			{
-                if (_ideMployee != value)
+                if (_idEmployee != value)
 				{
 					SendPropertyChanging();
-					_ideMployee = value;
+					_idEmployee = value;
 					SendPropertyChanged("IDEmployee");
 				}
 			}
@@ -49,22 +49,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTab
 
-		int _idtAb;
+		int _idTab;
 		
-		[Column("id_tab", Storage="_idtAb", DbType="int", CanBeNull=false)]
+		[Column("id_tab", Storage="_idTab", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTab
 		{
 			get
 			{
-				return _idtAb;
+				return _idTab;
 			}
 			set
 			{
-                if (_idtAb != value)
+                if (_idTab != value)
 				{
 					SendPropertyChanging();
-					_idtAb = value;
+					_idTab = value;
 					SendPropertyChanged("IDTab");
 				}
 			}
@@ -74,26 +74,26 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTabModulePreference
 
-		int _idtAbModulePreference;
+		int _idTabModulePreference;
 		
 		/// <summary>
 		/// Identity column, so linq2db skips it on insert. A value set here before inserting is not
 		/// written.
 		/// </summary>
-		[Column("id_tab_module_preference", Storage="_idtAbModulePreference", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column("id_tab_module_preference", Storage="_idTabModulePreference", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTabModulePreference
 		{
 			get
 			{
-				return _idtAbModulePreference;
+				return _idTabModulePreference;
 			}
 			set
 			{
-                if (_idtAbModulePreference != value)
+                if (_idTabModulePreference != value)
 				{
 					SendPropertyChanging();
-					_idtAbModulePreference = value;
+					_idTabModulePreference = value;
 					SendPropertyChanged("IDTabModulePreference");
 				}
 			}

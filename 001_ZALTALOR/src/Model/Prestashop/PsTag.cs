@@ -19,22 +19,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDLang
 
-		uint _idlAng;
+		uint _idLang;
 		
-		[Column("id_lang", Storage="_idlAng", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int unsigned", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-                if (_idlAng != value)
+                if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -44,22 +44,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTag
 
-		uint _idtAg;
+		uint _idTag;
 		
-		[Column("id_tag", Storage="_idtAg", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column("id_tag", Storage="_idTag", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDTag
 		{
 			get
 			{
-				return _idtAg;
+				return _idTag;
 			}
 			set
 			{
-                if (_idtAg != value)
+                if (_idTag != value)
 				{
 					SendPropertyChanging();
-					_idtAg = value;
+					_idTag = value;
 					SendPropertyChanged("IDTag");
 				}
 			}

@@ -51,22 +51,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDGroup
 
-		uint _idgRoup;
+		uint _idGroup;
 		
-		[Column("id_group", Storage="_idgRoup", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_group", Storage="_idGroup", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDGroup
 		{
 			get
 			{
-				return _idgRoup;
+				return _idGroup;
 			}
 			set
 			{
-                if (_idgRoup != value)
+                if (_idGroup != value)
 				{
 					SendPropertyChanging();
-					_idgRoup = value;
+					_idGroup = value;
 					SendPropertyChanged("IDGroup");
 				}
 			}
@@ -76,22 +76,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDLang
 
-		uint _idlAng;
+		uint _idLang;
 		
-		[Column("id_lang", Storage="_idlAng", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int unsigned", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
-                if (_idlAng != value)
+                if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -101,22 +101,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDShop
 
-		uint _idsHop;
+		uint _idShop;
 		
-		[Column("id_shop", Storage="_idsHop", DbType="int unsigned", CanBeNull=false)]
+		[Column("id_shop", Storage="_idShop", DbType="int unsigned", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return _idsHop;
+				return _idShop;
 			}
 			set
 			{
-                if (_idsHop != value)
+                if (_idShop != value)
 				{
 					SendPropertyChanging();
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
@@ -126,22 +126,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTag
 
-		uint _idtAg;
+		uint _idTag;
 		
-		[Column("id_tag", Storage="_idtAg", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_tag", Storage="_idTag", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDTag
 		{
 			get
 			{
-				return _idtAg;
+				return _idTag;
 			}
 			set
 			{
-                if (_idtAg != value)
+                if (_idTag != value)
 				{
 					SendPropertyChanging();
-					_idtAg = value;
+					_idTag = value;
 					SendPropertyChanged("IDTag");
 				}
 			}

@@ -69,22 +69,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTax
 
-		uint _idtAx;
+		uint _idTax;
 		
-		[Column("id_tax", Storage="_idtAx", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column("id_tax", Storage="_idTax", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDTax
 		{
 			get
 			{
-				return _idtAx;
+				return _idTax;
 			}
 			set
 			{
-                if (_idtAx != value)
+                if (_idTax != value)
 				{
 					SendPropertyChanging();
-					_idtAx = value;
+					_idTax = value;
 					SendPropertyChanged("IDTax");
 				}
 			}

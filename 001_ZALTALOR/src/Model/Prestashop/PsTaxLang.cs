@@ -19,24 +19,24 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDLang
 
-		uint _idlAng;
+		uint _idLang;
 		
-		[Column("id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return _idlAng;
+				return _idLang;
 			}
 			set
 			{
                 // Changing fires before the write and Changed fires after, and only when the value
                 // differs.
-                if (_idlAng != value)
+                if (_idLang != value)
 				{
 					SendPropertyChanging();
-					_idlAng = value;
+					_idLang = value;
 					SendPropertyChanged("IDLang");
 				}
 			}
@@ -46,22 +46,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTax
 
-		uint _idtAx;
+		uint _idTax;
 		
-		[Column("id_tax", Storage="_idtAx", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[Column("id_tax", Storage="_idTax", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public uint IDTax
 		{
 			get
 			{
-				return _idtAx;
+				return _idTax;
 			}
 			set
 			{
-                if (_idtAx != value)
+                if (_idTax != value)
 				{
 					SendPropertyChanging();
-					_idtAx = value;
+					_idTax = value;
 					SendPropertyChanged("IDTax");
 				}
 			}

@@ -74,22 +74,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDCountry
 
-		int _idcOuntry;
+		int _idCountry;
 		
-		[Column("id_country", Storage="_idcOuntry", DbType="int", CanBeNull=false)]
+		[Column("id_country", Storage="_idCountry", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDCountry
 		{
 			get
 			{
-				return _idcOuntry;
+				return _idCountry;
 			}
 			set
 			{
-                if (_idcOuntry != value)
+                if (_idCountry != value)
 				{
 					SendPropertyChanging();
-					_idcOuntry = value;
+					_idCountry = value;
 					SendPropertyChanged("IDCountry");
 				}
 			}
@@ -99,22 +99,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDState
 
-		int _idsTate;
+		int _idState;
 		
-		[Column("id_state", Storage="_idsTate", DbType="int", CanBeNull=false)]
+		[Column("id_state", Storage="_idState", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDState
 		{
 			get
 			{
-				return _idsTate;
+				return _idState;
 			}
 			set
 			{
-                if (_idsTate != value)
+                if (_idState != value)
 				{
 					SendPropertyChanging();
-					_idsTate = value;
+					_idState = value;
 					SendPropertyChanged("IDState");
 				}
 			}
@@ -124,26 +124,26 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTax
 
-		int _idtAx;
+		int _idTax;
 		
 		/// <summary>
 		/// Signed int here while PsTax.IDTax is uint, so matching a rule to its tax needs a
 		/// conversion between the two types.
 		/// </summary>
-		[Column("id_tax", Storage="_idtAx", DbType="int", CanBeNull=false)]
+		[Column("id_tax", Storage="_idTax", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTax
 		{
 			get
 			{
-				return _idtAx;
+				return _idTax;
 			}
 			set
 			{
-                if (_idtAx != value)
+                if (_idTax != value)
 				{
 					SendPropertyChanging();
-					_idtAx = value;
+					_idTax = value;
 					SendPropertyChanged("IDTax");
 				}
 			}
@@ -153,22 +153,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTaxRule
 
-		int _idtAxRule;
+		int _idTaxRule;
 		
-		[Column("id_tax_rule", Storage="_idtAxRule", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[Column("id_tax_rule", Storage="_idTaxRule", DbType="int", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTaxRule
 		{
 			get
 			{
-				return _idtAxRule;
+				return _idTaxRule;
 			}
 			set
 			{
-                if (_idtAxRule != value)
+                if (_idTaxRule != value)
 				{
 					SendPropertyChanging();
-					_idtAxRule = value;
+					_idTaxRule = value;
 					SendPropertyChanged("IDTaxRule");
 				}
 			}
@@ -178,22 +178,22 @@ namespace ZALTALOR.Model.Prestashop
 		
 		#region IDTaxRulesGroup
 
-		int _idtAxRulesGroup;
+		int _idTaxRulesGroup;
 		
-		[Column("id_tax_rules_group", Storage="_idtAxRulesGroup", DbType="int", CanBeNull=false)]
+		[Column("id_tax_rules_group", Storage="_idTaxRulesGroup", DbType="int", CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode]
 		public int IDTaxRulesGroup
 		{
 			get
 			{
-				return _idtAxRulesGroup;
+				return _idTaxRulesGroup;
 			}
 			set
 			{
-                if (_idtAxRulesGroup != value)
+                if (_idTaxRulesGroup != value)
 				{
 					SendPropertyChanging();
-					_idtAxRulesGroup = value;
+					_idTaxRulesGroup = value;
 					SendPropertyChanged("IDTaxRulesGroup");
 				}
 			}

@@ -16,44 +16,44 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idsHop;
+        private uint _idShop;
 
-        private uint _idwEbServiceAccount;
+        private uint _idWebServiceAccount;
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
                 // Assigning the current value again raises neither event.
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
         }
 
-        [Column(Storage = "_idwEbServiceAccount", Name = "id_webservice_account", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idWebServiceAccount", Name = "id_webservice_account", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDWebServiceAccount
         {
             get
             {
-                return this._idwEbServiceAccount;
+                return this._idWebServiceAccount;
             }
             set
             {
-                if ((this._idwEbServiceAccount != value))
+                if ((this._idWebServiceAccount != value))
                 {
                     this.SendPropertyChanging();
-                    this._idwEbServiceAccount = value;
+                    this._idWebServiceAccount = value;
                     this.SendPropertyChanged("IDWebServiceAccount");
                 }
             }

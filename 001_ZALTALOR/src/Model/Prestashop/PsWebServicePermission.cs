@@ -19,26 +19,26 @@ namespace ZALTALOR.Model.Prestashop
         /// This is a signed int, while PsWebServiceAccountShop maps the same column name as uint.
         /// Matching the two needs a conversion.
         /// </summary>
-        private int _idwEbServiceAccount;
+        private int _idWebServiceAccount;
 
-        private int _idwEbServicePermission;
+        private int _idWebServicePermission;
 
         private string _resource;
 
-        [Column(Storage = "_idwEbServiceAccount", Name = "id_webservice_account", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idWebServiceAccount", Name = "id_webservice_account", DbType = "int", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDWebServiceAccount
         {
             get
             {
-                return this._idwEbServiceAccount;
+                return this._idWebServiceAccount;
             }
             set
             {
-                if ((this._idwEbServiceAccount != value))
+                if ((this._idWebServiceAccount != value))
                 {
                     this.SendPropertyChanging();
-                    this._idwEbServiceAccount = value;
+                    this._idWebServiceAccount = value;
                     this.SendPropertyChanged("IDWebServiceAccount");
                 }
             }
@@ -48,20 +48,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity column: the database assigns the value, and linq2db leaves identity columns out
         /// of a plain insert. A value set here before inserting is not sent.
         /// </summary>
-        [Column(Storage = "_idwEbServicePermission", Name = "id_webservice_permission", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idWebServicePermission", Name = "id_webservice_permission", DbType = "int", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDWebServicePermission
         {
             get
             {
-                return this._idwEbServicePermission;
+                return this._idWebServicePermission;
             }
             set
             {
-                if ((this._idwEbServicePermission != value))
+                if ((this._idWebServicePermission != value))
                 {
                     this.SendPropertyChanging();
-                    this._idwEbServicePermission = value;
+                    this._idWebServicePermission = value;
                     this.SendPropertyChanged("IDWebServicePermission");
                 }
             }

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private byte _active;
 
-        private uint _idzOne;
+        private uint _idZone;
 
         private string _name;
 
@@ -47,20 +47,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Identity key assigned by the database on insert. linq2db does not send a value set here
         /// beforehand.
         /// </summary>
-        [Column(Storage = "_idzOne", Name = "id_zone", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idZone", Name = "id_zone", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDZone
         {
             get
             {
-                return this._idzOne;
+                return this._idZone;
             }
             set
             {
-                if ((this._idzOne != value))
+                if ((this._idZone != value))
                 {
                     this.SendPropertyChanging();
-                    this._idzOne = value;
+                    this._idZone = value;
                     this.SendPropertyChanged("IDZone");
                 }
             }

@@ -15,24 +15,24 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private uint _idsHop;
+        private uint _idShop;
 
-        private uint _idzOne;
+        private uint _idZone;
 
-        [Column(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDShop
         {
             get
             {
-                return this._idsHop;
+                return this._idShop;
             }
             set
             {
-                if ((this._idsHop != value))
+                if ((this._idShop != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHop = value;
+                    this._idShop = value;
                     this.SendPropertyChanged("IDShop");
                 }
             }
@@ -41,20 +41,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Unsigned like PsZone.IDZone, so the two compare without conversion.
         /// </summary>
-        [Column(Storage = "_idzOne", Name = "id_zone", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idZone", Name = "id_zone", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDZone
         {
             get
             {
-                return this._idzOne;
+                return this._idZone;
             }
             set
             {
-                if ((this._idzOne != value))
+                if ((this._idZone != value))
                 {
                     this.SendPropertyChanging();
-                    this._idzOne = value;
+                    this._idZone = value;
                     this.SendPropertyChanged("IDZone");
                 }
             }

@@ -69,9 +69,9 @@ namespace ZALTALOR.Model.Prestashop
     {
         private bool _replace_isocode;
 
-        private uint _idcOuntry;
+        private uint _idCountry;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _name;
 
@@ -109,42 +109,42 @@ namespace ZALTALOR.Model.Prestashop
         }
 
         /// <summary>
-        /// Storage names the backing field by its exact spelling, so renaming _idcOuntry means
+        /// Storage names the backing field by its exact spelling, so renaming _idCountry means
         /// updating this string too.
         /// </summary>
-        [Column(Storage = "_idcOuntry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idCountry", Name = "id_country", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDCountry
         {
             get
             {
-                return this._idcOuntry;
+                return this._idCountry;
             }
             set
             {
                 // Events fire only on a real change. PropertyChanging is raised before the field
                 // is written, so listeners still see the old value.
-                if ((this._idcOuntry != value))
+                if ((this._idCountry != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOuntry = value;
+                    this._idCountry = value;
                     this.SendPropertyChanged("IDCountry");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
@@ -213,9 +213,9 @@ namespace ZALTALOR.Model.Prestashop
 
         public byte custom;
 
-        private uint _idfEatureValue;
+        private uint _idFeatureValue;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _value;
 
@@ -247,37 +247,37 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        [Column(Storage = "_idfEatureValue", Name = "id_feature_value", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idFeatureValue", Name = "id_feature_value", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDFeatureValue
         {
             get
             {
-                return this._idfEatureValue;
+                return this._idFeatureValue;
             }
             set
             {
-                if ((this._idfEatureValue != value))
+                if ((this._idFeatureValue != value))
                 {
                     this.SendPropertyChanging();
-                    this._idfEatureValue = value;
+                    this._idFeatureValue = value;
                     this.SendPropertyChanged("IDFeatureValue");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
@@ -346,9 +346,9 @@ namespace ZALTALOR.Model.Prestashop
 
         public uint position;
 
-        private uint _idaTtribute;
+        private uint _idAttribute;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _name;
 
@@ -366,37 +366,37 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        [Column(Storage = "_idaTtribute", Name = "id_attribute", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idAttribute", Name = "id_attribute", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDAttribute
         {
             get
             {
-                return this._idaTtribute;
+                return this._idAttribute;
             }
             set
             {
-                if ((this._idaTtribute != value))
+                if ((this._idAttribute != value))
                 {
                     this.SendPropertyChanging();
-                    this._idaTtribute = value;
+                    this._idAttribute = value;
                     this.SendPropertyChanged("IDAttribute");
                 }
             }
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
@@ -453,9 +453,9 @@ namespace ZALTALOR.Model.Prestashop
     [Table]
     public class PsOrderStateLang : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        private uint _idlAng;
+        private uint _idLang;
 
-        private uint _idoRderState;
+        private uint _idOrderState;
 
         private string _name;
 
@@ -488,37 +488,37 @@ namespace ZALTALOR.Model.Prestashop
 
         }
 
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }
         }
 
-        [Column(Storage = "_idoRderState", Name = "id_order_state", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
+        [Column(Storage = "_idOrderState", Name = "id_order_state", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false), DebuggerNonUserCode()]
         public uint IDOrderState
         {
             get
             {
-                return this._idoRderState;
+                return this._idOrderState;
             }
             set
             {
-                if ((this._idoRderState != value))
+                if ((this._idOrderState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idoRderState = value;
+                    this._idOrderState = value;
                     this.SendPropertyChanged("IDOrderState");
                 }
             }
