@@ -53,20 +53,20 @@ namespace ZALTALOR.Model.Prestashop
         private sbyte _roundType;
         private string _secureKey;
         private decimal _totalDiscounts;
-        private decimal _totalDiscountsTaxExCl;
-        private decimal _totalDiscountsTaxInCl;
+        private decimal _totalDiscountsTaxExcl;
+        private decimal _totalDiscountsTaxIncl;
         private decimal _totalPaid;
         private decimal _totalPaidReal;
-        private decimal _totalPaidTaxExCl;
-        private decimal _totalPaidTaxInCl;
+        private decimal _totalPaidTaxExcl;
+        private decimal _totalPaidTaxIncl;
         private decimal _totalProducts;
         private decimal _totalProductsWT;
         private decimal _totalShipping;
-        private decimal _totalShippingTaxExCl;
-        private decimal _totalShippingTaxInCl;
+        private decimal _totalShippingTaxExcl;
+        private decimal _totalShippingTaxIncl;
         private decimal _totalWrapping;
-        private decimal _totalWrappingTaxExCl;
-        private decimal _totalWrappingTaxInCl;
+        private decimal _totalWrappingTaxExcl;
+        private decimal _totalWrappingTaxIncl;
         private uint _valid;
         /// <summary>
         /// These three start as empty strings. Their setters store whatever they are given, though,
@@ -644,34 +644,34 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_totalDiscountsTaxExCl", Name = "total_discounts_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountsTaxExcl", Name = "total_discounts_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalDiscountsTaxExCl
+        public decimal TotalDiscountsTaxExcl
         {
-            get => this._totalDiscountsTaxExCl;
+            get => this._totalDiscountsTaxExcl;
             set
             {
-                if ((this._totalDiscountsTaxExCl != value))
+                if ((this._totalDiscountsTaxExcl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalDiscountsTaxExCl = value;
-                    this.SendPropertyChanged("TotalDiscountsTaxExCl");
+                    this._totalDiscountsTaxExcl = value;
+                    this.SendPropertyChanged("TotalDiscountsTaxExcl");
                 }
             }
         }
 
-        [Column(Storage = "_totalDiscountsTaxInCl", Name = "total_discounts_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountsTaxIncl", Name = "total_discounts_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalDiscountsTaxInCl
+        public decimal TotalDiscountsTaxIncl
         {
-            get => this._totalDiscountsTaxInCl;
+            get => this._totalDiscountsTaxIncl;
             set
             {
-                if ((this._totalDiscountsTaxInCl != value))
+                if ((this._totalDiscountsTaxIncl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalDiscountsTaxInCl = value;
-                    this.SendPropertyChanged("TotalDiscountsTaxInCl");
+                    this._totalDiscountsTaxIncl = value;
+                    this.SendPropertyChanged("TotalDiscountsTaxIncl");
                 }
             }
         }
@@ -708,34 +708,34 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_totalPaidTaxExCl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxExcl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalPaidTaxExCl
+        public decimal TotalPaidTaxExcl
         {
-            get => this._totalPaidTaxExCl;
+            get => this._totalPaidTaxExcl;
             set
             {
-                if ((this._totalPaidTaxExCl != value))
+                if ((this._totalPaidTaxExcl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalPaidTaxExCl = value;
-                    this.SendPropertyChanged("TotalPaidTaxExCl");
+                    this._totalPaidTaxExcl = value;
+                    this.SendPropertyChanged("TotalPaidTaxExcl");
                 }
             }
         }
 
-        [Column(Storage = "_totalPaidTaxInCl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxIncl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalPaidTaxInCl
+        public decimal TotalPaidTaxIncl
         {
-            get => this._totalPaidTaxInCl;
+            get => this._totalPaidTaxIncl;
             set
             {
-                if ((this._totalPaidTaxInCl != value))
+                if ((this._totalPaidTaxIncl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalPaidTaxInCl = value;
-                    this.SendPropertyChanged("TotalPaidTaxInCl");
+                    this._totalPaidTaxIncl = value;
+                    this.SendPropertyChanged("TotalPaidTaxIncl");
                 }
             }
         }
@@ -792,34 +792,34 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_totalShippingTaxExCl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxExcl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalShippingTaxExCl
+        public decimal TotalShippingTaxExcl
         {
-            get => this._totalShippingTaxExCl;
+            get => this._totalShippingTaxExcl;
             set
             {
-                if ((this._totalShippingTaxExCl != value))
+                if ((this._totalShippingTaxExcl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalShippingTaxExCl = value;
-                    this.SendPropertyChanged("TotalShippingTaxExCl");
+                    this._totalShippingTaxExcl = value;
+                    this.SendPropertyChanged("TotalShippingTaxExcl");
                 }
             }
         }
 
-        [Column(Storage = "_totalShippingTaxInCl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxIncl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalShippingTaxInCl
+        public decimal TotalShippingTaxIncl
         {
-            get => this._totalShippingTaxInCl;
+            get => this._totalShippingTaxIncl;
             set
             {
-                if ((this._totalShippingTaxInCl != value))
+                if ((this._totalShippingTaxIncl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalShippingTaxInCl = value;
-                    this.SendPropertyChanged("TotalShippingTaxInCl");
+                    this._totalShippingTaxIncl = value;
+                    this.SendPropertyChanged("TotalShippingTaxIncl");
                 }
             }
         }
@@ -840,34 +840,34 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column(Storage = "_totalWrappingTaxExCl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxExcl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalWrappingTaxExCl
+        public decimal TotalWrappingTaxExcl
         {
-            get => this._totalWrappingTaxExCl;
+            get => this._totalWrappingTaxExcl;
             set
             {
-                if ((this._totalWrappingTaxExCl != value))
+                if ((this._totalWrappingTaxExcl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalWrappingTaxExCl = value;
-                    this.SendPropertyChanged("TotalWrappingTaxExCl");
+                    this._totalWrappingTaxExcl = value;
+                    this.SendPropertyChanged("TotalWrappingTaxExcl");
                 }
             }
         }
 
-        [Column(Storage = "_totalWrappingTaxInCl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxIncl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public decimal TotalWrappingTaxInCl
+        public decimal TotalWrappingTaxIncl
         {
-            get => this._totalWrappingTaxInCl;
+            get => this._totalWrappingTaxIncl;
             set
             {
-                if ((this._totalWrappingTaxInCl != value))
+                if ((this._totalWrappingTaxIncl != value))
                 {
                     this.SendPropertyChanging();
-                    this._totalWrappingTaxInCl = value;
-                    this.SendPropertyChanged("TotalWrappingTaxInCl");
+                    this._totalWrappingTaxIncl = value;
+                    this.SendPropertyChanged("TotalWrappingTaxIncl");
                 }
             }
         }

@@ -19,8 +19,8 @@ namespace ZALTALOR.Model.Prestashop
 		private uint _idOrder;
 		private int _idOrderCarrier;
 		private uint? _idOrderInvoice;
-		private decimal? _shippingCostTaxExCl;
-		private decimal? _shippingCostTaxInCl;
+		private decimal? _shippingCostTaxExcl;
+		private decimal? _shippingCostTaxIncl;
 		private string _trackingNumber;
 		private decimal? _weight;
 
@@ -123,34 +123,34 @@ namespace ZALTALOR.Model.Prestashop
 		/// decimal(20,6) holds up to 14 integer digits and 6 decimals. Decimal equality ignores
 		/// scale, so setting 5.00 over 5.0 raises nothing and keeps 5.0.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxExCl", Name = "shipping_cost_tax_excl", DbType = "decimal(20,6)")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxExcl", Name = "shipping_cost_tax_excl", DbType = "decimal(20,6)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public decimal? ShippingCostTaxExCl
+		public decimal? ShippingCostTaxExcl
 		{
-			get { return _shippingCostTaxExCl; }
+			get { return _shippingCostTaxExcl; }
 			set
 			{
-				if (_shippingCostTaxExCl != value)
+				if (_shippingCostTaxExcl != value)
 				{
 					this.SendPropertyChanging();
-					_shippingCostTaxExCl = value;
-					this.SendPropertyChanged("ShippingCostTaxExCl");
+					_shippingCostTaxExcl = value;
+					this.SendPropertyChanged("ShippingCostTaxExcl");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxInCl", Name = "shipping_cost_tax_incl", DbType = "decimal(20,6)")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_shippingCostTaxIncl", Name = "shipping_cost_tax_incl", DbType = "decimal(20,6)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public decimal? ShippingCostTaxInCl
+		public decimal? ShippingCostTaxIncl
 		{
-			get { return _shippingCostTaxInCl; }
+			get { return _shippingCostTaxIncl; }
 			set
 			{
-				if (_shippingCostTaxInCl != value)
+				if (_shippingCostTaxIncl != value)
 				{
 					this.SendPropertyChanging();
-					_shippingCostTaxInCl = value;
-					this.SendPropertyChanged("ShippingCostTaxInCl");
+					_shippingCostTaxIncl = value;
+					this.SendPropertyChanged("ShippingCostTaxIncl");
 				}
 			}
 		}

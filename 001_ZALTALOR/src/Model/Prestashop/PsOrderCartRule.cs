@@ -20,7 +20,7 @@ namespace ZALTALOR.Model.Prestashop
 		private uint? _idOrderInvoice;
 		private string _name;
 		private decimal _value;
-		private decimal _valueTaxExCl;
+		private decimal _valueTaxExcl;
 
 		public PsOrderCartRule()
 		{
@@ -161,18 +161,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// This has the same scale as Value. The two are set separately, and nothing here keeps one
 		/// consistent with the other.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_valueTaxExCl", Name = "value_tax_excl", DbType = "decimal(17,2)", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_valueTaxExcl", Name = "value_tax_excl", DbType = "decimal(17,2)", CanBeNull = false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public decimal ValueTaxExCl
+		public decimal ValueTaxExcl
 		{
-			get { return _valueTaxExCl; }
+			get { return _valueTaxExcl; }
 			set
 			{
-				if (_valueTaxExCl != value)
+				if (_valueTaxExcl != value)
 				{
 					this.SendPropertyChanging();
-					_valueTaxExCl = value;
-					this.SendPropertyChanged("ValueTaxExCl");
+					_valueTaxExcl = value;
+					this.SendPropertyChanged("ValueTaxExcl");
 				}
 			}
 		}

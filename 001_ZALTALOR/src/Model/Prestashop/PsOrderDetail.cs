@@ -752,42 +752,42 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("reduction_amount_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxExCl")]
+		[Column("reduction_amount_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal ReductionAmountTaxExCl
+		public decimal ReductionAmountTaxExcl
 		{
 			get 
 			{ 
-				return _reductionAmountTaxExCl;
+				return _reductionAmountTaxExcl;
 			}
 			set 
 			{				
-				if (_reductionAmountTaxExCl != value)
+				if (_reductionAmountTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_reductionAmountTaxExCl = value;
-					SendPropertyChanged("ReductionAmountTaxExCl");
+					_reductionAmountTaxExcl = value;
+					SendPropertyChanged("ReductionAmountTaxExcl");
 				}
 			}
 		}
 
-		[Column("reduction_amount_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxInCl")]
+		[Column("reduction_amount_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal ReductionAmountTaxInCl
+		public decimal ReductionAmountTaxIncl
 		{
 			get 
 			{ 
-				return _reductionAmountTaxInCl;
+				return _reductionAmountTaxIncl;
 			}
 			set 
 			{				
-				if (_reductionAmountTaxInCl != value)
+				if (_reductionAmountTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_reductionAmountTaxInCl = value;
-					SendPropertyChanged("ReductionAmountTaxInCl");
+					_reductionAmountTaxIncl = value;
+					SendPropertyChanged("ReductionAmountTaxIncl");
 				}
 			}
 		}
@@ -885,122 +885,122 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("total_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxExCl")]
+		[Column("total_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal TotalPriceTaxExCl
+		public decimal TotalPriceTaxExcl
 		{
 			get 
 			{ 
-				return _totalPriceTaxExCl;
+				return _totalPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_totalPriceTaxExCl != value)
+				if (_totalPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalPriceTaxExCl = value;
-					SendPropertyChanged("TotalPriceTaxExCl");
+					_totalPriceTaxExcl = value;
+					SendPropertyChanged("TotalPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("total_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxInCl")]
+		[Column("total_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal TotalPriceTaxInCl
+		public decimal TotalPriceTaxIncl
 		{
 			get 
 			{ 
-				return _totalPriceTaxInCl;
+				return _totalPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_totalPriceTaxInCl != value)
+				if (_totalPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalPriceTaxInCl = value;
-					SendPropertyChanged("TotalPriceTaxInCl");
+					_totalPriceTaxIncl = value;
+					SendPropertyChanged("TotalPriceTaxIncl");
 				}
 			}
 		}
 
-		[Column("total_shipping_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxExCl")]
+		[Column("total_shipping_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal TotalShippingPriceTaxExCl
+		public decimal TotalShippingPriceTaxExcl
 		{
 			get 
 			{ 
-				return _totalShippingPriceTaxExCl;
+				return _totalShippingPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_totalShippingPriceTaxExCl != value)
+				if (_totalShippingPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalShippingPriceTaxExCl = value;
-					SendPropertyChanged("TotalShippingPriceTaxExCl");
+					_totalShippingPriceTaxExcl = value;
+					SendPropertyChanged("TotalShippingPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("total_shipping_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxInCl")]
+		[Column("total_shipping_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal TotalShippingPriceTaxInCl
+		public decimal TotalShippingPriceTaxIncl
 		{
 			get 
 			{ 
-				return _totalShippingPriceTaxInCl;
+				return _totalShippingPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_totalShippingPriceTaxInCl != value)
+				if (_totalShippingPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalShippingPriceTaxInCl = value;
-					SendPropertyChanged("TotalShippingPriceTaxInCl");
+					_totalShippingPriceTaxIncl = value;
+					SendPropertyChanged("TotalShippingPriceTaxIncl");
 				}
 			}
 		}
 
-		[Column("unit_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxExCl")]
+		[Column("unit_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal UnitPriceTaxExCl
+		public decimal UnitPriceTaxExcl
 		{
 			get 
 			{ 
-				return _unitPriceTaxExCl;
+				return _unitPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_unitPriceTaxExCl != value)
+				if (_unitPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_unitPriceTaxExCl = value;
-					SendPropertyChanged("UnitPriceTaxExCl");
+					_unitPriceTaxExcl = value;
+					SendPropertyChanged("UnitPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("unit_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxInCl")]
+		[Column("unit_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal UnitPriceTaxInCl
+		public decimal UnitPriceTaxIncl
 		{
 			get 
 			{ 
-				return _unitPriceTaxInCl;
+				return _unitPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_unitPriceTaxInCl != value)
+				if (_unitPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_unitPriceTaxInCl = value;
-					SendPropertyChanged("UnitPriceTaxInCl");
+					_unitPriceTaxIncl = value;
+					SendPropertyChanged("UnitPriceTaxIncl");
 				}
 			}
 		}
@@ -1047,18 +1047,18 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _productWeight;
         private decimal _purchaseSupplierPrice;
         private decimal _reductionAmount;
-        private decimal _reductionAmountTaxExCl;
-        private decimal _reductionAmountTaxInCl;
+        private decimal _reductionAmountTaxExcl;
+        private decimal _reductionAmountTaxIncl;
         private decimal _reductionPercent;
         private byte _taxComputationMethod;
         private string _taxName;
         private decimal _taxRate;
-        private decimal _totalPriceTaxExCl;
-        private decimal _totalPriceTaxInCl;
-        private decimal _totalShippingPriceTaxExCl;
-        private decimal _totalShippingPriceTaxInCl;
-        private decimal _unitPriceTaxExCl;
-        private decimal _unitPriceTaxInCl;
+        private decimal _totalPriceTaxExcl;
+        private decimal _totalPriceTaxIncl;
+        private decimal _totalShippingPriceTaxExcl;
+        private decimal _totalShippingPriceTaxIncl;
+        private decimal _unitPriceTaxExcl;
+        private decimal _unitPriceTaxIncl;
 
         #endregion
 

@@ -24,16 +24,16 @@ namespace ZALTALOR.Model.Prestashop
 		private int _number;
 		private uint _shippingTaxComputationMethod;
 		private string _shopAddress;
-		private decimal _totalDiscountTaxExCl;
-		private decimal _totalDiscountTaxInCl;
-		private decimal _totalPaidTaxExCl;
-		private decimal _totalPaidTaxInCl;
+		private decimal _totalDiscountTaxExcl;
+		private decimal _totalDiscountTaxIncl;
+		private decimal _totalPaidTaxExcl;
+		private decimal _totalPaidTaxIncl;
 		private decimal _totalProducts;
 		private decimal _totalProductsWT;
-		private decimal _totalShippingTaxExCl;
-		private decimal _totalShippingTaxInCl;
-		private decimal _totalWrappingTaxExCl;
-		private decimal _totalWrappingTaxInCl;
+		private decimal _totalShippingTaxExcl;
+		private decimal _totalShippingTaxIncl;
+		private decimal _totalWrappingTaxExcl;
+		private decimal _totalWrappingTaxIncl;
 		
 		public PsOrderInvoice()
 		{
@@ -237,79 +237,79 @@ namespace ZALTALOR.Model.Prestashop
         /// Totals come in tax-excluded and tax-included pairs. Each setter changes only its own
         /// field, and nothing here keeps a pair in step, so the caller must set both.
         /// </summary>
-        [Column(Storage = "_totalDiscountTaxExCl", Name = "total_discount_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountTaxExcl", Name = "total_discount_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalDiscountTaxExCl
+		public decimal TotalDiscountTaxExcl
 		{
 			get
 			{
-				return this._totalDiscountTaxExCl;
+				return this._totalDiscountTaxExcl;
 			}
 			set
 			{
-				if ((this._totalDiscountTaxExCl != value))
+				if ((this._totalDiscountTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalDiscountTaxExCl = value;
-					this.SendPropertyChanged("TotalDiscountTaxExCl");
+					this._totalDiscountTaxExcl = value;
+					this.SendPropertyChanged("TotalDiscountTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalDiscountTaxInCl", Name = "total_discount_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountTaxIncl", Name = "total_discount_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalDiscountTaxInCl
+		public decimal TotalDiscountTaxIncl
 		{
 			get
 			{
-				return this._totalDiscountTaxInCl;
+				return this._totalDiscountTaxIncl;
 			}
 			set
 			{
-				if ((this._totalDiscountTaxInCl != value))
+				if ((this._totalDiscountTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalDiscountTaxInCl = value;
-					this.SendPropertyChanged("TotalDiscountTaxInCl");
+					this._totalDiscountTaxIncl = value;
+					this.SendPropertyChanged("TotalDiscountTaxIncl");
 				}
 			}
 		}
 
 
-        [Column(Storage = "_totalPaidTaxExCl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxExcl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalPaidTaxExCl
+		public decimal TotalPaidTaxExcl
 		{
 			get
 			{
-				return this._totalPaidTaxExCl;
+				return this._totalPaidTaxExcl;
 			}
 			set
 			{
-				if ((this._totalPaidTaxExCl != value))
+				if ((this._totalPaidTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalPaidTaxExCl = value;
-					this.SendPropertyChanged("TotalPaidTaxExCl");
+					this._totalPaidTaxExcl = value;
+					this.SendPropertyChanged("TotalPaidTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalPaidTaxInCl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxIncl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalPaidTaxInCl
+		public decimal TotalPaidTaxIncl
 		{
 			get
 			{
-				return this._totalPaidTaxInCl;
+				return this._totalPaidTaxIncl;
 			}
 			set
 			{
-				if ((this._totalPaidTaxInCl != value))
+				if ((this._totalPaidTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalPaidTaxInCl = value;
-					this.SendPropertyChanged("TotalPaidTaxInCl");
+					this._totalPaidTaxIncl = value;
+					this.SendPropertyChanged("TotalPaidTaxIncl");
 				}
 			}
 		}
@@ -352,78 +352,78 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-        [Column(Storage = "_totalShippingTaxExCl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxExcl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalShippingTaxExCl
+		public decimal TotalShippingTaxExcl
 		{
 			get
 			{
-				return this._totalShippingTaxExCl;
+				return this._totalShippingTaxExcl;
 			}
 			set
 			{
-				if ((this._totalShippingTaxExCl != value))
+				if ((this._totalShippingTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalShippingTaxExCl = value;
-					this.SendPropertyChanged("TotalShippingTaxExCl");
+					this._totalShippingTaxExcl = value;
+					this.SendPropertyChanged("TotalShippingTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalShippingTaxInCl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxIncl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalShippingTaxInCl
+		public decimal TotalShippingTaxIncl
 		{
 			get
 			{
-				return this._totalShippingTaxInCl;
+				return this._totalShippingTaxIncl;
 			}
 			set
 			{
-				if ((this._totalShippingTaxInCl != value))
+				if ((this._totalShippingTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalShippingTaxInCl = value;
-					this.SendPropertyChanged("TotalShippingTaxInCl");
+					this._totalShippingTaxIncl = value;
+					this.SendPropertyChanged("TotalShippingTaxIncl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalWrappingTaxExCl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxExcl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalWrappingTaxExCl
+		public decimal TotalWrappingTaxExcl
 		{
 			get
 			{
-				return this._totalWrappingTaxExCl;
+				return this._totalWrappingTaxExcl;
 			}
 			set
 			{
-				if ((this._totalWrappingTaxExCl != value))
+				if ((this._totalWrappingTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalWrappingTaxExCl = value;
-					this.SendPropertyChanged("TotalWrappingTaxExCl");
+					this._totalWrappingTaxExcl = value;
+					this.SendPropertyChanged("TotalWrappingTaxExcl");
 				}
 			}
 		}
 
-        [Column(Storage = "_totalWrappingTaxInCl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxIncl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalWrappingTaxInCl
+		public decimal TotalWrappingTaxIncl
 		{
 			get
 			{
-				return this._totalWrappingTaxInCl;
+				return this._totalWrappingTaxIncl;
 			}
 			set
 			{
-				if ((this._totalWrappingTaxInCl != value))
+				if ((this._totalWrappingTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalWrappingTaxInCl = value;
-					this.SendPropertyChanged("TotalWrappingTaxInCl");
+					this._totalWrappingTaxIncl = value;
+					this.SendPropertyChanged("TotalWrappingTaxIncl");
 				}
 			}
 		}

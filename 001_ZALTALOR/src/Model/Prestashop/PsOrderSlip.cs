@@ -20,10 +20,10 @@ namespace ZALTALOR.Model.Prestashop
 		private sbyte _partial ;
 		private byte _shippingCost ;
 		private decimal _shippingCostAmount ;
-		private System.Nullable < decimal > _totalProductsTaxExCl ;
-		private System.Nullable < decimal > _totalProductsTaxInCl ;
-		private System.Nullable < decimal > _totalShippingTaxExCl ;
-		private System.Nullable < decimal > _totalShippingTaxInCl ;
+		private System.Nullable < decimal > _totalProductsTaxExcl ;
+		private System.Nullable < decimal > _totalProductsTaxIncl ;
+		private System.Nullable < decimal > _totalShippingTaxExcl ;
+		private System.Nullable < decimal > _totalShippingTaxIncl ;
 
 		public PsOrderSlip ()
 		{
@@ -246,76 +246,76 @@ namespace ZALTALOR.Model.Prestashop
 		/// Nullable, so null means no value was stored, which is not the same as 0. decimal(20,6)
 		/// keeps 14 integer and 6 fractional digits.
 		/// </summary>
-		[Column (Storage = "_totalProductsTaxExCl" , Name = "total_products_tax_excl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalProductsTaxExcl" , Name = "total_products_tax_excl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalProductsTaxExCl
+		public System.Nullable < decimal > TotalProductsTaxExcl
 		{
-			get { return this._totalProductsTaxExCl ; }
+			get { return this._totalProductsTaxExcl ; }
 			set
 			{
 				// This is a lifted comparison. null != null is false and null != 0 is true, so
 				// clearing a value that is already null raises nothing, while going from 0 to null
 				// does.
-				if ( this._totalProductsTaxExCl != value )
+				if ( this._totalProductsTaxExcl != value )
 				{
 					// These hook names start with "Ontotal" in lower case. An implementing part
 					// must use exactly this spelling to match the declaration.
-					this.OntotalProductsTaxExClChanging ( value ) ;
+					this.OntotalProductsTaxExclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalProductsTaxExCl = value ;
-					this.SendPropertyChanged ( "TotalProductsTaxExCl" ) ;
-					this.OntotalProductsTaxExClChanged () ;
+					this._totalProductsTaxExcl = value ;
+					this.SendPropertyChanged ( "TotalProductsTaxExcl" ) ;
+					this.OntotalProductsTaxExclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_totalProductsTaxInCl" , Name = "total_products_tax_incl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalProductsTaxIncl" , Name = "total_products_tax_incl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalProductsTaxInCl
+		public System.Nullable < decimal > TotalProductsTaxIncl
 		{
-			get { return this._totalProductsTaxInCl ; }
+			get { return this._totalProductsTaxIncl ; }
 			set
 			{
-				if ( this._totalProductsTaxInCl != value )
+				if ( this._totalProductsTaxIncl != value )
 				{
-					this.OntotalProductsTaxInClChanging ( value ) ;
+					this.OntotalProductsTaxInclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalProductsTaxInCl = value ;
-					this.SendPropertyChanged ( "TotalProductsTaxInCl" ) ;
-					this.OntotalProductsTaxInClChanged () ;
+					this._totalProductsTaxIncl = value ;
+					this.SendPropertyChanged ( "TotalProductsTaxIncl" ) ;
+					this.OntotalProductsTaxInclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_totalShippingTaxExCl" , Name = "total_shipping_tax_excl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalShippingTaxExcl" , Name = "total_shipping_tax_excl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalShippingTaxExCl
+		public System.Nullable < decimal > TotalShippingTaxExcl
 		{
-			get { return this._totalShippingTaxExCl ; }
+			get { return this._totalShippingTaxExcl ; }
 			set
 			{
-				if ( this._totalShippingTaxExCl != value )
+				if ( this._totalShippingTaxExcl != value )
 				{
-					this.OntotalShippingTaxExClChanging ( value ) ;
+					this.OntotalShippingTaxExclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalShippingTaxExCl = value ;
-					this.SendPropertyChanged ( "TotalShippingTaxExCl" ) ;
-					this.OntotalShippingTaxExClChanged () ;
+					this._totalShippingTaxExcl = value ;
+					this.SendPropertyChanged ( "TotalShippingTaxExcl" ) ;
+					this.OntotalShippingTaxExclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_totalShippingTaxInCl" , Name = "total_shipping_tax_incl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalShippingTaxIncl" , Name = "total_shipping_tax_incl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalShippingTaxInCl
+		public System.Nullable < decimal > TotalShippingTaxIncl
 		{
-			get { return this._totalShippingTaxInCl ; }
+			get { return this._totalShippingTaxIncl ; }
 			set
 			{
-				if ( this._totalShippingTaxInCl != value )
+				if ( this._totalShippingTaxIncl != value )
 				{
-					this.OntotalShippingTaxInClChanging ( value ) ;
+					this.OntotalShippingTaxInclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalShippingTaxInCl = value ;
-					this.SendPropertyChanged ( "TotalShippingTaxInCl" ) ;
-					this.OntotalShippingTaxInClChanged () ;
+					this._totalShippingTaxIncl = value ;
+					this.SendPropertyChanged ( "TotalShippingTaxIncl" ) ;
+					this.OntotalShippingTaxInclChanged () ;
 				}
 			}
 		}
@@ -388,28 +388,28 @@ namespace ZALTALOR.Model.Prestashop
 		partial void OnShippingCostAmountChanged () ;
 
 		#endregion
-		#region TotalProductsTaxExCl
+		#region TotalProductsTaxExcl
 
-		partial void OntotalProductsTaxExClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalProductsTaxExClChanged () ;
-
-		#endregion
-		#region TotalProductsTaxInCl
-
-		partial void OntotalProductsTaxInClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalProductsTaxInClChanged () ;
+		partial void OntotalProductsTaxExclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalProductsTaxExclChanged () ;
 
 		#endregion
-		#region TotalShippingTaxExCl
+		#region TotalProductsTaxIncl
 
-		partial void OntotalShippingTaxExClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalShippingTaxExClChanged () ;
+		partial void OntotalProductsTaxInclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalProductsTaxInclChanged () ;
 
 		#endregion
-		#region TotalShippingTaxInCl
+		#region TotalShippingTaxExcl
 
-		partial void OntotalShippingTaxInClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalShippingTaxInClChanged () ;
+		partial void OntotalShippingTaxExclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalShippingTaxExclChanged () ;
+
+		#endregion
+		#region TotalShippingTaxIncl
+
+		partial void OntotalShippingTaxInclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalShippingTaxInclChanged () ;
 
 		#endregion
 		#endregion

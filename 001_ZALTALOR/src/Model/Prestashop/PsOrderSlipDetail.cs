@@ -10,15 +10,15 @@ namespace ZALTALOR.Model.Prestashop
 		/// each order detail appears at most once per slip. Every amount is a nullable
 		/// decimal(20,6).
 		/// </summary>
-		private System.Nullable < decimal > _amountTaxExCl ;
-		private System.Nullable < decimal > _amountTaxInCl ;
+		private System.Nullable < decimal > _amountTaxExcl ;
+		private System.Nullable < decimal > _amountTaxIncl ;
 		private uint _idOrderDetail ;
 		private uint _idOrderSlip ;
 		private uint _productQuantity ;
-		private System.Nullable < decimal > _totalPriceTaxExCl ;
-		private System.Nullable < decimal > _totalPriceTaxInCl ;
-		private System.Nullable < decimal > _unitPriceTaxExCl ;
-		private System.Nullable < decimal > _unitPriceTaxInCl ;
+		private System.Nullable < decimal > _totalPriceTaxExcl ;
+		private System.Nullable < decimal > _totalPriceTaxIncl ;
+		private System.Nullable < decimal > _unitPriceTaxExcl ;
+		private System.Nullable < decimal > _unitPriceTaxIncl ;
 
 		public PsOrderSlipDetail ()
 		{
@@ -28,39 +28,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Null is a distinct state from 0 and compares unequal to it in the setter.
 		/// </summary>
-		[Column (Storage = "_amountTaxExCl" , Name = "amount_tax_excl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_amountTaxExcl" , Name = "amount_tax_excl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > AmountTaxExCl
+		public System.Nullable < decimal > AmountTaxExcl
 		{
-			get { return this._amountTaxExCl ; }
+			get { return this._amountTaxExcl ; }
 			set
 			{
 				// 2.50m and 2.5m compare equal, so that reassignment raises nothing, while null to
 				// 0 does raise.
-				if ( this._amountTaxExCl != value )
+				if ( this._amountTaxExcl != value )
 				{
-					this.OnAmountTaxExClChanging ( value ) ;
+					this.OnAmountTaxExclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._amountTaxExCl = value ;
-					this.SendPropertyChanged ( "AmountTaxExCl" ) ;
-					this.OnAmountTaxExClChanged () ;
+					this._amountTaxExcl = value ;
+					this.SendPropertyChanged ( "AmountTaxExcl" ) ;
+					this.OnAmountTaxExclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_amountTaxInCl" , Name = "amount_tax_incl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_amountTaxIncl" , Name = "amount_tax_incl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > AmountTaxInCl
+		public System.Nullable < decimal > AmountTaxIncl
 		{
-			get { return this._amountTaxInCl ; }
+			get { return this._amountTaxIncl ; }
 			set
 			{
-				if ( this._amountTaxInCl != value )
+				if ( this._amountTaxIncl != value )
 				{
-					this.OnAmountTaxInClChanging ( value ) ;
+					this.OnAmountTaxInclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._amountTaxInCl = value ;
-					this.SendPropertyChanged ( "AmountTaxInCl" ) ;
-					this.OnAmountTaxInClChanged () ;
+					this._amountTaxIncl = value ;
+					this.SendPropertyChanged ( "AmountTaxIncl" ) ;
+					this.OnAmountTaxInclChanged () ;
 				}
 			}
 		}
@@ -125,39 +125,39 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// decimal(20,6) holds up to 99,999,999,999,999.999999.
 		/// </summary>
-		[Column (Storage = "_totalPriceTaxExCl" , Name = "total_price_tax_excl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalPriceTaxExcl" , Name = "total_price_tax_excl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalPriceTaxExCl
+		public System.Nullable < decimal > TotalPriceTaxExcl
 		{
-			get { return this._totalPriceTaxExCl ; }
+			get { return this._totalPriceTaxExcl ; }
 			set
 			{
-				if ( this._totalPriceTaxExCl != value )
+				if ( this._totalPriceTaxExcl != value )
 				{
 					// The hook name starts with "Ontotal". An implementing part must use exactly
 					// this spelling.
-					this.OntotalPriceTaxExClChanging ( value ) ;
+					this.OntotalPriceTaxExclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalPriceTaxExCl = value ;
-					this.SendPropertyChanged ( "TotalPriceTaxExCl" ) ;
-					this.OntotalPriceTaxExClChanged () ;
+					this._totalPriceTaxExcl = value ;
+					this.SendPropertyChanged ( "TotalPriceTaxExcl" ) ;
+					this.OntotalPriceTaxExclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_totalPriceTaxInCl" , Name = "total_price_tax_incl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_totalPriceTaxIncl" , Name = "total_price_tax_incl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > TotalPriceTaxInCl
+		public System.Nullable < decimal > TotalPriceTaxIncl
 		{
-			get { return this._totalPriceTaxInCl ; }
+			get { return this._totalPriceTaxIncl ; }
 			set
 			{
-				if ( this._totalPriceTaxInCl != value )
+				if ( this._totalPriceTaxIncl != value )
 				{
-					this.OntotalPriceTaxInClChanging ( value ) ;
+					this.OntotalPriceTaxInclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._totalPriceTaxInCl = value ;
-					this.SendPropertyChanged ( "TotalPriceTaxInCl" ) ;
-					this.OntotalPriceTaxInClChanged () ;
+					this._totalPriceTaxIncl = value ;
+					this.SendPropertyChanged ( "TotalPriceTaxIncl" ) ;
+					this.OntotalPriceTaxInclChanged () ;
 				}
 			}
 		}
@@ -165,53 +165,53 @@ namespace ZALTALOR.Model.Prestashop
 		/// Nothing here links unit and total prices. Setting 3 units at 2.000000 does not set the
 		/// total to 6.000000; each setter stores its own value as given.
 		/// </summary>
-		[Column (Storage = "_unitPriceTaxExCl" , Name = "unit_price_tax_excl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_unitPriceTaxExcl" , Name = "unit_price_tax_excl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > UnitPriceTaxExCl
+		public System.Nullable < decimal > UnitPriceTaxExcl
 		{
-			get { return this._unitPriceTaxExCl ; }
+			get { return this._unitPriceTaxExcl ; }
 			set
 			{
-				if ( this._unitPriceTaxExCl != value )
+				if ( this._unitPriceTaxExcl != value )
 				{
-					this.OnUnitPriceTaxExClChanging ( value ) ;
+					this.OnUnitPriceTaxExclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._unitPriceTaxExCl = value ;
-					this.SendPropertyChanged ( "UnitPriceTaxExCl" ) ;
-					this.OnUnitPriceTaxExClChanged () ;
+					this._unitPriceTaxExcl = value ;
+					this.SendPropertyChanged ( "UnitPriceTaxExcl" ) ;
+					this.OnUnitPriceTaxExclChanged () ;
 				}
 			}
 		}
-		[Column (Storage = "_unitPriceTaxInCl" , Name = "unit_price_tax_incl" , DbType = "decimal(20,6)" )]
+		[Column (Storage = "_unitPriceTaxIncl" , Name = "unit_price_tax_incl" , DbType = "decimal(20,6)" )]
 		[System.Diagnostics.DebuggerNonUserCode ]
-		public System.Nullable < decimal > UnitPriceTaxInCl
+		public System.Nullable < decimal > UnitPriceTaxIncl
 		{
-			get { return this._unitPriceTaxInCl ; }
+			get { return this._unitPriceTaxIncl ; }
 			set
 			{
-				if ( this._unitPriceTaxInCl != value )
+				if ( this._unitPriceTaxIncl != value )
 				{
-					this.OnUnitPriceTaxInClChanging ( value ) ;
+					this.OnUnitPriceTaxInclChanging ( value ) ;
 					this.SendPropertyChanging () ;
-					this._unitPriceTaxInCl = value ;
-					this.SendPropertyChanged ( "UnitPriceTaxInCl" ) ;
-					this.OnUnitPriceTaxInClChanged () ;
+					this._unitPriceTaxIncl = value ;
+					this.SendPropertyChanged ( "UnitPriceTaxIncl" ) ;
+					this.OnUnitPriceTaxInclChanged () ;
 				}
 			}
 		}
 
 		#region Attachment handling
 
-		#region AmountTaxExCl
+		#region AmountTaxExcl
 
-		partial void OnAmountTaxExClChanging ( System.Nullable < decimal > value ) ;
-		partial void OnAmountTaxExClChanged () ;
+		partial void OnAmountTaxExclChanging ( System.Nullable < decimal > value ) ;
+		partial void OnAmountTaxExclChanged () ;
 
 		#endregion
-		#region AmountTaxInCl
+		#region AmountTaxIncl
 
-		partial void OnAmountTaxInClChanging ( System.Nullable < decimal > value ) ;
-		partial void OnAmountTaxInClChanged () ;
+		partial void OnAmountTaxInclChanging ( System.Nullable < decimal > value ) ;
+		partial void OnAmountTaxInclChanged () ;
 
 		#endregion
 		#region IDOrderDetail
@@ -232,28 +232,28 @@ namespace ZALTALOR.Model.Prestashop
 		partial void OnProductQuantityChanged () ;
 
 		#endregion
-		#region TotalPriceTaxExCl
+		#region TotalPriceTaxExcl
 
-		partial void OntotalPriceTaxExClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalPriceTaxExClChanged () ;
-
-		#endregion
-		#region TotalPriceTaxInCl
-
-		partial void OntotalPriceTaxInClChanging ( System.Nullable < decimal > value ) ;
-		partial void OntotalPriceTaxInClChanged () ;
+		partial void OntotalPriceTaxExclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalPriceTaxExclChanged () ;
 
 		#endregion
-		#region UnitPriceTaxExCl
+		#region TotalPriceTaxIncl
 
-		partial void OnUnitPriceTaxExClChanging ( System.Nullable < decimal > value ) ;
-		partial void OnUnitPriceTaxExClChanged () ;
+		partial void OntotalPriceTaxInclChanging ( System.Nullable < decimal > value ) ;
+		partial void OntotalPriceTaxInclChanged () ;
 
 		#endregion
-		#region UnitPriceTaxInCl
+		#region UnitPriceTaxExcl
 
-		partial void OnUnitPriceTaxInClChanging ( System.Nullable < decimal > value ) ;
-		partial void OnUnitPriceTaxInClChanged () ;
+		partial void OnUnitPriceTaxExclChanging ( System.Nullable < decimal > value ) ;
+		partial void OnUnitPriceTaxExclChanged () ;
+
+		#endregion
+		#region UnitPriceTaxIncl
+
+		partial void OnUnitPriceTaxInclChanging ( System.Nullable < decimal > value ) ;
+		partial void OnUnitPriceTaxInclChanged () ;
 
 		#endregion
 		#endregion
