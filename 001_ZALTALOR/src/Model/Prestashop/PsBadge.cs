@@ -20,31 +20,31 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private System.Nullable<int> _awB;
+        private System.Nullable<int> _awb;
         
         /// <summary>
         /// This is the only nullable column here. It has no CanBeNull=false, and the int? type lets
         /// a database null round-trip.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_awB", Name="awb", DbType="int")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_awb", Name="awb", DbType="int")]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        public System.Nullable<int> AwB
+        public System.Nullable<int> Awb
         {
             get
             {
-                return _awB;
+                return _awb;
             }
             set
             {
                 // This is a lifted comparison. Null against null counts as equal and raises
                 // nothing, while null against 0 counts as a change.
-                if ((_awB != value))
+                if ((_awb != value))
                 {
                     // Changing precedes the write so listeners read the old value. Changed follows
                     // with this property's name.
                     this.SendPropertyChanging();
-                    this._awB = value;
-                    this.SendPropertyChanged("AwB");
+                    this._awb = value;
+                    this.SendPropertyChanged("Awb");
                 }
             }
         }

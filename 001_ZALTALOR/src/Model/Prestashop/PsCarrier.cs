@@ -208,78 +208,78 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int? _maXDepth;
-        [Column(Storage = "_maXDepth", Name = "max_depth", DbType = "int(10)")]
+        private int? _maxDepth;
+        [Column(Storage = "_maxDepth", Name = "max_depth", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXDepth
+        public int? MaxDepth
         {
-            get => _maXDepth;
+            get => _maxDepth;
 
             set
             {
-                if ((_maXDepth != value))
+                if ((_maxDepth != value))
                 {
                     SendPropertyChanging();
-                    _maXDepth = value;
-                    SendPropertyChanged("MaXDepth");
+                    _maxDepth = value;
+                    SendPropertyChanged("MaxDepth");
                 }
             }
         }
 
-        private int? _maXHeight;
-        [Column(Storage = "_maXHeight", Name = "max_height", DbType = "int(10)")]
+        private int? _maxHeight;
+        [Column(Storage = "_maxHeight", Name = "max_height", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXHeight
+        public int? MaxHeight
         {
-            get => _maXHeight;
+            get => _maxHeight;
 
             set
             {
-                if ((_maXHeight != value))
+                if ((_maxHeight != value))
                 {
                     SendPropertyChanging();
-                    _maXHeight = value;
-                    SendPropertyChanged("MaXHeight");
+                    _maxHeight = value;
+                    SendPropertyChanged("MaxHeight");
                 }
             }
         }
 
-        private decimal? _maXWeight;
+        private decimal? _maxWeight;
         /// <summary>
         /// decimal(20,6) keeps six decimals. Decimal != ignores scale, so replacing 1.0 with 1.00
         /// raises nothing.
         /// </summary>
-        [Column(Storage = "_maXWeight", Name = "max_weight", DbType = "decimal(20,6)")]
+        [Column(Storage = "_maxWeight", Name = "max_weight", DbType = "decimal(20,6)")]
         [DebuggerNonUserCode()]
-        public decimal? MaXWeight
+        public decimal? MaxWeight
         {
-            get => _maXWeight;
+            get => _maxWeight;
 
             set
             {
-                if ((_maXWeight != value))
+                if ((_maxWeight != value))
                 {
                     SendPropertyChanging();
-                    _maXWeight = value;
-                    SendPropertyChanged("MaXWeight");
+                    _maxWeight = value;
+                    SendPropertyChanged("MaxWeight");
                 }
             }
         }
 
-        private int? _maXWidth;
-        [Column(Storage = "_maXWidth", Name = "max_width", DbType = "int(10)")]
+        private int? _maxWidth;
+        [Column(Storage = "_maxWidth", Name = "max_width", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXWidth
+        public int? MaxWidth
         {
-            get => _maXWidth;
+            get => _maxWidth;
 
             set
             {
-                if ((_maXWidth != value))
+                if ((_maxWidth != value))
                 {
                     SendPropertyChanging();
-                    _maXWidth = value;
-                    SendPropertyChanged("MaXWidth");
+                    _maxWidth = value;
+                    SendPropertyChanged("MaxWidth");
                 }
             }
         }

@@ -14,24 +14,24 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Database column: <c>allow_seperated_package</c>, Type: <c>tinyint(1) unsigned</c>
 		/// </summary>
-		[Column("allow_seperated_package", Storage="_allowSEPerAteDPackage", DbType="tinyint(1) unsigned", CanBeNull=false)]
-		public byte AllowSEPerAteDPackage
+		[Column("allow_seperated_package", Storage="_allowSeperatedPackage", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		public byte AllowSeperatedPackage
 		{
 			get
 			{
-				return _allowSEPerAteDPackage;
+				return _allowSeperatedPackage;
 			}
 			set 
 			{
 				// The events fire only when the value really changes. Assigning the current value
 				// again raises neither notification. Every setter below follows this pattern.
-				if (_allowSEPerAteDPackage != value)
+				if (_allowSeperatedPackage != value)
 				{
 					// Changing is raised before the field is written and Changed after it, so a
 					// Changing listener still reads the old value through the getter.
 					SendPropertyChanging();
-					_allowSEPerAteDPackage = value;
-					SendPropertyChanged("AllowSEPerAteDPackage");
+					_allowSeperatedPackage = value;
+					SendPropertyChanged("AllowSeperatedPackage");
 				}
 			}
 		}
@@ -487,7 +487,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// Fields start at their type defaults: ids 0, dates DateTime.MinValue, strings null. No
 		/// notification is raised for these initial values.
 		/// </summary>
-		private byte   _allowSEPerAteDPackage;
+		private byte   _allowSeperatedPackage;
 		private string _checkoutSessionData;
 		private DateTime _dateAdd;
 		private DateTime _dateUpd;

@@ -34,42 +34,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// so read the generated value back rather than setting it.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idCmS", DbType="int unsigned", CanBeNull=false)]
-		public uint IDCmS
+		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idCms", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCms
 		{
-			get { return this._idCmS; }
+			get { return this._idCms; }
 			set 
 			{ 
-				if (this._idCmS != value)
+				if (this._idCms != value)
 				{
 					this.SendPropertyChanging();
-					this._idCmS = value;
-					this.SendPropertyChanged("IDCmS");
+					this._idCms = value;
+					this.SendPropertyChanged("IDCms");
 				}
 			}
 		}
-		private uint _idCmS;
+		private uint _idCms;
 		
 		/// <summary>
 		/// Not part of the key, so pointing a page at another category is a plain update of this
 		/// row.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", CanBeNull=false)]
-		public uint IDCmSCategory
+		[Column("id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCmsCategory
 		{
-			get { return this._idCmSCategory; }
+			get { return this._idCmsCategory; }
 			set 
 			{ 
-				if (this._idCmSCategory != value)
+				if (this._idCmsCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idCmSCategory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}
-		private uint _idCmSCategory;
+		private uint _idCmsCategory;
 		
 		/// <summary>
 		/// Unsigned tinyint(1) maps to byte, so any value from 0 to 255 is accepted, not only 0 and

@@ -89,26 +89,26 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idCmSCategory;
+		private uint _idCmsCategory;
 		/// <summary>
 		/// This is an identity column: the database assigns it on insert, so a value set here
 		/// before inserting is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSCategory
+		public uint IDCmsCategory
 		{
 			get
 			{
-				return this._idCmSCategory;
+				return this._idCmsCategory;
 			}
 			set
 			{
-				if ((this._idCmSCategory != value))
+				if ((this._idCmsCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmSCategory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}

@@ -45,25 +45,25 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idCmSCategory;
+		private uint _idCmsCategory;
 		/// <summary>
 		/// This is not an identity column here, so the caller supplies the category id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSCategory
+		public uint IDCmsCategory
 		{
 			get
 			{
-				return this._idCmSCategory;
+				return this._idCmsCategory;
 			}
 			set
 			{
-				if ((this._idCmSCategory != value))
+				if ((this._idCmsCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmSCategory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}

@@ -19,28 +19,28 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idCmSCategory;
+		private uint _idCmsCategory;
 		/// <summary>
 		/// A category that appears in several shops has one row per shop, and all of those rows
 		/// share this id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmSCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSCategory
+		public uint IDCmsCategory
 		{
 			get
 			{
-				return this._idCmSCategory;
+				return this._idCmsCategory;
 			}
 			set
 			{
 				// Events fire only when the id actually differs; assigning the same value raises
 				// nothing.
-				if ((this._idCmSCategory != value))
+				if ((this._idCmsCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmSCategory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}

@@ -45,22 +45,22 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idCmS;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCmS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idCms;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCms", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmS
+		public uint IDCms
 		{
 			get
 			{
-				return this._idCmS;
+				return this._idCms;
 			}
 			set
 			{
-				if ((this._idCmS != value))
+				if ((this._idCms != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmS = value;
-					this.SendPropertyChanged("IDCmS");
+					this._idCms = value;
+					this.SendPropertyChanged("IDCms");
 				}
 			}
 		}

@@ -18,46 +18,46 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idCmS;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCmS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idCms;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCms", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmS
+		public uint IDCms
 		{
 			get
 			{
-				return this._idCmS;
+				return this._idCms;
 			}
 			set
 			{
-				if ((this._idCmS != value))
+				if ((this._idCms != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmS = value;
-					this.SendPropertyChanged("IDCmS");
+					this._idCms = value;
+					this.SendPropertyChanged("IDCms");
 				}
 			}
 		}
 
-		private uint _idCmSRole;
+		private uint _idCmsRole;
 		/// <summary>
 		/// This is an identity column, so the database assigns the role id on insert and a value
 		/// set beforehand is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmSRole", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmsRole", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSRole
+		public uint IDCmsRole
 		{
 			get
 			{
-				return this._idCmSRole;
+				return this._idCmsRole;
 			}
 			set
 			{
-				if ((this._idCmSRole != value))
+				if ((this._idCmsRole != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmSRole = value;
-					this.SendPropertyChanged("IDCmSRole");
+					this._idCmsRole = value;
+					this.SendPropertyChanged("IDCmsRole");
 				}
 			}
 		}

@@ -19,26 +19,26 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idCmSRole;
+		private uint _idCmsRole;
 		/// <summary>
 		/// Supplied by the caller here rather than generated. It pairs with the generated id in
 		/// PsCmsRole.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmSRole", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmsRole", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSRole
+		public uint IDCmsRole
 		{
 			get
 			{
-				return this._idCmSRole;
+				return this._idCmsRole;
 			}
 			set
 			{
-				if ((this._idCmSRole != value))
+				if ((this._idCmsRole != value))
 				{
 					this.SendPropertyChanging();
-					this._idCmSRole = value;
-					this.SendPropertyChanged("IDCmSRole");
+					this._idCmsRole = value;
+					this.SendPropertyChanged("IDCmsRole");
 				}
 			}
 		}

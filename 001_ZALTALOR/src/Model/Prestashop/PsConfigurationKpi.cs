@@ -23,7 +23,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private System.DateTime _dateUpd;
 
-        private uint _idConfigurationKpI;
+        private uint _idConfigurationKpi;
 
         private System.Nullable<uint> _idShop;
 
@@ -84,21 +84,21 @@ namespace ZALTALOR.Model.Prestashop
         /// The database assigns this identity on insert, and a new object reads 0 until it is
         /// reloaded.
         /// </summary>
-        [Column(Storage = "_idConfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idConfigurationKpi", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public uint IDConfigurationKpI
+        public uint IDConfigurationKpi
         {
             get
             {
-                return this._idConfigurationKpI;
+                return this._idConfigurationKpi;
             }
             set
             {
-                if ((this._idConfigurationKpI != value))
+                if ((this._idConfigurationKpi != value))
                 {
                     this.SendPropertyChanging();
-                    this._idConfigurationKpI = value;
-                    this.SendPropertyChanged("IDConfigurationKpI");
+                    this._idConfigurationKpi = value;
+                    this.SendPropertyChanged("IDConfigurationKpi");
                 }
             }
         }

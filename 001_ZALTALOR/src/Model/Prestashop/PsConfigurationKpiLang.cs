@@ -20,7 +20,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private System.Nullable<System.DateTime> _dateUpd;
 
-        private uint _idConfigurationKpI;
+        private uint _idConfigurationKpi;
 
         private uint _idLang;
 
@@ -54,23 +54,23 @@ namespace ZALTALOR.Model.Prestashop
 
         /// <summary>
         /// With IDLang this forms the key, so there is one row per indicator setting and language.
-        /// It is not an identity, so the caller must supply the parent's IDConfigurationKpI.
+        /// It is not an identity, so the caller must supply the parent's IDConfigurationKpi.
         /// </summary>
-        [Column(Storage = "_idConfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idConfigurationKpi", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public uint IDConfigurationKpI
+        public uint IDConfigurationKpi
         {
             get
             {
-                return this._idConfigurationKpI;
+                return this._idConfigurationKpi;
             }
             set
             {
-                if ((this._idConfigurationKpI != value))
+                if ((this._idConfigurationKpi != value))
                 {
                     this.SendPropertyChanging();
-                    this._idConfigurationKpI = value;
-                    this.SendPropertyChanged("IDConfigurationKpI");
+                    this._idConfigurationKpi = value;
+                    this.SendPropertyChanged("IDConfigurationKpi");
                 }
             }
         }

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 
 		private System.DateTime _dateAdd;
 
-		private string _httpReferER;
+		private string _httpReferer;
 
 		private uint _idConnections;
 
@@ -49,21 +49,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column(Storage="_httpReferER", Name="http_referer", DbType="varchar(255)")]
+		[Column(Storage="_httpReferer", Name="http_referer", DbType="varchar(255)")]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public string HTTPReferER
+		public string HTTPReferer
 		{
 			get
 			{
-				return this._httpReferER;
+				return this._httpReferer;
 			}
 			set
 			{
-				if ((this._httpReferER != value))
+				if ((this._httpReferer != value))
 				{
 					this.SendPropertyChanging();
-					this._httpReferER = value;
-					this.SendPropertyChanged("HTTPReferER");
+					this._httpReferer = value;
+					this.SendPropertyChanged("HTTPReferer");
 				}
 			}
 		}

@@ -68,9 +68,9 @@ namespace ZALTALOR.Model.Prestashop
 
         private string _lastName;
 
-        private System.DateTime _lastPassWDGen;
+        private System.DateTime _lastPasswdGen;
 
-        private uint _maXPaymentDays;
+        private uint _maxPaymentDays;
 
         private byte _newsletter;
 
@@ -82,7 +82,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private decimal _outstandingAllowAmount;
 
-        private string _passWD;
+        private string _passwd;
 
         private string _resetPasswordToken;
 
@@ -508,21 +508,21 @@ namespace ZALTALOR.Model.Prestashop
         /// Unlike the datetime columns, this is a MySQL timestamp, whose range starts in 1970. A
         /// DateTime.MinValue left from the constructor falls outside it.
         /// </summary>
-        [Column(Storage = "_lastPassWDGen", Name = "last_passwd_gen", DbType = "timestamp", CanBeNull = false)]
+        [Column(Storage = "_lastPasswdGen", Name = "last_passwd_gen", DbType = "timestamp", CanBeNull = false)]
         [System.Diagnostics.DebuggerNonUserCode()]
-        public System.DateTime LastPassWDGen
+        public System.DateTime LastPasswdGen
         {
             get
             {
-                return this._lastPassWDGen;
+                return this._lastPasswdGen;
             }
             set
             {
-                if ((this._lastPassWDGen != value))
+                if ((this._lastPasswdGen != value))
                 {
                     this.SendPropertyChanging();
-                    this._lastPassWDGen = value;
-                    this.SendPropertyChanged("LastPassWDGen");
+                    this._lastPasswdGen = value;
+                    this.SendPropertyChanged("LastPasswdGen");
                 }
             }
         }
@@ -530,21 +530,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Not nullable. A new object holds 0 here until it is set.
         /// </summary>
-        [Column(Storage = "_maXPaymentDays", Name = "max_payment_days", DbType = "int unsigned", CanBeNull = false)]
+        [Column(Storage = "_maxPaymentDays", Name = "max_payment_days", DbType = "int unsigned", CanBeNull = false)]
         [System.Diagnostics.DebuggerNonUserCode()]
-        public uint MaXPaymentDays
+        public uint MaxPaymentDays
         {
             get
             {
-                return this._maXPaymentDays;
+                return this._maxPaymentDays;
             }
             set
             {
-                if ((this._maXPaymentDays != value))
+                if ((this._maxPaymentDays != value))
                 {
                     this.SendPropertyChanging();
-                    this._maXPaymentDays = value;
-                    this.SendPropertyChanged("MaXPaymentDays");
+                    this._maxPaymentDays = value;
+                    this.SendPropertyChanged("MaxPaymentDays");
                 }
             }
         }
@@ -653,21 +653,21 @@ namespace ZALTALOR.Model.Prestashop
         /// Not nullable and limited to 60 characters by the column. The setter applies no format or
         /// length check.
         /// </summary>
-        [Column(Storage = "_passWD", Name = "passwd", DbType = "varchar(60)", CanBeNull = false)]
+        [Column(Storage = "_passwd", Name = "passwd", DbType = "varchar(60)", CanBeNull = false)]
         [System.Diagnostics.DebuggerNonUserCode()]
-        public string PassWD
+        public string Passwd
         {
             get
             {
-                return this._passWD;
+                return this._passwd;
             }
             set
             {
-                if ((this._passWD != value))
+                if ((this._passwd != value))
                 {
                     this.SendPropertyChanging();
-                    this._passWD = value;
-                    this.SendPropertyChanged("PassWD");
+                    this._passwd = value;
+                    this.SendPropertyChanged("Passwd");
                 }
             }
         }

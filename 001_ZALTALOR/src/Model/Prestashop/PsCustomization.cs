@@ -29,7 +29,7 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         private byte _inCart;                // tinyint(1) unsigned
         private int _quantity;               // int(10)
-        private int _quantityRefundEd; // int
+        private int _quantityRefunded; // int
         private int _quantityReturned; // int
 
         #region Columns mapping
@@ -150,17 +150,17 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [Column("quantity_refunded", Storage = "_quantityRefundEd", CanBeNull = false, DbType = "int")]
-        public int QuantityRefundEd
+        [Column("quantity_refunded", Storage = "_quantityRefunded", CanBeNull = false, DbType = "int")]
+        public int QuantityRefunded
         {
-            get { return _quantityRefundEd; }
+            get { return _quantityRefunded; }
             set
             {
-                if (_quantityRefundEd != value)
+                if (_quantityRefunded != value)
                 {
                     SendPropertyChanging();
-                    _quantityRefundEd = value;
-                    SendPropertyChanged("QuantityRefundEd");
+                    _quantityRefunded = value;
+                    SendPropertyChanged("QuantityRefunded");
                 }
             }
         }

@@ -16,7 +16,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private sbyte _active;
 		private string _email;
-		private string _httpReferER;
+		private string _httpReferer;
 		private int _id;
 		private uint _idShop;
 		private uint _idShopGroup;
@@ -67,21 +67,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("http_referer", DbType = "varchar(255)", CanBeNull = true, Storage = "_httpReferER")]
+		[Column("http_referer", DbType = "varchar(255)", CanBeNull = true, Storage = "_httpReferer")]
 		[DebuggerNonUserCode]
-		public string HTTPReferER
+		public string HTTPReferer
 		{
 			get
 			{
-				return _httpReferER;
+				return _httpReferer;
 			}
 			set
 			{
-				if (!(_httpReferER == value))
+				if (!(_httpReferer == value))
 				{
 					SendPropertyChanging();
-					_httpReferER = value;
-					SendPropertyChanged("HTTPReferER");
+					_httpReferer = value;
+					SendPropertyChanged("HTTPReferer");
 				}
 			}
 		}

@@ -77,20 +77,20 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private string _boCsS;
+        private string _boCss;
 
-        [global::LinqToDB.Mapping.Column("bo_css", DbType = "varchar(64)", Storage = "_boCsS")]
+        [global::LinqToDB.Mapping.Column("bo_css", DbType = "varchar(64)", Storage = "_boCss")]
         [DebuggerNonUserCode]
-        public string BoCsS
+        public string BoCss
         {
-            get => _boCsS;
+            get => _boCss;
             set
             {
-                if (_boCsS != value)
+                if (_boCss != value)
                 {
                     SendPropertyChanging();
-                    _boCsS = value;
-                    SendPropertyChanged(nameof(BoCsS));
+                    _boCss = value;
+                    SendPropertyChanged(nameof(BoCss));
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace ZALTALOR.Model.Prestashop
 
         /// <summary>
         /// The column rejects null but the setter does not check, so Email must hold a string
-        /// before the record is saved. The same holds for FirstName, LastName and PassWD.
+        /// before the record is saved. The same holds for FirstName, LastName and Passwd.
         /// </summary>
         [global::LinqToDB.Mapping.Column("email", DbType = "varchar(128)", CanBeNull = false, Storage = "_email")]
         [DebuggerNonUserCode]
@@ -365,24 +365,24 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private DateTime _lastPassWDGen;
+        private DateTime _lastPasswdGen;
 
         /// <summary>
         /// A new instance holds DateTime.MinValue here until assigned. That is below the range
         /// MySQL timestamp columns accept, so set this before inserting.
         /// </summary>
-        [global::LinqToDB.Mapping.Column("last_passwd_gen", DbType = "timestamp", CanBeNull = false, Storage = "_lastPassWDGen")]
+        [global::LinqToDB.Mapping.Column("last_passwd_gen", DbType = "timestamp", CanBeNull = false, Storage = "_lastPasswdGen")]
         [DebuggerNonUserCode]
-        public DateTime LastPassWDGen
+        public DateTime LastPasswdGen
         {
-            get => _lastPassWDGen;
+            get => _lastPasswdGen;
             set
             {
-                if (_lastPassWDGen != value)
+                if (_lastPasswdGen != value)
                 {
                     SendPropertyChanging();
-                    _lastPassWDGen = value;
-                    SendPropertyChanged(nameof(LastPassWDGen));
+                    _lastPasswdGen = value;
+                    SendPropertyChanged(nameof(LastPasswdGen));
                 }
             }
         }
@@ -405,23 +405,23 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private string _passWD;
+        private string _passwd;
 
         /// <summary>
         /// The column holds at most 60 characters.
         /// </summary>
-        [global::LinqToDB.Mapping.Column("passwd", DbType = "varchar(60)", CanBeNull = false, Storage = "_passWD")]
+        [global::LinqToDB.Mapping.Column("passwd", DbType = "varchar(60)", CanBeNull = false, Storage = "_passwd")]
         [DebuggerNonUserCode]
-        public string PassWD
+        public string Passwd
         {
-            get => _passWD;
+            get => _passwd;
             set
             {
-                if (_passWD != value)
+                if (_passwd != value)
                 {
                     SendPropertyChanging();
-                    _passWD = value;
-                    SendPropertyChanged(nameof(PassWD));
+                    _passwd = value;
+                    SendPropertyChanged(nameof(Passwd));
                 }
             }
         }

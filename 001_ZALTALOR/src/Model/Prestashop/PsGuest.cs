@@ -32,7 +32,7 @@ namespace ZALTALOR.Model.Prestashop
         private ushort? _screenResolutionX;
         private ushort? _screenResolutionY;
         private sbyte? _sunJava;
-        private sbyte? _windowSMedia;
+        private sbyte? _windowsMedia;
 
         public PsGuest()
         {
@@ -373,25 +373,25 @@ namespace ZALTALOR.Model.Prestashop
         }
 
         /// <summary>
-        /// The column is windows_media, but the property and its event name are WindowSMedia.
+        /// The column is windows_media, but the property and its event name are WindowsMedia.
         /// Bindings must use the property name.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_windowSMedia", Name = "windows_media", DbType = "tinyint(1)")]
+        [LinqToDB.Mapping.Column(Storage = "_windowsMedia", Name = "windows_media", DbType = "tinyint(1)")]
         [DebuggerNonUserCode]
         public sbyte?
-        WindowSMedia
+        WindowsMedia
         {
             get
             {
-                return this._windowSMedia;
+                return this._windowsMedia;
             }
             set
             {
-                if ((this._windowSMedia != value))
+                if ((this._windowsMedia != value))
                 {
                     this.SendPropertyChanging();
-                    this._windowSMedia = value;
-                    this.SendPropertyChanged("WindowSMedia");
+                    this._windowsMedia = value;
+                    this.SendPropertyChanged("WindowsMedia");
                 }
             }
         }

@@ -102,19 +102,19 @@ namespace ZALTALOR.Model.Prestashop
 		#endregion
 
 
-		#region IsRTl
+		#region IsRtl
 
-		private sbyte _isRTl;
+		private sbyte _isRtl;
 
 		/// <summary>
 		/// Stored as a tinyint(1) number like Active, not as a bool.
 		/// </summary>
-		[Column      (Storage="_isRTl", Name="is_rtl", DbType="tinyint(1)", CanBeNull=false)]
+		[Column      (Storage="_isRtl", Name="is_rtl", DbType="tinyint(1)", CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public sbyte IsRTl
+		public sbyte IsRtl
 		{
-			get { return _isRTl; }
-			set { if (_isRTl != value) { SendPropertyChanging(); _isRTl = value; SendPropertyChanged("IsRTl"); } }
+			get { return _isRtl; }
+			set { if (_isRtl != value) { SendPropertyChanging(); _isRtl = value; SendPropertyChanged("IsRtl"); } }
 		}
 
 		#endregion

@@ -37,12 +37,12 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// Prices are held as whole numbers; this type keeps no fractional part.
 		/// </summary>
-		private Int32	_priceMaX;			// int(10) unsigned, not null
+		private Int32	_priceMax;			// int(10) unsigned, not null
 		/// <summary>
-		/// No code here checks that PriceMIn stays at or below PriceMaX; each setter works on its
+		/// No code here checks that PriceMin stays at or below PriceMax; each setter works on its
 		/// own value.
 		/// </summary>
-		private Int32	_priceMIn;			// int(10) unsigned, not null
+		private Int32	_priceMin;			// int(10) unsigned, not null
 
 		#region Properties
 		/// <summary>
@@ -109,22 +109,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_priceMaX", Name = @"price_max", DbType = @"int", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_priceMax", Name = @"price_max", DbType = @"int", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
-		public Int32 PriceMaX
+		public Int32 PriceMax
 		{
-			get { return _priceMaX; }
+			get { return _priceMax; }
 			set
 			{
 				// Equal values raise no events.
-				if (_priceMaX != value)
+				if (_priceMax != value)
 				{
 					// Raised before the write, so handlers see the old value.
 					SendPropertyChanging();
-					_priceMaX = value;
-					// The notified names "PriceMaX" and "PriceMIn" match the property names letter
+					_priceMax = value;
+					// The notified names "PriceMax" and "PriceMin" match the property names letter
 					// for letter, including case. Bindings depend on that match.
-					SendPropertyChanged("PriceMaX");
+					SendPropertyChanged("PriceMax");
 				}
 			}
 		}
@@ -133,18 +133,18 @@ namespace ZALTALOR.Model.Prestashop
 		/// Getter Type: int(10) unsigned<br />
 		/// DB Type: int (None, 10) unsigned, not null
 		/// </summary>	
-		[Column(Storage = "_priceMIn", Name = @"price_min", DbType = @"int", CanBeNull = false, IsIdentity = false)]
+		[Column(Storage = "_priceMin", Name = @"price_min", DbType = @"int", CanBeNull = false, IsIdentity = false)]
 		[DebuggerNonUserCode]
-		public Int32 PriceMIn
+		public Int32 PriceMin
 		{
-			get { return _priceMIn; }
+			get { return _priceMin; }
 			set
 			{
-				if (_priceMIn != value)
+				if (_priceMin != value)
 				{
 					SendPropertyChanging();
-					_priceMIn = value;
-					SendPropertyChanged("PriceMIn");
+					_priceMin = value;
+					SendPropertyChanged("PriceMin");
 				}
 			}
 		}

@@ -10,25 +10,25 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.TableAttribute]
 	public class PsMeMcAchedServers : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idMeMcAchedServer;
+		private uint _idMemcachedServer;
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMeMcAchedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMemcachedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public uint IDMeMcAchedServer
+		public uint IDMemcachedServer
 		{
 			get
 			{
-				return this._idMeMcAchedServer;
+				return this._idMemcachedServer;
 			}
 			set
 			{
-				if ((this._idMeMcAchedServer != value))
+				if ((this._idMemcachedServer != value))
 				{
 					this.SendPropertyChanging();
-					this._idMeMcAchedServer = value;
-					this.SendPropertyChanged("IDMeMcAchedServer");
+					this._idMemcachedServer = value;
+					this.SendPropertyChanged("IDMemcachedServer");
 				}
 			}
 		}

@@ -17,7 +17,7 @@ namespace ZALTALOR.Model.Prestashop
         private int _id_oleapromo;
         [Column(Name = @"id_oleapromo", Storage = "_id_oleapromo", DbType = @"int(10)", CanBeNull = false, IsPrimaryKey = true, IsIdentity = true)]
         [DebuggerNonUserCode]
-        public int IDOleAPromo { get { return _id_oleapromo; } set { if (_id_oleapromo != value) { SendPropertyChanging(); _id_oleapromo = value; SendPropertyChanged(@"IDOleAPromo"); } } }
+        public int IDOleaPromo { get { return _id_oleapromo; } set { if (_id_oleapromo != value) { SendPropertyChanging(); _id_oleapromo = value; SendPropertyChanged(@"IDOleaPromo"); } } }
 
         #region INotifyPropertyChanged and INotifyPropertyChanging Members
 

@@ -18,29 +18,29 @@ namespace ZALTALOR.Model.Prestashop
         /// listeners cannot tell which property is about to change.
         /// </summary>
         private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-        private int _idOleAPromo;
+        private int _idOleaPromo;
         private int _idShop;
 
         public PsOleaPromoShop()
         {
         }
 
-        [Column(Storage = "_idOleAPromo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idOleaPromo", Name = "id_oleapromo", DbType = "int(10)", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public int IDOleAPromo
+        public int IDOleaPromo
         {
             get
             {
-                return this._idOleAPromo;
+                return this._idOleaPromo;
             }
             set
             {
                 // Assigning the current value raises no events.
-                if ((this._idOleAPromo != value))
+                if ((this._idOleaPromo != value))
                 {
                     this.SendPropertyChanging();
-                    this._idOleAPromo = value;
-                    this.SendPropertyChanged("IDOleAPromo");
+                    this._idOleaPromo = value;
+                    this.SendPropertyChanged("IDOleaPromo");
                 }
             }
         }

@@ -172,22 +172,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// decimal(5,3) holds at most 99.999, so a rate such as 20.5 fits but 100 does not.
 		/// </summary>
-		[Column("ecotax_tax_rate", DbType="decimal(5,3)", CanBeNull=false, Storage="_ecOtAxTaxRate")]
+		[Column("ecotax_tax_rate", DbType="decimal(5,3)", CanBeNull=false, Storage="_ecotaxTaxRate")]
 		[DebuggerNonUserCode]
-		public decimal EcOtAxTaxRate
+		public decimal EcotaxTaxRate
 		{
 			get 
 			{ 
-				return _ecOtAxTaxRate;
+				return _ecotaxTaxRate;
 			}
 			set 
 			{				
-				if (_ecOtAxTaxRate != value)
+				if (_ecotaxTaxRate != value)
 				{ 
 					SendPropertyChanging();
 
-					_ecOtAxTaxRate = value;
-					SendPropertyChanged("EcOtAxTaxRate");
+					_ecotaxTaxRate = value;
+					SendPropertyChanged("EcotaxTaxRate");
 				}
 			}
 		}
@@ -402,22 +402,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The database enforces the 13-character limit. The setter accepts any length.
 		/// </summary>
-		[Column("product_ean13", DbType="varchar(13)", Storage="_productEAn13")]
+		[Column("product_ean13", DbType="varchar(13)", Storage="_productEan13")]
 		[DebuggerNonUserCode]
-		public string ProductEAn13
+		public string ProductEan13
 		{
 			get 
 			{ 
-				return _productEAn13;
+				return _productEan13;
 			}
 			set 
 			{				
-				if (_productEAn13 != value)
+				if (_productEan13 != value)
 				{ 
 					SendPropertyChanging();
 
-					_productEAn13 = value;
-					SendPropertyChanged("ProductEAn13");
+					_productEan13 = value;
+					SendPropertyChanged("ProductEan13");
 				}
 			}
 		}
@@ -572,42 +572,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// Quantities are unsigned. Subtracting a larger count wraps in unchecked C# arithmetic,
 		/// e.g. 2u - 3u = 4294967295, so compare before computing a remaining quantity.
 		/// </summary>
-		[Column("product_quantity_refunded", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityRefundEd")]
+		[Column("product_quantity_refunded", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityRefunded")]
 		[DebuggerNonUserCode]
-		public uint ProductQuantityRefundEd
+		public uint ProductQuantityRefunded
 		{
 			get 
 			{ 
-				return _productQuantityRefundEd;
+				return _productQuantityRefunded;
 			}
 			set 
 			{				
-				if (_productQuantityRefundEd != value)
+				if (_productQuantityRefunded != value)
 				{ 
 					SendPropertyChanging();
 
-					_productQuantityRefundEd = value;
-					SendPropertyChanged("ProductQuantityRefundEd");
+					_productQuantityRefunded = value;
+					SendPropertyChanged("ProductQuantityRefunded");
 				}
 			}
 		}
 
-		[Column("product_quantity_reinjected", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityReInjected")]
+		[Column("product_quantity_reinjected", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityReinjected")]
 		[DebuggerNonUserCode]
-		public uint ProductQuantityReInjected
+		public uint ProductQuantityReinjected
 		{
 			get 
 			{ 
-				return _productQuantityReInjected;
+				return _productQuantityReinjected;
 			}
 			set 
 			{				
-				if (_productQuantityReInjected != value)
+				if (_productQuantityReinjected != value)
 				{ 
 					SendPropertyChanging();
 
-					_productQuantityReInjected = value;
-					SendPropertyChanged("ProductQuantityReInjected");
+					_productQuantityReinjected = value;
+					SendPropertyChanged("ProductQuantityReinjected");
 				}
 			}
 		}
@@ -1018,7 +1018,7 @@ namespace ZALTALOR.Model.Prestashop
         private string _downloadHash;
         private uint? _downloadNB;
         private decimal _ecOtAx;
-        private decimal _ecOtAxTaxRate;
+        private decimal _ecotaxTaxRate;
         private decimal _groupReduction;
         private uint? _idCustomization;
         private uint _idOrder;
@@ -1030,7 +1030,7 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _originalProductPrice;
         private decimal _originalWholesalePrice;
         private uint? _productAttributeID;
-        private string _productEAn13;
+        private string _productEan13;
         private uint _productID;
         private string _productIsbn;
         private string _productName;
@@ -1038,8 +1038,8 @@ namespace ZALTALOR.Model.Prestashop
         private uint _productQuantity;
         private decimal _productQuantityDiscount;
         private int _productQuantityInStock;
-        private uint _productQuantityRefundEd;
-        private uint _productQuantityReInjected;
+        private uint _productQuantityRefunded;
+        private uint _productQuantityReinjected;
         private uint _productQuantityReturn;
         private string _productReference;
         private string _productSupplierReference;

@@ -40,21 +40,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The logable column is signed, hence sbyte rather than byte like the other flags.
 		/// </summary>
-		private sbyte _logAble;
+		private sbyte _logable;
 
 		private string _moduleName;
 
 		private byte _paid;
 
-		private byte _pDfDelivery;
+		private byte _pdfDelivery;
 
-		private byte _pDfInvoice;
+		private byte _pdfInvoice;
 
 		private byte _sendEmail;
 
 		private byte _shipped;
 
-		private byte _unRemovable;
+		private byte _unremovable;
 
 		/// <summary>
 		/// Fields keep their defaults until set: flags and key 0, strings null.
@@ -188,21 +188,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_logAble", Name="logable", DbType="tinyint(1)", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_logable", Name="logable", DbType="tinyint(1)", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public sbyte LogAble
+		public sbyte Logable
 		{
 			get
 			{
-				return this._logAble;
+				return this._logable;
 			}
 			set
 			{
-				if ((this._logAble != value))
+				if ((this._logable != value))
 				{
 					this.SendPropertyChanging();
-					this._logAble = value;
-					this.SendPropertyChanged("LogAble");
+					this._logable = value;
+					this.SendPropertyChanged("Logable");
 				}
 			}
 		}
@@ -245,40 +245,40 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pDfDelivery", Name="pdf_delivery", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pdfDelivery", Name="pdf_delivery", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public byte PDfDelivery
+		public byte PdfDelivery
 		{
 			get
 			{
-				return this._pDfDelivery;
+				return this._pdfDelivery;
 			}
 			set
 			{
-				if ((this._pDfDelivery != value))
+				if ((this._pdfDelivery != value))
 				{
 					this.SendPropertyChanging();
-					this._pDfDelivery = value;
-					this.SendPropertyChanged("PDfDelivery");
+					this._pdfDelivery = value;
+					this.SendPropertyChanged("PdfDelivery");
 				}
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pDfInvoice", Name="pdf_invoice", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_pdfInvoice", Name="pdf_invoice", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public byte PDfInvoice
+		public byte PdfInvoice
 		{
 			get
 			{
-				return this._pDfInvoice;
+				return this._pdfInvoice;
 			}
 			set
 			{
-				if ((this._pDfInvoice != value))
+				if ((this._pdfInvoice != value))
 				{
 					this.SendPropertyChanging();
-					this._pDfInvoice = value;
-					this.SendPropertyChanged("PDfInvoice");
+					this._pdfInvoice = value;
+					this.SendPropertyChanged("PdfInvoice");
 				}
 			}
 		}
@@ -321,21 +321,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_unRemovable", Name="unremovable", DbType="tinyint(1) unsigned", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_unremovable", Name="unremovable", DbType="tinyint(1) unsigned", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public byte UnRemovable
+		public byte Unremovable
 		{
 			get
 			{
-				return this._unRemovable;
+				return this._unremovable;
 			}
 			set
 			{
-				if ((this._unRemovable != value))
+				if ((this._unremovable != value))
 				{
 					this.SendPropertyChanging();
-					this._unRemovable = value;
-					this.SendPropertyChanged("UnRemovable");
+					this._unremovable = value;
+					this.SendPropertyChanged("Unremovable");
 				}
 			}
 		}

@@ -22,7 +22,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// Mapped as not null, yet a new object holds null here until set. Both strings are capped
 		/// at 256 characters by their columns, and this class does not check the length.
 		/// </summary>
-		private string _httpReferER;
+		private string _httpReferer;
 
 		private uint _idPageNotFound;
 
@@ -59,21 +59,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_httpReferER", Name="http_referer", DbType="varchar(256)", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_httpReferer", Name="http_referer", DbType="varchar(256)", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public string HTTPReferER
+		public string HTTPReferer
 		{
 			get
 			{
-				return this._httpReferER;
+				return this._httpReferer;
 			}
 			set
 			{
-				if ((this._httpReferER != value))
+				if ((this._httpReferer != value))
 				{
 					this.SendPropertyChanging();
-					this._httpReferER = value;
-					this.SendPropertyChanged("HTTPReferER");
+					this._httpReferer = value;
+					this.SendPropertyChanged("HTTPReferer");
 				}
 			}
 		}

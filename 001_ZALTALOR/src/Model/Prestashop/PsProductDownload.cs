@@ -34,7 +34,7 @@ namespace ZALTALOR.Model.Prestashop
 		
 		private System.Nullable<uint> _nbDaysAccessible;
 		
-		private System.Nullable<uint> _nbDownloadAble;
+		private System.Nullable<uint> _nbDownloadable;
 		public PsProductDownload()
 		{
 			OnCreated();
@@ -254,23 +254,23 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbDownloadAble", Name="nb_downloadable", DbType="int unsigned")]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_nbDownloadable", Name="nb_downloadable", DbType="int unsigned")]
 		[DebuggerNonUserCode()]
-		public System.Nullable<uint> NBDownloadAble
+		public System.Nullable<uint> NBDownloadable
 		{
 			get
 			{
-				return this._nbDownloadAble;
+				return this._nbDownloadable;
 			}
 			set
 			{
-				if ((this._nbDownloadAble != value))
+				if ((this._nbDownloadable != value))
 				{
-					this.OnNBDownloadAbleChanging(value);
+					this.OnNBDownloadableChanging(value);
                     this.SendPropertyChanging();
-					this._nbDownloadAble = value;
-                    this.SendPropertyChanged("NBDownloadAble");
-					this.OnNBDownloadAbleChanged();
+					this._nbDownloadable = value;
+                    this.SendPropertyChanged("NBDownloadable");
+					this.OnNBDownloadableChanged();
 				}
 			}
 		}
@@ -295,8 +295,8 @@ namespace ZALTALOR.Model.Prestashop
 		partial void OnIsShareableChanged();
 		partial void OnNBDaysAccessibleChanging(System.Nullable<uint> value);
 		partial void OnNBDaysAccessibleChanged();
-		partial void OnNBDownloadAbleChanging(System.Nullable<uint> value);
-		partial void OnNBDownloadAbleChanged();
+		partial void OnNBDownloadableChanging(System.Nullable<uint> value);
+		partial void OnNBDownloadableChanged();
 		
 		protected virtual void SendPropertyChanging()
 		{

@@ -10,28 +10,28 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsSearchEngine : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private string _geTvaR;
+		private string _getvar;
 		private uint _idSearchEngine;
 		private string _server;
 
 		/// <summary>
 		/// This maps column getvar. The string passed to SendPropertyChanged repeats the property
-		/// name, so renaming GeTvaR means changing that string too.
+		/// name, so renaming Getvar means changing that string too.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_geTvaR", Name="getvar", DbType="varchar(16)", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
-		public string GeTvaR
+		[global::LinqToDB.Mapping.Column(Storage="_getvar", Name="getvar", DbType="varchar(16)", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		public string Getvar
 		{
 			get
 			{
-				return _geTvaR;
+				return _getvar;
 			}
 			set
 			{
-				if ((_geTvaR != value))
+				if ((_getvar != value))
 				{
 					SendPropertyChanging();
-					_geTvaR = value;
-					SendPropertyChanged("GeTvaR");
+					_getvar = value;
+					SendPropertyChanged("Getvar");
 				}
 			}
 		}

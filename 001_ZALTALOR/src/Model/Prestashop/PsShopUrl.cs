@@ -22,7 +22,7 @@ namespace ZALTALOR.Model.Prestashop
 		/// declared non-null, so set them before inserting.
 		/// </summary>
 		private string _domain;
-		private string _domainSsL;
+		private string _domainSsl;
 		private uint _idShop;
 		private uint _idShopURL;
 		private sbyte _main;
@@ -71,21 +71,21 @@ namespace ZALTALOR.Model.Prestashop
 				}
 			}
 		}
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_domainSsL", Name = "domain_ssl", DbType = "varchar(150)", CanBeNull = false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage = "_domainSsl", Name = "domain_ssl", DbType = "varchar(150)", CanBeNull = false)]
 		[DebuggerNonUserCode()]
-		public string DomainSsL
+		public string DomainSsl
 		{
 			get
 			{
-				return _domainSsL;
+				return _domainSsl;
 			}
 			set
 			{
-				if ((_domainSsL != value))
+				if ((_domainSsl != value))
 				{
 					SendPropertyChanging();
-					_domainSsL = value;
-					SendPropertyChanged("DomainSsL");
+					_domainSsl = value;
+					SendPropertyChanged("DomainSsl");
 				}
 			}
 		}

@@ -39,7 +39,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private Nullable<decimal> _priceTe;
 
-        private Nullable<long> _referER;
+        private Nullable<long> _referer;
 
         private short _sign;
 
@@ -324,21 +324,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// A nullable bigint, so it maps to long? and null compares equal to null.
         /// </summary>
-        [Column(Storage = "_referER", Name = "referer", DbType = "bigint(20)")]
+        [Column(Storage = "_referer", Name = "referer", DbType = "bigint(20)")]
         [DebuggerNonUserCode]
-        public Nullable<long> ReferER
+        public Nullable<long> Referer
         {
             get
             {
-                return this._referER;
+                return this._referer;
             }
             set
             {
-                if ((this._referER != value))
+                if ((this._referer != value))
                 {
                     this.SendPropertyChanging();
-                    this._referER = value;
-                    this.SendPropertyChanged("ReferER");
+                    this._referer = value;
+                    this.SendPropertyChanged("Referer");
                 }
             }
         }

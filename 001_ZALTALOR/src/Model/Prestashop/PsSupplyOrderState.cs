@@ -21,7 +21,7 @@ namespace ZALTALOR.Model.Prestashop
         
         private sbyte _deliveryNote;
         
-        private sbyte _editAble;
+        private sbyte _editable;
         
         private sbyte _enclosed;
         
@@ -83,21 +83,21 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_editAble", Name="editable", DbType="tinyint(1)", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_editable", Name="editable", DbType="tinyint(1)", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        public sbyte EditAble
+        public sbyte Editable
         {
             get
             {
-                return this._editAble;
+                return this._editable;
             }
             set
             {
-                if ((this._editAble != value))
+                if ((this._editable != value))
                 {
                     this.SendPropertyChanging();
-                    this._editAble = value;
-                    this.SendPropertyChanged("EditAble");
+                    this._editable = value;
+                    this.SendPropertyChanged("Editable");
                 }
             }
         }
