@@ -38,11 +38,11 @@ namespace ZALTALOR.Core.Sync
                 // EAN
                 if (!string.IsNullOrEmpty(strEAN))
                 {
-                    PsProductAttribute.EAn13 = Global.RemovePurgeEAN(strEAN);
+                    PsProductAttribute.Ean13 = Global.RemovePurgeEAN(strEAN);
                 }
                 else
                 {
-                    PsProductAttribute.EAn13 = Global.RemovePurgeEAN(F_ARTICLE.AR_CodeBarre);
+                    PsProductAttribute.Ean13 = Global.RemovePurgeEAN(F_ARTICLE.AR_CodeBarre);
                 }
 
                 // Référence
@@ -254,7 +254,7 @@ namespace ZALTALOR.Core.Sync
 
                         // Only the pack barcode is purged. The article's Art_Ean13 is used as
                         // stored.
-                        PsProductAttribute.EAn13 = !string.IsNullOrEmpty(ConArt.EnumereF_CONDITION.CO_CodeBarre) ? Global.RemovePurgeEAN(ConArt.EnumereF_CONDITION.CO_CodeBarre) : Article.Art_Ean13;
+                        PsProductAttribute.Ean13 = !string.IsNullOrEmpty(ConArt.EnumereF_CONDITION.CO_CodeBarre) ? Global.RemovePurgeEAN(ConArt.EnumereF_CONDITION.CO_CodeBarre) : Article.Art_Ean13;
 
                         // With the option on, the pack quantity goes into the UPC with up to four
                         // decimals and a dot separator (6 → "6", 12.5 → "12.5"). Otherwise the UPC

@@ -78,7 +78,7 @@ namespace ZALTALOR.Core.Sync
                             ZALTALOR.Model.Prestashop.PsProduct ProductFamilleSage = new ZALTALOR.Model.Prestashop.PsProduct();
                             ProductFamilleSage.taxe_famillesage = ProductTaxe.taxe_famillesage;
                             ReadEcoTaxe(SageArticle, ProductFamilleSage, Taxe, categorie_cpable);
-                            ProductAttribute.EcOtAx = ProductFamilleSage.EcOtAx;
+                            ProductAttribute.Ecotax = ProductFamilleSage.Ecotax;
                             perfLapComposition.Lap("ReadEcoTaxe");
 
                             // Exactly one branch runs. A plain article has a gamme id and a
@@ -90,7 +90,7 @@ namespace ZALTALOR.Core.Sync
                                 ReadWeight(SageArticle, ProductAttribute);
                                 Quantity = ReadQuantity(SageArticle, ProductAttribute);
                                 ProductAttribute.Reference = SageArticle.AR_Ref != null ? SageArticle.AR_Ref : "";
-                                ProductAttribute.EAn13 = Global.RemovePurgeEAN(SageArticle.AR_CodeBarre);
+                                ProductAttribute.Ean13 = Global.RemovePurgeEAN(SageArticle.AR_CodeBarre);
                                 // An empty supplier reference is kept as an empty string rather
                                 // than null.
                                 if (string.IsNullOrEmpty(ProductAttribute.SupplierReference))
@@ -151,9 +151,9 @@ namespace ZALTALOR.Core.Sync
                                     ProductAttribute.SupplierReference = "";
 
                                 if (!string.IsNullOrEmpty(item.EnumereF_CONDITION.CO_CodeBarre))
-                                    ProductAttribute.EAn13 = Global.RemovePurgeEAN(item.EnumereF_CONDITION.CO_CodeBarre);
+                                    ProductAttribute.Ean13 = Global.RemovePurgeEAN(item.EnumereF_CONDITION.CO_CodeBarre);
                                 else
-                                    ProductAttribute.EAn13 = Global.RemovePurgeEAN(SageArticle.AR_CodeBarre);
+                                    ProductAttribute.Ean13 = Global.RemovePurgeEAN(SageArticle.AR_CodeBarre);
 
                                 // Conditioning price rules apply only when CO_No is set and
                                 // non-zero.

@@ -29,9 +29,9 @@ namespace ZALTALOR.Core.Sync
 
                 try
                 {
-                    // EcOtAx is reset so that the first tax sets it and the second adds to it,
+                    // Ecotax is reset so that the first tax sets it and the second adds to it,
                     // instead of adding to a previous run's value.
-                    Product.EcOtAx = 0;
+                    Product.Ecotax = 0;
 
                     // With no accounting category, no tax is read and the product is not updated
                     // here.
@@ -158,32 +158,32 @@ namespace ZALTALOR.Core.Sync
                             {
                                 // In TTC mode, the tax amount is treated as VAT-inclusive. For
                                 // example, 2.40 at 20 % VAT gives 2.00.
-                                Product.EcOtAx = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.Ecotax = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                                 Product.ecotaxe_htsage = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                             else if (Config != null && Config.Con_Value == Global.ConfigTaxeGestionEcoTaxeEnum.EcoTaxeHT.ToString())
                             {
                                 Product.ecotaxe_htsage = list[0].TA_Taux.Value;
-                                Product.EcOtAx = list[0].TA_Taux.Value;
+                                Product.Ecotax = list[0].TA_Taux.Value;
                             }
                             else if (list[0].TA_Type == (short)TaxeType.Montant)
                             {
                                 Product.ecotaxe_htsage = list[0].TA_Taux.Value;
-                                Product.EcOtAx = list[0].TA_Taux.Value;
+                                Product.Ecotax = list[0].TA_Taux.Value;
                             }
                             else if (list[0].TA_Type == (short)TaxeType.Montant_TTC)
                             {
-                                Product.EcOtAx = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.Ecotax = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                                 Product.ecotaxe_htsage = list[0].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                             else if (list[0].TA_Type == (short)TaxeType.Poids && F_ARTICLE.AR_PoidsNet != null)
                             {
-                                Product.EcOtAx = list[0].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value;
-                                // For a weight-based tax, EcOtAx is the rate times the net weight,
+                                Product.Ecotax = list[0].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value;
+                                // For a weight-based tax, Ecotax is the rate times the net weight,
                                 // and ecotaxe_htsage is that amount without VAT. For example, 0.50
                                 // × 3 kg = 1.50, which becomes 1.25 at 20 % VAT. Without a net
                                 // weight, neither field is set.
-                                Product.ecotaxe_htsage = Product.EcOtAx / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.ecotaxe_htsage = Product.Ecotax / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                         }
 
@@ -194,27 +194,27 @@ namespace ZALTALOR.Core.Sync
                             var Config = ZALTALOR.Model.Local.Config.ReadName(Global.ConfigTaxeGestionEcoTaxe);
                             if (Config != null && Config.Con_Value == Global.ConfigTaxeGestionEcoTaxeEnum.EcoTaxeTTC.ToString())
                             {
-                                Product.EcOtAx += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.Ecotax += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                                 Product.ecotaxe_htsage += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                             else if (Config != null && Config.Con_Value == Global.ConfigTaxeGestionEcoTaxeEnum.EcoTaxeHT.ToString())
                             {
                                 Product.ecotaxe_htsage += list[1].TA_Taux.Value;
-                                Product.EcOtAx += list[1].TA_Taux.Value;
+                                Product.Ecotax += list[1].TA_Taux.Value;
                             }
                             else if (list[1].TA_Type == (short)TaxeType.Montant)
                             {
                                 Product.ecotaxe_htsage += list[1].TA_Taux.Value;
-                                Product.EcOtAx += list[1].TA_Taux.Value;
+                                Product.Ecotax += list[1].TA_Taux.Value;
                             }
                             else if (list[1].TA_Type == (short)TaxeType.Montant_TTC)
                             {
-                                Product.EcOtAx += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
+                                Product.Ecotax += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                                 Product.ecotaxe_htsage += list[1].TA_Taux.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                             else if (list[1].TA_Type == (short)TaxeType.Poids && F_ARTICLE.AR_PoidsNet != null)
                             {
-                                Product.EcOtAx += list[1].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value;
+                                Product.Ecotax += list[1].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value;
                                 Product.ecotaxe_htsage += list[1].TA_Taux.Value * F_ARTICLE.AR_PoidsNet.Value / (1 + (TaxeTVA.TA_Taux.Value / 100));
                             }
                         }
@@ -326,7 +326,7 @@ namespace ZALTALOR.Core.Sync
             PsProduct Product = new PsProduct();
             // A temporary product carries the variant's eco-tax, so the TTC deduction uses the
             // variant's amount instead of the parent's.
-            Product.ecotaxe_htsage = ProductAttribute.EcOtAx;
+            Product.ecotaxe_htsage = ProductAttribute.Ecotax;
 
             priceOnlyForVariant = true;
             ReadPrice(F_ARTICLE, Product, TaxeTva);

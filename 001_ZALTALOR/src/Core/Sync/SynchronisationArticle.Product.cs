@@ -271,7 +271,7 @@ namespace ZALTALOR.Core.Sync
 
                 Article.Art_Ref = ((Product.Reference != null) ? Product.Reference : "");
 
-                Article.Art_Ean13 = Product.EAn13;
+                Article.Art_Ean13 = Product.Ean13;
                 Article.Art_Solde = Convert.ToBoolean(Product.OnSale);
                 Article.Art_Active = Convert.ToBoolean(Product.Active);
 

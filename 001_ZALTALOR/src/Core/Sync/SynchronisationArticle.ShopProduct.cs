@@ -165,7 +165,7 @@ namespace ZALTALOR.Core.Sync
                     Customizable = PsProduct.Customizable,
                     DateAdd = PsProduct.DateAdd,
                     DateUpd = PsProduct.DateUpd,
-                    EcOtAx = PsProduct.EcOtAx,
+                    Ecotax = PsProduct.Ecotax,
                     IDCategoryDefault = PsProduct.IDCategoryDefault,
                     IDProduct = PsProduct.IdProduct,
                     IDShop = Global.CurrentShop.IdShop,
@@ -179,7 +179,7 @@ namespace ZALTALOR.Core.Sync
                     TextFields = PsProduct.TextFields,
                     UnitPriceRatio = PsProduct.UnitPriceRatio,
                     Unity = PsProduct.Unity,
-                    UploadAbleFiles = PsProduct.UploadAbleFiles,
+                    UploadableFiles = PsProduct.UploadableFiles,
                     WholesalePrice = PsProduct.WholesalePrice,
                     PackStockType = PsProduct.PackStockType,
 
@@ -198,7 +198,7 @@ namespace ZALTALOR.Core.Sync
                 // product's creation date.
                 PsProductShop.DateAdd = PsProduct.DateAdd;
                 PsProductShop.DateUpd = PsProduct.DateUpd;
-                PsProductShop.EcOtAx = PsProduct.EcOtAx;
+                PsProductShop.Ecotax = PsProduct.Ecotax;
                 PsProductShop.IDCategoryDefault = PsProduct.IDCategoryDefault;
                 PsProductShop.IDTaxRulesGroup = PsProduct.IDTaxRulesGroup;
                 PsProductShop.Indexed = PsProduct.Indexed;
@@ -212,7 +212,7 @@ namespace ZALTALOR.Core.Sync
                 PsProductShop.TextFields = PsProduct.TextFields;
                 PsProductShop.UnitPriceRatio = PsProduct.UnitPriceRatio;
                 PsProductShop.Unity = PsProduct.Unity;
-                PsProductShop.UploadAbleFiles = PsProduct.UploadAbleFiles;
+                PsProductShop.UploadableFiles = PsProduct.UploadableFiles;
                 PsProductShop.WholesalePrice = PsProduct.WholesalePrice;
                 PsProductShop.PackStockType = PsProduct.PackStockType;
                 PsProductShopRepository.Save(PsProductShop);
@@ -249,7 +249,7 @@ namespace ZALTALOR.Core.Sync
                             Customizable = PsProduct.Customizable,
                             DateAdd = PsProduct.DateAdd,
                             DateUpd = PsProduct.DateUpd,
-                            EcOtAx = PsProduct.EcOtAx,
+                            Ecotax = PsProduct.Ecotax,
                             IDCategoryDefault = PsProduct.IDCategoryDefault,
                             IDProduct = PsProduct.IdProduct,
                             IDShop = PsShop.IdShop,
@@ -263,7 +263,7 @@ namespace ZALTALOR.Core.Sync
                             TextFields = PsProduct.TextFields,
                             UnitPriceRatio = PsProduct.UnitPriceRatio,
                             Unity = PsProduct.Unity,
-                            UploadAbleFiles = PsProduct.UploadAbleFiles,
+                            UploadableFiles = PsProduct.UploadableFiles,
                             WholesalePrice = PsProduct.WholesalePrice,
                             PackStockType = PsProduct.PackStockType,
                             AvailableDate = PsProduct.AvailableDate
@@ -415,7 +415,7 @@ namespace ZALTALOR.Core.Sync
                     {
                         AvailableDate = PsProductAttribute.AvailableDate,
                         DefaultOn = PsProductAttribute.DefaultOn,
-                        EcOtAx = PsProductAttribute.EcOtAx,
+                        Ecotax = PsProductAttribute.Ecotax,
                         IDProductAttribute = PsProductAttribute.IDProductAttribute,
                         IDShop = Global.CurrentShop.IdShop,
                         MinimalQuantity = PsProductAttribute.MinimalQuantity > 0 ? PsProductAttribute.MinimalQuantity : 1,
@@ -431,7 +431,7 @@ namespace ZALTALOR.Core.Sync
                     PsProductAttributeShop PsProductAttributeShop = PsProductAttributeShopRepository.ReadPsProductAttributeShop(PsProductAttribute.IDProductAttribute, Global.CurrentShop.IdShop);
                     PsProductAttributeShop.AvailableDate = PsProductAttribute.AvailableDate;
                     PsProductAttributeShop.DefaultOn = PsProductAttribute.DefaultOn;
-                    PsProductAttributeShop.EcOtAx = PsProductAttribute.EcOtAx;
+                    PsProductAttributeShop.Ecotax = PsProductAttribute.Ecotax;
                     PsProductAttributeShop.MinimalQuantity = PsProductAttribute.MinimalQuantity > 0 ? PsProductAttribute.MinimalQuantity : 1;
                     PsProductAttributeShop.Price = PsProductAttribute.Price;
                     PsProductAttributeShop.UnitPriceImpact = PsProductAttribute.UnitPriceImpact;
@@ -466,7 +466,7 @@ namespace ZALTALOR.Core.Sync
                         {
                             AvailableDate = PsProductAttribute.AvailableDate,
                             DefaultOn = PsProductAttribute.DefaultOn,
-                            EcOtAx = PsProductAttribute.EcOtAx,
+                            Ecotax = PsProductAttribute.Ecotax,
                             IDProductAttribute = PsProductAttribute.IDProductAttribute,
                             IDShop = PsShop.IdShop,
                             MinimalQuantity = PsProductAttribute.MinimalQuantity > 0 ? PsProductAttribute.MinimalQuantity : 1,

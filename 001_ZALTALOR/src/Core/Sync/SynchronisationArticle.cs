@@ -455,7 +455,7 @@ namespace ZALTALOR.Core.Sync
             // this article's sync in the catch of ExecLocalToDistant.
             Product.OnSale = Convert.ToByte(Article.Art_Solde.Value);
             Product.IDCategoryDefault = Convert.ToUInt32(catalog.Pre_Id);
-            Product.EAn13 = Global.RemovePurgeEAN(Article.Art_Ean13);
+            Product.Ean13 = Global.RemovePurgeEAN(Article.Art_Ean13);
             EnsureEmptyIdentifiers(Product);
             bool ArticleDeactivateReference = Global.GetConfig().ArticleDeactivateReference;
             // The reference is always written on creation. On update it is written only when
@@ -519,7 +519,7 @@ namespace ZALTALOR.Core.Sync
 
             Product.OnSale = Convert.ToByte(Article.Art_Solde.Value);
             Product.IDCategoryDefault = Convert.ToUInt32(catalog.Pre_Id);
-            Product.EAn13 = Global.RemovePurgeEAN(Article.Art_Ean13);
+            Product.Ean13 = Global.RemovePurgeEAN(Article.Art_Ean13);
             EnsureEmptyIdentifiers(Product);
             bool ArticleDeactivateReference = Global.GetConfig().ArticleDeactivateReference;
             if ((isProduct && !ArticleDeactivateReference) || !isProduct)

@@ -194,7 +194,7 @@ namespace ZALTALOR.Core.Sync
                             DateAdd = DateTime.Now,
                             DateUpd = DateTime.Now,
                             Deleted = 0,
-                            DNi = string.Empty,
+                            Dni = string.Empty,
                             FirstName = GetFirstNameValue(SageSupplier),
                             LastName = GetLastNameValue(SageSupplier),
                             IDCustomer = 0,
@@ -240,7 +240,7 @@ namespace ZALTALOR.Core.Sync
                                 Adr.DateAdd = DateTime.Now;
                                 Adr.DateUpd = DateTime.Now;
                                 Adr.Deleted = 0;
-                                Adr.DNi = string.Empty;
+                                Adr.Dni = string.Empty;
                                 Adr.FirstName = GetFirstNameValue(SageSupplier);
                                 Adr.LastName = GetLastNameValue(SageSupplier);
                                 Adr.IDCustomer = 0;
@@ -293,7 +293,7 @@ namespace ZALTALOR.Core.Sync
                                 DateAdd = DateTime.Now,
                                 DateUpd = DateTime.Now,
                                 Deleted = 0,
-                                DNi = string.Empty,
+                                Dni = string.Empty,
                                 FirstName = GetFirstNameValue(AdresseLivraison),
                                 LastName = GetLastNameValue(AdresseLivraison),
                                 IDCustomer = 0,

@@ -241,7 +241,7 @@ namespace ZALTALOR.Core.Sync
                                     {
                                         psSoDelivery = psSoDeliveryRepository.ReadCart(orderAddress.id_cart);
 
-                                        string nom = !string.IsNullOrWhiteSpace(psSoDelivery.LiBelle) ? psSoDelivery.LiBelle : (psSoDelivery.FirstName + " " + psSoDelivery.LastName + (!string.IsNullOrEmpty(psSoDelivery.Company) ? " " + psSoDelivery.Company : string.Empty));
+                                        string nom = !string.IsNullOrWhiteSpace(psSoDelivery.Libelle) ? psSoDelivery.Libelle : (psSoDelivery.FirstName + " " + psSoDelivery.LastName + (!string.IsNullOrEmpty(psSoDelivery.Company) ? " " + psSoDelivery.Company : string.Empty));
                                         if (nom.Length > nbCharId)
                                         {
                                             nom = nom.Substring(0, nbCharId);
@@ -648,7 +648,7 @@ namespace ZALTALOR.Core.Sync
                                     try
                                     {
                                         MainWindow.logInformations.Add(1, DateTime.Now.ToString(), "IA001-2", "assignation SIRET adresse de livraison... client " + Customer.Sag_Id, "");
-                                        var dni = !string.IsNullOrWhiteSpace(PsAddress.DNi) ? PsAddress.DNi.Replace(" ", "") : string.Empty;
+                                        var dni = !string.IsNullOrWhiteSpace(PsAddress.Dni) ? PsAddress.Dni.Replace(" ", "") : string.Empty;
                                         CompteClient.CT_Siret = dni.Length > 15 ? dni.Substring(0, 15) : dni;
                                         CompteClient.Write();
                                         MainWindow.logInformations.Add(1, DateTime.Now.ToString(), "IA001-2", "assignation SIRET adresse de livraison terminée... client " + Customer.Sag_Id, "");

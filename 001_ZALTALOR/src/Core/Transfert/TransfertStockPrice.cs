@@ -713,7 +713,7 @@ namespace ZALTALOR.Core.Transfert
                             // product id into ExecSpecificPrice.
                             PsProduct artP = new PsProduct();
                             artP.taxe_famillesage = Product.taxe_famillesage;
-                            PsProductAttribute.EcOtAx = Product.EcOtAx;
+                            PsProductAttribute.Ecotax = Product.Ecotax;
 
                             //Quantité mini
                             if (Global.GetConfig().ArticleQuantiteMiniActif && Global.GetConfig().ArticleQuantiteMiniInfoLibre)

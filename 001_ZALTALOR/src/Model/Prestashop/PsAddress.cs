@@ -111,10 +111,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string VatNumber { get { return _vat_number; } set { if (_vat_number != value) { SendPropertyChanging(); _vat_number = value; SendPropertyChanged(@"VatNumber"); } } }
 
-        private string _dNi;
-        [Column(Name = @"dni", Storage = "_dNi", DbType = @"varchar(16)", CanBeNull = true)]
+        private string _dni;
+        [Column(Name = @"dni", Storage = "_dni", DbType = @"varchar(16)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string DNi { get { return _dNi; } set { if (_dNi != value) { SendPropertyChanging(); _dNi = value; SendPropertyChanged(@"DNi"); } } }
+        public string Dni { get { return _dni; } set { if (_dni != value) { SendPropertyChanging(); _dni = value; SendPropertyChanged(@"Dni"); } } }
 
         private DateTime _date_add;
         [Column(Name = @"date_add", Storage = "_date_add", DbType = @"datetime", CanBeNull = false)]

@@ -92,7 +92,7 @@ namespace ZALTALOR.Model.Prestashop
 
         private byte _showPublicPrices;
 
-        private string _sireT;
+        private string _siret;
 
         private string _website;
         #endregion
@@ -759,21 +759,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Limited to 14 characters by the column. Like Ape, it may be null.
         /// </summary>
-        [Column(Storage = "_sireT", Name = "siret", DbType = "varchar(14)")]
+        [Column(Storage = "_siret", Name = "siret", DbType = "varchar(14)")]
         [System.Diagnostics.DebuggerNonUserCode()]
-        public string SireT
+        public string Siret
         {
             get
             {
-                return this._sireT;
+                return this._siret;
             }
             set
             {
-                if ((this._sireT != value))
+                if ((this._siret != value))
                 {
                     this.SendPropertyChanging();
-                    this._sireT = value;
-                    this.SendPropertyChanged("SireT");
+                    this._siret = value;
+                    this.SendPropertyChanged("Siret");
                 }
             }
         }

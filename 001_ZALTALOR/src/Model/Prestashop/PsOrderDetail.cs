@@ -149,22 +149,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// Six decimal places are kept by the column. A C# decimal carrying more digits is rounded
 		/// by MySQL when written.
 		/// </summary>
-		[Column("ecotax", DbType="decimal(21,6)", CanBeNull=false, Storage="_ecOtAx")]
+		[Column("ecotax", DbType="decimal(21,6)", CanBeNull=false, Storage="_ecotax")]
 		[DebuggerNonUserCode]
-		public decimal EcOtAx
+		public decimal Ecotax
 		{
 			get 
 			{ 
-				return _ecOtAx;
+				return _ecotax;
 			}
 			set 
 			{				
-				if (_ecOtAx != value)
+				if (_ecotax != value)
 				{ 
 					SendPropertyChanging();
 
-					_ecOtAx = value;
-					SendPropertyChanged("EcOtAx");
+					_ecotax = value;
+					SendPropertyChanged("Ecotax");
 				}
 			}
 		}
@@ -1017,7 +1017,7 @@ namespace ZALTALOR.Model.Prestashop
         private DateTime? _downloadDeadline;
         private string _downloadHash;
         private uint? _downloadNB;
-        private decimal _ecOtAx;
+        private decimal _ecotax;
         private decimal _ecotaxTaxRate;
         private decimal _groupReduction;
         private uint? _idCustomization;

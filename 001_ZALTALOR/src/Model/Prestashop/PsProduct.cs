@@ -46,8 +46,8 @@ namespace ZALTALOR.Model.Prestashop
         private System.DateTime _dateAdd;
         private System.DateTime _dateUpd;
         private decimal _depth;
-        private string _eAn13;
-        private decimal _ecOtAx;
+        private string _ean13;
+        private decimal _ecotax;
         private decimal _height;
         private System.Nullable<uint> _idCategoryDefault;
         private System.Nullable<uint> _idManufacturer;
@@ -79,7 +79,7 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _unitPriceRatio;
         private string _unity;
         private string _upc;
-        private sbyte _uploadAbleFiles;
+        private sbyte _uploadableFiles;
         private decimal _weight;
         private decimal _wholesalePrice;
         private decimal _width;
@@ -444,21 +444,21 @@ namespace ZALTALOR.Model.Prestashop
         /// String inequality compares by value, so null and an empty string count as different and
         /// swapping one for the other raises both events.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_eAn13", Name = "ean13", DbType = "varchar(13)")]
+        [LinqToDB.Mapping.Column(Storage = "_ean13", Name = "ean13", DbType = "varchar(13)")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public string EAn13
+        public string Ean13
         {
             get
             {
-                return this._eAn13;
+                return this._ean13;
             }
             set
             {
-                if ((this._eAn13 != value))
+                if ((this._ean13 != value))
                 {
                     this.SendPropertyChanging();
-                    this._eAn13 = value;
-                    this.SendPropertyChanged("EAn13");
+                    this._ean13 = value;
+                    this.SendPropertyChanged("Ean13");
                 }
             }
         }
@@ -466,21 +466,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Also six places, but decimal(17,6) leaves 11 digits before the point instead of 14.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_ecOtAx", Name = "ecotax", DbType = "decimal(17,6)", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_ecotax", Name = "ecotax", DbType = "decimal(17,6)", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public decimal EcOtAx
+        public decimal Ecotax
         {
             get
             {
-                return this._ecOtAx;
+                return this._ecotax;
             }
             set
             {
-                if ((this._ecOtAx != value))
+                if ((this._ecotax != value))
                 {
                     this.SendPropertyChanging();
-                    this._ecOtAx = value;
-                    this.SendPropertyChanged("EcOtAx");
+                    this._ecotax = value;
+                    this.SendPropertyChanged("Ecotax");
                 }
             }
         }
@@ -1113,21 +1113,21 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_uploadAbleFiles", Name = "uploadable_files", DbType = "tinyint(4)", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_uploadableFiles", Name = "uploadable_files", DbType = "tinyint(4)", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public sbyte UploadAbleFiles
+        public sbyte UploadableFiles
         {
             get
             {
-                return this._uploadAbleFiles;
+                return this._uploadableFiles;
             }
             set
             {
-                if ((this._uploadAbleFiles != value))
+                if ((this._uploadableFiles != value))
                 {
                     this.SendPropertyChanging();
-                    this._uploadAbleFiles = value;
-                    this.SendPropertyChanged("UploadAbleFiles");
+                    this._uploadableFiles = value;
+                    this.SendPropertyChanged("UploadableFiles");
                 }
             }
         }

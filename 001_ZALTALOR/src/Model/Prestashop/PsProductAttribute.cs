@@ -34,10 +34,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public string SupplierReference { get { return _supplier_reference; } set { if (_supplier_reference != value) { SendPropertyChanging(); _supplier_reference = value; SendPropertyChanged(@"SupplierReference"); } } }
 
-        private string _eAn13;
-        [Column(Name = @"ean13", Storage = "_eAn13", DbType = @"varchar(13)", CanBeNull = true)]
+        private string _ean13;
+        [Column(Name = @"ean13", Storage = "_ean13", DbType = @"varchar(13)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string EAn13 { get { return _eAn13; } set { if (_eAn13 != value) { SendPropertyChanging(); _eAn13 = value; SendPropertyChanged(@"EAn13"); } } }
+        public string Ean13 { get { return _ean13; } set { if (_ean13 != value) { SendPropertyChanging(); _ean13 = value; SendPropertyChanged(@"Ean13"); } } }
 
         private string _isbn;
         [Column(Name = @"isbn", Storage = "_isbn", DbType = @"varchar(32)", CanBeNull = true)]
@@ -64,10 +64,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public decimal Price { get { return _price; } set { if (_price != value) { SendPropertyChanging(); _price = value; SendPropertyChanged(@"Price"); } } }
 
-        private decimal _ecOtAx;
-        [Column(Name = @"ecotax", Storage = "_ecOtAx", DbType = @"decimal(17,6)", CanBeNull = false)]
+        private decimal _ecotax;
+        [Column(Name = @"ecotax", Storage = "_ecotax", DbType = @"decimal(17,6)", CanBeNull = false)]
         [DebuggerNonUserCode]
-        public decimal EcOtAx { get { return _ecOtAx; } set { if (_ecOtAx != value) { SendPropertyChanging(); _ecOtAx = value; SendPropertyChanged(@"EcOtAx"); } } }
+        public decimal Ecotax { get { return _ecotax; } set { if (_ecotax != value) { SendPropertyChanging(); _ecotax = value; SendPropertyChanged(@"Ecotax"); } } }
 
         private decimal _weight;
         [Column(Name = @"weight", Storage = "_weight", DbType = @"decimal(20,6)", CanBeNull = false)]

@@ -70,7 +70,7 @@ namespace ZALTALOR.Model.Prestashop
                     {
                         AvailableDate = Obj.AvailableDate,
                         DefaultOn = Obj.DefaultOn,
-                        EcOtAx = Obj.EcOtAx,
+                        Ecotax = Obj.Ecotax,
                         IDProductAttribute = Obj.IDProductAttribute,
                         IDShop = IDShop,
                         MinimalQuantity = Obj.MinimalQuantity,

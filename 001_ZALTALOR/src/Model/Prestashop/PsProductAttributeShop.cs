@@ -21,7 +21,7 @@ namespace ZALTALOR.Model.Prestashop
 		
 		private System.Nullable<byte> _defaultOn;
 		
-		private decimal _ecOtAx;
+		private decimal _ecotax;
 		
 		private uint _idProduct;
 		
@@ -97,23 +97,23 @@ namespace ZALTALOR.Model.Prestashop
 		/// decimal(17,6) keeps six decimal places and at most eleven digits before the point, so
 		/// 12345678901.123456 fits. The setter does not check a value against this.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_ecOtAx", Name="ecotax", DbType="decimal(17,6)", CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_ecotax", Name="ecotax", DbType="decimal(17,6)", CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public decimal EcOtAx
+		public decimal Ecotax
 		{
 			get
 			{
-				return this._ecOtAx;
+				return this._ecotax;
 			}
 			set
 			{
-				if ((this._ecOtAx != value))
+				if ((this._ecotax != value))
 				{
-					this.OnEcOtAxChanging(value);
+					this.OnEcotaxChanging(value);
                     this.SendPropertyChanging();
-					this._ecOtAx = value;
-                    this.SendPropertyChanged("EcOtAx");
-					this.OnEcOtAxChanged();
+					this._ecotax = value;
+                    this.SendPropertyChanged("Ecotax");
+					this.OnEcotaxChanged();
 				}
 			}
 		}
@@ -313,8 +313,8 @@ namespace ZALTALOR.Model.Prestashop
 		partial void OnAvailableDateChanged();
 		partial void OnDefaultOnChanging(System.Nullable<byte> value);
 		partial void OnDefaultOnChanged();
-		partial void OnEcOtAxChanging(decimal value);
-		partial void OnEcOtAxChanged();
+		partial void OnEcotaxChanging(decimal value);
+		partial void OnEcotaxChanged();
 		partial void OnIDProductChanging(uint value);
 		partial void OnIDProductChanged();
 		partial void OnIDProductAttributeChanging(uint value);

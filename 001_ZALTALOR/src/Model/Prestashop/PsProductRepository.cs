@@ -73,7 +73,7 @@ namespace ZALTALOR.Model.Prestashop
                         Customizable = Obj.Customizable,
                         DateAdd = Obj.DateAdd,
                         DateUpd = Obj.DateUpd,
-                        EcOtAx = Obj.EcOtAx,
+                        Ecotax = Obj.Ecotax,
                         IDCategoryDefault = Obj.IDCategoryDefault,
                         IDProduct = Obj.IdProduct,
                         IDShop = IDShop,
@@ -87,7 +87,7 @@ namespace ZALTALOR.Model.Prestashop
                         TextFields = Obj.TextFields,
                         UnitPriceRatio = Obj.UnitPriceRatio,
                         Unity = Obj.Unity,
-                        UploadAbleFiles = Obj.UploadAbleFiles,
+                        UploadableFiles = Obj.UploadableFiles,
                         WholesalePrice = Obj.WholesalePrice,
                         PackStockType = Obj.PackStockType
                     }, TableNameShop);

@@ -52,7 +52,7 @@ namespace ZALTALOR.Model.Prestashop
         private sbyte _customizable;
         private DateTime _dateAdd;
         private DateTime _dateUpd;
-        private decimal _ecOtAx;
+        private decimal _ecotax;
         private uint? _idCategoryDefault;
         private uint _idProduct;
         private uint _idShop;
@@ -69,7 +69,7 @@ namespace ZALTALOR.Model.Prestashop
         private sbyte _textFields;
         private decimal _unitPriceRatio;
         private string _unity;
-        private sbyte _uploadAbleFiles;
+        private sbyte _uploadableFiles;
         private decimal _wholesalePrice;
 
         /// <summary>
@@ -270,20 +270,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Six decimal places and up to 11 digits before the point, so the largest value is
         /// 99999999999.999999.
         /// </summary>
-        [Column(Storage="_ecOtAx", Name="ecotax", DbType="decimal(17,6)", CanBeNull=false)]
-        public decimal EcOtAx
+        [Column(Storage="_ecotax", Name="ecotax", DbType="decimal(17,6)", CanBeNull=false)]
+        public decimal Ecotax
         {
             get
             {
-                return this._ecOtAx;
+                return this._ecotax;
             }
             set
             {
-                if ((_ecOtAx != value))
+                if ((_ecotax != value))
                 {
                     this.SendPropertyChanging();
-                    this._ecOtAx = value;
-                    this.SendPropertyChanged("EcOtAx");
+                    this._ecotax = value;
+                    this.SendPropertyChanged("Ecotax");
                 }
             }
         }
@@ -604,20 +604,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Same range as TextFields: the sbyte limit is 127.
         /// </summary>
-        [Column(Storage="_uploadAbleFiles", Name="uploadable_files", DbType="tinyint(4)", CanBeNull=false)]
-        public sbyte UploadAbleFiles
+        [Column(Storage="_uploadableFiles", Name="uploadable_files", DbType="tinyint(4)", CanBeNull=false)]
+        public sbyte UploadableFiles
         {
             get
             {
-                return this._uploadAbleFiles;
+                return this._uploadableFiles;
             }
             set
             {
-                if ((_uploadAbleFiles != value))
+                if ((_uploadableFiles != value))
                 {
                     this.SendPropertyChanging();
-                    this._uploadAbleFiles = value;
-                    this.SendPropertyChanged("UploadAbleFiles");
+                    this._uploadableFiles = value;
+                    this.SendPropertyChanged("UploadableFiles");
                 }
             }
         }

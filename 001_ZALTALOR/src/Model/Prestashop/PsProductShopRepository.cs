@@ -87,7 +87,7 @@ namespace ZALTALOR.Model.Prestashop
                     cmd.Parameters.AddWithValue("@id_tax_rules_group", Obj.IDTaxRulesGroup);
                     cmd.Parameters.AddWithValue("@on_sale", Obj.OnSale);
                     cmd.Parameters.AddWithValue("@online_only", Obj.OnlineOnly);
-                    cmd.Parameters.AddWithValue("@ecotax", Obj.EcOtAx);
+                    cmd.Parameters.AddWithValue("@ecotax", Obj.Ecotax);
                     cmd.Parameters.AddWithValue("@minimal_quantity", Obj.MinimalQuantity > 0 ? Obj.MinimalQuantity : 1);
                     cmd.Parameters.AddWithValue("@price", Obj.Price);
                     cmd.Parameters.AddWithValue("@wholesale_price", Obj.WholesalePrice);
@@ -124,7 +124,7 @@ namespace ZALTALOR.Model.Prestashop
                 {
                     cmd.Parameters.AddWithValue("@id_tax_rules_group", Obj.IDTaxRulesGroup);
                     cmd.Parameters.AddWithValue("@on_sale", Obj.OnSale);
-                    cmd.Parameters.AddWithValue("@ecotax", Obj.EcOtAx);
+                    cmd.Parameters.AddWithValue("@ecotax", Obj.Ecotax);
                     cmd.Parameters.AddWithValue("@minimal_quantity", Obj.MinimalQuantity > 0 ? Obj.MinimalQuantity : 1);
                     cmd.Parameters.AddWithValue("@price", Obj.Price);
                     cmd.Parameters.AddWithValue("@wholesale_price", Obj.WholesalePrice);

@@ -18,10 +18,10 @@ namespace ZALTALOR.Model.Prestashop
         [DebuggerNonUserCode]
         public uint IDCart { get { return _id_cart; } set { if (_id_cart != value) { SendPropertyChanging(); _id_cart = value; SendPropertyChanged(@"IDCart"); } } }
 
-        private string _liBelle;
-        [Column(Name = @"libelle", Storage = "_liBelle", DbType = @"varchar(255)", CanBeNull = true)]
+        private string _libelle;
+        [Column(Name = @"libelle", Storage = "_libelle", DbType = @"varchar(255)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string LiBelle { get { return _liBelle; } set { if (_liBelle != value) { SendPropertyChanging(); _liBelle = value; SendPropertyChanged(@"LiBelle"); } } }
+        public string Libelle { get { return _libelle; } set { if (_libelle != value) { SendPropertyChanging(); _libelle = value; SendPropertyChanged(@"Libelle"); } } }
 
         private string _firstName;
         [Column(Name = @"firstname", Storage = "_firstName", DbType = @"varchar(255)", CanBeNull = true)]

@@ -12,7 +12,7 @@ namespace ZALTALOR.Model.Prestashop
 	[Table]
 	public class PsStock : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-        private string _eAn13;
+        private string _ean13;
         private uint _idProduct;
         private uint _idProductAttribute;
         private uint _idStock;
@@ -30,21 +30,21 @@ namespace ZALTALOR.Model.Prestashop
 		/// This column holds at most 13 characters and may be NULL, as may isbn and upc. Reference
 		/// is declared not null.
 		/// </summary>
-		[Column(Storage = "_eAn13", Name = "ean13", DbType = "varchar(13)")]
+		[Column(Storage = "_ean13", Name = "ean13", DbType = "varchar(13)")]
 		[DebuggerNonUserCode()]
-		public string EAn13
+		public string Ean13
 		{
 			get
 			{
-				return _eAn13;
+				return _ean13;
 			}
 			set
 			{
-				if ((_eAn13 != value))
+				if ((_ean13 != value))
 				{
 					SendPropertyChanging();
-					_eAn13 = value;
-					SendPropertyChanged("EAn13");
+					_ean13 = value;
+					SendPropertyChanged("Ean13");
 				}
 			}
 		}

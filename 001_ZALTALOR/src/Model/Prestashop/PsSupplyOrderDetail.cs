@@ -22,7 +22,7 @@ namespace ZALTALOR.Model.Prestashop
         
         private System.Nullable<decimal> _discountValueTe;
         
-        private string _eAn13;
+        private string _ean13;
         
         private System.Nullable<decimal> _exchangeRate;
         
@@ -132,25 +132,25 @@ namespace ZALTALOR.Model.Prestashop
         /// varchar(13) limits the stored length, but the setter does not check it, so a longer
         /// string reaches the database as is.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_eAn13", Name="ean13", DbType="varchar(13)")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_ean13", Name="ean13", DbType="varchar(13)")]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        public string EAn13
+        public string Ean13
         {
             get
             {
-                return this._eAn13;
+                return this._ean13;
             }
             set
             {
                 // String inequality is ordinal and case-sensitive, so "abc" to "ABC" counts as a
                 // change, and so does null to an empty string.
-                if ((this._eAn13 != value))
+                if ((this._ean13 != value))
                 {
                     this.SendPropertyChanging();
-                    this._eAn13 = value;
-                    // The event name follows the property spelling "EAn13", not the column name
+                    this._ean13 = value;
+                    // The event name follows the property spelling "Ean13", not the column name
                     // "ean13".
-                    this.SendPropertyChanged("EAn13");
+                    this.SendPropertyChanged("Ean13");
                 }
             }
         }

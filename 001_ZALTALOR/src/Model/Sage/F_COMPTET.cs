@@ -490,7 +490,7 @@ namespace ZALTALOR.Model.Sage
             using ( SqlConnection connection = new SqlConnection ( Properties.Settings.Default.SAGEConnectionString ) )
             {
                 connection.Open ();
-                using ( SqlCommand cmd = Global.CreateCommandWithTimeout ("SELECT CT_Num FROM " + Global.prefixtableSage + "F_COMPTET WHERE CT_Siret = '" + Global.EscapeSqlString(PsCustomer.SireT) + "'",connection,60))
+                using ( SqlCommand cmd = Global.CreateCommandWithTimeout ("SELECT CT_Num FROM " + Global.prefixtableSage + "F_COMPTET WHERE CT_Siret = '" + Global.EscapeSqlString(PsCustomer.Siret) + "'",connection,60))
                 {
                     using ( SqlDataReader reader = cmd.ExecuteReader () )
                     {
