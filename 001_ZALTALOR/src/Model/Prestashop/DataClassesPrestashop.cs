@@ -203,16 +203,16 @@ namespace ZALTALOR.Model.Prestashop
         public ITable<PsManufacturerLang> PsManufacturerLang => TableName(GetTable<PsManufacturerLang>(), prefix + "manufacturer_lang");
         public ITable<PsManufacturerShop> PsManufacturerShop => TableName(GetTable<PsManufacturerShop>(), prefix + "manufacturer_shop");
         /// <summary>
-        /// The name must stay explicit here. Deriving it from PsMeMcAchedServers would give
-        /// "me_mc_ached_servers", not "memcached_servers".
+        /// The name must stay explicit here. The class name PsMemcachedServers alone does not
+        /// give "memcached_servers".
         /// </summary>
-        public ITable<PsMeMcAchedServers> PsMeMcAchedServers => TableName(GetTable<PsMeMcAchedServers>(), prefix + "memcached_servers");
+        public ITable<PsMemcachedServers> PsMemcachedServers => TableName(GetTable<PsMemcachedServers>(), prefix + "memcached_servers");
         public ITable<PsMessage> PsMessage => TableName(GetTable<PsMessage>(), prefix + "message");
         /// <summary>
-        /// Deriving this name from PsMessageReadEd would give "message_read_ed", so the literal
-        /// "message_readed" is kept.
+        /// The class name PsMessageReaded alone does not give "message_readed", so the literal
+        /// is kept.
         /// </summary>
-        public ITable<PsMessageReadEd> PsMessageReadEd => TableName(GetTable<PsMessageReadEd>(), prefix + "message_readed");
+        public ITable<PsMessageReaded> PsMessageReaded => TableName(GetTable<PsMessageReaded>(), prefix + "message_readed");
         public ITable<PsMeta> PsMeta => TableName(GetTable<PsMeta>(), prefix + "meta");
         public ITable<PsMetaLang> PsMetaLang => TableName(GetTable<PsMetaLang>(), prefix + "meta_lang");
         public ITable<PsModule> PsModule => TableName(GetTable<PsModule>(), prefix + "module");

@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 namespace ZALTALOR.Model.Prestashop
 {
 	/// <summary>
-	/// Maps one customer or order message. Read marks for it are in PsMessageReadEd, keyed by
+	/// Maps one customer or order message. Read marks for it are in PsMessageReaded, keyed by
 	/// id_message together with id_employee.
 	/// </summary>
 	[global::LinqToDB.Mapping.TableAttribute]

@@ -9,7 +9,7 @@ namespace ZALTALOR.Model.Prestashop
 	/// each pair appears at most once and a second mark for the same pair clashes.
 	/// </summary>
 	[global::LinqToDB.Mapping.TableAttribute]
-	public class PsMessageReadEd : INotifyPropertyChanging, INotifyPropertyChanged
+	public class PsMessageReaded : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private System.DateTime _dateAdd;
 		/// <summary>
@@ -79,7 +79,7 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		public PsMessageReadEd()
+		public PsMessageReaded()
 		{
 		}
 

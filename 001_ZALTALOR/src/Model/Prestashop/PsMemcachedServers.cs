@@ -8,7 +8,7 @@ namespace ZALTALOR.Model.Prestashop
 	/// entities, it raises events only when a value really changes.
 	/// </summary>
 	[global::LinqToDB.Mapping.TableAttribute]
-	public class PsMeMcAchedServers : INotifyPropertyChanging, INotifyPropertyChanged
+	public class PsMemcachedServers : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private uint _idMemcachedServer;
 		/// <summary>
@@ -105,7 +105,7 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		public PsMeMcAchedServers()
+		public PsMemcachedServers()
 		{
 		}
 
