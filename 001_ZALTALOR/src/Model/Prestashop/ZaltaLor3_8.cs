@@ -28,13 +28,13 @@ namespace ZALTALOR.Model.Prestashop
 {
     #region Custom Models
 
-    #region PsGardeNiaInvoiceHistory_Light
+    #region PsGardeniaInvoiceHistory_Light
 
     /// <summary>
     /// Light invoice history record with no table mapping. It only pairs a customer id with an
     /// invoice number, and ToString shows both.
     /// </summary>
-    public class PsGardeNiaInvoiceHistory_Light
+    public class PsGardeniaInvoiceHistory_Light
     {
         public uint id_customer;
 
@@ -53,7 +53,7 @@ namespace ZALTALOR.Model.Prestashop
         /// </summary>
         public string invoice_number = string.Empty;
 
-        public PsGardeNiaInvoiceHistory_Light() { }
+        public PsGardeniaInvoiceHistory_Light() { }
     }
 
     #endregion 

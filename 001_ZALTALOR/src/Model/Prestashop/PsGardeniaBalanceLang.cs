@@ -5,7 +5,7 @@ using System.Diagnostics;
 namespace ZALTALOR.Model.Prestashop
 {
 	[Table]
-	public class PsGardeNiaBalanceLang: INotifyPropertyChanging, INotifyPropertyChanged
+	public class PsGardeniaBalanceLang: INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		#region 
 		private string _buttonName;
