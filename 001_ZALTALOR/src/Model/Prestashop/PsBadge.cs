@@ -20,31 +20,31 @@ namespace ZALTALOR.Model.Prestashop
         {
         }
 
-        private System.Nullable<int> _awB;
+        private System.Nullable<int> _awb;
         
         /// <summary>
         /// This is the only nullable column here. It has no CanBeNull=false, and the int? type lets
         /// a database null round-trip.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_awB", Name="awb", DbType="int")]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_awb", Name="awb", DbType="int")]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        public System.Nullable<int> AwB
+        public System.Nullable<int> Awb
         {
             get
             {
-                return _awB;
+                return _awb;
             }
             set
             {
                 // This is a lifted comparison. Null against null counts as equal and raises
                 // nothing, while null against 0 counts as a change.
-                if ((_awB != value))
+                if ((_awb != value))
                 {
                     // Changing precedes the write so listeners read the old value. Changed follows
                     // with this property's name.
                     this.SendPropertyChanging();
-                    this._awB = value;
-                    this.SendPropertyChanged("AwB");
+                    this._awb = value;
+                    this.SendPropertyChanged("Awb");
                 }
             }
         }
@@ -70,71 +70,71 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int _idbAdge;
+        private int _idBadge;
         
         /// <summary>
         /// linq2db locates the row by this column on update and delete, so changing it makes the
         /// object refer to another badge row.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idbAdge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idBadge", Name="id_badge", DbType="int", IsPrimaryKey=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDBadge
         {
             get
             {
-                return _idbAdge;
+                return _idBadge;
             }
             set
             {
-                if ((_idbAdge != value))
+                if ((_idBadge != value))
                 {
                     this.SendPropertyChanging();
-                    this._idbAdge = value;
+                    this._idBadge = value;
                     this.SendPropertyChanged("IDBadge");
                 }
             }
         }
 
-        private int _idgRoup;
+        private int _idGroup;
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idgRoup", Name="id_group", DbType="int", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idGroup", Name="id_group", DbType="int", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDGroup
         {
             get
             {
-                return _idgRoup;
+                return _idGroup;
             }
             set
             {
-                if ((_idgRoup != value))
+                if ((_idGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idgRoup = value;
+                    this._idGroup = value;
                     this.SendPropertyChanged("IDGroup");
                 }
             }
         }
 
-        private int _idpSBadge;
+        private int _idPsBadge;
         
         /// <summary>
         /// This is a plain column, not part of the key.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idpSBadge", Name="id_ps_badge", DbType="int", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idPsBadge", Name="id_ps_badge", DbType="int", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public int IDPsBadge
         {
             get
             {
-                return _idpSBadge;
+                return _idPsBadge;
             }
             set
             {
-                if ((_idpSBadge != value))
+                if ((_idPsBadge != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpSBadge = value;
+                    this._idPsBadge = value;
                     this.SendPropertyChanged("IDPsBadge");
                 }
             }

@@ -132,41 +132,41 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private uint _idcArrier;
+        private uint _idCarrier;
         /// <summary>
         /// IsIdentity means the database assigns this key on insert. Storage writes the field
         /// directly, so loading raises no events.
         /// </summary>
-        [Column(Storage = "_idcArrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idCarrier", Name = "id_carrier", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDCarrier
         {
-            get => _idcArrier;
+            get => _idCarrier;
 
             set
             {
-                if ((_idcArrier != value))
+                if ((_idCarrier != value))
                 {
                     SendPropertyChanging();
-                    _idcArrier = value;
+                    _idCarrier = value;
                     SendPropertyChanged("IDCarrier");
                 }
             }
         }
 
-        private uint _idrEference;
-        [Column(Storage = "_idrEference", Name = "id_reference", DbType = "int unsigned", CanBeNull = false)]
+        private uint _idReference;
+        [Column(Storage = "_idReference", Name = "id_reference", DbType = "int unsigned", CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDReference
         {
-            get => _idrEference;
+            get => _idReference;
 
             set
             {
-                if ((_idrEference != value))
+                if ((_idReference != value))
                 {
                     SendPropertyChanging();
-                    _idrEference = value;
+                    _idReference = value;
                     SendPropertyChanged("IDReference");
                 }
             }
@@ -208,78 +208,78 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        private int? _maXdEpth;
-        [Column(Storage = "_maXdEpth", Name = "max_depth", DbType = "int(10)")]
+        private int? _maxDepth;
+        [Column(Storage = "_maxDepth", Name = "max_depth", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXDepth
+        public int? MaxDepth
         {
-            get => _maXdEpth;
+            get => _maxDepth;
 
             set
             {
-                if ((_maXdEpth != value))
+                if ((_maxDepth != value))
                 {
                     SendPropertyChanging();
-                    _maXdEpth = value;
-                    SendPropertyChanged("MaXDepth");
+                    _maxDepth = value;
+                    SendPropertyChanged("MaxDepth");
                 }
             }
         }
 
-        private int? _maXhEight;
-        [Column(Storage = "_maXhEight", Name = "max_height", DbType = "int(10)")]
+        private int? _maxHeight;
+        [Column(Storage = "_maxHeight", Name = "max_height", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXHeight
+        public int? MaxHeight
         {
-            get => _maXhEight;
+            get => _maxHeight;
 
             set
             {
-                if ((_maXhEight != value))
+                if ((_maxHeight != value))
                 {
                     SendPropertyChanging();
-                    _maXhEight = value;
-                    SendPropertyChanged("MaXHeight");
+                    _maxHeight = value;
+                    SendPropertyChanged("MaxHeight");
                 }
             }
         }
 
-        private decimal? _maXwEight;
+        private decimal? _maxWeight;
         /// <summary>
         /// decimal(20,6) keeps six decimals. Decimal != ignores scale, so replacing 1.0 with 1.00
         /// raises nothing.
         /// </summary>
-        [Column(Storage = "_maXwEight", Name = "max_weight", DbType = "decimal(20,6)")]
+        [Column(Storage = "_maxWeight", Name = "max_weight", DbType = "decimal(20,6)")]
         [DebuggerNonUserCode()]
-        public decimal? MaXWeight
+        public decimal? MaxWeight
         {
-            get => _maXwEight;
+            get => _maxWeight;
 
             set
             {
-                if ((_maXwEight != value))
+                if ((_maxWeight != value))
                 {
                     SendPropertyChanging();
-                    _maXwEight = value;
-                    SendPropertyChanged("MaXWeight");
+                    _maxWeight = value;
+                    SendPropertyChanged("MaxWeight");
                 }
             }
         }
 
-        private int? _maXwIdth;
-        [Column(Storage = "_maXwIdth", Name = "max_width", DbType = "int(10)")]
+        private int? _maxWidth;
+        [Column(Storage = "_maxWidth", Name = "max_width", DbType = "int(10)")]
         [DebuggerNonUserCode()]
-        public int? MaXWidth
+        public int? MaxWidth
         {
-            get => _maXwIdth;
+            get => _maxWidth;
 
             set
             {
-                if ((_maXwIdth != value))
+                if ((_maxWidth != value))
                 {
                     SendPropertyChanging();
-                    _maXwIdth = value;
-                    SendPropertyChanged("MaXWidth");
+                    _maxWidth = value;
+                    SendPropertyChanged("MaxWidth");
                 }
             }
         }

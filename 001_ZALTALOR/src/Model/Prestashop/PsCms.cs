@@ -34,42 +34,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// so read the generated value back rather than setting it.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idcMS", DbType="int unsigned", CanBeNull=false)]
-		public uint IDCmS
+		[Column("id_cms", IsPrimaryKey=true, IsIdentity=true, Storage="_idCms", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCms
 		{
-			get { return this._idcMS; }
+			get { return this._idCms; }
 			set 
 			{ 
-				if (this._idcMS != value)
+				if (this._idCms != value)
 				{
 					this.SendPropertyChanging();
-					this._idcMS = value;
-					this.SendPropertyChanged("IDCmS");
+					this._idCms = value;
+					this.SendPropertyChanged("IDCms");
 				}
 			}
 		}
-		private uint _idcMS;
+		private uint _idCms;
 		
 		/// <summary>
 		/// Not part of the key, so pointing a page at another category is a plain update of this
 		/// row.
 		/// </summary>
 		[DebuggerNonUserCode]
-		[Column("id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", CanBeNull=false)]
-		public uint IDCmSCategory
+		[Column("id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", CanBeNull=false)]
+		public uint IDCmsCategory
 		{
-			get { return this._idcMScAtegory; }
+			get { return this._idCmsCategory; }
 			set 
 			{ 
-				if (this._idcMScAtegory != value)
+				if (this._idCmsCategory != value)
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}
-		private uint _idcMScAtegory;
+		private uint _idCmsCategory;
 		
 		/// <summary>
 		/// Unsigned tinyint(1) maps to byte, so any value from 0 to 255 is accepted, not only 0 and

@@ -45,64 +45,64 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		private uint _idcMScAtegory;
+		private uint _idCmsCategory;
 		/// <summary>
 		/// This is not an identity column here, so the caller supplies the category id.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idcMScAtegory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_category", Storage="_idCmsCategory", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSCategory
+		public uint IDCmsCategory
 		{
 			get
 			{
-				return this._idcMScAtegory;
+				return this._idCmsCategory;
 			}
 			set
 			{
-				if ((this._idcMScAtegory != value))
+				if ((this._idCmsCategory != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMScAtegory = value;
-					this.SendPropertyChanged("IDCmSCategory");
+					this._idCmsCategory = value;
+					this.SendPropertyChanged("IDCmsCategory");
 				}
 			}
 		}
 
-		private uint _idlAng;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idlAng", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idLang;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_lang", Storage="_idLang", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDLang
 		{
 			get
 			{
-				return this._idlAng;
+				return this._idLang;
 			}
 			set
 			{
-				if ((this._idlAng != value))
+				if ((this._idLang != value))
 				{
 					this.SendPropertyChanging();
-					this._idlAng = value;
+					this._idLang = value;
 					this.SendPropertyChanged("IDLang");
 				}
 			}
 		}
 
-		private uint _idsHop;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idsHop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idShop;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_shop", Storage="_idShop", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get
 			{
-				return this._idsHop;
+				return this._idShop;
 			}
 			set
 			{
-				if ((this._idsHop != value))
+				if ((this._idShop != value))
 				{
 					this.SendPropertyChanging();
-					this._idsHop = value;
+					this._idShop = value;
 					this.SendPropertyChanged("IDShop");
 				}
 			}

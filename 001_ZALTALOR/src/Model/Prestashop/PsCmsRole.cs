@@ -18,46 +18,46 @@ namespace ZALTALOR.Model.Prestashop
 		{
 
 		}
-		private uint _idcMS;
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idcMS", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
+		private uint _idCms;
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms", Storage="_idCms", DbType="int unsigned", IsPrimaryKey=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmS
+		public uint IDCms
 		{
 			get
 			{
-				return this._idcMS;
+				return this._idCms;
 			}
 			set
 			{
-				if ((this._idcMS != value))
+				if ((this._idCms != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMS = value;
-					this.SendPropertyChanged("IDCmS");
+					this._idCms = value;
+					this.SendPropertyChanged("IDCms");
 				}
 			}
 		}
 
-		private uint _idcMSrOle;
+		private uint _idCmsRole;
 		/// <summary>
 		/// This is an identity column, so the database assigns the role id on insert and a value
 		/// set beforehand is not written.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idcMSrOle", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Name="id_cms_role", Storage="_idCmsRole", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[DebuggerNonUserCode]
-		public uint IDCmSRole
+		public uint IDCmsRole
 		{
 			get
 			{
-				return this._idcMSrOle;
+				return this._idCmsRole;
 			}
 			set
 			{
-				if ((this._idcMSrOle != value))
+				if ((this._idCmsRole != value))
 				{
 					this.SendPropertyChanging();
-					this._idcMSrOle = value;
-					this.SendPropertyChanged("IDCmSRole");
+					this._idCmsRole = value;
+					this.SendPropertyChanged("IDCmsRole");
 				}
 			}
 		}

@@ -20,9 +20,9 @@ namespace ZALTALOR.Model.Prestashop
 
         private System.Nullable<System.DateTime> _dateUpd;
 
-        private uint _idcOnfigurationKpI;
+        private uint _idConfigurationKpi;
 
-        private uint _idlAng;
+        private uint _idLang;
 
         private string _value;
 
@@ -54,23 +54,23 @@ namespace ZALTALOR.Model.Prestashop
 
         /// <summary>
         /// With IDLang this forms the key, so there is one row per indicator setting and language.
-        /// It is not an identity, so the caller must supply the parent's IDConfigurationKpI.
+        /// It is not an identity, so the caller must supply the parent's IDConfigurationKpi.
         /// </summary>
-        [Column(Storage = "_idcOnfigurationKpI", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idConfigurationKpi", Name = "id_configuration_kpi", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
-        public uint IDConfigurationKpI
+        public uint IDConfigurationKpi
         {
             get
             {
-                return this._idcOnfigurationKpI;
+                return this._idConfigurationKpi;
             }
             set
             {
-                if ((this._idcOnfigurationKpI != value))
+                if ((this._idConfigurationKpi != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcOnfigurationKpI = value;
-                    this.SendPropertyChanged("IDConfigurationKpI");
+                    this._idConfigurationKpi = value;
+                    this.SendPropertyChanged("IDConfigurationKpi");
                 }
             }
         }
@@ -78,20 +78,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Changing this on a loaded row makes it address the same setting in a different language.
         /// </summary>
-        [Column(Storage = "_idlAng", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+        [Column(Storage = "_idLang", Name = "id_lang", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
         public uint IDLang
         {
             get
             {
-                return this._idlAng;
+                return this._idLang;
             }
             set
             {
-                if ((this._idlAng != value))
+                if ((this._idLang != value))
                 {
                     this.SendPropertyChanging();
-                    this._idlAng = value;
+                    this._idLang = value;
                     this.SendPropertyChanged("IDLang");
                 }
             }

@@ -27,27 +27,27 @@ namespace ZALTALOR.Model.Prestashop
 		#region Identity
 
 		/// <summary>
-		/// Storage names the backing field, so linq2db reads and writes _idoRderDetail directly and
+		/// Storage names the backing field, so linq2db reads and writes _idOrderDetail directly and
 		/// rows it loads raise no change events. Being an identity key, the database assigns this
 		/// value on insert.
 		/// </summary>
-		[Column("id_order_detail", DbType="int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull=false, Storage="_idoRderDetail")]
+		[Column("id_order_detail", DbType="int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull=false, Storage="_idOrderDetail")]
 		[DebuggerNonUserCode]
 		public uint IDOrderDetail
 		{
 			get 
 			{ 
-				return _idoRderDetail;
+				return _idOrderDetail;
 			}
 			set 
 			{				
 				// Assigning an equal value raises no events. Changing fires before the field is
 				// written, so listeners still see the old value.
-				if (_idoRderDetail != value)
+				if (_idOrderDetail != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRderDetail = value;
+					_idOrderDetail = value;
 					SendPropertyChanged("IDOrderDetail");
 				}
 			}
@@ -125,21 +125,21 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("download_nb", DbType="int unsigned", Storage="_downloadNb")]
+		[Column("download_nb", DbType="int unsigned", Storage="_downloadNB")]
 		[DebuggerNonUserCode]
 		public uint? DownloadNB
 		{
 			get 
 			{ 
-				return _downloadNb;
+				return _downloadNB;
 			}
 			set 
 			{				
-				if (_downloadNb != value)
+				if (_downloadNB != value)
 				{ 
 					SendPropertyChanging();
 
-					_downloadNb = value;
+					_downloadNB = value;
 					SendPropertyChanged("DownloadNB");
 				}
 			}
@@ -149,22 +149,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// Six decimal places are kept by the column. A C# decimal carrying more digits is rounded
 		/// by MySQL when written.
 		/// </summary>
-		[Column("ecotax", DbType="decimal(21,6)", CanBeNull=false, Storage="_ecOtAx")]
+		[Column("ecotax", DbType="decimal(21,6)", CanBeNull=false, Storage="_ecotax")]
 		[DebuggerNonUserCode]
-		public decimal EcOtAx
+		public decimal Ecotax
 		{
 			get 
 			{ 
-				return _ecOtAx;
+				return _ecotax;
 			}
 			set 
 			{				
-				if (_ecOtAx != value)
+				if (_ecotax != value)
 				{ 
 					SendPropertyChanging();
 
-					_ecOtAx = value;
-					SendPropertyChanged("EcOtAx");
+					_ecotax = value;
+					SendPropertyChanged("Ecotax");
 				}
 			}
 		}
@@ -172,22 +172,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// decimal(5,3) holds at most 99.999, so a rate such as 20.5 fits but 100 does not.
 		/// </summary>
-		[Column("ecotax_tax_rate", DbType="decimal(5,3)", CanBeNull=false, Storage="_ecOtAxTaxRate")]
+		[Column("ecotax_tax_rate", DbType="decimal(5,3)", CanBeNull=false, Storage="_ecotaxTaxRate")]
 		[DebuggerNonUserCode]
-		public decimal EcOtAxTaxRate
+		public decimal EcotaxTaxRate
 		{
 			get 
 			{ 
-				return _ecOtAxTaxRate;
+				return _ecotaxTaxRate;
 			}
 			set 
 			{				
-				if (_ecOtAxTaxRate != value)
+				if (_ecotaxTaxRate != value)
 				{ 
 					SendPropertyChanging();
 
-					_ecOtAxTaxRate = value;
-					SendPropertyChanged("EcOtAxTaxRate");
+					_ecotaxTaxRate = value;
+					SendPropertyChanged("EcotaxTaxRate");
 				}
 			}
 		}
@@ -215,41 +215,41 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("id_customization", DbType="int unsigned", Storage="_idcUstomization")]
+		[Column("id_customization", DbType="int unsigned", Storage="_idCustomization")]
 		[DebuggerNonUserCode]
 		public uint? IDCustomization
 		{
 			get 
 			{ 
-				return _idcUstomization;
+				return _idCustomization;
 			}
 			set 
 			{				
-				if (_idcUstomization != value)
+				if (_idCustomization != value)
 				{ 
 					SendPropertyChanging();
 
-					_idcUstomization = value;
+					_idCustomization = value;
 					SendPropertyChanged("IDCustomization");
 				}
 			}
 		}
 
-		[Column("id_order", DbType="int unsigned", CanBeNull=false, Storage="_idoRder")]
+		[Column("id_order", DbType="int unsigned", CanBeNull=false, Storage="_idOrder")]
 		[DebuggerNonUserCode]
 		public uint IDOrder
 		{
 			get 
 			{ 
-				return _idoRder;
+				return _idOrder;
 			}
 			set 
 			{				
-				if (_idoRder != value)
+				if (_idOrder != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRder = value;
+					_idOrder = value;
 					SendPropertyChanged("IDOrder");
 				}
 			}
@@ -259,81 +259,81 @@ namespace ZALTALOR.Model.Prestashop
 		/// Unlike the other ids this column is a signed, nullable int, so it maps to int? rather
 		/// than uint?.
 		/// </summary>
-		[Column("id_order_invoice", DbType="int", Storage="_idoRderInvoice")]
+		[Column("id_order_invoice", DbType="int", Storage="_idOrderInvoice")]
 		[DebuggerNonUserCode]
 		public int? IDOrderInvoice
 		{
 			get 
 			{ 
-				return _idoRderInvoice;
+				return _idOrderInvoice;
 			}
 			set 
 			{				
-				if (_idoRderInvoice != value)
+				if (_idOrderInvoice != value)
 				{ 
 					SendPropertyChanging();
 
-					_idoRderInvoice = value;
+					_idOrderInvoice = value;
 					SendPropertyChanged("IDOrderInvoice");
 				}
 			}
 		}
 
-		[Column("id_shop", DbType="int unsigned", CanBeNull=false, Storage="_idsHop")]
+		[Column("id_shop", DbType="int unsigned", CanBeNull=false, Storage="_idShop")]
 		[DebuggerNonUserCode]
 		public uint IDShop
 		{
 			get 
 			{ 
-				return _idsHop;
+				return _idShop;
 			}
 			set 
 			{				
-				if (_idsHop != value)
+				if (_idShop != value)
 				{ 
 					SendPropertyChanging();
 
-					_idsHop = value;
+					_idShop = value;
 					SendPropertyChanged("IDShop");
 				}
 			}
 		}
 
-		[Column("id_tax_rules_group", DbType="int unsigned", Storage="_idtAxRulesGroup")]
+		[Column("id_tax_rules_group", DbType="int unsigned", Storage="_idTaxRulesGroup")]
 		[DebuggerNonUserCode]
 		public uint? IDTaxRulesGroup
 		{
 			get 
 			{ 
-				return _idtAxRulesGroup;
+				return _idTaxRulesGroup;
 			}
 			set 
 			{				
-				if (_idtAxRulesGroup != value)
+				if (_idTaxRulesGroup != value)
 				{ 
 					SendPropertyChanging();
 
-					_idtAxRulesGroup = value;
+					_idTaxRulesGroup = value;
 					SendPropertyChanged("IDTaxRulesGroup");
 				}
 			}
 		}
 
-		[Column("id_warehouse", DbType="int unsigned", Storage="_idwArehouse")]
+		[Column("id_warehouse", DbType="int unsigned", Storage="_idWarehouse")]
 		[DebuggerNonUserCode]
 		public uint? IDWarehouse
 		{
 			get 
 			{ 
-				return _idwArehouse;
+				return _idWarehouse;
 			}
 			set 
 			{				
-				if (_idwArehouse != value)
+				if (_idWarehouse != value)
 				{ 
 					SendPropertyChanging();
 
-					_idwArehouse = value;
+					_idWarehouse = value;
 					SendPropertyChanged("IDWarehouse");
 				}
 			}
@@ -402,22 +402,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// The database enforces the 13-character limit. The setter accepts any length.
 		/// </summary>
-		[Column("product_ean13", DbType="varchar(13)", Storage="_productEaN13")]
+		[Column("product_ean13", DbType="varchar(13)", Storage="_productEan13")]
 		[DebuggerNonUserCode]
-		public string ProductEAn13
+		public string ProductEan13
 		{
 			get 
 			{ 
-				return _productEaN13;
+				return _productEan13;
 			}
 			set 
 			{				
-				if (_productEaN13 != value)
+				if (_productEan13 != value)
 				{ 
 					SendPropertyChanging();
 
-					_productEaN13 = value;
-					SendPropertyChanged("ProductEAn13");
+					_productEan13 = value;
+					SendPropertyChanged("ProductEan13");
 				}
 			}
 		}
@@ -572,42 +572,42 @@ namespace ZALTALOR.Model.Prestashop
 		/// Quantities are unsigned. Subtracting a larger count wraps in unchecked C# arithmetic,
 		/// e.g. 2u - 3u = 4294967295, so compare before computing a remaining quantity.
 		/// </summary>
-		[Column("product_quantity_refunded", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityRefundEd")]
+		[Column("product_quantity_refunded", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityRefunded")]
 		[DebuggerNonUserCode]
-		public uint ProductQuantityRefundEd
+		public uint ProductQuantityRefunded
 		{
 			get 
 			{ 
-				return _productQuantityRefundEd;
+				return _productQuantityRefunded;
 			}
 			set 
 			{				
-				if (_productQuantityRefundEd != value)
+				if (_productQuantityRefunded != value)
 				{ 
 					SendPropertyChanging();
 
-					_productQuantityRefundEd = value;
-					SendPropertyChanged("ProductQuantityRefundEd");
+					_productQuantityRefunded = value;
+					SendPropertyChanged("ProductQuantityRefunded");
 				}
 			}
 		}
 
-		[Column("product_quantity_reinjected", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityReInjected")]
+		[Column("product_quantity_reinjected", DbType="int unsigned", CanBeNull=false, Storage="_productQuantityReinjected")]
 		[DebuggerNonUserCode]
-		public uint ProductQuantityReInjected
+		public uint ProductQuantityReinjected
 		{
 			get 
 			{ 
-				return _productQuantityReInjected;
+				return _productQuantityReinjected;
 			}
 			set 
 			{				
-				if (_productQuantityReInjected != value)
+				if (_productQuantityReinjected != value)
 				{ 
 					SendPropertyChanging();
 
-					_productQuantityReInjected = value;
-					SendPropertyChanged("ProductQuantityReInjected");
+					_productQuantityReinjected = value;
+					SendPropertyChanged("ProductQuantityReinjected");
 				}
 			}
 		}
@@ -752,42 +752,42 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("reduction_amount_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxExCl")]
+		[Column("reduction_amount_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal ReductionAmountTaxExCl
+		public decimal ReductionAmountTaxExcl
 		{
 			get 
 			{ 
-				return _reductionAmountTaxExCl;
+				return _reductionAmountTaxExcl;
 			}
 			set 
 			{				
-				if (_reductionAmountTaxExCl != value)
+				if (_reductionAmountTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_reductionAmountTaxExCl = value;
-					SendPropertyChanged("ReductionAmountTaxExCl");
+					_reductionAmountTaxExcl = value;
+					SendPropertyChanged("ReductionAmountTaxExcl");
 				}
 			}
 		}
 
-		[Column("reduction_amount_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxInCl")]
+		[Column("reduction_amount_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_reductionAmountTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal ReductionAmountTaxInCl
+		public decimal ReductionAmountTaxIncl
 		{
 			get 
 			{ 
-				return _reductionAmountTaxInCl;
+				return _reductionAmountTaxIncl;
 			}
 			set 
 			{				
-				if (_reductionAmountTaxInCl != value)
+				if (_reductionAmountTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_reductionAmountTaxInCl = value;
-					SendPropertyChanged("ReductionAmountTaxInCl");
+					_reductionAmountTaxIncl = value;
+					SendPropertyChanged("ReductionAmountTaxIncl");
 				}
 			}
 		}
@@ -885,122 +885,122 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		[Column("total_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxExCl")]
+		[Column("total_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal TotalPriceTaxExCl
+		public decimal TotalPriceTaxExcl
 		{
 			get 
 			{ 
-				return _totalPriceTaxExCl;
+				return _totalPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_totalPriceTaxExCl != value)
+				if (_totalPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalPriceTaxExCl = value;
-					SendPropertyChanged("TotalPriceTaxExCl");
+					_totalPriceTaxExcl = value;
+					SendPropertyChanged("TotalPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("total_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxInCl")]
+		[Column("total_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal TotalPriceTaxInCl
+		public decimal TotalPriceTaxIncl
 		{
 			get 
 			{ 
-				return _totalPriceTaxInCl;
+				return _totalPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_totalPriceTaxInCl != value)
+				if (_totalPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalPriceTaxInCl = value;
-					SendPropertyChanged("TotalPriceTaxInCl");
+					_totalPriceTaxIncl = value;
+					SendPropertyChanged("TotalPriceTaxIncl");
 				}
 			}
 		}
 
-		[Column("total_shipping_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxExCl")]
+		[Column("total_shipping_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal TotalShippingPriceTaxExCl
+		public decimal TotalShippingPriceTaxExcl
 		{
 			get 
 			{ 
-				return _totalShippingPriceTaxExCl;
+				return _totalShippingPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_totalShippingPriceTaxExCl != value)
+				if (_totalShippingPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalShippingPriceTaxExCl = value;
-					SendPropertyChanged("TotalShippingPriceTaxExCl");
+					_totalShippingPriceTaxExcl = value;
+					SendPropertyChanged("TotalShippingPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("total_shipping_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxInCl")]
+		[Column("total_shipping_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_totalShippingPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal TotalShippingPriceTaxInCl
+		public decimal TotalShippingPriceTaxIncl
 		{
 			get 
 			{ 
-				return _totalShippingPriceTaxInCl;
+				return _totalShippingPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_totalShippingPriceTaxInCl != value)
+				if (_totalShippingPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_totalShippingPriceTaxInCl = value;
-					SendPropertyChanged("TotalShippingPriceTaxInCl");
+					_totalShippingPriceTaxIncl = value;
+					SendPropertyChanged("TotalShippingPriceTaxIncl");
 				}
 			}
 		}
 
-		[Column("unit_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxExCl")]
+		[Column("unit_price_tax_excl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxExcl")]
 		[DebuggerNonUserCode]
-		public decimal UnitPriceTaxExCl
+		public decimal UnitPriceTaxExcl
 		{
 			get 
 			{ 
-				return _unitPriceTaxExCl;
+				return _unitPriceTaxExcl;
 			}
 			set 
 			{				
-				if (_unitPriceTaxExCl != value)
+				if (_unitPriceTaxExcl != value)
 				{ 
 					SendPropertyChanging();
 
-					_unitPriceTaxExCl = value;
-					SendPropertyChanged("UnitPriceTaxExCl");
+					_unitPriceTaxExcl = value;
+					SendPropertyChanged("UnitPriceTaxExcl");
 				}
 			}
 		}
 
-		[Column("unit_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxInCl")]
+		[Column("unit_price_tax_incl", DbType="decimal(20,6)", CanBeNull=false, Storage="_unitPriceTaxIncl")]
 		[DebuggerNonUserCode]
-		public decimal UnitPriceTaxInCl
+		public decimal UnitPriceTaxIncl
 		{
 			get 
 			{ 
-				return _unitPriceTaxInCl;
+				return _unitPriceTaxIncl;
 			}
 			set 
 			{				
-				if (_unitPriceTaxInCl != value)
+				if (_unitPriceTaxIncl != value)
 				{ 
 					SendPropertyChanging();
 
-					_unitPriceTaxInCl = value;
-					SendPropertyChanged("UnitPriceTaxInCl");
+					_unitPriceTaxIncl = value;
+					SendPropertyChanged("UnitPriceTaxIncl");
 				}
 			}
 		}
@@ -1016,21 +1016,21 @@ namespace ZALTALOR.Model.Prestashop
 		private sbyte _discountQuantityApplied;
         private DateTime? _downloadDeadline;
         private string _downloadHash;
-        private uint? _downloadNb;
-        private decimal _ecOtAx;
-        private decimal _ecOtAxTaxRate;
+        private uint? _downloadNB;
+        private decimal _ecotax;
+        private decimal _ecotaxTaxRate;
         private decimal _groupReduction;
-        private uint? _idcUstomization;
-        private uint _idoRder;
-        private uint _idoRderDetail;
-        private int? _idoRderInvoice;
-        private uint _idsHop;
-        private uint? _idtAxRulesGroup;
-        private uint? _idwArehouse;
+        private uint? _idCustomization;
+        private uint _idOrder;
+        private uint _idOrderDetail;
+        private int? _idOrderInvoice;
+        private uint _idShop;
+        private uint? _idTaxRulesGroup;
+        private uint? _idWarehouse;
         private decimal _originalProductPrice;
         private decimal _originalWholesalePrice;
         private uint? _productAttributeID;
-        private string _productEaN13;
+        private string _productEan13;
         private uint _productID;
         private string _productIsbn;
         private string _productName;
@@ -1038,8 +1038,8 @@ namespace ZALTALOR.Model.Prestashop
         private uint _productQuantity;
         private decimal _productQuantityDiscount;
         private int _productQuantityInStock;
-        private uint _productQuantityRefundEd;
-        private uint _productQuantityReInjected;
+        private uint _productQuantityRefunded;
+        private uint _productQuantityReinjected;
         private uint _productQuantityReturn;
         private string _productReference;
         private string _productSupplierReference;
@@ -1047,18 +1047,18 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _productWeight;
         private decimal _purchaseSupplierPrice;
         private decimal _reductionAmount;
-        private decimal _reductionAmountTaxExCl;
-        private decimal _reductionAmountTaxInCl;
+        private decimal _reductionAmountTaxExcl;
+        private decimal _reductionAmountTaxIncl;
         private decimal _reductionPercent;
         private byte _taxComputationMethod;
         private string _taxName;
         private decimal _taxRate;
-        private decimal _totalPriceTaxExCl;
-        private decimal _totalPriceTaxInCl;
-        private decimal _totalShippingPriceTaxExCl;
-        private decimal _totalShippingPriceTaxInCl;
-        private decimal _unitPriceTaxExCl;
-        private decimal _unitPriceTaxInCl;
+        private decimal _totalPriceTaxExcl;
+        private decimal _totalPriceTaxIncl;
+        private decimal _totalShippingPriceTaxExcl;
+        private decimal _totalShippingPriceTaxIncl;
+        private decimal _unitPriceTaxExcl;
+        private decimal _unitPriceTaxIncl;
 
         #endregion
 

@@ -18,22 +18,22 @@ namespace ZALTALOR.Model.Prestashop
 		/// </summary>
 		private System.Nullable<System.DateTime> _deliveryDate;
 		private int _deliveryNumber;
-		private int _idoRder;
-		private uint _idoRderInvoice;
+		private int _idOrder;
+		private uint _idOrderInvoice;
 		private string _note;
 		private int _number;
 		private uint _shippingTaxComputationMethod;
 		private string _shopAddress;
-		private decimal _totalDiscountTaxExCl;
-		private decimal _totalDiscountTaxInCl;
-		private decimal _totalPaidTaxExCl;
-		private decimal _totalPaidTaxInCl;
+		private decimal _totalDiscountTaxExcl;
+		private decimal _totalDiscountTaxIncl;
+		private decimal _totalPaidTaxExcl;
+		private decimal _totalPaidTaxIncl;
 		private decimal _totalProducts;
-		private decimal _totalProductsWt;
-		private decimal _totalShippingTaxExCl;
-		private decimal _totalShippingTaxInCl;
-		private decimal _totalWrappingTaxExCl;
-		private decimal _totalWrappingTaxInCl;
+		private decimal _totalProductsWT;
+		private decimal _totalShippingTaxExcl;
+		private decimal _totalShippingTaxIncl;
+		private decimal _totalWrappingTaxExcl;
+		private decimal _totalWrappingTaxIncl;
 		
 		public PsOrderInvoice()
 		{
@@ -107,20 +107,20 @@ namespace ZALTALOR.Model.Prestashop
         /// Mapped as signed int here, while PsOrderHistory and PsOrderInvoicePayment map id_order
         /// as uint. A query comparing them needs a conversion.
         /// </summary>
-        [Column(Storage = "_idoRder", Name = "id_order", DbType = "int", CanBeNull = false)]
+        [Column(Storage = "_idOrder", Name = "id_order", DbType = "int", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public int IDOrder
 		{
 			get
 			{
-				return this._idoRder;
+				return this._idOrder;
 			}
 			set
 			{
-				if ((this._idoRder != value))
+				if ((this._idOrder != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRder = value;
+					this._idOrder = value;
 					this.SendPropertyChanged("IDOrder");
 				}
 			}
@@ -129,20 +129,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Identity key. linq2db leaves it out of inserts and the database assigns it.
         /// </summary>
-        [Column(Storage = "_idoRderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [Column(Storage = "_idOrderInvoice", Name = "id_order_invoice", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public uint IDOrderInvoice
 		{
 			get
 			{
-				return this._idoRderInvoice;
+				return this._idOrderInvoice;
 			}
 			set
 			{
-				if ((this._idoRderInvoice != value))
+				if ((this._idOrderInvoice != value))
 				{
 					this.SendPropertyChanging();
-					this._idoRderInvoice = value;
+					this._idOrderInvoice = value;
 					this.SendPropertyChanged("IDOrderInvoice");
 				}
 			}
@@ -237,79 +237,79 @@ namespace ZALTALOR.Model.Prestashop
         /// Totals come in tax-excluded and tax-included pairs. Each setter changes only its own
         /// field, and nothing here keeps a pair in step, so the caller must set both.
         /// </summary>
-        [Column(Storage = "_totalDiscountTaxExCl", Name = "total_discount_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountTaxExcl", Name = "total_discount_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalDiscountTaxExCl
+		public decimal TotalDiscountTaxExcl
 		{
 			get
 			{
-				return this._totalDiscountTaxExCl;
+				return this._totalDiscountTaxExcl;
 			}
 			set
 			{
-				if ((this._totalDiscountTaxExCl != value))
+				if ((this._totalDiscountTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalDiscountTaxExCl = value;
-					this.SendPropertyChanged("TotalDiscountTaxExCl");
+					this._totalDiscountTaxExcl = value;
+					this.SendPropertyChanged("TotalDiscountTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalDiscountTaxInCl", Name = "total_discount_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalDiscountTaxIncl", Name = "total_discount_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalDiscountTaxInCl
+		public decimal TotalDiscountTaxIncl
 		{
 			get
 			{
-				return this._totalDiscountTaxInCl;
+				return this._totalDiscountTaxIncl;
 			}
 			set
 			{
-				if ((this._totalDiscountTaxInCl != value))
+				if ((this._totalDiscountTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalDiscountTaxInCl = value;
-					this.SendPropertyChanged("TotalDiscountTaxInCl");
+					this._totalDiscountTaxIncl = value;
+					this.SendPropertyChanged("TotalDiscountTaxIncl");
 				}
 			}
 		}
 
 
-        [Column(Storage = "_totalPaidTaxExCl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxExcl", Name = "total_paid_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalPaidTaxExCl
+		public decimal TotalPaidTaxExcl
 		{
 			get
 			{
-				return this._totalPaidTaxExCl;
+				return this._totalPaidTaxExcl;
 			}
 			set
 			{
-				if ((this._totalPaidTaxExCl != value))
+				if ((this._totalPaidTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalPaidTaxExCl = value;
-					this.SendPropertyChanged("TotalPaidTaxExCl");
+					this._totalPaidTaxExcl = value;
+					this.SendPropertyChanged("TotalPaidTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalPaidTaxInCl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalPaidTaxIncl", Name = "total_paid_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalPaidTaxInCl
+		public decimal TotalPaidTaxIncl
 		{
 			get
 			{
-				return this._totalPaidTaxInCl;
+				return this._totalPaidTaxIncl;
 			}
 			set
 			{
-				if ((this._totalPaidTaxInCl != value))
+				if ((this._totalPaidTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalPaidTaxInCl = value;
-					this.SendPropertyChanged("TotalPaidTaxInCl");
+					this._totalPaidTaxIncl = value;
+					this.SendPropertyChanged("TotalPaidTaxIncl");
 				}
 			}
 		}
@@ -333,97 +333,97 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 		
-        [Column(Storage = "_totalProductsWt", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalProductsWT", Name = "total_products_wt", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
 		public decimal TotalProductsWT
 		{
 			get
 			{
-				return this._totalProductsWt;
+				return this._totalProductsWT;
 			}
 			set
 			{
-				if ((this._totalProductsWt != value))
+				if ((this._totalProductsWT != value))
 				{
 					this.SendPropertyChanging();
-					this._totalProductsWt = value;
+					this._totalProductsWT = value;
 					this.SendPropertyChanged("TotalProductsWT");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalShippingTaxExCl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxExcl", Name = "total_shipping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalShippingTaxExCl
+		public decimal TotalShippingTaxExcl
 		{
 			get
 			{
-				return this._totalShippingTaxExCl;
+				return this._totalShippingTaxExcl;
 			}
 			set
 			{
-				if ((this._totalShippingTaxExCl != value))
+				if ((this._totalShippingTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalShippingTaxExCl = value;
-					this.SendPropertyChanged("TotalShippingTaxExCl");
+					this._totalShippingTaxExcl = value;
+					this.SendPropertyChanged("TotalShippingTaxExcl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalShippingTaxInCl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalShippingTaxIncl", Name = "total_shipping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalShippingTaxInCl
+		public decimal TotalShippingTaxIncl
 		{
 			get
 			{
-				return this._totalShippingTaxInCl;
+				return this._totalShippingTaxIncl;
 			}
 			set
 			{
-				if ((this._totalShippingTaxInCl != value))
+				if ((this._totalShippingTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalShippingTaxInCl = value;
-					this.SendPropertyChanged("TotalShippingTaxInCl");
+					this._totalShippingTaxIncl = value;
+					this.SendPropertyChanged("TotalShippingTaxIncl");
 				}
 			}
 		}
 		
-        [Column(Storage = "_totalWrappingTaxExCl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxExcl", Name = "total_wrapping_tax_excl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalWrappingTaxExCl
+		public decimal TotalWrappingTaxExcl
 		{
 			get
 			{
-				return this._totalWrappingTaxExCl;
+				return this._totalWrappingTaxExcl;
 			}
 			set
 			{
-				if ((this._totalWrappingTaxExCl != value))
+				if ((this._totalWrappingTaxExcl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalWrappingTaxExCl = value;
-					this.SendPropertyChanged("TotalWrappingTaxExCl");
+					this._totalWrappingTaxExcl = value;
+					this.SendPropertyChanged("TotalWrappingTaxExcl");
 				}
 			}
 		}
 
-        [Column(Storage = "_totalWrappingTaxInCl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
+        [Column(Storage = "_totalWrappingTaxIncl", Name = "total_wrapping_tax_incl", DbType = "decimal(20,6)", CanBeNull = false)]
         [DebuggerNonUserCode()]
-		public decimal TotalWrappingTaxInCl
+		public decimal TotalWrappingTaxIncl
 		{
 			get
 			{
-				return this._totalWrappingTaxInCl;
+				return this._totalWrappingTaxIncl;
 			}
 			set
 			{
-				if ((this._totalWrappingTaxInCl != value))
+				if ((this._totalWrappingTaxIncl != value))
 				{
 					this.SendPropertyChanging();
-					this._totalWrappingTaxInCl = value;
-					this.SendPropertyChanged("TotalWrappingTaxInCl");
+					this._totalWrappingTaxIncl = value;
+					this.SendPropertyChanged("TotalWrappingTaxIncl");
 				}
 			}
 		}

@@ -46,16 +46,16 @@ namespace ZALTALOR.Model.Prestashop
         private System.DateTime _dateAdd;
         private System.DateTime _dateUpd;
         private decimal _depth;
-        private string _eaN13;
-        private decimal _ecOtAx;
+        private string _ean13;
+        private decimal _ecotax;
         private decimal _height;
-        private System.Nullable<uint> _idcAtegoryDefault;
-        private System.Nullable<uint> _idmAnufacturer;
-        private uint _idpRoduct;
-        private uint _idsHopDefault;
-        private System.Nullable<uint> _idsUpplier;
-        private uint _idtAxRulesGroup;
-        private uint _idtYpeRedirected;
+        private System.Nullable<uint> _idCategoryDefault;
+        private System.Nullable<uint> _idManufacturer;
+        private uint _idProduct;
+        private uint _idShopDefault;
+        private System.Nullable<uint> _idSupplier;
+        private uint _idTaxRulesGroup;
+        private uint _idTypeRedirected;
         private sbyte _indexed;
         private string _isbn;
         private string _mpn;
@@ -79,7 +79,7 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _unitPriceRatio;
         private string _unity;
         private string _upc;
-        private sbyte _uploadAbleFiles;
+        private sbyte _uploadableFiles;
         private decimal _weight;
         private decimal _wholesalePrice;
         private decimal _width;
@@ -444,21 +444,21 @@ namespace ZALTALOR.Model.Prestashop
         /// String inequality compares by value, so null and an empty string count as different and
         /// swapping one for the other raises both events.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_eaN13", Name = "ean13", DbType = "varchar(13)")]
+        [LinqToDB.Mapping.Column(Storage = "_ean13", Name = "ean13", DbType = "varchar(13)")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public string EAn13
+        public string Ean13
         {
             get
             {
-                return this._eaN13;
+                return this._ean13;
             }
             set
             {
-                if ((this._eaN13 != value))
+                if ((this._ean13 != value))
                 {
                     this.SendPropertyChanging();
-                    this._eaN13 = value;
-                    this.SendPropertyChanged("EAn13");
+                    this._ean13 = value;
+                    this.SendPropertyChanged("Ean13");
                 }
             }
         }
@@ -466,21 +466,21 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Also six places, but decimal(17,6) leaves 11 digits before the point instead of 14.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_ecOtAx", Name = "ecotax", DbType = "decimal(17,6)", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_ecotax", Name = "ecotax", DbType = "decimal(17,6)", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public decimal EcOtAx
+        public decimal Ecotax
         {
             get
             {
-                return this._ecOtAx;
+                return this._ecotax;
             }
             set
             {
-                if ((this._ecOtAx != value))
+                if ((this._ecotax != value))
                 {
                     this.SendPropertyChanging();
-                    this._ecOtAx = value;
-                    this.SendPropertyChanged("EcOtAx");
+                    this._ecotax = value;
+                    this.SendPropertyChanged("Ecotax");
                 }
             }
         }
@@ -504,39 +504,39 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idcAtegoryDefault", Name = "id_category_default", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idCategoryDefault", Name = "id_category_default", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDCategoryDefault
         {
             get
             {
-                return this._idcAtegoryDefault;
+                return this._idCategoryDefault;
             }
             set
             {
-                if ((this._idcAtegoryDefault != value))
+                if ((this._idCategoryDefault != value))
                 {
                     this.SendPropertyChanging();
-                    this._idcAtegoryDefault = value;
+                    this._idCategoryDefault = value;
                     this.SendPropertyChanged("IDCategoryDefault");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idmAnufacturer", Name = "id_manufacturer", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idManufacturer", Name = "id_manufacturer", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDManufacturer
         {
             get
             {
-                return this._idmAnufacturer;
+                return this._idManufacturer;
             }
             set
             {
-                if ((this._idmAnufacturer != value))
+                if ((this._idManufacturer != value))
                 {
                     this.SendPropertyChanging();
-                    this._idmAnufacturer = value;
+                    this._idManufacturer = value;
                     this.SendPropertyChanged("IDManufacturer");
                 }
             }
@@ -546,58 +546,58 @@ namespace ZALTALOR.Model.Prestashop
         /// Primary key and identity. The database assigns the value on insert, and linq2db uses it
         /// to find the row on update and delete. Name casts it to int to query the language rows.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idpRoduct", Name = "id_product", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idProduct", Name = "id_product", DbType = "int unsigned", IsPrimaryKey = true, IsIdentity = true, CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IdProduct
         {
             get
             {
-                return this._idpRoduct;
+                return this._idProduct;
             }
             set
             {
-                if ((this._idpRoduct != value))
+                if ((this._idProduct != value))
                 {
                     this.SendPropertyChanging();
-                    this._idpRoduct = value;
+                    this._idProduct = value;
                     this.SendPropertyChanged("IdProduct");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsHopDefault", Name = "id_shop_default", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idShopDefault", Name = "id_shop_default", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDShopDefault
         {
             get
             {
-                return this._idsHopDefault;
+                return this._idShopDefault;
             }
             set
             {
-                if ((this._idsHopDefault != value))
+                if ((this._idShopDefault != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsHopDefault = value;
+                    this._idShopDefault = value;
                     this.SendPropertyChanged("IDShopDefault");
                 }
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_idsUpplier", Name = "id_supplier", DbType = "int unsigned")]
+        [LinqToDB.Mapping.Column(Storage = "_idSupplier", Name = "id_supplier", DbType = "int unsigned")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Nullable<uint> IDSupplier
         {
             get
             {
-                return this._idsUpplier;
+                return this._idSupplier;
             }
             set
             {
-                if ((this._idsUpplier != value))
+                if ((this._idSupplier != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplier = value;
+                    this._idSupplier = value;
                     this.SendPropertyChanged("IDSupplier");
                 }
             }
@@ -606,20 +606,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Non-nullable, so an unset record carries 0 here rather than null.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idtAxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idTaxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDTaxRulesGroup
         {
             get
             {
-                return this._idtAxRulesGroup;
+                return this._idTaxRulesGroup;
             }
             set
             {
-                if ((this._idtAxRulesGroup != value))
+                if ((this._idTaxRulesGroup != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtAxRulesGroup = value;
+                    this._idTaxRulesGroup = value;
                     this.SendPropertyChanged("IDTaxRulesGroup");
                 }
             }
@@ -628,20 +628,20 @@ namespace ZALTALOR.Model.Prestashop
         /// <summary>
         /// Same column name as Product_Redirection.id_type_redirected.
         /// </summary>
-        [LinqToDB.Mapping.Column(Storage = "_idtYpeRedirected", Name = "id_type_redirected", DbType = "int unsigned", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_idTypeRedirected", Name = "id_type_redirected", DbType = "int unsigned", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public uint IDTypeRedirected
         {
             get
             {
-                return this._idtYpeRedirected;
+                return this._idTypeRedirected;
             }
             set
             {
-                if ((this._idtYpeRedirected != value))
+                if ((this._idTypeRedirected != value))
                 {
                     this.SendPropertyChanging();
-                    this._idtYpeRedirected = value;
+                    this._idTypeRedirected = value;
                     this.SendPropertyChanged("IDTypeRedirected");
                 }
             }
@@ -1113,21 +1113,21 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
 
-        [LinqToDB.Mapping.Column(Storage = "_uploadAbleFiles", Name = "uploadable_files", DbType = "tinyint(4)", CanBeNull = false)]
+        [LinqToDB.Mapping.Column(Storage = "_uploadableFiles", Name = "uploadable_files", DbType = "tinyint(4)", CanBeNull = false)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public sbyte UploadAbleFiles
+        public sbyte UploadableFiles
         {
             get
             {
-                return this._uploadAbleFiles;
+                return this._uploadableFiles;
             }
             set
             {
-                if ((this._uploadAbleFiles != value))
+                if ((this._uploadableFiles != value))
                 {
                     this.SendPropertyChanging();
-                    this._uploadAbleFiles = value;
-                    this.SendPropertyChanged("UploadAbleFiles");
+                    this._uploadableFiles = value;
+                    this.SendPropertyChanged("UploadableFiles");
                 }
             }
         }

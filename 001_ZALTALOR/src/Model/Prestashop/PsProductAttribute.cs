@@ -37,7 +37,7 @@ namespace ZALTALOR.Model.Prestashop
         private string _ean13;
         [Column(Name = @"ean13", Storage = "_ean13", DbType = @"varchar(13)", CanBeNull = true)]
         [DebuggerNonUserCode]
-        public string EAn13 { get { return _ean13; } set { if (_ean13 != value) { SendPropertyChanging(); _ean13 = value; SendPropertyChanged(@"EAn13"); } } }
+        public string Ean13 { get { return _ean13; } set { if (_ean13 != value) { SendPropertyChanging(); _ean13 = value; SendPropertyChanged(@"Ean13"); } } }
 
         private string _isbn;
         [Column(Name = @"isbn", Storage = "_isbn", DbType = @"varchar(32)", CanBeNull = true)]
@@ -67,7 +67,7 @@ namespace ZALTALOR.Model.Prestashop
         private decimal _ecotax;
         [Column(Name = @"ecotax", Storage = "_ecotax", DbType = @"decimal(17,6)", CanBeNull = false)]
         [DebuggerNonUserCode]
-        public decimal EcOtAx { get { return _ecotax; } set { if (_ecotax != value) { SendPropertyChanging(); _ecotax = value; SendPropertyChanged(@"EcOtAx"); } } }
+        public decimal Ecotax { get { return _ecotax; } set { if (_ecotax != value) { SendPropertyChanging(); _ecotax = value; SendPropertyChanged(@"Ecotax"); } } }
 
         private decimal _weight;
         [Column(Name = @"weight", Storage = "_weight", DbType = @"decimal(20,6)", CanBeNull = false)]

@@ -10,28 +10,28 @@ namespace ZALTALOR.Model.Prestashop
 	[global::LinqToDB.Mapping.Table]
 	public class PsSearchEngine : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private string _geTvaR;
-		private uint _idsEarchEngine;
+		private string _getvar;
+		private uint _idSearchEngine;
 		private string _server;
 
 		/// <summary>
 		/// This maps column getvar. The string passed to SendPropertyChanged repeats the property
-		/// name, so renaming GeTvaR means changing that string too.
+		/// name, so renaming Getvar means changing that string too.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_geTvaR", Name="getvar", DbType="varchar(16)", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
-		public string GeTvaR
+		[global::LinqToDB.Mapping.Column(Storage="_getvar", Name="getvar", DbType="varchar(16)", CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		public string Getvar
 		{
 			get
 			{
-				return _geTvaR;
+				return _getvar;
 			}
 			set
 			{
-				if ((_geTvaR != value))
+				if ((_getvar != value))
 				{
 					SendPropertyChanging();
-					_geTvaR = value;
-					SendPropertyChanged("GeTvaR");
+					_getvar = value;
+					SendPropertyChanged("Getvar");
 				}
 			}
 		}
@@ -39,19 +39,19 @@ namespace ZALTALOR.Model.Prestashop
 		/// <summary>
 		/// This is an identity key, filled by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.Column(Storage="_idsEarchEngine", Name="id_search_engine", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
+		[global::LinqToDB.Mapping.Column(Storage="_idSearchEngine", Name="id_search_engine", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false), global::System.Diagnostics.DebuggerNonUserCode]
 		public uint IDSearchEngine
 		{
 			get
 			{
-				return _idsEarchEngine;
+				return _idSearchEngine;
 			}
 			set
 			{
-				if ((_idsEarchEngine != value))
+				if ((_idSearchEngine != value))
 				{
 					SendPropertyChanging();
-					_idsEarchEngine = value;
+					_idSearchEngine = value;
 					SendPropertyChanged("IDSearchEngine");
 				}
 			}

@@ -21,11 +21,11 @@ namespace ZALTALOR.Model.Prestashop
         
         private sbyte _deliveryNote;
         
-        private sbyte _editAble;
+        private sbyte _editable;
         
         private sbyte _enclosed;
         
-        private uint _idsUpplyOrderState;
+        private uint _idSupplyOrderState;
         
         private sbyte _pendingReceipt;
         
@@ -83,21 +83,21 @@ namespace ZALTALOR.Model.Prestashop
             }
         }
         
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_editAble", Name="editable", DbType="tinyint(1)", CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_editable", Name="editable", DbType="tinyint(1)", CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        public sbyte EditAble
+        public sbyte Editable
         {
             get
             {
-                return this._editAble;
+                return this._editable;
             }
             set
             {
-                if ((this._editAble != value))
+                if ((this._editable != value))
                 {
                     this.SendPropertyChanging();
-                    this._editAble = value;
-                    this.SendPropertyChanged("EditAble");
+                    this._editable = value;
+                    this.SendPropertyChanged("Editable");
                 }
             }
         }
@@ -125,20 +125,20 @@ namespace ZALTALOR.Model.Prestashop
         /// This is an identity key assigned by the database on insert. Other records refer to it by
         /// number only, through IDSupplyOrderState in receipt history and IDState in order history.
         /// </summary>
-        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idsUpplyOrderState", Name="id_supply_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+        [global::LinqToDB.Mapping.ColumnAttribute(Storage="_idSupplyOrderState", Name="id_supply_order_state", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public uint IDSupplyOrderState
         {
             get
             {
-                return this._idsUpplyOrderState;
+                return this._idSupplyOrderState;
             }
             set
             {
-                if ((this._idsUpplyOrderState != value))
+                if ((this._idSupplyOrderState != value))
                 {
                     this.SendPropertyChanging();
-                    this._idsUpplyOrderState = value;
+                    this._idSupplyOrderState = value;
                     this.SendPropertyChanged("IDSupplyOrderState");
                 }
             }

@@ -5,60 +5,60 @@ using System.Diagnostics;
 namespace ZALTALOR.Model.Prestashop
 {
   /// <summary>
-  /// The key is not an identity, so the caller supplies the id on insert.
+  /// Link row: both ids form the key and neither is generated, so both must be set before insert.
   /// </summary>
   [Table]
-  public class PsTimezone : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
+  public class PsWarehouseShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idtImeZone;
+    private uint _idShop;
 
-    private string _name;
+    private uint _idWarehouse;
 
-    public PsTimezone()
+    public PsWarehouseShop()
     {
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idtImeZone", Name = "id_timezone", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    /// <summary>
+    /// Altering a key id on a loaded row makes later updates or deletes target the row with the new
+    /// pair.
+    /// </summary>
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
-    public uint IDTimeZone
+    public uint IDShop
     {
       get
       {
-        return _idtImeZone;
+        return _idShop;
       }
 
       set
       {
-        if (_idtImeZone != value)
+        if (_idShop != value)
         {
+          // Changing fires first, so its listeners still see the old id.
           SendPropertyChanging();
-          _idtImeZone = value;
-          SendPropertyChanged("IDTimeZone");
+          _idShop = value;
+          SendPropertyChanged("IDShop");
         }
       }
     }
 
-    /// <summary>
-    /// varchar(32) and not null in the column; the setter checks neither, and Name is null until
-    /// set.
-    /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_name", Name = "name", DbType = "varchar(32)", CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idWarehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
-    public string Name
+    public uint IDWarehouse
     {
       get
       {
-        return _name;
+        return _idWarehouse;
       }
 
       set
       {
-        // String != compares content, so reassigning an equal name raises no events.
-        if ((_name != value))
+        if (_idWarehouse != value)
         {
           SendPropertyChanging();
-          _name = value;
-          SendPropertyChanged("Name");
+          _idWarehouse = value;
+          SendPropertyChanged("IDWarehouse");
         }
       }
     }
@@ -72,7 +72,7 @@ namespace ZALTALOR.Model.Prestashop
       System.ComponentModel.PropertyChangingEventHandler handler = PropertyChanging;
       if ((handler != null))
       {
-        // Shared args instance: Changing listeners cannot tell which property is changing.
+        // One shared args object serves both ids.
         handler(this, emptyChangingEventArgs);
       }
     }

@@ -5,60 +5,61 @@ using System.Diagnostics;
 namespace ZALTALOR.Model.Prestashop
 {
   /// <summary>
-  /// Link row: both ids form the key and neither is generated, so both must be set before insert.
+  /// Link row: both ids together form the key, so updates and deletes match a row on the pair.
+  /// Neither id is generated, so both must be set before insert.
   /// </summary>
   [Table]
-  public class PsWarehouseShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
+  public class PsTaxRulesGroupShop : System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged
   {
-    private uint _idsHop;
+    private uint _idShop;
 
-    private uint _idwArehouse;
+    private uint _idTaxRulesGroup;
 
-    public PsWarehouseShop()
+    /// <summary>
+    /// Both ids are unsigned and start at 0 until set or loaded.
+    /// </summary>
+    public PsTaxRulesGroupShop()
     {
     }
 
-    /// <summary>
-    /// Altering a key id on a loaded row makes later updates or deletes target the row with the new
-    /// pair.
-    /// </summary>
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idsHop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idShop", Name = "id_shop", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
     public uint IDShop
     {
       get
       {
-        return _idsHop;
+        return _idShop;
       }
 
       set
       {
-        if (_idsHop != value)
+        if (_idShop != value)
         {
-          // Changing fires first, so its listeners still see the old id.
+          // Changing fires before the write, Changed after; listeners of the first still read the
+          // old id.
           SendPropertyChanging();
-          _idsHop = value;
+          _idShop = value;
           SendPropertyChanged("IDShop");
         }
       }
     }
 
-    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idwArehouse", Name = "id_warehouse", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
+    [global::LinqToDB.Mapping.ColumnAttribute(Storage = "_idTaxRulesGroup", Name = "id_tax_rules_group", DbType = "int unsigned", IsPrimaryKey = true, CanBeNull = false)]
     [DebuggerNonUserCode()]
-    public uint IDWarehouse
+    public uint IDTaxRulesGroup
     {
       get
       {
-        return _idwArehouse;
+        return _idTaxRulesGroup;
       }
 
       set
       {
-        if (_idwArehouse != value)
+        if (_idTaxRulesGroup != value)
         {
           SendPropertyChanging();
-          _idwArehouse = value;
-          SendPropertyChanged("IDWarehouse");
+          _idTaxRulesGroup = value;
+          SendPropertyChanged("IDTaxRulesGroup");
         }
       }
     }
@@ -72,7 +73,7 @@ namespace ZALTALOR.Model.Prestashop
       System.ComponentModel.PropertyChangingEventHandler handler = PropertyChanging;
       if ((handler != null))
       {
-        // One shared args object serves both ids.
+        // The same shared args object is passed for both properties.
         handler(this, emptyChangingEventArgs);
       }
     }

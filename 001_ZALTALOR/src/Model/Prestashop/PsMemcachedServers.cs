@@ -8,27 +8,27 @@ namespace ZALTALOR.Model.Prestashop
 	/// entities, it raises events only when a value really changes.
 	/// </summary>
 	[global::LinqToDB.Mapping.TableAttribute]
-	public class PsMeMcAchedServers : INotifyPropertyChanging, INotifyPropertyChanged
+	public class PsMemcachedServers : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		private uint _idmEMcAchedServer;
+		private uint _idMemcachedServer;
 		/// <summary>
 		/// Identity key assigned by the database on insert.
 		/// </summary>
-		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idmEMcAchedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
+		[global::LinqToDB.Mapping.ColumnAttribute(Storage="_idMemcachedServer", Name="id_memcached_server", DbType="int unsigned", IsPrimaryKey=true, IsIdentity=true, CanBeNull=false)]
 		[global::System.Diagnostics.DebuggerNonUserCode()]
-		public uint IDMeMcAchedServer
+		public uint IDMemcachedServer
 		{
 			get
 			{
-				return this._idmEMcAchedServer;
+				return this._idMemcachedServer;
 			}
 			set
 			{
-				if ((this._idmEMcAchedServer != value))
+				if ((this._idMemcachedServer != value))
 				{
 					this.SendPropertyChanging();
-					this._idmEMcAchedServer = value;
-					this.SendPropertyChanged("IDMeMcAchedServer");
+					this._idMemcachedServer = value;
+					this.SendPropertyChanged("IDMemcachedServer");
 				}
 			}
 		}
@@ -105,7 +105,7 @@ namespace ZALTALOR.Model.Prestashop
 			}
 		}
 
-		public PsMeMcAchedServers()
+		public PsMemcachedServers()
 		{
 		}
 
