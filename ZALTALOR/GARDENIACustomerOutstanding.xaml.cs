@@ -167,8 +167,8 @@ namespace ZALTALOR
             P_PARAMETRECIAL Param = P_PARAMETRECIAL.Read();
             if (Param != null)
             {
-                // Values outside P_BaseEncours are ignored and NonDefini is kept.
-                if (Enum.IsDefined(typeof(P_BaseEncours), Param.P_BaseEncours)) { ParametrePortefeuille = (P_BaseEncours)Param.P_BaseEncours.Value; }
+                // An empty value or one outside P_BaseEncours is ignored and NonDefini is kept.
+                if (Param.P_BaseEncours != null && Enum.IsDefined(typeof(P_BaseEncours), Param.P_BaseEncours)) { ParametrePortefeuille = (P_BaseEncours)Param.P_BaseEncours.Value; }
             }
             else { logs.Add("TEC21- Impossible de récupérer le paramètre de calcul de la base de l'encours !"); }
         }

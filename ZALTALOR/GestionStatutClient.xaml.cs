@@ -100,6 +100,20 @@ namespace ZALTALOR
             }
             finally
             {
+                // The lines are added before the counter moves, so the last worker's lines are in
+                // the log that ReportProgress sends.
+                if (currentLog.Count > 0)
+                {
+                    // The "[-]" line separates each customer's block in the shared log.
+                    currentLog.Add($"[-]");
+
+                    // The log list is shared by all workers, so additions are serialised.
+                    lock (logs)
+                    {
+                        logs.AddRange(currentLog);
+                    }
+                }
+
                 // Workers finish concurrently, so the counter is incremented atomically; integer
                 // percent, e.g. 3 of 8 done gives 37.
                 Interlocked.Increment(ref CurrentCount);
@@ -107,18 +121,6 @@ namespace ZALTALOR
                 // Prevents a division by zero when the list is empty.
                 if (ListCount > 0)
                     ReportProgress(CurrentCount * 100 / ListCount);
-            }
-
-            if (currentLog.Count > 0)
-            {
-                // The "[-]" line separates each customer's block in the shared log.
-                currentLog.Add($"[-]");
-
-                // The log list is shared by all workers, so additions are serialised.
-                lock (logs)
-                {
-                    logs.AddRange(currentLog);
-                }
             }
         }
 

@@ -77,13 +77,14 @@ namespace ZALTALOR.Core
                 && details.Contains("Impossible d'ouvrir la base de données"))
                 return "Une base de données SQL Server (Sage ou ZaltaLor) est introuvable. Contactez votre administrateur.";
 
-            // Order matters. The more specific "Impossible d'ouvrir la base de données" test must
-            // stay above this broader SqlException test, or it would never be reached.
-            if (details.Contains("SqlException") || details.Contains("Une erreur liée au réseau"))
-                return "Le serveur de base de données (Sage ou ZaltaLor) est inaccessible. Vérifiez votre connexion réseau.";
-
             if (details.Contains("Échec de l'ouverture de session"))
                 return "La connexion au serveur de base de données a été refusée (identifiants invalides ou droits insuffisants).";
+
+            // Order matters. The more specific "Impossible d'ouvrir la base de données" and
+            // "Échec de l'ouverture de session" tests must stay above this broader SqlException
+            // test, or they would never be reached.
+            if (details.Contains("SqlException") || details.Contains("Une erreur liée au réseau"))
+                return "Le serveur de base de données (Sage ou ZaltaLor) est inaccessible. Vérifiez votre connexion réseau.";
 
             if (details.Contains("COMException") || details.Contains("DISP_E") || details.Contains("objets métiers")
                 || details.Contains("Objets100c"))

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 using ZALTALOR.Core;
 using ZALTALOR.Properties;
@@ -57,6 +58,14 @@ namespace ZALTALOR.Tests
         {
             var c = Lire("Data Source=" + serveurSage + ";Initial Catalog=BIJOU", "Data Source=" + serveurZaltalor + ";Initial Catalog=ZALTALOR", "server=x;database=y");
             Assert.Equal(meme, c.SageAndZaltalorOnSameInstance);
+        }
+
+        // Un refus de connexion SQL Server est signalé comme tel, pas comme un serveur inaccessible
+        [Fact]
+        public void ErreurSql_EchecOuvertureSession_IdentifiantsInvalides()
+        {
+            var ex = new InvalidOperationException("Connexion Sage", new Exception("System.Data.SqlClient.SqlException (0x80131904): Échec de l'ouverture de session de l'utilisateur 'sa'."));
+            Assert.StartsWith("La connexion au serveur de base de données a été refusée", ErrorNotifier.GetFriendlyMessage(ex));
         }
     }
 }

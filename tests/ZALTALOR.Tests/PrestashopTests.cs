@@ -85,6 +85,9 @@ namespace ZALTALOR.Tests
                                  Prix(100, 3, 8m, new DateTime(2030, 1, 1)), Prix(101, 1, 7m, DateTime.MinValue) });
             // Le premier de deux prix de même clé est gardé
             Assert.Equal("100:1:10,100:2:9,100:3:8,101:1:7", Scalar("SELECT GROUP_CONCAT(CONCAT(id_product, ':', id_group, ':', ROUND(price)) ORDER BY id_product, id_group) FROM {p}specific_price"));
+            // Clé unique de Prestashop : un prix déjà en base fait échouer l'envoi, et l'appelant le sait
+            Exec("ALTER TABLE {p}specific_price ADD UNIQUE KEY id_product_2 (id_product, id_shop, id_shop_group, id_currency, id_country, id_group, id_customer, id_product_attribute, from_quantity, id_specific_price_rule, id_cart, `from`, `to`)");
+            Assert.ThrowsAny<Exception>(() => repo.AddList(new[] { Prix(101, 1, 7m, DateTime.MinValue) }));
             Assert.Equal(1, repo.CountDatedSpecificPrice(100));
             Assert.Equal(0, repo.CountDatedSpecificPrice(101));
 

@@ -84,7 +84,7 @@ namespace ZALTALOR.Core.Sync
                                 // "12.50". Plain values drop trailing zeros: 3.0 gives "3" and
                                 // 1.2345678 gives "1.234568". The current culture picks the
                                 // decimal separator.
-                                value = valeur.Value.ToString(CB_Type == cbSysLibre.CB_TypeEnum.SageMontant ? "0.00####" : "0.######");
+                                value = valeur?.ToString(CB_Type == cbSysLibre.CB_TypeEnum.SageMontant ? "0.00####" : "0.######");
                                 break;
 
                             // Date
@@ -93,7 +93,7 @@ namespace ZALTALOR.Core.Sync
                                 DateTime? datetime = F_ARTICLE.ReadArticleInformationLibreDate(carac.Sag_InfoLibre, F_ARTICLE.AR_Ref);
                                 // Without a format string the date is written in the current
                                 // culture's general format, time included.
-                                value = datetime.Value.ToString();
+                                value = datetime?.ToString();
                                 break;
                         }
 

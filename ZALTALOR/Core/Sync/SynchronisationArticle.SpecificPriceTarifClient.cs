@@ -99,7 +99,7 @@ namespace ZALTALOR.Core.Sync
                             idcustomer ltc_idcustomer = ltc != null && Temp.ListPrestashopCustomer.ContainsKey((uint)ltc.Pre_Id) ? Temp.ListPrestashopCustomer[(uint)ltc.Pre_Id] : null;
                             if (ltc != null && ltc_idcustomer != null)
                             {
-                                centraleList.Add(new Centrale(F_COMPTET_Centrale, ltc, ltc_idcustomer, F_COMPTET_Centrale));
+                                centraleList.Add(new Centrale(F_COMPTET_Centrale, ltc, ltc_idcustomer, F_COMPTET_Client));
                             }
                         }
                     }

@@ -599,9 +599,9 @@ namespace ZALTALOR.Model.Prestashop
         }
 
         /// <summary>
-        /// Sends all rows through linq2db BulkCopy into the named table. Exceptions are only logged
-        /// and never rethrown, so the caller cannot tell a failed copy from a successful one. Rows
-        /// copied before the failure may stay in the table. An empty sequence copies nothing.
+        /// Sends all rows through linq2db BulkCopy into the named table. Exceptions are logged and
+        /// rethrown, so the caller learns that the copy failed. Rows copied before the failure may
+        /// stay in the table. An empty sequence copies nothing.
         /// </summary>
         public void AddList<T>(IEnumerable<T> entities, string tableName) where T : class
         {
@@ -612,6 +612,7 @@ namespace ZALTALOR.Model.Prestashop
             catch (Exception ex)
             {
                 ZALTALOR.Core.Log.WriteLog(ex.ToString(), false);
+                throw;
             }
         }
 

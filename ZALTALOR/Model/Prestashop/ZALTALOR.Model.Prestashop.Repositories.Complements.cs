@@ -82,10 +82,11 @@ namespace ZALTALOR.Model.Prestashop
                 }
                 catch(Exception e)
                 {
+                    // The attempt is counted first, so the last failure reaches the log below.
+                    LimitIteration--;
                     if (LimitIteration > 0)
                     {
                         System.Threading.Thread.Sleep(100);
-                        LimitIteration--;
                     }
                     else
                     {
@@ -225,10 +226,11 @@ namespace ZALTALOR.Model.Prestashop
                 }
                 catch (Exception e)
                 {
+                    // The attempt is counted first, so the last failure reaches the log below.
+                    LimitIteration--;
                     if (LimitIteration > 0)
                     {
                         System.Threading.Thread.Sleep(100);
-                        LimitIteration--;
                     }
                     else
                     {
@@ -473,7 +475,7 @@ namespace ZALTALOR.Model.Prestashop
 
         /// <summary>
         /// Inserts the list with duplicates inside the list removed. Rows already in the database
-        /// are not checked. Exceptions are logged and not rethrown.
+        /// are not checked. Exceptions are logged and rethrown.
         /// </summary>
         public void AddList(IEnumerable<PsSpecificPrice> list)
         {
@@ -495,6 +497,7 @@ namespace ZALTALOR.Model.Prestashop
             catch (Exception e)
             {
                 Log.WriteLogError(e, false);
+                throw;
             }
         }
 

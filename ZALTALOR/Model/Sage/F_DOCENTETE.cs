@@ -989,10 +989,17 @@ namespace ZALTALOR.Model.Sage
                     {
                         conn.Open();
 
-                        // For a plain table column, any value that parses as a date is rewritten
-                        // as "dd/MM/yyyy HH:mm:ss", whatever the column's type. For example,
-                        // "2024-03-05" becomes "05/03/2024 00:00:00".
-                        if (DateTime.TryParse(value, out DateTime dateValue))
+                        // For a plain date column, a value that parses as a date is rewritten as
+                        // "dd/MM/yyyy HH:mm:ss". For example, "2024-03-05" becomes
+                        // "05/03/2024 00:00:00". Any other column gets the text as given.
+                        bool isDateColumn;
+                        using (var cmdType = Global.CreateCommandWithTimeout("SELECT COUNT(*) FROM sys.columns WHERE Name = @field AND Object_ID = Object_ID(@table) AND TYPE_NAME(system_type_id) IN ('date', 'datetime', 'datetime2', 'smalldatetime')", conn))
+                        {
+                            cmdType.Parameters.AddWithValue("@field", field);
+                            cmdType.Parameters.AddWithValue("@table", Global.prefixtableSage + "F_DOCENTETE");
+                            isDateColumn = (int)cmdType.ExecuteScalar() > 0;
+                        }
+                        if (isDateColumn && DateTime.TryParse(value, out DateTime dateValue))
                         {
                             // Write as date for known datetime field
                             using (var cmd = Global.CreateCommandWithTimeout($"UPDATE {Global.prefixtableSage}F_DOCENTETE SET [{field}] = '{dateValue.ToString("dd/MM/yyyy HH:mm:ss")}' WHERE DO_Piece = @piece AND DO_Type = {DO_Type}", conn))
@@ -1147,11 +1154,12 @@ namespace ZALTALOR.Model.Sage
             using (SqlConnection OpenConnSage = new SqlConnection(Properties.Settings.Default.SAGEConnectionString))
             {
                 OpenConnSage.Open();
-                // Both ends of the period are inclusive: the end is moved one day forward so that
-                // times during the last day still match. For example, 01/03 to 31/03 becomes
-                // BETWEEN '01/03' AND '01/04'. With only one bound, only that side is filtered.
-                // The dates are written in the current culture's short format.
-                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = {Domaine} AND DO.DO_Tiers = '{Global.EscapeSqlString(CT_Num)}' " + (PeriodeDebut != null && PeriodeFin != null ? $" AND DO.DO_DATE BETWEEN '{((DateTime)PeriodeDebut).ToShortDateString()}' AND '{((DateTime)PeriodeFin).AddDays(1.0).ToShortDateString()}' " : (PeriodeDebut == null ? (PeriodeFin != null ? $" AND DO.DO_DATE <= '{((DateTime)PeriodeFin).AddDays(1.0).ToShortDateString()}' " : string.Empty) : $" AND DO.DO_DATE >= '{((DateTime)PeriodeDebut).ToShortDateString()}' ")) + " ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
+                // Both ends of the period are inclusive: dates are kept below the day after the
+                // end, so that times during the last day still match. For example, 01/03 to 31/03
+                // becomes >= '20240301' AND < '20240401'. With only one bound, only that side is
+                // filtered. The dates are written as yyyyMMdd, which SQL Server reads the same
+                // whatever the session language.
+                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = {Domaine} AND DO.DO_Tiers = '{Global.EscapeSqlString(CT_Num)}' " + (PeriodeDebut != null && PeriodeFin != null ? $" AND DO.DO_DATE >= '{((DateTime)PeriodeDebut).ToString("yyyyMMdd")}' AND DO.DO_DATE < '{((DateTime)PeriodeFin).AddDays(1.0).ToString("yyyyMMdd")}' " : (PeriodeDebut == null ? (PeriodeFin != null ? $" AND DO.DO_DATE < '{((DateTime)PeriodeFin).AddDays(1.0).ToString("yyyyMMdd")}' " : string.Empty) : $" AND DO.DO_DATE >= '{((DateTime)PeriodeDebut).ToString("yyyyMMdd")}' ")) + " ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
                 using (SqlDataReader reader = Cmd.ExecuteReader())
                 {
                     while (reader.Read())
@@ -1167,8 +1175,8 @@ namespace ZALTALOR.Model.Sage
                             DO_Ref = (reader.IsDBNull(reader.GetOrdinal("DO_Ref")) ? null : ((string)reader["DO_Ref"])),
                             DO_Type = (short)reader["DO_Type"],
                             DO_Valide = (short)reader["DO_Valide"],
-                            F_LIVRAISONcbMarq = (int)reader["F_LIVRAISONcbMarq"],
-                            LI_No = (int)reader["LI_No"],
+                            F_LIVRAISONcbMarq = (reader.IsDBNull(reader.GetOrdinal("F_LIVRAISONcbMarq")) ? 0 : ((int)reader["F_LIVRAISONcbMarq"])),
+                            LI_No = (reader.IsDBNull(reader.GetOrdinal("LI_No")) ? 0 : ((int)reader["LI_No"])),
                             TotalAmountTaxExcl = (reader.IsDBNull(reader.GetOrdinal("TotalAmountTaxExcl")) ? new decimal?() : ((decimal?)reader["TotalAmountTaxExcl"])),
                             TotalTaxAmount = (reader.IsDBNull(reader.GetOrdinal("TotalTaxAmount")) ? new decimal?() : ((decimal?)reader["TotalTaxAmount"]))
                         });
@@ -1237,9 +1245,9 @@ namespace ZALTALOR.Model.Sage
                                                                         " WHERE DO.DO_Domaine = " + Domaine +
                                                                         " AND DO.DO_Tiers = '" + Global.EscapeSqlString(CT_Num) + "' " +
                                                                         (PeriodeDebut != null && PeriodeFin != null ?
-                                                                        " AND DO.DO_DATE BETWEEN '" + ((DateTime)PeriodeDebut).ToShortDateString() + "' AND '" + ((DateTime)PeriodeFin).AddDays(1).ToShortDateString() + "' " :
-                                                                        (PeriodeDebut == null && PeriodeFin != null ? " AND DO.DO_DATE <= '" + ((DateTime)PeriodeFin).AddDays(1).ToShortDateString() + "' " :
-                                                                        (PeriodeDebut != null && PeriodeFin == null ? " AND DO.DO_DATE >= '" + ((DateTime)PeriodeDebut).ToShortDateString() + "' " : string.Empty))) +
+                                                                        " AND DO.DO_DATE >= '" + ((DateTime)PeriodeDebut).ToString("yyyyMMdd") + "' AND DO.DO_DATE < '" + ((DateTime)PeriodeFin).AddDays(1).ToString("yyyyMMdd") + "' " :
+                                                                        (PeriodeDebut == null && PeriodeFin != null ? " AND DO.DO_DATE < '" + ((DateTime)PeriodeFin).AddDays(1).ToString("yyyyMMdd") + "' " :
+                                                                        (PeriodeDebut != null && PeriodeFin == null ? " AND DO.DO_DATE >= '" + ((DateTime)PeriodeDebut).ToString("yyyyMMdd") + "' " : string.Empty))) +
                                                                         " ORDER BY DO.DO_TYPE DESC, DO.DO_Date ", OpenConnSage))
                 using (SqlDataReader Reader = Cmd.ExecuteReader())
                 {
@@ -1258,8 +1266,8 @@ namespace ZALTALOR.Model.Sage
                                 DO_Ref = Reader.IsDBNull(Reader.GetOrdinal("DO_Ref")) ? null : (string)Reader["DO_Ref"],
                                 DO_Type = (short)Reader["DO_Type"],
                                 DO_Valide = (short)Reader["DO_Valide"],
-                                F_LIVRAISONcbMarq = (int)Reader["F_LIVRAISONcbMarq"],
-                                LI_No = (int)Reader["LI_No"],
+                                F_LIVRAISONcbMarq = Reader.IsDBNull(Reader.GetOrdinal("F_LIVRAISONcbMarq")) ? 0 : (int)Reader["F_LIVRAISONcbMarq"],
+                                LI_No = Reader.IsDBNull(Reader.GetOrdinal("LI_No")) ? 0 : (int)Reader["LI_No"],
                                 TotalAmountTaxExcl = Reader.IsDBNull(Reader.GetOrdinal("TotalAmountTaxExcl")) ? new decimal?() : (decimal?)Reader["TotalAmountTaxExcl"],
                                 TotalTaxAmount = Reader.IsDBNull(Reader.GetOrdinal("TotalTaxAmount")) ? new decimal?() : (decimal?)Reader["TotalTaxAmount"]
                             });
@@ -1285,7 +1293,7 @@ namespace ZALTALOR.Model.Sage
                 // when validated. Invoice only keeps DO_Provenance 0, return only keeps 1 or 2,
                 // and both or neither apply no provenance filter. The period rule is the same as
                 // in ListPieceTiers.
-                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = 0 \r\n                   AND (DO.Do_Type = 7 OR (DO.Do_Type = 6 AND DO.DO_Valide = 1)) {((_invoice && !_return) ? " AND DO.DO_Provenance = 0" : ((!_invoice && _return) ? " AND DO.DO_Provenance IN (1,2)" : ""))}" + (_periodeDebut != null && _periodeFin != null ? $" AND DO.DO_DATE BETWEEN '{_periodeDebut?.ToShortDateString()}' AND '{_periodeFin?.AddDays(1).ToShortDateString()}' " : (_periodeDebut == null ? (_periodeFin != null ? $" AND DO.DO_DATE <= '{_periodeFin?.AddDays(1).ToShortDateString()}' " : string.Empty) : $" AND DO.DO_DATE >= '{_periodeDebut?.ToShortDateString()}' ")) + " ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
+                using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = 0 \r\n                   AND (DO.Do_Type = 7 OR (DO.Do_Type = 6 AND DO.DO_Valide = 1)) {((_invoice && !_return) ? " AND DO.DO_Provenance = 0" : ((!_invoice && _return) ? " AND DO.DO_Provenance IN (1,2)" : ""))}" + (_periodeDebut != null && _periodeFin != null ? $" AND DO.DO_DATE >= '{_periodeDebut?.ToString("yyyyMMdd")}' AND DO.DO_DATE < '{_periodeFin?.AddDays(1).ToString("yyyyMMdd")}' " : (_periodeDebut == null ? (_periodeFin != null ? $" AND DO.DO_DATE < '{_periodeFin?.AddDays(1).ToString("yyyyMMdd")}' " : string.Empty) : $" AND DO.DO_DATE >= '{_periodeDebut?.ToString("yyyyMMdd")}' ")) + " ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
                 using (SqlDataReader Reader = Cmd.ExecuteReader())
 
                 {
@@ -1332,10 +1340,10 @@ namespace ZALTALOR.Model.Sage
 
                     // The IN list gets commas only between selected types. For example, quotation
                     // and invoice give "IN (0, 6)". When none of quotation, preparation, delivery
-                    // or invoice is set the list is empty, the query fails, and the logged error
-                    // returns null. Orders are added through DO_Reliquat: 0 for sales orders, 1
-                    // for the remainder-to-deliver (_ral) option.
-                    using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = 0  AND (DO.DO_Type IN ({(_quotation ? "0" : "")}{(_quotation && (_packingPreparation || _packingSlip || _invoice) ? ", " : "")}{(_packingPreparation ? "2" : "")}{(_packingPreparation && (_packingSlip || _invoice) ? ", " : "")}{(_packingSlip ? "3" : "")}{(_packingSlip && _invoice ? ", " : "")}{(_invoice ? "6" : "")}){(_salesOrder ? " OR (DO.DO_Type = 1 AND DO.DO_Reliquat = 0)" : "")}{(_ral ? " OR (DO.DO_Type = 1 AND DO.DO_Reliquat = 1 )" : "")})AND DO.DO_Valide = 0 {((_periodeDebut != null && _periodeFin != null) ? $" AND DO.DO_DATE BETWEEN '{_periodeDebut?.ToShortDateString()}' AND '{_periodeFin?.AddDays(1).ToShortDateString()}' " : (_periodeDebut == null ? (_periodeFin != null ? $" AND DO.DO_DATE <= '{_periodeFin?.AddDays(1).ToShortDateString()}' " : string.Empty) : $" AND DO.DO_DATE >= '{_periodeDebut?.ToShortDateString()}' "))} ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
+                    // or invoice is set the list holds only -1, which no document type matches.
+                    // Orders are added through DO_Reliquat: 0 for sales orders, 1 for the
+                    // remainder-to-deliver (_ral) option.
+                    using (SqlCommand Cmd = Global.CreateCommandWithTimeout("SELECT DO.DO_Piece AS DO_Piece,\r\n                   DO.DO_Tiers AS CT_Num,\r\n                   DO.DO_Type AS DO_Type,\r\n                   DO.DO_Ref AS DO_Ref,\r\n                   DO.DO_Reliquat AS DO_Reliquat,\r\n                   DO.DO_NoWeb AS DO_NoWeb,\r\n                   DO.DO_Date AS DO_Date,\r\n                   DO.cbMarq AS cbMarq,\r\n                   ROUND(DO.Do_TotalHTNet, 2) AS TotalAmountTaxExcl,\r\n                   ROUND(DO.Do_TotalTTC - DO.Do_TotalHTNet, 2) AS TotalTaxAmount,\r\n                   Do_Provenance AS Do_Provenance,\r\n                   DO_Valide AS DO_Valide,\r\n                   LI.LI_No AS LI_No,\r\n                   LI.cbMarq AS F_LIVRAISONcbMarq\r\n                   FROM " + Global.prefixtableSage + $"F_DOCENTETE DO\r\n                   LEFT JOIN " + Global.prefixtableSage + $"F_LIVRAISON LI on LI.li_no = DO.LI_No\r\n                   WHERE DO.DO_Domaine = 0  AND (DO.DO_Type IN ({(!(_quotation || _packingPreparation || _packingSlip || _invoice) ? "-1" : "")}{(_quotation ? "0" : "")}{(_quotation && (_packingPreparation || _packingSlip || _invoice) ? ", " : "")}{(_packingPreparation ? "2" : "")}{(_packingPreparation && (_packingSlip || _invoice) ? ", " : "")}{(_packingSlip ? "3" : "")}{(_packingSlip && _invoice ? ", " : "")}{(_invoice ? "6" : "")}){(_salesOrder ? " OR (DO.DO_Type = 1 AND DO.DO_Reliquat = 0)" : "")}{(_ral ? " OR (DO.DO_Type = 1 AND DO.DO_Reliquat = 1 )" : "")})AND DO.DO_Valide = 0 {((_periodeDebut != null && _periodeFin != null) ? $" AND DO.DO_DATE >= '{_periodeDebut?.ToString("yyyyMMdd")}' AND DO.DO_DATE < '{_periodeFin?.AddDays(1).ToString("yyyyMMdd")}' " : (_periodeDebut == null ? (_periodeFin != null ? $" AND DO.DO_DATE < '{_periodeFin?.AddDays(1).ToString("yyyyMMdd")}' " : string.Empty) : $" AND DO.DO_DATE >= '{_periodeDebut?.ToString("yyyyMMdd")}' "))} ORDER BY DO.DO_TYPE DESC, DO.DO_Date", OpenConnSage))
                     using (SqlDataReader Reader = Cmd.ExecuteReader())
 
                     {
